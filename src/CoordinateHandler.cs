@@ -1,0 +1,1 @@
+public delegate void CoordinateHandler(UiDrawer drawer, int x, int y);

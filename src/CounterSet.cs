@@ -1,0 +1,8 @@
+/// <summary>
+/// Three separate counters, each starting at zero until something assigns it.
+/// </summary>
+public class CounterSet {
+  public int FirstCount;
+  public int SecondCount;
+  public int ThirdCount;
+}

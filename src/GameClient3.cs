@@ -1,0 +1,566 @@
+public partial class GameClient3 : IStateNotifier, ISessionController {
+    public IGameEventSink Listener;
+    protected static GameClient3 Instance;
+    public static bool IsLoaded;
+    public static bool IsBusy2;
+    public static bool IsAudioStopped;
+    public static bool IsBusy;
+    public static long Timestamp;
+    public static bool IsConnected;
+    public void EnableMoneyRoom() {
+        GameHelper.LogDebugMessage("money room= ");
+        IsBusy2 = true;
+    }
+
+    /// <summary>
+    /// This returns null when decoding throws, after logging the stack trace. Callers must handle a
+    /// null texture.
+    /// </summary>
+    private Texture2 ParseConfirmMenu(sbyte[] data) {
+        try {
+            return Texture2.CreateImage(data, 0, data.Length);
+        } catch (System.Exception ex) {
+            LifecycleHooks.OnSave("confirme menu=" + ex.StackTrace);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// This creates the instance lazily on first call. It shares the Instance field with
+    /// GetSharedInstance, so both return the same object.
+    /// </summary>
+    public static GameClient3 GetInstance2() {
+        if (Instance == null) {
+            Instance = new GameClient3();
+        }
+        return Instance;
+    }
+
+    /// <summary>
+    /// SetController, AssignController and BindController all replace the single Listener. The last
+    /// call wins.
+    /// </summary>
+    public void SetController(IGameEventSink Listener) {
+        this.Listener = Listener;
+    }
+    /// <summary>
+    /// EnableSound, DisableSound and EnableMoneyRoom all write IsBusy2. Whichever runs last decides
+    /// its value.
+    /// </summary>
+    public void EnableSound() {
+        GameHelper.LogErrorMessage(" âm thanh");
+        IsBusy2 = true;
+    }
+
+    public void DisableSound() {
+        GameHelper.LogErrorMessage("\n--");
+        IsBusy2 = false;
+    }
+
+    /// <summary>
+    /// Every field is read in a fixed order across several readers. Moving, adding or dropping one
+    /// read shifts everything after it, so the order must match the packet layout exactly.
+    /// </summary>
+    public void HandleDataMapPacket(Packet packet, int requestId) {
+        try {
+            ChatEntry entry = new ChatEntry();
+            sbyte type = packet.ReaderForBody().PeekCdo4();
+            entry.Type = type;
+            entry.Id = packet.ReaderForTail().ReadIntSeven();
+            entry.SenderId = packet.GetReader().ReadIntMasked();
+            entry.SenderName = packet.ReaderForTail().ReadString();
+            entry.Status = packet.ReaderForTail().ReadSByteDirect();
+            // The stored time is the raw value plus 7. For example, a read of 100 becomes 107.
+            entry.TimeValue = packet.ReaderForBody().ReadMaskedInt() + 7;
+            bool notify = true;
+            GameplayScreen.IsVsyncEnabled = true;
+            if (type == 0) {
+                string text = packet.GetReader().ReadStringFromHcn();
+                GameHelper.ReservedHookG("readDataMap MM" + text);
+                GameplayScreen.IsVsyncEnabled = true;
+                // The wrap check uses BarWidth + 70 while the wrap width is BarWidth - 28. With
+                // BarWidth 200, text wider than 270 is wrapped into lines of at most 172; anything
+                // narrower stays as a single line.
+                if (TextStyle.PaletteStyle10.MeasureWidth(text) > (InventoryPanel.BarWidth - -70)) {
+                    entry.Lines = TextStyle.PaletteStyle10.WrapTextList(text, (InventoryPanel.BarWidth - 28));
+                } else {
+                    entry.Lines = new string[1];
+                    entry.Lines[0] = text;
+                }
+                entry.Style = packet.ReaderForBody().PeekLoe2();
+            } else if (type == 1) {
+                entry.Progress = packet.ReaderForBody().PeekPbf();
+                entry.Maximum = packet.ReaderForTail().ReadSByteDirect();
+                // For type 1, a zero flag turns on notification. The same flag decides the notify
+                // argument passed to AddDataMapEntry.
+                notify = (packet.ReaderForTail().PeekIpm() == 0);
+                if (notify) {
+                    GameplayScreen.IsVsyncEnabled = true;
+                }
+                // Options are only touched for entries from another character. Options on the
+                // local player's own entries stay as the constructor left them.
+                if (entry.SenderId != Character.instance.Id) {
+                    // A "more" option is offered only while Progress is below Maximum. Once it
+                    // reaches or passes Maximum, Options becomes null.
+                    if (entry.Progress < entry.Maximum) {
+                        entry.Options = new string[1];
+                        entry.Options[0] = Strings.GetMoreLabel();
+                    } else {
+                        entry.Options = null;
+                    }
+                }
+                // The status line is appended only when a message log exists, so progress entries
+                // still get queued before that panel is built.
+                if (GameMain.MainPanel.MessageLog != null) {
+                    GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
+                }
+            } else if (type == 4 && Character.instance.Status == 0) {
+                GameplayScreen.IsVsyncEnabled = true;
+                entry.Options = new string[] { Strings.GetAcceptLabel(), null, null, null };
+                entry.Options[0] = Strings.GetDeclineLabel();
+            }
+            // This runs after the type branches, so it overrides any vsync value they set: off the
+            // gameplay screen, vsync is always forced on.
+            if (GameMain.CurrentScreen != GameplayScreen.Instance) {
+                GameplayScreen.IsVsyncEnabled = true;
+            } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == -52) {
+                GameplayScreen.IsVsyncEnabled = false;
+            }
+            ChatEntry.AddDataMapEntry(entry, requestId, notify);
+        } catch (System.Exception ex) {
+            ex.StackTrace.ToString();
+        }
+    }
+
+    /// <summary>
+    /// Decoding starts at offset 1 with length data.Length. An empty array or a failed decode
+    /// yields null.
+    /// </summary>
+    private Texture2 ParseShopEquipRequest(sbyte[] data) {
+        try {
+            return Texture2.CreateImage(data, 1, data.Length);
+        } catch (System.Exception ex) {
+            LifecycleHooks.OnCommit("request shop equip" + ex.StackTrace);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The order here matters. The FPS limit is read and persisted first, then the registry
+    /// provider is cleared before the tables are rebuilt, so no stale entries survive the reload.
+    /// </summary>
+    private void ReadCommandActions(BinaryDataReader reader) {
+        GameplayScreen.FpsLimit = reader.PeekLoe2();
+        RmsStorage.SaveRmsByteAt1(".", GameplayScreen.FpsLimit);
+        EntryRegistry.Provider.Clear();
+        // The table size comes from the packet, and each slot's Code is its index: 0 to size - 1.
+        // A size of 0 leaves an empty table.
+        GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
+        int len = 0;
+        for (; len < GameplayScreen.SpriteSheets.Length; len++) {
+            GameplayScreen.SpriteSheets[len] = new ItemInfo();
+            GameplayScreen.SpriteSheets[len].Code = len;
+            GameplayScreen.SpriteSheets[len].Label = reader.ReadStringFromAmn();
+            GameplayScreen.SpriteSheets[len].Weight = reader.PeekPbf();
+        }
+        int num = reader.ReadShortEight();
+        GameHelper.LogErrorMessage("cmd action 1-64" + num);
+        // Profiles are numbered from 1. A count of n yields n - 1 profiles with ids 1 to n - 1,
+        // and a count of 0 or 1 reads none. Each profile consumes nine reads in the order given in
+        // the constructor arguments.
+        for (int v = 1; v < num; v++) {
+            EntryRegistry.FlushItem(new CharacterProfile((short)v, reader.PeekSByte(), reader.PeekCdo3(), reader.ReadStringDefaultAlt(), reader.ReadStringFromHcn(), reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadShortEight(), reader.ReadShortSix(), false));
+        }
+    }
+
+    /// <summary>
+    /// The checks are independent ifs, not else-ifs. Each id matches at most one branch, and
+    /// unknown ids do nothing.
+    /// </summary>
+    public void DispatchCommand(int commandId, object payload) {
+        if (commandId == -46) {
+            GameMain.ClearActiveDisplay();
+        }
+        if (commandId == -62) {
+            // The payload must be a RecordData, or the cast throws InvalidCastException.
+            RecordData rank = (RecordData)payload;
+            RoomScreen.ReserveCode = rank.FirstByte;
+            InventoryPanel.SetStatus(rank.SecondByte, rank.Label);
+            GameClient.GetInstance().SendCommand4Str(rank.FirstByte, rank.SecondByte, string.Empty);
+        }
+        if (commandId == 134) {
+            // The payload must be a numeric string. Otherwise int.Parse throws FormatException, or
+            // OverflowException for a value outside the int range.
+            int value = int.Parse((string)payload);
+            GameClient.GetInstance().SendDuration(0, value);
+        }
+        if (commandId == -138) {
+            // The payload value is cast to sbyte, so values outside -128 to 127 wrap.
+            GameClient.GetInstance().SendRoomPassword((sbyte)((ItemInfo2)payload).Value);
+            MenuPopup.Current = null;
+        }
+        if (commandId == 65) {
+            MenuPopup.Current = null;
+        }
+        if (commandId == 135) {
+            // The input text is trimmed before sending, and the dialog is cleared before the
+            // confirmation appears.
+            GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetText().Trim());
+            GameMain.ClearActiveDisplay();
+            GameMain.ShowConfirmMessage(Strings.GetRequestSentMessage());
+        }
+        if (commandId == -98) {
+            MessageOverlay.ClearKeepingTimer();
+            GameMain.ClearActiveDisplay();
+        }
+    }
+    /// <summary>
+    /// This sets IsBusy. ClearCaptureFlag is the method that resets it to false.
+    /// </summary>
+    public void NotifyRestartRequired() {
+        GameHelper.LogDebugMessage("Vui lòng khởi động lại game để thay đổi cấu hình");
+        IsBusy = true;
+    }
+
+    /// <summary>
+    /// This mirrors ReadCommandActions, but with Reset instead of Clear and different readers. The
+    /// stream layout must match this packet's layout.
+    /// </summary>
+    private void UpdateHealthPoints(BinaryDataReader reader) {
+        GameplayScreen.FpsLimit = reader.PeekPbf();
+        RmsStorage.SaveRmsInt("UPDATE HP nexHP= ", GameplayScreen.FpsLimit);
+        EntryRegistry.Provider.Reset();
+        GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
+        for (int i = 0; i < GameplayScreen.SpriteSheets.Length; ++i) {
+            GameplayScreen.SpriteSheets[i] = new ItemInfo();
+            GameplayScreen.SpriteSheets[i].Code = i;
+            GameplayScreen.SpriteSheets[i].Label = reader.ReadStringFromMbe();
+            GameplayScreen.SpriteSheets[i].Weight = reader.PeekKhn();
+        }
+        int count = reader.ReadShortTwoBit();
+        GameHelper.ReservedHookL(")" + count);
+        // As above, ids start at 1, so a count of n discards n - 1 profiles.
+        for (int k = 1; k < count; ++k) {
+            EntryRegistry.DiscardItem(new CharacterProfile((short)k, reader.PeekPbf(), reader.PeekCdo3(), reader.ReadStringFromMbe(), reader.ReadStringDefaultB(), reader.PeekSByte(), reader.PeekSByte(), reader.ReadShortSeven(), reader.ReadShortSix(), false));
+        }
+    }
+
+    /// <summary>
+    /// This uses the same layout steps as HandleDataMapPacket, but with its own readers, offsets
+    /// and flags. Here the notify flag starts false and is set only when the type 1 flag equals 1.
+    /// </summary>
+    public void HandleFriendSizeRequest(Packet packet, int requestId) {
+        try {
+            ChatEntry entry = new ChatEntry();
+            sbyte type = packet.GetReader().PeekIpm();
+            entry.Type = type;
+            entry.Id = packet.ReaderForBody().ReadMaskedInt();
+            entry.SenderId = packet.ReaderForData().ReadMaskedInt();
+            entry.SenderName = packet.ReaderForTail().ReadStringFromAmn();
+            entry.Status = packet.ReaderForBody().ReadSByteDirect();
+            // The raw value is offset by 153. For example, 0 becomes 153.
+            entry.TimeValue = packet.GetReader().ReadIntBits() + 153;
+            bool notify = false;
+            GameplayScreen.IsVsyncEnabled = false;
+            if (type == 0) {
+                string text = packet.GetReader().ReadStringFromDdk3();
+                GameHelper.ReservedHookG("set friend size= " + text);
+                GameplayScreen.IsVsyncEnabled = false;
+                // Text is wrapped only when wider than BarWidth + 66. The wrap width is BarWidth +
+                // 23.
+                if (TextStyle.PaletteStyle10.MeasureWidth(text) > (InventoryPanel.BarWidth - -66)) {
+                    entry.Lines = TextStyle.PaletteStyle10.WrapTextList(text, (InventoryPanel.BarWidth - -23));
+                } else {
+                    entry.Lines = new string[1];
+                    entry.Lines[0] = text;
+                }
+                entry.Style = packet.ReaderForBody().PeekCdo3();
+            } else if (type == 1) {
+                entry.Progress = packet.GetReader().PeekSByteAlt();
+                entry.Maximum = packet.ReaderForHeader().PeekIpm();
+                notify = (packet.ReaderForData().PeekSByte() == 1);
+                if (notify) {
+                    GameplayScreen.IsVsyncEnabled = false;
+                }
+                if (entry.SenderId != Character.instance.Id) {
+                    if (entry.Progress < entry.Maximum) {
+                        entry.Options = new string[2];
+                        entry.Options[1] = Strings.GetMoreLabel();
+                    } else {
+                        entry.Options = null;
+                    }
+                }
+                if (GameMain.MainPanel.MessageLog != null) {
+                    GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
+                }
+            } else if (type == 3 && Character.instance.Status == 0) {
+                GameplayScreen.IsVsyncEnabled = true;
+                entry.Options = new string[] { null, Strings.GetAcceptLabel(), null };
+                entry.Options[1] = Strings.GetDeclineLabel();
+            }
+            if (GameMain.CurrentScreen != GameplayScreen.Instance) {
+                GameplayScreen.IsVsyncEnabled = true;
+            } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 16) {
+                GameplayScreen.IsVsyncEnabled = true;
+            }
+            ChatEntry.AddFriendSizeEntry(entry, requestId, notify);
+        } catch (System.Exception ex) {
+            ex.StackTrace.ToString();
+        }
+    }
+
+    public void AssignController(IGameEventSink Listener) {
+        this.Listener = Listener;
+    }
+
+    public void BindController(IGameEventSink Listener) {
+        this.Listener = Listener;
+    }
+
+    private Texture2 ParseJoinIndexRequest(sbyte[] data) {
+        try {
+            return Texture2.CreateImage(data, 0, data.Length);
+        } catch (System.Exception ex) {
+            LifecycleHooks.OnRollback("join index= " + ex.StackTrace);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// This has the same structure as the other entry handlers. The read order must match the
+    /// battle packet layout.
+    /// </summary>
+    public void HandleBattleRequest(Packet packet, int requestId) {
+        try {
+            ChatEntry entry = new ChatEntry();
+            sbyte type = packet.ReaderForHeader().PeekPbf();
+            entry.Type = type;
+            entry.Id = packet.ReaderForBody().ReadMaskedInt();
+            entry.SenderId = packet.GetReader().ReadInt32();
+            entry.SenderName = packet.ReaderForData().ReadStringFromAmn();
+            entry.Status = packet.ReaderForData().PeekCdo4();
+            // The raw value is offset by 84. For example, 16 becomes 100.
+            entry.TimeValue = packet.ReaderForData().ReadIntSeven() + 84;
+            bool notify = true;
+            GameplayScreen.IsVsyncEnabled = true;
+            if (type == 0) {
+                string text = packet.ReaderForHeader().ReadStringFromDdk();
+                GameHelper.LogErrorMessage("Chiến đấu" + text);
+                GameplayScreen.IsVsyncEnabled = true;
+                if (TextStyle.PaletteStyle10.MeasureWidth(text) > (InventoryPanel.BarWidth - -114)) {
+                    entry.Lines = TextStyle.PaletteStyle10.WrapTextList(text, (InventoryPanel.BarWidth - -93));
+                } else {
+                    entry.Lines = new string[1];
+                    entry.Lines[0] = text;
+                }
+                entry.Style = packet.ReaderForTail().PeekLoe2();
+            } else if (type == 1) {
+                entry.Progress = packet.ReaderForTail().PeekLoe2();
+                entry.Maximum = packet.ReaderForBody().PeekPbf();
+                // For type 1, a zero flag means notify.
+                notify = (packet.ReaderForHeader().PeekSByteAlt() == 0);
+                if (notify) {
+                    GameplayScreen.IsVsyncEnabled = true;
+                }
+                if (entry.SenderId != Character.instance.Id) {
+                    if (entry.Progress < entry.Maximum) {
+                        entry.Options = new string[2];
+                        entry.Options[1] = Strings.GetMoreLabel();
+                    } else {
+                        entry.Options = null;
+                    }
+                }
+                if (GameMain.MainPanel.MessageLog != null) {
+                    GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
+                }
+            } else if (type == 5 && Character.instance.Status == 0) {
+                GameplayScreen.IsVsyncEnabled = false;
+                entry.Options = new string[] { Strings.GetAcceptLabel(), Strings.GetDeclineLabel(), null, null, null, null, null };
+            }
+            if (GameMain.CurrentScreen != GameplayScreen.Instance) {
+                GameplayScreen.IsVsyncEnabled = true;
+            } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 16) {
+                GameplayScreen.IsVsyncEnabled = true;
+            }
+            ChatEntry.AddBattleEntry(entry, requestId, notify);
+        } catch (System.Exception ex) {
+            ex.StackTrace.ToString();
+        }
+    }
+
+    /// <summary>
+    /// This has the same structure as the other entry handlers. The read order must match the
+    /// equipment packet layout.
+    /// </summary>
+    public void HandleEquipmentRequest(Packet packet, int requestId) {
+        try {
+            ChatEntry entry = new ChatEntry();
+            sbyte type = packet.ReaderForBody().PeekCdo();
+            entry.Type = type;
+            entry.Id = packet.ReaderForHeader().ReadIntMasked();
+            entry.SenderId = packet.ReaderForTail().ReadIntBits();
+            entry.SenderName = packet.ReaderForBody().ReadStringFromDdk3();
+            entry.Status = packet.GetReader().PeekLoe2();
+            // The offset is negative. For example, a raw 58 becomes 0, and smaller raw values give
+            // negative times.
+            entry.TimeValue = packet.ReaderForTail().ReadIntBits() + -58;
+            bool notify = true;
+            GameplayScreen.IsVsyncEnabled = true;
+            if (type == 0) {
+                string text = packet.ReaderForData().ReadStringDefaultB();
+                GameHelper.ReservedHookG("Trang bị" + text);
+                GameplayScreen.IsVsyncEnabled = false;
+                if (TextStyle.PaletteStyle10.GetTextWidth(text) > (InventoryPanel.BarWidth - -12)) {
+                    entry.Lines = TextStyle.PaletteStyle10.WrapTextList(text, (InventoryPanel.BarWidth - 26));
+                } else {
+                    entry.Lines = new string[1];
+                    entry.Lines[0] = text;
+                }
+                entry.Style = packet.ReaderForData().PeekCdo4();
+            } else if (type == 1) {
+                entry.Progress = packet.ReaderForHeader().PeekSByteAlt();
+                entry.Maximum = packet.ReaderForData().PeekLoe2();
+                // For type 1, a flag equal to 1 means notify.
+                notify = (packet.ReaderForData().PeekKhn() == 1);
+                if (notify) {
+                    GameplayScreen.IsVsyncEnabled = false;
+                }
+                if (entry.SenderId != Character.instance.Id) {
+                    if (entry.Progress < entry.Maximum) {
+                        entry.Options = new string[1];
+                        entry.Options[0] = Strings.GetMoreLabel();
+                    } else {
+                        entry.Options = null;
+                    }
+                }
+                if (GameMain.MainPanel.MessageLog != null) {
+                    GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
+                }
+            } else if (type == 6 && Character.instance.Status == 0) {
+                GameplayScreen.IsVsyncEnabled = false;
+                entry.Options = new string[] { Strings.GetAcceptLabel() };
+                entry.Options[0] = Strings.GetDeclineLabel();
+            }
+            if (GameMain.CurrentScreen != GameplayScreen.Instance) {
+                GameplayScreen.IsVsyncEnabled = true;
+            } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 32) {
+                GameplayScreen.IsVsyncEnabled = true;
+            }
+            ChatEntry.AddEquipmentEntry(entry, requestId, notify);
+        } catch (System.Exception ex) {
+            ex.StackTrace.ToString();
+        }
+    }
+
+    public static bool IsBusy3 = false;
+
+    public static bool IsSyncing = false;
+
+    public static object SyncLock = new object();
+
+    public static int PendingCount = 0;
+
+    private Texture2 ParseDefaultRequest(sbyte[] data) {
+        try {
+            return Texture2.CreateImage(data, 0, data.Length);
+        } catch (System.Exception ex) {
+            LifecycleHooks.OnArchive("d" + ex.StackTrace);
+        }
+        return null;
+    }
+
+    private Texture2 ParseBarRequest(sbyte[] data) {
+        try {
+            return Texture2.CreateImage(data, 0, data.Length);
+        } catch (System.Exception ex) {
+            LifecycleHooks.OnRollback("\n|1|1|" + ex.StackTrace);
+        }
+        return null;
+    }
+    /// <summary>
+    /// High mode is recorded in IsAudioStopped.
+    /// </summary>
+    public void EnableHighMode() {
+        GameHelper.ReservedHookG("Cao");
+        IsAudioStopped = true;
+    }
+
+    public void ClearCaptureFlag() {
+        GameHelper.ReservedHookL("CAPTURE");
+        IsBusy = false;
+    }
+
+    /// <summary>
+    /// This has the same structure as the other entry handlers. The read order must match this
+    /// packet's layout.
+    /// </summary>
+    public void HandleCreateImageRequest(Packet packet, int requestId) {
+        try {
+            ChatEntry entry = new ChatEntry();
+            sbyte type = packet.ReaderForTail().PeekCdo3();
+            entry.Type = type;
+            entry.Id = packet.GetReader().ReadInt32();
+            entry.SenderId = packet.ReaderForHeader().ReadInt32();
+            entry.SenderName = packet.ReaderForBody().ReadStringFromAmn();
+            entry.Status = packet.ReaderForTail().PeekPbf();
+            // The raw value is offset by 176.
+            entry.TimeValue = packet.ReaderForBody().ReadIntSeven() + 176;
+            bool notify = true;
+            GameplayScreen.IsVsyncEnabled = false;
+            if (type == 0) {
+                string text = packet.ReaderForTail().ReadStringDefaultB();
+                GameHelper.LogDebugMessage("TOO LONG FOR CREATE IMAGE(w,h)" + text);
+                GameplayScreen.IsVsyncEnabled = false;
+                // The wrap check uses BarWidth - 122, while the wrap width is BarWidth + 12.
+                if (TextStyle.PaletteStyle10.GetTextWidth(text) > (InventoryPanel.BarWidth - 122)) {
+                    entry.Lines = TextStyle.PaletteStyle10.WrapTextList(text, (InventoryPanel.BarWidth - -12));
+                } else {
+                    entry.Lines = new string[1];
+                    entry.Lines[0] = text;
+                }
+                entry.Style = packet.ReaderForBody().PeekPbf();
+            } else if (type == 1) {
+                entry.Progress = packet.ReaderForHeader().PeekCdo3();
+                entry.Maximum = packet.ReaderForHeader().PeekIpm();
+                notify = (packet.ReaderForTail().ReadSByteDirect() == 1);
+                if (notify) {
+                    GameplayScreen.IsVsyncEnabled = true;
+                }
+                if (entry.SenderId != Character.instance.Id) {
+                    if (entry.Progress < entry.Maximum) {
+                        entry.Options = new string[1];
+                        entry.Options[0] = Strings.GetMoreLabel();
+                    } else {
+                        entry.Options = null;
+                    }
+                }
+                if (GameMain.MainPanel.MessageLog != null) {
+                    GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
+                }
+            } else if (type == 2 && Character.instance.Status == 0) {
+                GameplayScreen.IsVsyncEnabled = true;
+                entry.Options = new string[] { null, Strings.GetAcceptLabel(), null, null, null, null };
+                entry.Options[1] = Strings.GetDeclineLabel();
+            }
+            // In this handler, leaving the gameplay screen forces vsync off.
+            if (GameMain.CurrentScreen != GameplayScreen.Instance) {
+                GameplayScreen.IsVsyncEnabled = false;
+            } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == -59) {
+                GameplayScreen.IsVsyncEnabled = true;
+            }
+            ChatEntry.AddCreateImageEntry(entry, requestId, notify);
+        } catch (System.Exception ex) {
+            ex.StackTrace.ToString();
+        }
+    }
+
+    /// <summary>
+    /// This has the same lazy creation as GetInstance2 and uses the same field.
+    /// </summary>
+    public static GameClient3 GetSharedInstance() {
+        if (Instance == null) {
+            Instance = new GameClient3();
+        }
+        return Instance;
+    }
+}

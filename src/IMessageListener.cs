@@ -1,0 +1,4 @@
+public interface IMessageListener
+{
+    void Notify(string message);
+}

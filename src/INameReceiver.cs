@@ -1,0 +1,4 @@
+internal interface INameReceiver
+{
+    void ReceiveName(string name);
+}

@@ -1,0 +1,5 @@
+public interface IPacketRouter
+{
+    void RoutePacket(Packet packet);
+    void AttachSession(ISessionController handler);
+}

@@ -1,0 +1,7 @@
+public interface ISessionController
+{
+    void Connect();
+    void HandlePacket(Packet packet);
+    void Pause();
+    void Resume();
+}

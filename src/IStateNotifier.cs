@@ -1,0 +1,4 @@
+public interface IStateNotifier
+{
+    void Notify(int id, object data);
+}

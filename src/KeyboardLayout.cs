@@ -1,0 +1,6 @@
+public enum KeyboardLayout
+{
+    Default,
+    ASCIICapable,
+    NumberPad
+}

@@ -1,0 +1,23 @@
+public class MessageFormatter {
+	public int Position;
+
+	public byte Flags;
+
+	public ItemInfo Payload;
+
+	public int Extra;
+
+	public bool IsReady;
+
+	public MessageFormatter()
+	{
+		IsReady = false;
+	}
+
+	public MessageFormatter(sbyte sheetIndex, int position)
+	{
+		this.Position = position;
+		// sheetIndex is signed, so a negative value throws instead of indexing the shared table.
+		Payload = GameplayScreen.SpriteSheets[sheetIndex];
+	}
+}
