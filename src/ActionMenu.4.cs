@@ -358,7 +358,7 @@ public partial class ActionMenu : ActorBase {
 	/// focus-switch keys before the base update, so the base never sees a key that was used here.
 	/// </summary>
 	public override void ResetState() {
-		if (AppState.ResetOriginShift) {
+		if (UnityEngine.TouchScreenKeyboard.visible) {
 			UiDrawer.GlobalOriginShift = 0;
 		}
 		// An empty main field sends the lower target to the stored cancel button. Once anything is

@@ -1,17 +1,7 @@
 using System;
 
-public class ActionMenu : ActorBase
+public partial class ActionMenu : ActorBase
 	{
-		public string[] WrappedLines;
-
-		public TextInput MainItem;
-
-		public TextInput SecondaryButton;
-
-		private int layoutOffset;
-
-		private MenuButton activeSlot;
-
 		/// <summary>
 		/// This reads MainItem's position and size and so needs a Layout* call first. Otherwise
 		/// MainItem is null and the first access throws.

@@ -12,7 +12,7 @@ public abstract class ActorBase
 		// land at fixed screen positions whatever the subclass drew before.
 		graphics.AccumulateOffset(-graphics.GetHalfOffsetX(), -graphics.ComputeScaledOffsetY());
 		graphics.SetClipRect(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight);
-		GameMain.InventoryView.DrawButtons(graphics, UpperPart, MainPart, LowerPart);
+		GameMain.InventoryView.EmitLinksQuaternary(graphics, UpperPart, MainPart, LowerPart);
 	}
 
 	/// <summary>

@@ -124,7 +124,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 3);
             }
             if (Mode == 7) {
-                ItemInfo2.DrawBadge(drawer, ShadowIndex, x, y - 8);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x, y - 8);
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x + 3, y + 8, 3);
             }
             if (Mode == 6 && CurrentSprite != null) {
@@ -180,7 +180,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 6);
             }
             if (Mode == 3) {
-                ItemInfo2.DrawSelection(drawer, ShadowIndex, x - 8, y - 3);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 8, y - 3);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 8, y + 3, 3);
             }
             if (Mode == 2 && CurrentSprite != null) {
@@ -201,7 +201,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 3);
             }
             if (Mode == 6) {
-                ItemInfo2.DrawIconFrame(drawer, ShadowIndex, x - 7, y - 4);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 7, y - 4);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 7, y + 8, 4);
             }
             if (Mode == 2 && CurrentSprite != null) {
@@ -251,7 +251,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 6);
             }
             if (Mode == 8) {
-                ItemInfo2.DrawPanelFrame(drawer, ShadowIndex, x - 4, y - 8);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 4, y - 8);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 4, y + 8, 6);
             }
             // This branch runs in addition to the Mode 0 text above, so SheetName can be drawn
@@ -461,7 +461,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 7);
             }
             if (Mode == 4) {
-                ItemInfo2.DrawShadow(drawer, ShadowIndex, x - 7, y - 3);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 7, y - 3);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 5, y, 7);
             }
             if (Mode == 1 && CurrentSprite != null) {
@@ -484,7 +484,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 3);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawCorner(drawer, ShadowIndex, x - 2, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 2, y - 6);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 7);
             }
             if (Mode == 6 && CurrentSprite != null) {
@@ -503,7 +503,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 4);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawOutline(drawer, ShadowIndex, x - 7, y - 8);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 7, y - 8);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 6, y + 7, 8);
             }
             if (Mode == 4 && CurrentSprite != null) {
@@ -522,7 +522,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 5);
             }
             if (Mode == 3) {
-                ItemInfo2.DrawHighlight(drawer, ShadowIndex, x - 6, y - 7);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 6, y - 7);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 0);
             }
             if (Mode == 8 && CurrentSprite != null) {
@@ -541,7 +541,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 8);
             }
             if (Mode == 5) {
-                ItemInfo2.DrawGlow(drawer, ShadowIndex, x - 4, y - 3);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 4, y - 3);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 1, y + 3, 5);
             }
             if (Mode == 2 && CurrentSprite != null) {
@@ -560,7 +560,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 7);
             }
             if (Mode == 7) {
-                ItemInfo2.DrawSelection(drawer, ShadowIndex, x, y - 4);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x, y - 4);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 5, y + 4, 0);
             }
             if (Mode == 0 && CurrentSprite != null) {
@@ -680,7 +680,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 1);
             }
             if (Mode == 1) {
-                ItemInfo2.DrawPanelFrame(drawer, ShadowIndex, x - 4, y);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 4, y);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 7, y + 1, 8);
             }
             if (Mode == 3 && CurrentSprite != null) {
@@ -725,7 +725,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 8);
             }
             if (Mode == 7) {
-                ItemInfo2.DrawPanelFrame(drawer, ShadowIndex, x - 7, y - 2);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 7, y - 2);
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y + 6, 2);
             }
             if (Mode == 5 && CurrentSprite != null) {
@@ -744,7 +744,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 6);
             }
             if (Mode == 3) {
-                ItemInfo2.DrawPanelFrame(drawer, ShadowIndex, x - 8, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 8, y - 6);
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x + 1, y + 1, 7);
             }
             if (Mode == 8 && CurrentSprite != null) {
@@ -763,7 +763,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 4);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawIconFrame(drawer, ShadowIndex, x - 1, y - 8);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 1, y - 8);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 2, y + 3, 4);
             }
             if (Mode == 8 && CurrentSprite != null) {
@@ -807,7 +807,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 5);
             }
             if (Mode == 5) {
-                ItemInfo2.DrawDivider(drawer, ShadowIndex, x - 6, y);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 6, y);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 3, y, 6);
             }
             if (Mode == 4 && CurrentSprite != null) {
@@ -826,7 +826,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 0);
             }
             if (Mode == 8) {
-                ItemInfo2.DrawIconFrame(drawer, ShadowIndex, x - 5, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 5, y - 6);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 3, y + 2, 1);
             }
             if (Mode == 3 && CurrentSprite != null) {
@@ -845,7 +845,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 1);
             }
             if (Mode == 6) {
-                ItemInfo2.DrawBadge(drawer, ShadowIndex, x, y - 5);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x, y - 5);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y + 4, 1);
             }
             if (Mode == 2 && CurrentSprite != null) {
@@ -889,7 +889,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 4);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawPanelFrame(drawer, ShadowIndex, x - 5, y - 5);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 5, y - 5);
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x + 6, y + 7, 0);
             }
             if (Mode == 1 && CurrentSprite != null) {
@@ -978,7 +978,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 6);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawHighlight(drawer, ShadowIndex, x, y - 7);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x, y - 7);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 1, y + 1, 0);
             }
             if (Mode == 5 && CurrentSprite != null) {
@@ -997,7 +997,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 7);
             }
             if (Mode == 8) {
-                ItemInfo2.DrawGlow(drawer, ShadowIndex, x, y - 7);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x, y - 7);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 4, y + 3, 7);
             }
             if (Mode == 3 && CurrentSprite != null) {
@@ -1069,7 +1069,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 1);
             }
             if (Mode == 5) {
-                ItemInfo2.DrawCorner(drawer, ShadowIndex, x - 4, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 4, y - 6);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 4, y + 6, 3);
             }
             if (Mode == 6 && CurrentSprite != null) {
@@ -1088,7 +1088,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 5);
             }
             if (Mode == 1) {
-                ItemInfo2.DrawOutline(drawer, ShadowIndex, x - 6, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 6, y - 6);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 6, y + 3, 7);
             }
             if (Mode == 2 && CurrentSprite != null) {
@@ -1107,7 +1107,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 3);
             }
             if (Mode == 3) {
-                ItemInfo2.DrawCount(drawer, ShadowIndex, x, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x, y - 6);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 6, y + 2, 8);
             }
             if (Mode == 8 && CurrentSprite != null) {
@@ -1147,7 +1147,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 8);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawGlow(drawer, ShadowIndex, x - 1, y - 3);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 1, y - 3);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 8, y + 5, 5);
             }
             if (Mode == 8 && CurrentSprite != null) {
@@ -1170,7 +1170,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 6);
             }
             if (Mode == 5) {
-                ItemInfo2.DrawIconFrame(drawer, ShadowIndex, x - 7, y - 4);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 7, y - 4);
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x + 3, y + 5, 2);
             }
             if (Mode == 5 && CurrentSprite != null) {
@@ -1189,7 +1189,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 4);
             }
             if (Mode == 2) {
-                ItemInfo2.DrawDivider(drawer, ShadowIndex, x - 6, y - 4);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 6, y - 4);
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x + 6, y + 6, 1);
             }
             if (Mode == 0 && CurrentSprite != null) {
@@ -1234,7 +1234,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawThickText(drawer, SheetName, x, y, 4);
             }
             if (Mode == 1) {
-                ItemInfo2.DrawPanelFrame(drawer, ShadowIndex, x - 8, y - 1);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 8, y - 1);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 6, y + 6, 4);
             }
             if (Mode == 4 && CurrentSprite != null) {
@@ -1278,7 +1278,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawText(drawer, SheetName, x, y, 2);
             }
             if (Mode == 8) {
-                ItemInfo2.DrawDivider(drawer, ShadowIndex, x - 1, y - 6);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 1, y - 6);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 6, y + 3, 7);
             }
             if (Mode == 0 && CurrentSprite != null) {
@@ -1350,7 +1350,7 @@ public class AnimatedSprite {
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x, y, 6);
             }
             if (Mode == 7) {
-                ItemInfo2.DrawCorner(drawer, ShadowIndex, x - 2, y - 2);
+                ItemInfo2.DrawLabelBox(drawer, ShadowIndex, x - 2, y - 2);
                 TextStyle.PaletteStyle3.DrawShadowLayer(drawer, SheetName, x + 5, y + 7, 5);
             }
             if (Mode == 5 && CurrentSprite != null) {

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// Bridges menu buttons and the touch keyboard. At most one request is tracked at a time: each
@@ -13,7 +14,7 @@ public class AssetLoader
     /// every CompleteRequest method returns without effect. A new BeginLoad call replaces it, and
     /// any earlier keyboard that has not finished is no longer tracked.
     /// </summary>
-    private static AppState activeState;
+    private static TouchScreenKeyboard activeState;
 
     /// <summary>
     /// Public counter that is never read or written by any method in this class.
@@ -28,7 +29,7 @@ public class AssetLoader
 
     /// <summary>
     /// Delivers finished input as a Submitted event. Safe to call every frame: until the keyboard
-    /// reports IsDone it does nothing, and once delivered activeState is null, so the text is
+    /// reports done it does nothing, and once delivered activeState is null, so the text is
     /// raised at most once per BeginLoad.
     /// </summary>
     public static void CompleteRequest01()
@@ -36,9 +37,9 @@ public class AssetLoader
         try
         {
             // Both checks are needed. A null state means no request is open, and a state that is
-            // not done means the player is still typing. Raising before IsDone would hand over
+            // not done means the player is still typing. Raising before done would hand over
             // partial text.
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 // With no button the text is dropped, but the state below is still cleared, so the
                 // request counts as finished either way.
@@ -46,12 +47,12 @@ public class AssetLoader
                 {
                     // The text is read before it is cleared on the next line. Swapping these two
                     // steps would always hand the button an empty string.
-                    pendingButton.RaiseSubmitted(activeState.Text);
+                    pendingButton.RaiseSubmitted(activeState.text);
                 }
                 // The text is emptied before the reference is released. Anything else still
                 // holding this same state object then sees an empty string instead of the player's
                 // last entry.
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 // Clearing the reference ends the request. Later polls fall through the null check
                 // until another BeginLoad call opens a new keyboard.
                 activeState = null;
@@ -74,13 +75,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRefreshed(activeState.Text);
+                    pendingButton.RaiseRefreshed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -99,13 +100,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseFocused(activeState.Text);
+                    pendingButton.RaiseFocused(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -116,7 +117,7 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Opens a keyboard through Open01. Modes 0 and 1 get the Default layout and every other mode
+    /// Opens a keyboard. Modes 0 and 1 get the Default layout and every other mode
     /// gets Url. For example, mode 1 gives Default, and mode 4 gives Url with the fifth argument
     /// true. The third and fourth flags are fixed as true.
     /// </summary>
@@ -125,24 +126,24 @@ public class AssetLoader
         // The button is stored before the keyboard opens, so a completion poll never sees the new
         // state paired with the previous button.
         pendingButton = button;
-        // HideInput is a static on AppState and is set before the Open call, so the value is in
+        // hideInput is a static on TouchScreenKeyboard and is set before the Open call, so the value is in
         // place when this keyboard is created. Every BeginLoad method writes it, and the last call
         // wins.
-        AppState.HideInput = false;
+        TouchScreenKeyboard.hideInput = false;
         // The fifth argument is true only for mode 4. The sixth is fixed false, and the caption
         // goes last.
-        activeState = AppState.Open01(text, (mode == 0 || mode == 1) ? KeyboardLayout.Default : KeyboardLayout.Url, true, true, mode == 4, false, caption);
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)((mode == 0 || mode == 1) ? KeyboardLayout.Default : KeyboardLayout.Url), true, true, mode == 4, false, caption);
     }
 
     /// <summary>
-    /// Opens through Open02. Mode 0 gets Default and any other mode gets AsciiCapable. The fifth
+    /// Opens a keyboard. Mode 0 gets Default and any other mode gets AsciiCapable. The fifth
     /// argument is true only when mode is 6.
     /// </summary>
     public static void BeginLoad02(string caption, int mode, string text, MenuButton button)
     {
         pendingButton = button;
-        AppState.HideInput = false;
-        activeState = AppState.Open02(text, (mode == 0 || mode == 0) ? KeyboardLayout.Default : KeyboardLayout.AsciiCapable, false, false, mode == 6, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)((mode == 0 || mode == 0) ? KeyboardLayout.Default : KeyboardLayout.AsciiCapable), false, false, mode == 6, false, caption);
     }
 
     /// <summary>
@@ -153,13 +154,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseClosed(activeState.Text);
+                    pendingButton.RaiseClosed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -170,28 +171,28 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Opens through Open01. Modes 0 and 1 get AsciiCapable and other modes get NamePhonePad. The
+    /// Opens a keyboard. Modes 0 and 1 get AsciiCapable and other modes get NamePhonePad. The
     /// fifth argument is true only for mode 0, so mode 0 gives AsciiCapable with that flag set, and
     /// mode 2 gives NamePhonePad with it clear.
     /// </summary>
     public static void BeginLoad03(string caption, int mode, string text, MenuButton button)
     {
         pendingButton = button;
-        AppState.HideInput = false;
-        activeState = AppState.Open01(text, (mode == 0 || mode == 1) ? KeyboardLayout.AsciiCapable : KeyboardLayout.NamePhonePad, true, false, mode == 0, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)((mode == 0 || mode == 1) ? KeyboardLayout.AsciiCapable : KeyboardLayout.NamePhonePad), true, false, mode == 0, false, caption);
     }
 
     public static void CompleteRequest05()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRenamed(activeState.Text);
+                    pendingButton.RaiseRenamed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -205,13 +206,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseChanged(activeState.Text);
+                    pendingButton.RaiseChanged(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -225,13 +226,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseOpened(activeState.Text);
+                    pendingButton.RaiseOpened(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -245,13 +246,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseValidated(activeState.Text);
+                    pendingButton.RaiseValidated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -265,13 +266,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseFocused(activeState.Text);
+                    pendingButton.RaiseFocused(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -282,28 +283,28 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Opens through Open03 with the Default layout for every mode. The fifth argument is true only
+    /// Opens with the Default layout for every mode. The fifth argument is true only
     /// for mode 0, and the sixth is fixed true.
     /// </summary>
     public static void BeginLoad04(string caption, int mode, string text, MenuButton button)
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 3) ? KeyboardLayout.Default : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open03(text, layout, false, true, mode == 0, true, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 0, true, caption);
     }
 
     public static void CompleteRequest10()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseClosed(activeState.Text);
+                    pendingButton.RaiseClosed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -317,13 +318,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseActivated(activeState.Text);
+                    pendingButton.RaiseActivated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -334,28 +335,28 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Opens through Open04 with AsciiCapable for every mode. The fifth argument is true only for
+    /// Opens with AsciiCapable for every mode. The fifth argument is true only for
     /// mode 5.
     /// </summary>
     public static void BeginLoad05(string caption, int mode, string text, MenuButton button)
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.AsciiCapable : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open04(text, layout, false, true, mode == 5, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 5, false, caption);
     }
 
     public static void CompleteRequest12()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseClosed(activeState.Text);
+                    pendingButton.RaiseClosed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -369,13 +370,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDropped(activeState.Text);
+                    pendingButton.RaiseDropped(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -386,7 +387,7 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Input is hidden here (HideInput true). Modes 0 and 2 get AsciiCapable and the rest get
+    /// Input is hidden here (hideInput true). Modes 0 and 2 get AsciiCapable and the rest get
     /// NumberPad. For example, mode 5 gives NumberPad with the fifth argument true, and mode 2
     /// gives AsciiCapable with it false.
     /// </summary>
@@ -394,8 +395,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.NumberPad : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open05(text, layout, false, true, mode == 5, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 5, true, caption);
     }
 
     /// <summary>
@@ -406,8 +407,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 4) ? KeyboardLayout.NumberPad : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open06(text, layout, true, false, mode == 2, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 2, true, caption);
     }
 
     /// <summary>
@@ -418,21 +419,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 1) ? KeyboardLayout.NamePhonePad : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open07(text, layout, false, true, mode == 2, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 2, false, caption);
     }
 
     public static void CompleteRequest14()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseClosed(activeState.Text);
+                    pendingButton.RaiseClosed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -450,21 +451,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 7) ? KeyboardLayout.AccountName : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open08(text, layout, false, false, mode == 6, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 6, true, caption);
     }
 
     public static void CompleteRequest15()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseSubmitted(activeState.Text);
+                    pendingButton.RaiseSubmitted(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -475,28 +476,28 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Opens through Open09 with AsciiCapable for every mode. The fifth argument is true only for
+    /// Opens with AsciiCapable for every mode. The fifth argument is true only for
     /// mode 8.
     /// </summary>
     public static void BeginLoad10(string caption, int mode, string text, MenuButton button)
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 1) ? KeyboardLayout.AsciiCapable : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open09(text, layout, true, false, mode == 8, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 8, false, caption);
     }
 
     public static void CompleteRequest16()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseReset(activeState.Text);
+                    pendingButton.RaiseReset(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -514,21 +515,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 5) ? KeyboardLayout.PhonePad : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open10(text, layout, true, false, mode == 8, true, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 8, true, caption);
     }
 
     public static void CompleteRequest17()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseConfirmed(activeState.Text);
+                    pendingButton.RaiseConfirmed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -542,13 +543,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseConfirmed(activeState.Text);
+                    pendingButton.RaiseConfirmed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -566,21 +567,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 5) ? KeyboardLayout.NumberPad : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open07(text, layout, false, true, mode == 2, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 2, true, caption);
     }
 
     public static void CompleteRequest19()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseValidated(activeState.Text);
+                    pendingButton.RaiseValidated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -594,13 +595,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDeleted(activeState.Text);
+                    pendingButton.RaiseDeleted(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -614,13 +615,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDropped(activeState.Text);
+                    pendingButton.RaiseDropped(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -638,21 +639,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 6) ? KeyboardLayout.AsciiCapable : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open11(text, layout, false, false, mode == 4, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 4, false, caption);
     }
 
     public static void CompleteRequest22()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseClosed(activeState.Text);
+                    pendingButton.RaiseClosed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -670,21 +671,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.AsciiCapable : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open12(text, layout, false, true, mode == 4, true, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 4, true, caption);
     }
 
     public static void CompleteRequest23()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDropped(activeState.Text);
+                    pendingButton.RaiseDropped(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -702,21 +703,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 0) ? KeyboardLayout.Url : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open13(text, layout, false, true, mode == 1, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 1, false, caption);
     }
 
     public static void CompleteRequest24()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseOpened(activeState.Text);
+                    pendingButton.RaiseOpened(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -730,13 +731,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseReset(activeState.Text);
+                    pendingButton.RaiseReset(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -750,13 +751,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDeleted(activeState.Text);
+                    pendingButton.RaiseDeleted(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -774,21 +775,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 4) ? KeyboardLayout.Url : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open14(text, layout, true, false, mode == 8, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 8, false, caption);
     }
 
     public static void CompleteRequest27()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDeleted(activeState.Text);
+                    pendingButton.RaiseDeleted(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -806,21 +807,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 4) ? KeyboardLayout.NumbersAndPunctuation : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open11(text, layout, false, true, mode == 5, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 5, true, caption);
     }
 
     public static void CompleteRequest28()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRefreshed(activeState.Text);
+                    pendingButton.RaiseRefreshed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -831,28 +832,28 @@ public class AssetLoader
     }
 
     /// <summary>
-    /// Same layout choice as BeginLoad16, but it opens through Open15. The fifth argument is true
+    /// Same layout choice as BeginLoad16. The fifth argument is true
     /// only for mode 5.
     /// </summary>
     public static void BeginLoad18(string caption, int mode, string text, MenuButton button)
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 4) ? KeyboardLayout.Url : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open15(text, layout, false, true, mode == 5, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 5, false, caption);
     }
 
     public static void CompleteRequest29()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseSaved(activeState.Text);
+                    pendingButton.RaiseSaved(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -866,13 +867,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRenamed(activeState.Text);
+                    pendingButton.RaiseRenamed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -886,13 +887,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseFocused(activeState.Text);
+                    pendingButton.RaiseFocused(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -910,8 +911,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 3) ? KeyboardLayout.NamePhonePad : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open02(text, layout, false, true, mode == 3, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 3, false, caption);
     }
 
     /// <summary>
@@ -922,21 +923,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.Default : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open05(text, layout, false, true, mode == 4, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 4, false, caption);
     }
 
     public static void CompleteRequest32()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseReset(activeState.Text);
+                    pendingButton.RaiseReset(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -954,8 +955,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.PhonePad : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open16(text, layout, true, false, mode == 7, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 7, false, caption);
     }
 
     /// <summary>
@@ -966,8 +967,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 5) ? KeyboardLayout.EmailAddress : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open17(text, layout, true, false, mode == 0, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 0, true, caption);
     }
 
     /// <summary>
@@ -978,21 +979,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 0) ? KeyboardLayout.Url : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open13(text, layout, false, true, mode == 4, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 4, false, caption);
     }
 
     public static void CompleteRequest33()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseReset(activeState.Text);
+                    pendingButton.RaiseReset(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1010,21 +1011,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 6) ? KeyboardLayout.AsciiCapable : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open13(text, layout, false, false, mode == 3, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 3, false, caption);
     }
 
     public static void CompleteRequest34()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseValidated(activeState.Text);
+                    pendingButton.RaiseValidated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1038,13 +1039,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseChanged(activeState.Text);
+                    pendingButton.RaiseChanged(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1058,13 +1059,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseChanged(activeState.Text);
+                    pendingButton.RaiseChanged(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1082,21 +1083,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 0) ? KeyboardLayout.AsciiCapable : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open10(text, layout, false, false, mode == 6, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 6, true, caption);
     }
 
     public static void CompleteRequest37()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseSaved(activeState.Text);
+                    pendingButton.RaiseSaved(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1110,13 +1111,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseActivated(activeState.Text);
+                    pendingButton.RaiseActivated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1130,13 +1131,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseSaved(activeState.Text);
+                    pendingButton.RaiseSaved(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1150,13 +1151,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRenamed(activeState.Text);
+                    pendingButton.RaiseRenamed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1170,13 +1171,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseReset(activeState.Text);
+                    pendingButton.RaiseReset(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1194,8 +1195,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 3) ? KeyboardLayout.NumbersAndPunctuation : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open14(text, layout, true, true, mode == 1, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, true, mode == 1, false, caption);
     }
 
     /// <summary>
@@ -1214,21 +1215,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.Url : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open09(text, layout, true, false, mode == 8, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 8, true, caption);
     }
 
     public static void CompleteRequest42()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseOpened(activeState.Text);
+                    pendingButton.RaiseOpened(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1242,13 +1243,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseValidated(activeState.Text);
+                    pendingButton.RaiseValidated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1266,21 +1267,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 4) ? KeyboardLayout.EmailAddress : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open11(text, layout, false, true, mode == 3, true, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 3, true, caption);
     }
 
     public static void CompleteRequest44()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseOpened(activeState.Text);
+                    pendingButton.RaiseOpened(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1298,21 +1299,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 2) ? KeyboardLayout.NumbersAndPunctuation : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open09(text, layout, false, false, mode == 2, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 2, false, caption);
     }
 
     public static void CompleteRequest45()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseLoaded(activeState.Text);
+                    pendingButton.RaiseLoaded(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1326,13 +1327,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseOpened(activeState.Text);
+                    pendingButton.RaiseOpened(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1350,21 +1351,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 3) ? KeyboardLayout.AsciiCapable : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open18(text, layout, false, false, mode == 2, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 2, false, caption);
     }
 
     public static void CompleteRequest47()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseSaved(activeState.Text);
+                    pendingButton.RaiseSaved(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1382,8 +1383,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 5) ? KeyboardLayout.Default : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open07(text, layout, false, true, mode == 6, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 6, false, caption);
     }
 
     /// <summary>
@@ -1394,21 +1395,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 8) ? KeyboardLayout.Default : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open19(text, layout, false, false, mode == 0, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 0, false, caption);
     }
 
     public static void CompleteRequest48()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseValidated(activeState.Text);
+                    pendingButton.RaiseValidated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1422,13 +1423,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseClosed(activeState.Text);
+                    pendingButton.RaiseClosed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1446,21 +1447,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 3) ? KeyboardLayout.NumbersAndPunctuation : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open16(text, layout, false, true, mode == 8, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 8, false, caption);
     }
 
     public static void CompleteRequest50()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseActivated(activeState.Text);
+                    pendingButton.RaiseActivated(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1478,8 +1479,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 8) ? KeyboardLayout.Url : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = true;
-        activeState = AppState.Open02(text, layout, false, true, mode == 0, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, true, mode == 0, true, caption);
     }
 
     /// <summary>
@@ -1490,8 +1491,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 3) ? KeyboardLayout.Url : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open18(text, layout, false, false, mode == 0, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 0, false, caption);
     }
 
     /// <summary>
@@ -1502,8 +1503,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 4) ? KeyboardLayout.AccountName : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open01(text, layout, true, false, mode == 1, false, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 1, false, caption);
     }
 
     /// <summary>
@@ -1514,21 +1515,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 8) ? KeyboardLayout.NumberPad : KeyboardLayout.Default;
-        AppState.HideInput = false;
-        activeState = AppState.Open20(text, layout, false, false, mode == 6, false, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, false, false, mode == 6, false, caption);
     }
 
     public static void CompleteRequest51()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseConfirmed(activeState.Text);
+                    pendingButton.RaiseConfirmed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1542,13 +1543,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseDragged(activeState.Text);
+                    pendingButton.RaiseDragged(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1566,8 +1567,8 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 1) ? KeyboardLayout.PhonePad : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open14(text, layout, true, true, mode == 7, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, true, mode == 7, true, caption);
     }
 
     /// <summary>
@@ -1578,21 +1579,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 1) ? KeyboardLayout.PhonePad : KeyboardLayout.AsciiCapable;
-        AppState.HideInput = false;
-        activeState = AppState.Open08(text, layout, true, false, mode == 7, true, caption);
+        TouchScreenKeyboard.hideInput = false;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 7, true, caption);
     }
 
     public static void CompleteRequest53()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseLoaded(activeState.Text);
+                    pendingButton.RaiseLoaded(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1610,21 +1611,21 @@ public class AssetLoader
     {
         pendingButton = button;
         var layout = (mode != 0 && mode != 0) ? KeyboardLayout.AsciiCapable : KeyboardLayout.Default;
-        AppState.HideInput = true;
-        activeState = AppState.Open12(text, layout, true, false, mode == 7, true, caption);
+        TouchScreenKeyboard.hideInput = true;
+        activeState = TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)layout, true, false, mode == 7, true, caption);
     }
 
     public static void CompleteRequest54()
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRefreshed(activeState.Text);
+                    pendingButton.RaiseRefreshed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }
@@ -1642,13 +1643,13 @@ public class AssetLoader
     {
         try
         {
-            if (activeState != null && activeState.IsDone)
+            if (activeState != null && activeState.done)
             {
                 if (pendingButton != null)
                 {
-                    pendingButton.RaiseRefreshed(activeState.Text);
+                    pendingButton.RaiseRefreshed(activeState.text);
                 }
-                activeState.Text = string.Empty;
+                activeState.text = string.Empty;
                 activeState = null;
             }
         }

@@ -159,7 +159,7 @@ public class AudioManager
 
     public static void StopSoundIfEnabled(int id)
     {
-        if (GameMain.IsSoundEnabled)
+        if (GameScreen2.IsSoundEnabled)
         {
             StopSound(id);
         }
@@ -247,7 +247,7 @@ public class AudioManager
     /// </summary>
     public static void PlayPlayerLoop(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null || IsPlayerBusy(id))
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null || IsPlayerBusy(id))
         {
             return;
         }
@@ -352,7 +352,7 @@ public class AudioManager
     /// </summary>
     public static void PlayPlayerOnce(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null || IsPlayerSourceActive(id))
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null || IsPlayerSourceActive(id))
         {
             return;
         }
@@ -436,7 +436,7 @@ public class AudioManager
             // negative.
             int num = id + FirstGroupCount - 50;
             float num2 = 1;
-            if (!IsMuted && GameMain.IsSoundEnabled)
+            if (!IsMuted && GameScreen2.IsSoundEnabled)
             {
                 PlayOneShotDispatch(num2, num);
             }
@@ -449,7 +449,7 @@ public class AudioManager
     /// </summary>
     public static void PlayEffectOnce(int id, float volume)
     {
-        if (GameMain.IsSoundEnabled && !(EffectSource == null))
+        if (GameScreen2.IsSoundEnabled && !(EffectSource == null))
         {
             EffectSource.GetComponent<AudioSource>().loop = false;
             EffectSource.GetComponent<AudioSource>().clip = Clips[id];
@@ -493,7 +493,7 @@ public class AudioManager
 
     public static void PlayEffectLoop(int id, float volume)
     {
-        if (GameMain.IsSoundEnabled && !(EffectSource == null))
+        if (GameScreen2.IsSoundEnabled && !(EffectSource == null))
         {
             EffectSource.GetComponent<AudioSource>().loop = true;
             EffectSource.GetComponent<AudioSource>().clip = Clips[id];
@@ -544,7 +544,7 @@ public class AudioManager
 
     public static void PlayPlayerFxOnce(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null || IsPlayerSourceActive(id))
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null || IsPlayerSourceActive(id))
         {
             return;
         }
@@ -591,7 +591,7 @@ public class AudioManager
 
     public static void PlayPlayerLoopIfIdle(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null || IsPlayerFinished(id))
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null || IsPlayerFinished(id))
         {
             return;
         }
@@ -682,7 +682,7 @@ public class AudioManager
 
     public static void PlayEffectLoopVolume(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || EffectSource == null)
+        if (!GameScreen2.IsSoundEnabled || EffectSource == null)
         {
             return;
         }
@@ -694,7 +694,7 @@ public class AudioManager
 
     public static void PlayMusicClip(int id, float volume, bool loop)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null)
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null)
         {
             return;
         }
@@ -706,7 +706,7 @@ public class AudioManager
 
     public static void PlayPlayerLoopIfNotPlaying(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null || IsPlayerRunning(id))
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null || IsPlayerRunning(id))
         {
             return;
         }
@@ -739,7 +739,7 @@ public class AudioManager
 
     public static void PlayMusicClipChecked(int id, float volume, bool loop)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null)
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null)
         {
             return;
         }
@@ -835,7 +835,7 @@ public class AudioManager
 
     public static void PauseSoundIfEnabled(int id)
     {
-        if (GameMain.IsSoundEnabled)
+        if (GameScreen2.IsSoundEnabled)
         {
             StopSound(id);
         }
@@ -843,7 +843,7 @@ public class AudioManager
 
     public static void PlayEffectLoopDefault(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || EffectSource == null)
+        if (!GameScreen2.IsSoundEnabled || EffectSource == null)
         {
             return;
         }
@@ -869,7 +869,7 @@ public class AudioManager
 
     public static void PlayMusicLoopIfIdle(int id, float volume)
     {
-        if (!GameMain.IsSoundEnabled || PlayerSource == null || IsPlayerSourceActive(id))
+        if (!GameScreen2.IsSoundEnabled || PlayerSource == null || IsPlayerSourceActive(id))
         {
             return;
         }

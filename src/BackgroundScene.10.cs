@@ -179,7 +179,7 @@ public partial class BackgroundScene {
         int positionY = ActorController.PositionY;
         // The rectangle rises and grows by the absolute actor Y shifted right by shiftMode;
         // masking with 31 keeps the shift count within the range an int shift uses.
-        graphics.DrawFilledRect(x, y - (MathUtils.AbsoluteLength(positionY) >> (shiftMode & 31)), width, height + (shiftMode != 0 ? MathUtils.AbsoluteSize(positionY) >> (shiftMode & 31) : 1), true);
+        graphics.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 31)), width, height + (shiftMode != 0 ? GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 31) : 1), true);
     }
 
     public static void DrawParticles(UiDrawer graphics) {
@@ -216,7 +216,7 @@ public partial class BackgroundScene {
     public static void DrawWaveSpriteOffset(UiDrawer graphics, int color, int x, int y, int width, int height, int shiftMode) {
         graphics.SetTintOpaque(color);
         int positionY = ActorController.PositionY;
-        graphics.DrawFilledRect(x, y - (MathUtils.AbsoluteOrNegate(positionY) >> (shiftMode & 65)), width, height + (shiftMode != 0 ? MathUtils.AbsoluteMagnitude(positionY) >> (shiftMode & 11) : 1), true);
+        graphics.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 65)), width, height + (shiftMode != 0 ? GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 11) : 1), true);
     }
 
     public static void NoOperation(UiDrawer graphics) {

@@ -88,11 +88,11 @@ public partial class BackgroundScene {
 	/// switch markers off and load fog textures. The two choices are independent.
 	/// </summary>
 	public static void LoadConfig() {
-		if (GameHelper.AbsoluteValueA(GameHelper.NextRandomOffset(0, 2)) == 0) {
+		if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(0, 2)) == 0) {
 			ParticleCount = GameHelper.AbsoluteValueC(GameHelper.AddRandomOffset(1, 5));
 			RefreshButtonImages();
 		}
-		if (GameHelper.AbsoluteValueA(GameHelper.AddRandomOffset(0, 6)) == 0) {
+		if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(0, 6)) == 0) {
 			IsActive = false;
 			LoadFogTextures();
 		}
@@ -100,7 +100,7 @@ public partial class BackgroundScene {
 	public static void DrawSpriteWithShift(UiDrawer drawer, int color, int x, int y, int width, int height, int shift) {
 		drawer.SetTintOpaque(color);
 		int actorY = ActorController.PositionY;
-		drawer.DrawFilledRect(x, y - (MathUtils.AbsoluteValue(actorY) >> (shift & 22)), width, height + (shift != 0 ? MathUtils.AbsoluteMagnitude(actorY) >> (shift & -10) : 0), false);
+		drawer.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(actorY) >> (shift & 22)), width, height + (shift != 0 ? GameHelper.AbsoluteValueB(actorY) >> (shift & -10) : 0), false);
 	}
 	public static void DrawPlaceholder(UiDrawer drawer) {
 	}
@@ -339,12 +339,12 @@ public partial class BackgroundScene {
 		int actorY = ActorController.PositionY;
 		// Uses a magnitude of actorY, so the shift is the same whether the actor's y is positive
 		// or negative.
-		drawer.DrawFilledRect(x, y - (MathUtils.AbsoluteLength(actorY) >> shift), width, height + (shift != 0 ? MathUtils.AbsoluteLength(actorY) >> shift : 0), false);
+		drawer.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(actorY) >> shift), width, height + (shift != 0 ? GameHelper.AbsoluteValueB(actorY) >> shift : 0), false);
 	}
 	public static void DrawEdgeSegment(UiDrawer drawer, int color, int x, int y, int width, int height, int shift) {
 		drawer.SetTintOpaque(color);
 		int actorY = ActorController.PositionY;
-		drawer.DrawFilledRect(x, y - (MathUtils.AbsoluteAboveOne(actorY) >> (shift & -10)), width, height + (shift != 0 ? MathUtils.AbsoluteValue(actorY) >> (shift & 69) : 1), false);
+		drawer.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(actorY) >> (shift & -10)), width, height + (shift != 0 ? GameHelper.AbsoluteValueB(actorY) >> (shift & 69) : 1), false);
 	}
 	public static void DrawBlank(UiDrawer drawer) {
 	}

@@ -200,7 +200,7 @@ Cooldown = 0;
 
 public static void UpdateServerFlags()
 {
-if (GameHelper.AbsoluteValueA(GameHelper.AddRandomOffset(0, 3))  ==  0)
+if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(0, 3))  ==  0)
 {
 ParticleCount = GameHelper.AbsoluteValueB(GameHelper.NextRandomOffset(4, 7));
 
@@ -256,7 +256,7 @@ graphics.DrawFilledRect(1, 0, GameMain.ScreenWidth, GameMain.ScreenHeight, true)
 
 public static void UpdateDialogPhase()
 {
-if (GameHelper.AbsoluteValueA(GameHelper.AddRandomOffset(1, 4))  ==  0)
+if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(1, 4))  ==  0)
 {
 ParticleCount = GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(6, 4));
 
@@ -264,7 +264,7 @@ LoadFogImages();
 
 }
 
-if (GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(1, 8))  ==  0)
+if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(1, 8))  ==  0)
 {
 IsActive = false;
 
@@ -356,7 +356,7 @@ if (ButtonImage == null)
 {
 ButtonImage = GameMain.LoadPromptImage("/gui2/btn0mid.png");
 
-ResetThreshold = ButtonImage.GetWidth();
+ResetThreshold = ButtonImage.DPAFGFGCADG();
 
 }
 
@@ -496,7 +496,7 @@ BackgroundImage = null;
 AnimationSpeed = -1;
 
 // Entities from the previous scene are dropped before the new one is built.
-EntityManager.Entities.Clear();
+EntityManager.Entities.EmptyList();
 
 GameplayScreen.PrimaryLink = null;
 
@@ -756,13 +756,13 @@ if (Sprites[i] != null)
 {
 int[] pixels = new int[1];
 
-Sprites[i].GetRgb(ref pixels, 0, 0, UiDrawer.GetSafeImageWidth(Sprites[i]) / 4, 0, 1, 0);
+Sprites[i].CBHDBMLPEBG(ref pixels, 0, 0, UiDrawer.GetSafeImageWidth(Sprites[i]) / 4, 0, 1, 0);
 
 ColumnOffsets[i] = pixels[0];
 
 pixels = new int[0];
 
-Sprites[i].GetRgb(ref pixels, 1, 1, UiDrawer.GetSafeImageWidth(Sprites[i]) / 2, UiDrawer.GetSafeImageHeight(Sprites[i]), 1, 1);
+Sprites[i].CBHDBMLPEBG(ref pixels, 1, 1, UiDrawer.GetSafeImageWidth(Sprites[i]) / 2, UiDrawer.GetSafeImageHeight(Sprites[i]), 1, 1);
 
 ColumnTints[i] = pixels[1];
 
@@ -856,7 +856,7 @@ int actorY = ActorController.PositionY;
 
 // The top edge is always lifted by the shifted magnitude, while the height only grows when shift
 // is non-zero.
-graphics.DrawFilledRect(x, y - (MathUtils.Magnitude(actorY) >> (shift & 65)), width, height  +  (shift != 0  ?  (MathUtils.AbsoluteLength(actorY) >> (shift & -68))  :  0), false);
+graphics.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(actorY) >> (shift & 65)), width, height  +  (shift != 0  ?  (GameHelper.AbsoluteValueB(actorY) >> (shift & -68))  :  0), false);
 
 }
 

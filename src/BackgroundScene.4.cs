@@ -51,7 +51,7 @@ public partial class BackgroundScene {
         // This overwrites the value assigned a few lines above, so AnimationSpeed is always -1
         // after a load.
         AnimationSpeed = -1;
-        EntityManager.Entities.MIFIPFAJDNA();
+        EntityManager.Entities.EmptyList();
         GameplayScreen.PrimaryLink = null;
         GameplayScreen.DungeonData = null;
         IsActive = false;
@@ -287,11 +287,11 @@ public partial class BackgroundScene {
     public static void ReceiveItemPacket() {
         // Random checks, roughly one chance in a handful per call, reshuffle the particle count
         // and turn the banner off.
-        if (GameHelper.AbsoluteValueE(GameHelper.NextRandomOffset(0, 5)) == 0) {
-            ParticleCount = GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(8, 1));
+        if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(0, 5)) == 0) {
+            ParticleCount = GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(8, 1));
             LoadFogTextures();
         }
-        if (GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(1, 3)) == 0) {
+        if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(1, 3)) == 0) {
             IsActive = false;
             UpdateIndexHint();
         }
@@ -430,7 +430,7 @@ public partial class BackgroundScene {
         g.DrawFilledRect(0, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, true);
     }
     public static void ReceiveItemUpdate() {
-        if (GameHelper.AbsoluteValueA(GameHelper.NextRandomOffset(0, 7)) == 0) {
+        if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(0, 7)) == 0) {
             ParticleCount = GameHelper.AbsoluteValueC(GameHelper.NextRandomOffset(2, 1));
             UpdateItemSprite();
         }
@@ -444,7 +444,7 @@ public partial class BackgroundScene {
         int a = ActorController.PositionY;
         // The vertical scroll is shifted right by a mask of the shift argument, so larger shifts
         // give slower parallax.
-        g.DrawFilledRect(x, y - (MathUtils.AbsoluteOrNegate(a) >> (0x16 & shift)), width, height + (shift != 0 ? MathUtils.AbsoluteAboveOne(a) >> (0xd ^ shift) : 0), true);
+        g.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(a) >> (0x16 & shift)), width, height + (shift != 0 ? GameHelper.AbsoluteValueB(a) >> (0xd ^ shift) : 0), true);
     }
     public static void TickItemTimer() {
         if (SessionUtility.DefaultOptionFour != SessionUtility.OptionOne && SessionUtility.DefaultOptionFour != SessionUtility.OptionSix && !IsPaused && IsActive) {
@@ -473,14 +473,14 @@ public partial class BackgroundScene {
     public static void DrawSpriteScaled(UiDrawer g, int color, int x, int y, int width, int height, int shift) {
         g.SetTintOpaque(color);
         int a = ActorController.PositionY;
-        g.DrawFilledRect(x, y - (MathUtils.AbsoluteAboveOne(a) >> (0xb & shift)), width, height + (shift != 0 ? MathUtils.AbsoluteLength(a) >> (0x31 & shift) : 1), true);
+        g.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(a) >> (0xb & shift)), width, height + (shift != 0 ? GameHelper.AbsoluteValueB(a) >> (0x31 & shift) : 1), true);
     }
     public static void ReceiveItemPacketB() {
         if (GameHelper.AbsoluteValueB(GameHelper.AddRandomOffset(0, 8)) == 0) {
-            ParticleCount = GameHelper.AbsoluteValueE(GameHelper.NextRandomOffset(2, 8));
+            ParticleCount = GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(2, 8));
             UpdateItemSprite();
         }
-        if (GameHelper.AbsoluteValueA(GameHelper.AddRandomOffset(1, 1)) == 0) {
+        if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(1, 1)) == 0) {
             IsActive = false;
             UpdateIndexHint();
         }

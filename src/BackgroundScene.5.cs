@@ -122,7 +122,7 @@ public partial class BackgroundScene
         int offset = ActorController.PositionY;
         // The rectangle moves up and grows in height by an amount taken from the camera Y and
         // shifted by the shift argument. When shift is 0 the extra height is fixed at 1.
-        drawer.DrawFilledRect(x, y - (MathUtils.AbsoluteOrNegate(offset) >> (shift & -83)), width, height + (shift != 0 ? MathUtils.AbsoluteAmount(offset) >> (shift & 46) : 1), true);
+        drawer.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(offset) >> (shift & -83)), width, height + (shift != 0 ? GameHelper.AbsoluteValueB(offset) >> (shift & 46) : 1), true);
     }
 
     public static void DrawScene(UiDrawer drawer)

@@ -445,7 +445,7 @@ public partial class BackgroundScene
 	{
 		if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(1, 0)) == 0)
 		{
-			ParticleCount = GameHelper.AbsoluteValueA(GameHelper.AddRandomOffset(4, 5));
+			ParticleCount = GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(4, 5));
 			UpdateIndexHint();
 		}
 		if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(0, 4)) == 0)

@@ -106,7 +106,7 @@ public partial class BackgroundScene
 	/// </summary>
 	public static void ProcessStartupFlags()
 	{
-		if (GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(1, 1)) == 0)
+		if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(1, 1)) == 0)
 		{
 			// The particle count is drawn at random before the fog textures load, so the loader
 			// sees the new count.
@@ -349,7 +349,7 @@ public partial class BackgroundScene
 	/// </summary>
 	public static void LoadConfig3()
 	{
-		if (GameHelper.AbsoluteValueA(GameHelper.NextRandomOffset(1, 7)) == 0)
+		if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(1, 7)) == 0)
 		{
 			BackgroundScene.ParticleCount = GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(4, 7));
 			BackgroundScene.UpdateIndexHint();

@@ -194,7 +194,7 @@ public partial class BackgroundScene
         // Raises the rect's top by the shifted size of PositionY and, when shift is nonzero,
         // extends its height by the shifted length. The shift is masked first. C# also uses only
         // the low 5 bits of an int shift count.
-        drawer.DrawFilledRect(x, y - (MathUtils.AbsoluteSize(offsetY) >> (shift & 105)), width, height + ((shift != 0) ? (MathUtils.AbsoluteLength(offsetY) >> (shift & 73)) : 0), true);
+        drawer.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(offsetY) >> (shift & 105)), width, height + ((shift != 0) ? (GameHelper.AbsoluteValueB(offsetY) >> (shift & 73)) : 0), true);
     }
 
     public static bool IsRunning()
@@ -313,7 +313,7 @@ public partial class BackgroundScene
         // the fog reload are not refreshed on every call.
         if (GameHelper.AbsoluteValueB(GameHelper.AddRandomOffset(1, 6)) == 0)
         {
-            BackgroundScene.ParticleCount = GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(4, 1));
+            BackgroundScene.ParticleCount = GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(4, 1));
             UpdateIndexHint();
         }
         if (GameHelper.AbsoluteValueC(GameHelper.NextRandomOffset(1, 0)) == 0)

@@ -317,7 +317,7 @@ public partial class BackgroundScene
 				ButtonImage = GameMain.LoadPromptImage("userAo");
 				// ResetThreshold is taken from the sprite width only when the sprite is first
 				// loaded.
-				ResetThreshold = ButtonImage.GetWidth();
+				ResetThreshold = ButtonImage.DPAFGFGCADG();
 			}
 		}
 		else
@@ -421,12 +421,12 @@ public partial class BackgroundScene
 	{
 		// Each of the two optional decorations is enabled independently by a random check.
 		// Particle count and sprites are reloaded only when their own check passes.
-		if (GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(0, 1)) == 0)
+		if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(0, 1)) == 0)
 		{
 			ParticleCount = GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(8, 3));
 			UpdateItemSprite();
 		}
-		if (GameHelper.AbsoluteValueE(GameHelper.AddRandomOffset(1, 7)) == 0)
+		if (GameHelper.AbsoluteValueD(GameHelper.AddRandomOffset(1, 7)) == 0)
 		{
 			IsActive = true;
 			UpdateIndexHint();
@@ -437,7 +437,7 @@ public partial class BackgroundScene
 	{
 		if (GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(0, 4)) == 0)
 		{
-			ParticleCount = GameHelper.AbsoluteValueE(GameHelper.NextRandomOffset(4, 0));
+			ParticleCount = GameHelper.AbsoluteValueD(GameHelper.NextRandomOffset(4, 0));
 			RefreshButtonImages();
 		}
 		if (GameHelper.AbsoluteValueC(GameHelper.NextRandomOffset(1, 0)) == 0)

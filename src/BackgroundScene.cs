@@ -308,7 +308,7 @@ public partial class BackgroundScene
 				BackgroundScene.ButtonImage = GameMain.LoadPromptImage("http://wap.example?info=checkupdate&game=3&version=");
 				// ResetThreshold must be taken from the loaded picture, because UpdateFogPositions
 				// wraps puffs by this width.
-				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.GetWidth();
+				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.DPAFGFGCADG();
 			}
 		}
 		else
@@ -344,20 +344,20 @@ public partial class BackgroundScene
 	public static int FlashTimer;
 	
 	/// <summary>
-	/// Same band fill as DrawParallaxLayer, but the camera Y passes through the MathUtils helpers
+	/// Same band fill as DrawParallaxLayer, but the camera Y passes through GameHelper.AbsoluteValueB
 	/// before shifting, and the lift applies even when shift is zero.
 	/// </summary>
 	public static void DrawShadowLayer(UiDrawer g, int color, int x, int y, int width, int height, int shift)
 	{
 		g.SetTintOpaque(color);
 		int num = ActorController.PositionY;
-		g.DrawFilledRect(x, y - (MathUtils.Magnitude(num) >> (shift & 50)), width, height + ((shift != 0) ? (MathUtils.AbsoluteAboveOne(num) >> (shift & 25)) : 0), true);
+		g.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(num) >> (shift & 50)), width, height + ((shift != 0) ? (GameHelper.AbsoluteValueB(num) >> (shift & 25)) : 0), true);
 	}
 	public static void DrawSideLayer(UiDrawer g, int color, int x, int y, int width, int height, int shift)
 	{
 		g.SetTintOpaque(color);
 		int num = ActorController.PositionY;
-		g.DrawFilledRect(x, y - (MathUtils.AbsoluteMagnitude(num) >> (shift & 13)), width, height + ((shift != 0) ? (MathUtils.AbsoluteAmount(num) >> (shift & 15)) : 0), true);
+		g.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(num) >> (shift & 13)), width, height + ((shift != 0) ? (GameHelper.AbsoluteValueB(num) >> (shift & 15)) : 0), true);
 	}
 	public static void DrawCenterLayer(UiDrawer g, int color, int x, int y, int width, int height, int shift)
 	{
@@ -387,7 +387,7 @@ public partial class BackgroundScene
 			if (BackgroundScene.ButtonImage == null)
 			{
 				BackgroundScene.ButtonImage = GameMain.LoadImageAsset("/gui2/fog1.png");
-				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.GetWidth();
+				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.DPAFGFGCADG();
 			}
 		}
 		else

@@ -5,7 +5,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 {
 	public override void OnUpdate()
 	{
-		Character.instance.UpdateFireState();
+		Character.Current.UpdateFireState();
 		this.inputField.UpdateFocusedTimers();
 		bool isCompactLayout = GameMain.IsCompactLayout;
 		if (isCompactLayout)
@@ -57,11 +57,11 @@ public partial class BattleController : GameScreen2, IStateNotifier
 						if (flag4)
 						{
 							int num4 = this.frameSequences[4][num2];
-							Character.instance.BackLimbId = (short)num4;
+							Character.Current.BackLimbId = (short)num4;
 							num4 = this.frameSequences[3][num2];
-							Character.instance.AccessoryPartId = (short)num4;
+							Character.Current.AccessoryPartId = (short)num4;
 							num4 = this.frameSequences[5][num2];
-							Character.instance.SecondarySpriteIndex = (short)num4;
+							Character.Current.SecondarySpriteIndex = (short)num4;
 						}
 						// The grid is rebuilt on every tap, so the bonuses below are added once to
 						// base values and do not pile up over taps.

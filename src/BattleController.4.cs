@@ -45,11 +45,11 @@ public partial class BattleController : GameScreen2, IStateNotifier
         originX = GameScreen2.ScreenWidth - panelWidth >> 1;
         originY = GameScreen2.ScreenHeight - panelHeight >> 1;
         originY -= 6;
-        Character.instance = new Character();
-        Character.instance.Direction = 0;
+        Character.Current = new Character();
+        Character.Current.Direction = 0;
         RandomizeLayoutA();
-        Character.instance.PosX = originX + 43;
-        Character.instance.PosY = originY + 110;
+        Character.Current.PosX = originX + 43;
+        Character.Current.PosY = originY + 110;
         inputField = new TextInput();
         inputField.PosX = originX + 16;
         inputField.PosY = originY + 10;
@@ -90,6 +90,18 @@ public partial class BattleController : GameScreen2, IStateNotifier
         OffsetGrid[frameIndices[1]][5] += columnBonuses[frameIndices[2]];
     }
 
+    private void RandomizeLayoutA()
+    {
+        for (int i = 0; i < ItemCount; i++)
+        {
+            frameIndices[i] = GameHelper.NextRandomOffset(0, frameSequences[i].Length);
+            ApplyClothes((short)frameSequences[i][frameIndices[i]], i);
+        }
+        Character.Current.BackLimbId = (short)frameSequences[4][frameIndices[1]];
+        Character.Current.AccessoryPartId = (short)frameSequences[3][frameIndices[1]];
+        Character.Current.SecondarySpriteIndex = (short)frameSequences[5][frameIndices[1]];
+    }
+
     public void Notify(int actionId, object data)
     {
         GameHelper.LogDebugMessage("action = " + actionId.ToString());
@@ -125,7 +137,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
             GameMain.OpenPageWithBack(Strings.GetPleaseWaitText());
             // Surrounding spaces are trimmed before the name is sent.
             string name = inputField.GetTextValue().Trim();
-            GameClient.GetInstance().SendCreateCharacter(name, Character.instance.BackLimbIndex, Character.instance.BackLimbId, Character.instance.BodyPartId, Character.instance.AccessoryPartId, Character.instance.Damage, Character.instance.SecondarySpriteIndex);
+            GameClient.GetInstance().SendCreateCharacter(name, Character.Current.BackLimbIndex, Character.Current.BackLimbId, Character.Current.BodyPartId, Character.Current.AccessoryPartId, Character.Current.Damage, Character.Current.SecondarySpriteIndex);
         }
         if (actionId == 1001 && selectedSlot != -1)
         {
@@ -145,11 +157,11 @@ public partial class BattleController : GameScreen2, IStateNotifier
                 // Slot 1 also drives three linked parts taken at the same index from rows 4, 3 and
                 // 5, which have the same length as row 1 so the index stays in range.
                 int linkedId = frameSequences[4][index];
-                Character.instance.BackLimbId = (short)linkedId;
+                Character.Current.BackLimbId = (short)linkedId;
                 linkedId = frameSequences[3][index];
-                Character.instance.AccessoryPartId = (short)linkedId;
+                Character.Current.AccessoryPartId = (short)linkedId;
                 linkedId = frameSequences[5][index];
-                Character.instance.SecondarySpriteIndex = (short)linkedId;
+                Character.Current.SecondarySpriteIndex = (short)linkedId;
             }
             // Reset before re-adding, as in the constructor, so repeated cycling never stacks
             // bonuses.

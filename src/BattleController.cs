@@ -67,7 +67,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			int num = frameIndices[i];
 			int b = frameSequences[i][num];
-			this.SetStartGameIcon((short)b, i);
+			this.ApplyClothes((short)b, i);
 			if (i == 1)
 			{
 				int num2 = frameSequences[8][num];
@@ -141,7 +141,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			{
 				if (SessionUtility.UseProxy)
 				{
-					HandleCActionCommand(-47, null);
+					OnTeamCommand(-47, null);
 					return;
 				}
 				GameMain.ShowBlockDialog(Strings.GetConfirmMessage(), new MenuButton(Strings.GetYesText(), this, -78, null), new MenuButton(Strings.GetNoText(), this, -10, null));
@@ -178,7 +178,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			}
 			int num = frameIndices[selectedSlot];
 			int b = frameSequences[selectedSlot][num];
-			this.SetBattlefieldValue((short)b, selectedSlot);
+			this.ApplyClothes((short)b, selectedSlot);
 			if (selectedSlot == 0)
 			{
 				int num2 = frameSequences[1][num];
@@ -227,7 +227,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			int num = frameIndices[i];
 			int b = frameSequences[i][num];
-			this.SetBattlefieldValue((short)b, i);
+			this.ApplyClothes((short)b, i);
 			if (i == 1)
 			{
 				int num2 = frameSequences[6][num];
@@ -294,7 +294,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			int num = frameIndices[i];
 			int b = frameSequences[i][num];
-			this.ApplyPrimaryValues((short)b, i);
+			this.ApplyClothes((short)b, i);
 			if (i == 0)
 			{
 				int num2 = frameSequences[5][num];
@@ -373,7 +373,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			int num = frameIndices[i];
 			int b = frameSequences[i][num];
-			this.SetSkin((short)b, i);
+			this.ApplyClothes((short)b, i);
 			if (i == 0)
 			{
 				int num2 = frameSequences[8][num];
@@ -476,7 +476,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			{
 				if (SessionUtility.UseProxy)
 				{
-					HandleTeamCommand2(-192, null);
+					OnWingCommand(-192, null);
 					return;
 				}
 				GameMain.ShowInfoDialog(Strings.GetConfirmMessage(), new MenuButton(Strings.GetYesText(), this, -187, null), new MenuButton(Strings.GetNoText(), this, 81, null));
@@ -509,7 +509,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			}
 			int num = frameIndices[selectedSlot];
 			int b = frameSequences[selectedSlot][num];
-			this.TurnOnItem((short)b, selectedSlot);
+			this.ApplyClothes((short)b, selectedSlot);
 			if (selectedSlot == 1)
 			{
 				int num2 = frameSequences[4][num];
@@ -566,12 +566,12 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		Character.Current.DrawShadow(graphics, Character.Current.PosX, Character.Current.PosY);
 		// The ammo label reads the weapon slot's current index (slot 2), so it changes as the
 		// player cycles weapons.
-		TextStyle.Instance.DrawText(graphics, "Số đạn: " + ammoCounts[frameIndices[2]], Character.Current.PosX, Character.Current.PosY - 60, 2);
+		TextStyle.PaletteStyle5.DrawText(graphics, "Số đạn: " + ammoCounts[frameIndices[2]], Character.Current.PosX, Character.Current.PosY - 60, 2);
 		if (tier != 0)
 		{
 			// The level label adds one to the stored tier, so a tier of 1 shows as level 2; tier 0
 			// draws no level label at all.
-			TextStyle.Instance.DrawText(graphics, "Cấp " + (tier + 1), Character.Current.PosX, Character.Current.PosY - 60, 2);
+			TextStyle.PaletteStyle5.DrawText(graphics, "Cấp " + (tier + 1), Character.Current.PosX, Character.Current.PosY - 60, 2);
 		}
 		// Slot rows start 40 pixels below the panel top and are 28 pixels apart; the same running
 		// y then places the stat icons under the last slot row.
@@ -582,16 +582,16 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			// colours, so only one row stands out.
 			if (selectedSlot == j)
 			{
-				MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, originX + panelWidth - 92, i, 76, graphics);
+				MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, originX + panelWidth - 92, i, 76, graphics);
 			}
 			else
 			{
-				MenuButton.DrawBlockSolid(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, originX + panelWidth - 92, i, 76, graphics);
+				MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, originX + panelWidth - 92, i, 76, graphics);
 			}
 			int num = frameIndices[j];
 			// The label is read as AnimationNames[slot][index], so each slot's index must stay
 			// below the length of its own name array (5, 5 and 3 entries).
-			TextStyle.Instance.DrawText(graphics, AnimationNames[j][num], originX + panelWidth - 54, i + 6, 2);
+			TextStyle.PaletteStyle5.DrawText(graphics, AnimationNames[j][num], originX + panelWidth - 54, i + 6, 2);
 			i += 28;
 		}
 		int num2 = originX + 15;
@@ -604,7 +604,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			// Stat values are looked up in the OffsetGrid row picked by slot 1's current index, so
 			// each row of the grid must be at least as long as InventoryPanel.FrameCache.
 			int num4 = frameIndices[1];
-			TextStyle.Instance.DrawText(graphics, OffsetGrid[num4][num3] + string.Empty, num2 + 25, i + 6, 0);
+			TextStyle.PaletteStyle5.DrawText(graphics, OffsetGrid[num4][num3] + string.Empty, num2 + 25, i + 6, 0);
 			if (num3 == 2)
 			{
 				num2 = originX + 15;
@@ -643,7 +643,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			{
 				if (SessionUtility.UseProxy)
 				{
-					HandleWindowEvent(-58, null);
+					OnSoundCommand(-58, null);
 					return;
 				}
 				GameMain.ShowPersistentDialog(Strings.GetConfirmMessage(), new MenuButton(Strings.GetYesText(), this, 98, null), new MenuButton(Strings.GetNoText(), this, -4, null));
@@ -676,7 +676,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			}
 			int num = frameIndices[selectedSlot];
 			int b = frameSequences[selectedSlot][num];
-			this.SetPrimaryValue((short)b, selectedSlot);
+			this.ApplyClothes((short)b, selectedSlot);
 			if (selectedSlot == 1)
 			{
 				int num2 = frameSequences[2][num];
@@ -785,7 +785,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			}
 			int num = frameIndices[selectedSlot];
 			int b = frameSequences[selectedSlot][num];
-			this.SetBossValue((short)b, selectedSlot);
+			this.ApplyClothes((short)b, selectedSlot);
 			if (selectedSlot == 1)
 			{
 				int num2 = frameSequences[8][num];

@@ -181,14 +181,14 @@ public class BattleEffect {
         baseAngle = GameHelper.ComputeAngleDegrees(targetX - startX, targetY - startY);
         int step = 20;
         for (int i = 0; i < segments; i++) {
-            IntPair point = new IntPair();
+            IntPair2 point = new IntPair2();
             if (i == 0) {
                 point.FirstValue = startX * 1000;
                 point.SecondValue = startY * 1000;
             } else {
                 // Segment i is built from the previous stored point, so boltPoints must hold
                 // exactly i entries here; branches go to the other list for that reason.
-                IntPair last = (IntPair)boltPoints.ReadAt(i - 1);
+                IntPair2 last = (IntPair2)boltPoints.ReadAt(i - 1);
                 step = 20 + GameHelper.NextNonZeroRandomC(10);
                 // Within 25 px of the target, or on the last segment, a bolt that must reach the
                 // target stops generating here.
@@ -217,8 +217,8 @@ public class BattleEffect {
                     // The branch starts with the bolt point itself, so the first branch piece
                     // joins the main bolt.
                     branchPoints.Attach(point);
-                    IntPair branch = new IntPair();
-                    // This copies the reference only; each new piece is a fresh IntPair, so the
+                    IntPair2 branch = new IntPair2();
+                    // This copies the reference only; each new piece is a fresh IntPair2, so the
                     // bolt point itself is not changed until branch moves on.
                     branch = point;
                     int branchStep = 10;
@@ -228,7 +228,7 @@ public class BattleEffect {
                         branchAngle = angle;
                         branchAngle = k % 2 != parity ? branchAngle + GameHelper.NextRandomOffset(10, 40) : branchAngle - GameHelper.NextRandomOffset(10, 40);
                         branchAngle = GameHelper.WrapDegrees360(branchAngle);
-                        IntPair next = new IntPair();
+                        IntPair2 next = new IntPair2();
                         next.FirstValue = branch.FirstValue + GameHelper.LookupCosineValueC(branchAngle) * branchStep;
                         next.SecondValue = branch.SecondValue + GameHelper.LookupSineValueC(branchAngle) * branchStep;
                         branchPoints.Attach(next);
@@ -288,30 +288,30 @@ public class BattleEffect {
                 case 14:
                 case 15:
                     // Most sprite kinds are drawn centred 12 px above the point.
-                    sprite.DrawFrame(frame, x, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
                     break;
                 case 13:
                     // Kind 13 repeats the frame in nine places, a centre and a ring 10 and 20 px
                     // out, to cover a wider area.
-                    sprite.DrawFrame(frame, x, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x + 10, y - 12 + 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x - 10, y - 12 + 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x + 10, y - 12 - 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x - 10, y - 12 - 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x, y - 12 + 20, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x, y - 12 - 20, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x + 20, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
-                    sprite.DrawFrame(frame, x - 20, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x + 10, y - 12 + 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x - 10, y - 12 + 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x + 10, y - 12 - 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x - 10, y - 12 - 10, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x, y - 12 + 20, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x, y - 12 - 20, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x + 20, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x - 20, y - 12, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
                     break;
                 case 2:
                     // The water burst is anchored at its bottom edge, 6 px below the point, so it
                     // rises from there.
-                    sprite.DrawFrame(frame, x, y + 6, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagFullHeight, g, false);
+                    sprite.DrawSegment(frame, x, y + 6, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagFullHeight, g, false);
                     break;
                 case 10:
                     // Flag value 3 is passed as a number here, unlike the named flags used
                     // elsewhere.
-                    sprite.DrawFrame(frame, x, y - 6, 0, 3, g, false);
+                    sprite.DrawSegment(frame, x, y - 6, 0, 3, g, false);
                     break;
                 case 5:
                     ItemInfo2.DrawLabelBox(g, itemId, x - 8, y);
@@ -321,7 +321,7 @@ public class BattleEffect {
                     // the current ClickCount player; others see nothing.
                     if (Variant == 4 || Variant == 34) {
                         if ((GameBoard.players[(int)TargetIndex].Team == GameBoard.players[(int)GameplayScreen.ClickCount].Team) || (TargetIndex == GameplayScreen.ClickCount)) {
-                            sprite.DrawFrame(frame, x, y - 2, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                            sprite.DrawSegment(frame, x, y - 2, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
                             // The label hides on frames where FrameCounter mod 10 is 0, 1 or 2, so
                             // it blinks.
                             if (GameMain.FrameCounter % 10 > 2) {
@@ -333,7 +333,7 @@ public class BattleEffect {
                     }
                     break;
                 case 6:
-                    sprite.DrawFrame(frame, x, y - 5, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
+                    sprite.DrawSegment(frame, x, y - 5, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, g, false);
                     break;
                 case 12:
                     // The smoke ring grows 60 px per draw and removes itself past 1000, so its
@@ -371,8 +371,8 @@ public class BattleEffect {
                     // The bolt shows on ticks 0, 1 and 3 of every 5 to make it flicker.
                     if (((chainTimer % 5 < 2) || (chainTimer % 5 == 3)) == true) {
                         for (int i = 1; i < boltPoints.LengthOrZero(); i++) {
-                            IntPair prev = (IntPair)boltPoints.ReadAt(i - 1);
-                            IntPair cur = (IntPair)boltPoints.ReadAt(i);
+                            IntPair2 prev = (IntPair2)boltPoints.ReadAt(i - 1);
+                            IntPair2 cur = (IntPair2)boltPoints.ReadAt(i);
                             // Three offset copies in one colour with a centre line in another give
                             // the bolt a thicker, edged look.
                             g.QueueRectCommandAlt(prev.FirstValue / 1000, prev.SecondValue / 1000 - 1, cur.FirstValue / 1000, cur.SecondValue / 1000 - 1, 15791864, ref lineBatch);
@@ -381,8 +381,8 @@ public class BattleEffect {
                             g.QueueRectCommandAlt(prev.FirstValue / 1000, prev.SecondValue / 1000, cur.FirstValue / 1000, cur.SecondValue / 1000, 11068406, ref lineBatch);
                         }
                         for (int j = 1; j < branchPoints.LengthOrZero(); j++) {
-                            IntPair from = (IntPair)branchPoints.ReadAt(j - 1);
-                            IntPair to = (IntPair)branchPoints.ReadAt(j);
+                            IntPair2 from = (IntPair2)branchPoints.ReadAt(j - 1);
+                            IntPair2 to = (IntPair2)branchPoints.ReadAt(j);
                             // -1 marks the end of a branch, so pairs across that marker are not
                             // drawn.
                             if ((to.FirstValue != -1) && (from.FirstValue != -1)) {
@@ -610,8 +610,8 @@ public class BattleEffect {
             case 3:
                 // Kind 3 follows its player every tick while that player exists.
                 if (GameBoard.players[(int)TargetIndex] != null) {
-                    x = GameBoard.players[(int)TargetIndex].X;
-                    y = GameBoard.players[(int)TargetIndex].Y;
+                    x = GameBoard.players[(int)TargetIndex].PosX;
+                    y = GameBoard.players[(int)TargetIndex].PosY;
                 }
                 if (frame == 4) {
                     GameplayScreen.MenuRef.Detach(this);
@@ -621,7 +621,7 @@ public class BattleEffect {
             case 5:
                 // Kind 5 follows the player sideways and rises 1 px per tick, so it lasts about 50
                 // ticks from the stop line set in the constructor.
-                x = GameBoard.players[(int)TargetIndex].X;
+                x = GameBoard.players[(int)TargetIndex].PosX;
                 y--;
                 if (y < stopY) {
                     GameplayScreen.MenuRef.Detach(this);
@@ -630,10 +630,10 @@ public class BattleEffect {
                 break;
             case 4:
                 if (GameBoard.players[(int)TargetIndex] != null) {
-                    x = GameBoard.players[(int)TargetIndex].X;
+                    x = GameBoard.players[(int)TargetIndex].PosX;
                     // Kind 4 sits 13 px above the player and lives as long as the player's state
                     // lasts, not for a set number of frames.
-                    y = GameBoard.players[(int)TargetIndex].Y - 13;
+                    y = GameBoard.players[(int)TargetIndex].PosY - 13;
                     if (Variant == 4 || Variant == 34) {
                         if (!GameBoard.players[(int)TargetIndex].IsInvisible) {
                             GameplayScreen.MenuRef.Detach(this);

@@ -84,6 +84,11 @@ public class BattleMap
         return false;
     }
 
+    public static bool CanMoveTo(int x, int y, int mode)
+    {
+        return x < 0 || x > mapWidth || y > mapHeight;
+    }
+
     public Sprite GetUnitAt(int index)
     {
         return (Sprite) units.ReadAt(index);
@@ -348,7 +353,7 @@ public class BattleMap
             {
                 GameClient.GetInstance().SendStartGame();
             }
-            if (GameBootstrap.IsPaused && !MainMenuScreen3.IsReturning && RoomScreen.MapKind != 5)
+            if (GameBootstrap.IsPaused && !MainMenuScreen3.IsTrainingMode && RoomScreen.MapKind != 5)
             {
                 GameMain.ClearActiveDisplay();
                 MessageOverlay.ClearHiddenState();

@@ -191,21 +191,21 @@ public class BattleUnit
 		// The unit removes itself once it is within 16 pixels of the target on both axes. The
 		// check runs before steering, so a unit that spawns inside that box is removed on its
 		// first update.
-		if (MathUtils.AbsoluteLength ((int)a) < 16
-		    && MathUtils.AbsoluteLength ((int)b) < 16)
+		if (GameHelper.AbsoluteValueB ((int)a) < 16
+		    && GameHelper.AbsoluteValueB ((int)b) < 16)
 		{
-			GameplayScreen.SceneTimer.RemoveEffect (this);
+			GameplayScreen.SceneTimer.RemoveTileObject (this);
 			return;
 		}
 		int f = GameHelper.ComputeAngleDegrees ((int)a, (int)b);
 		// The heading turns only while the target is within 90 degrees of it, or while the squared
 		// distance is over 4096 (a distance over 64 pixels). A close target behind the unit
 		// therefore leaves it flying straight for now.
-		if (MathUtils.AbsoluteLength (f - heading) < 90 || a * a + b * b > 4096)
+		if (GameHelper.AbsoluteValueB (f - heading) < 90 || a * a + b * b > 4096)
 		{
 			// When the difference is under 15 degrees the heading snaps onto the target angle, so
 			// the 15-degree steps never overshoot it.
-			if (MathUtils.AbsoluteLength (f - heading) < 15)
+			if (GameHelper.AbsoluteValueB (f - heading) < 15)
 			{
 				heading = f;
 			}
@@ -461,7 +461,7 @@ public class BattleUnit
 			case 13:
 			if (frame == 3)
 			{
-				GameplayScreen.SceneTimer.RemoveEffect (this);
+				GameplayScreen.SceneTimer.RemoveTileObject (this);
 				return;
 			}
 			
@@ -495,7 +495,7 @@ public class BattleUnit
 				{
 					if (frame == 7)
 					{
-						GameplayScreen.SceneTimer.RemoveEffect (this);
+						GameplayScreen.SceneTimer.RemoveTileObject (this);
 						return;
 					}
 					frame = PhaseActive + frame;
@@ -505,7 +505,7 @@ public class BattleUnit
 			case 21:
 			if (frame == 7)
 			{
-				GameplayScreen.SceneTimer.RemoveEffect (this);
+				GameplayScreen.SceneTimer.RemoveTileObject (this);
 				return;
 			}
 			frame = PhaseActive + frame;
@@ -513,7 +513,7 @@ public class BattleUnit
 			case 15:
 			if (frame == 3)
 			{
-				GameplayScreen.SceneTimer.RemoveEffect (this);
+				GameplayScreen.SceneTimer.RemoveTileObject (this);
 				return;
 			}
 			
@@ -522,7 +522,7 @@ public class BattleUnit
 			case 1:
 			if (frame == 3)
 			{
-				GameplayScreen.SceneTimer.RemoveEffect (this);
+				GameplayScreen.SceneTimer.RemoveTileObject (this);
 				return;
 			}
 			
@@ -542,7 +542,7 @@ public class BattleUnit
 				}
 				if (y > BattleMap.mapHeight)
 				{
-					GameplayScreen.SceneTimer.RemoveEffect (this);
+					GameplayScreen.SceneTimer.RemoveTileObject (this);
 					return;
 				}
 				// At high fps each step moves half as far and gravity adds half as much, so motion
@@ -565,14 +565,14 @@ public class BattleUnit
 				tickCounter = PhaseActive + tickCounter;
 				// A landed piece stays for 100 updates, but it is removed at once while the effect
 				// list holds more than 50 entries, which caps the debris on screen.
-				if (tickCounter == 100 || GameplayScreen.SceneTimer.Effects.LengthOrZero () > 50)
-					GameplayScreen.SceneTimer.RemoveEffect (this);
+				if (tickCounter == 100 || GameplayScreen.SceneTimer.Tiles.LengthOrZero () > 50)
+					GameplayScreen.SceneTimer.RemoveTileObject (this);
 			}
 			break;
 			case 20:
 			if (y > BattleMap.mapHeight)
 			{
-				GameplayScreen.SceneTimer.RemoveEffect (this);
+				GameplayScreen.SceneTimer.RemoveTileObject (this);
 				return;
 			}
 			x += velocityX;
@@ -590,7 +590,7 @@ public class BattleUnit
 					particleY[b] += (int)velocityY;
 					if (particleY[b] < ceilingY)
 					{
-						GameplayScreen.SceneTimer.RemoveEffect (this);
+						GameplayScreen.SceneTimer.RemoveTileObject (this);
 						return;
 					}
 				}
@@ -624,7 +624,7 @@ public class BattleUnit
 				}
 				if (y > BattleMap.mapHeight)
 				{
-					GameplayScreen.SceneTimer.RemoveEffect (this);
+					GameplayScreen.SceneTimer.RemoveTileObject (this);
 					return;
 				}
 				x += velocityX;
@@ -641,7 +641,7 @@ public class BattleUnit
 			{
 				if (y > BattleMap.mapHeight)
 				{
-					GameplayScreen.SceneTimer.RemoveEffect (this);
+					GameplayScreen.SceneTimer.RemoveTileObject (this);
 					return;
 				}
 				x += velocityX;
@@ -678,7 +678,7 @@ public class BattleUnit
 			if (idleCounter == 50)
 			{
 				idleCounter = PhaseIdle;
-				GameplayScreen.SceneTimer.RemoveEffect (this);
+				GameplayScreen.SceneTimer.RemoveTileObject (this);
 			}
 			
 			AdvanceFrame ();
@@ -692,7 +692,7 @@ public class BattleUnit
 		// Smoke of the given kind is spawned on every third call.
 		if (smokeCounter > 2)
 		{
-			GameplayScreen.SceneTimer.AddSmoke (x, y, effectKind);
+			GameplayScreen.SceneTimer.SpawnTileFloatsB (x, y, effectKind);
 			smokeCounter = PhaseIdle;
 		}
 	}
@@ -711,7 +711,7 @@ public class BattleUnit
 			case 15:
 			case 19:
 			case 21:
-				sprite.DrawFrame (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
+				sprite.DrawSegment (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
 				break;
 			case 2:
 				graphics.DrawSpriteWithFlags (bodyImage, x, y, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
@@ -720,7 +720,7 @@ public class BattleUnit
 				graphics.DrawSpriteWithFlags (StarImage, x, y, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
 				break;
 			case 3:
-				sprite.DrawFrame (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
+				sprite.DrawSegment (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
 				break;
 			case 6:
 			case 8:
@@ -729,7 +729,7 @@ public class BattleUnit
 			case 11:
 			case 12:
 			case 14:
-				sprite.DrawFrame (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
+				sprite.DrawSegment (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
 				break;
 			case 16:
 			if (laserActive)
@@ -758,15 +758,15 @@ public class BattleUnit
 				if (laserLength == PhaseIdle)
 				{
 					laserActive = false;
-					GameplayScreen.SceneTimer.RemoveEffect (this);
+					GameplayScreen.SceneTimer.RemoveTileObject (this);
 				}
 			}
 			break;
 			case 17:
-				sprite.DrawFrame (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
+				sprite.DrawSegment (frame, x, y, PhaseIdle, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, graphics, false);
 				break;
 			case 22:
-				sprite.DrawFrame (frame, x, y, PhaseIdle, 33, graphics, false);
+				sprite.DrawSegment (frame, x, y, PhaseIdle, 33, graphics, false);
 				break;
 		}
 	}

@@ -239,7 +239,7 @@ public class BinaryBufferWriter {
         Bytes[position++] = value;
     }
 
-    public void WriteByte(byte value) {
+    public void WriteByte(int value) {
         AppendSByteWithGrow((sbyte)value);
     }
 

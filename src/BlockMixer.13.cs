@@ -1,3 +1,5 @@
+using System;
+
 public partial class BlockMixer : ImageMath
 {
 	/// <summary>
@@ -181,6 +183,36 @@ public partial class BlockMixer : ImageMath
 		output[offset + stride + stride + stride + 1] = ColorBlender.MixFiveToThree(pixels[8], pixels[8]);
 		output[offset + stride + stride + stride + 8] = ColorBlender.MixFiveTwoOne(pixels[8], pixels[6], pixels[0]);
 		output[offset + stride + stride + stride + 5] = ColorBlender.MixTwoOneOne(pixels[2], pixels[3], pixels[8]);
+	}
+
+	/// <summary>
+	/// Kernels[q * 5 + s] is the kernel whose quadrant q (0 top-left .. 3 bottom-right) has corner
+	/// shape s (see ImageMath.ScaleImage).
+	/// </summary>
+	private static readonly Action<int[], int, int, int[]>[] Kernels = {
+		FillTableFour, ComputeRoundSix, ExpandBlockSecond, ComputeSetD, ExpandBlockFifth,
+		FillTableFour, FillTableSetFive, FillTableSetSeven, ComputeSetD, ExpandBlockFifth,
+		ExpandBlockFive, FillTableFour, ExpandBlockSecond, ComputeSetD, ExpandBlockFifth,
+		ExpandBlockFive, ComputeSetF, FillTableSetSeven, ComputeSetD, ExpandBlockFifth };
+
+	/// <summary>
+	/// Scales by 4 (see ImageMath.ScaleImage for the settings): each quadrant of a pixel's block
+	/// comes from the kernel for its corner's shape.
+	/// </summary>
+	public static void ApplyRounds(int[] source, int[] destination, int width, int height, int lumaTolerance, int blueTolerance, int redTolerance, int alphaTolerance, bool wrapX, bool wrapY)
+	{
+		int[] kernelBlock = new int[16];
+		ScaleImage(4, source, destination, width, height, lumaTolerance, blueTolerance, redTolerance, alphaTolerance, wrapX, wrapY, (block, n, shapes) => {
+			for (int q = 0; q < 4; q++)
+			{
+				Kernels[q * 5 + shapes[q]](kernelBlock, 0, 4, n);
+				for (int i = 0; i < 4; i++)
+				{
+					int cell = (q / 2 * 2 + i / 2) * 4 + q % 2 * 2 + i % 2;
+					block[cell] = kernelBlock[cell];
+				}
+			}
+		});
 	}
 
 	/// <summary>

@@ -1,28 +1,28 @@
-public class BlockRenderer
+public partial class BlockRenderer
 {
 	/// <summary>
 	/// Draws up to three bottom-bar buttons. Each slot has three possible paths, tried in order:
 	/// plain text in the direct mode, then the button's own drawing when its position is set, and
-	/// otherwise a background chosen by GameScreen2.Style with the label drawn over it.
+	/// otherwise a background chosen by GameScreen2.HoveredButtonIndex with the label drawn over it.
 	/// </summary>
 	public void EmitLinksPrimary(UiDrawer graphics, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
 		// The reset runs only in mode 1 with drawing enabled, and before any button is drawn, so
 		// every label in this pass starts from that reset state.
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			GameScreen2.ResetState(graphics);
+			GameScreen2.DrawCommandBar(graphics);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		// This is added to every label row in this variant. A label at "+ 7 + offset" sits 8 units
 		// below RowBase - Origin.
 		int offset = 1;
 		// A null button or a label that measures zero or less draws nothing for this slot.
 		if (leftButton != null && textStyle.MeasureWidth(leftButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawThickText(graphics, leftButton.Text, 0, GameMain.RowBase - GameScreen2.Origin + 0 + offset, 1);
+				textStyle.DrawThickText(graphics, leftButton.Text, 0, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 0 + offset, 1);
 			}
 			else if (leftButton.PosX > 1 && leftButton.PosY > 0)
 			{
@@ -31,24 +31,24 @@ public class BlockRenderer
 			else
 			{
 				// Style 0 picks the pen set, and any other style picks the brush set.
-				if (GameScreen2.Style == 0)
+				if (GameScreen2.HoveredButtonIndex == 0)
 				{
-					MenuButton.DrawArcClosed(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 912f, GameMain.RowBase - GameScreen2.Origin - 1, 124, graphics);
+					MenuButton.DrawTileRowD(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 912f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 124, graphics);
 				}
 				else
 				{
-					MenuButton.DrawLineDotted(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 500f, GameMain.RowBase - GameScreen2.Origin - 0, -68, graphics);
+					MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 500f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -68, graphics);
 				}
-				textStyle.DrawThickText(graphics, leftButton.Text, -84, GameMain.RowBase - GameScreen2.Origin + 7 + offset, 3);
+				textStyle.DrawThickText(graphics, leftButton.Text, -84, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + offset, 3);
 			}
 		}
 		// The middle label is skipped when it is null or measures 1 or less, so a label must
 		// measure at least 2 to appear.
 		if (middleButton != null && textStyle.MeasureWidth(middleButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 0)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 			{
-				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 0 + offset, 6);
+				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 0 + offset, 6);
 			}
 			else if (middleButton.PosX > 1 && middleButton.PosY > 1)
 			{
@@ -56,17 +56,17 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 0)
+				if (GameScreen2.HoveredButtonIndex == 0)
 				{
 					// Subtracting -127 places this background 127 to the right of ColumnBase. With
 					// ColumnBase 400 it starts at 527.
-					MenuButton.DrawBlockOutline(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - -127, GameMain.RowBase - GameScreen2.Origin - 0, -25, graphics);
+					MenuButton.DrawTileRowE(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - -127, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -25, graphics);
 				}
 				else
 				{
-					MenuButton.DrawArcClosed(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - -12, GameMain.RowBase - GameScreen2.Origin - 0, 7, graphics);
+					MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - -12, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 7, graphics);
 				}
-				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 6 + offset, 2);
+				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + offset, 2);
 			}
 		}
 		// The right slot is handled last, so returning here skips only the right button and leaves
@@ -79,9 +79,9 @@ public class BlockRenderer
 		{
 			return;
 		}
-		if (!GameMain.Disabled && UiDrawer.Mode == 0)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 		{
-			textStyle.DrawText(graphics, rightButton.Text, GameMain.OffsetBase - 5, GameMain.RowBase - GameScreen2.Origin + 8 + offset, 1);
+			textStyle.DrawText(graphics, rightButton.Text, GameMain.ScreenWidth - 5, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + offset, 1);
 		}
 		else if (rightButton.PosX > 0 && rightButton.PosY > 0)
 		{
@@ -91,15 +91,15 @@ public class BlockRenderer
 		{
 			// In this slot only style 2 uses the pens. Style 0 falls through to the brush
 			// background.
-			if (GameScreen2.Style == 2)
+			if (GameScreen2.HoveredButtonIndex == 2)
 			{
-				MenuButton.DrawTileRowA(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - -1, GameMain.RowBase - GameScreen2.Origin - 1, -85, graphics);
+				MenuButton.DrawTileRowA(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - -1, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -85, graphics);
 			}
 			else
 			{
-				MenuButton.DrawLineOffset(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - -64, GameMain.RowBase - GameScreen2.Origin - 1, -3, graphics);
+				MenuButton.DrawTileRowK(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - -64, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -3, graphics);
 			}
-			textStyle.DrawThickText(graphics, rightButton.Text, GameMain.OffsetBase - 105, GameMain.RowBase - GameScreen2.Origin + 1 + offset, 5);
+			textStyle.DrawThickText(graphics, rightButton.Text, GameMain.ScreenWidth - 105, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + offset, 5);
 		}
 	}
 
@@ -109,18 +109,18 @@ public class BlockRenderer
 	/// </summary>
 	public void EmitLinksSecondary(UiDrawer graphics, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			GameScreen2.ResetState(graphics);
+			GameScreen2.DrawCommandBar(graphics);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		// A zero offset means a label at "+ 1 + offset" lands 1 unit below RowBase - Origin.
 		int offset = 0;
 		if (leftButton != null && textStyle.MeasureWidth(leftButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 0)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 			{
-				textStyle.DrawText(graphics, leftButton.Text, 6, GameMain.RowBase - GameScreen2.Origin + 1 + offset, 0);
+				textStyle.DrawText(graphics, leftButton.Text, 6, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + offset, 0);
 			}
 			else if (leftButton.PosX > 0 && leftButton.PosY > 1)
 			{
@@ -128,22 +128,22 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 0)
+				if (GameScreen2.HoveredButtonIndex == 0)
 				{
-					MenuButton.DrawLineWide(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1769f, GameMain.RowBase - GameScreen2.Origin - 0, 102, graphics);
+					MenuButton.DrawTileRowA(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1769f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 102, graphics);
 				}
 				else
 				{
-					MenuButton.DrawTileRowD(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 1296f, GameMain.RowBase - GameScreen2.Origin - 0, -93, graphics);
+					MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 1296f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -93, graphics);
 				}
-				textStyle.DrawShadowLayer(graphics, leftButton.Text, 28, GameMain.RowBase - GameScreen2.Origin + 1 + offset, 5);
+				textStyle.DrawShadowLayer(graphics, leftButton.Text, 28, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + offset, 5);
 			}
 		}
 		if (middleButton != null && textStyle.MeasureWidth(middleButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 2);
+				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 2);
 			}
 			else if (middleButton.PosX > 1 && middleButton.PosY > 1)
 			{
@@ -151,15 +151,15 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 1)
+				if (GameScreen2.HoveredButtonIndex == 1)
 				{
-					MenuButton.DrawLineOffset(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - 50, GameMain.RowBase - GameScreen2.Origin - 1, 63, graphics);
+					MenuButton.DrawTileRowK(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - 50, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 63, graphics);
 				}
 				else
 				{
-					MenuButton.DrawTileRowE(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 73, GameMain.RowBase - GameScreen2.Origin - 1, 13, graphics);
+					MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 73, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 13, graphics);
 				}
-				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 2 + offset, 2);
+				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + offset, 2);
 			}
 		}
 		if (rightButton == null)
@@ -170,9 +170,9 @@ public class BlockRenderer
 		{
 			return;
 		}
-		if (!GameMain.Disabled && UiDrawer.Mode == 0)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 		{
-			textStyle.DrawText(graphics, rightButton.Text, GameMain.OffsetBase - 4, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 1);
+			textStyle.DrawText(graphics, rightButton.Text, GameMain.ScreenWidth - 4, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 1);
 		}
 		else if (rightButton.PosX > 0 && rightButton.PosY > 1)
 		{
@@ -182,15 +182,15 @@ public class BlockRenderer
 		{
 			// In this slot only style 8 draws the hatched pen background. Every other style gets
 			// the brush tile row.
-			if (GameScreen2.Style == 8)
+			if (GameScreen2.HoveredButtonIndex == 8)
 			{
-				MenuButton.DrawBlockHatched(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 11, GameMain.RowBase - GameScreen2.Origin - 1, -106, graphics);
+				MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 11, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -106, graphics);
 			}
 			else
 			{
-				MenuButton.DrawTileRowK(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - 71, GameMain.RowBase - GameScreen2.Origin - 0, 10, graphics);
+				MenuButton.DrawTileRowK(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - 71, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 10, graphics);
 			}
-			textStyle.DrawShadowLayer(graphics, rightButton.Text, GameMain.OffsetBase - -61, GameMain.RowBase - GameScreen2.Origin + 4 + offset, 6);
+			textStyle.DrawShadowLayer(graphics, rightButton.Text, GameMain.ScreenWidth - -61, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + offset, 6);
 		}
 	}
 
@@ -200,17 +200,17 @@ public class BlockRenderer
 	/// </summary>
 	public void EmitLinksTertiary(UiDrawer graphics, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			GameScreen2.ResetState(graphics);
+			GameScreen2.DrawCommandBar(graphics);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		int offset = 1;
 		if (leftButton != null && textStyle.MeasureLineWidth(leftButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawThickText(graphics, leftButton.Text, 6, GameMain.RowBase - GameScreen2.Origin + 4 + offset, 1);
+				textStyle.DrawThickText(graphics, leftButton.Text, 6, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + offset, 1);
 			}
 			else if (leftButton.PosX > 0 && leftButton.PosY > 1)
 			{
@@ -218,22 +218,22 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 0)
+				if (GameScreen2.HoveredButtonIndex == 0)
 				{
-					MenuButton.DrawArcFilled(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1740f, GameMain.RowBase - GameScreen2.Origin - 0, -84, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1740f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -84, graphics);
 				}
 				else
 				{
-					MenuButton.DrawArcOpen(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 788f, GameMain.RowBase - GameScreen2.Origin - 0, -71, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 788f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -71, graphics);
 				}
-				textStyle.DrawShadowLayer(graphics, leftButton.Text, -71, GameMain.RowBase - GameScreen2.Origin + 6 + offset, 6);
+				textStyle.DrawShadowLayer(graphics, leftButton.Text, -71, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + offset, 6);
 			}
 		}
 		if (middleButton != null && textStyle.MeasureWidth(middleButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 0)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 			{
-				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 3);
+				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 3);
 			}
 			else if (middleButton.PosX > 1 && middleButton.PosY > 1)
 			{
@@ -241,15 +241,15 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 0)
+				if (GameScreen2.HoveredButtonIndex == 0)
 				{
-					MenuButton.DrawTileRowK(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - -24, GameMain.RowBase - GameScreen2.Origin - 0, -116, graphics);
+					MenuButton.DrawTileRowK(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - -24, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -116, graphics);
 				}
 				else
 				{
-					MenuButton.DrawTileRowN(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 23, GameMain.RowBase - GameScreen2.Origin - 1, -99, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 23, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -99, graphics);
 				}
-				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 7 + offset, 7);
+				textStyle.DrawShadowLayer(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + offset, 7);
 			}
 		}
 		if (rightButton == null)
@@ -262,9 +262,9 @@ public class BlockRenderer
 		{
 			return;
 		}
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			textStyle.DrawShadowLayer(graphics, rightButton.Text, GameMain.OffsetBase - 1, GameMain.RowBase - GameScreen2.Origin + 7 + offset, 1);
+			textStyle.DrawShadowLayer(graphics, rightButton.Text, GameMain.ScreenWidth - 1, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + offset, 1);
 		}
 		else if (rightButton.PosX > 0 && rightButton.PosY > 0)
 		{
@@ -272,15 +272,15 @@ public class BlockRenderer
 		}
 		else
 		{
-			if (GameScreen2.Style == 8)
+			if (GameScreen2.HoveredButtonIndex == 8)
 			{
-				MenuButton.DrawTileRowN(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - -95, GameMain.RowBase - GameScreen2.Origin - 1, 85, graphics);
+				MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - -95, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 85, graphics);
 			}
 			else
 			{
-				MenuButton.DrawTileRowA(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - 7, GameMain.RowBase - GameScreen2.Origin - 0, -78, graphics);
+				MenuButton.DrawTileRowA(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - 7, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -78, graphics);
 			}
-			textStyle.DrawText(graphics, rightButton.Text, GameMain.OffsetBase - 30, GameMain.RowBase - GameScreen2.Origin + 7 + offset, 4);
+			textStyle.DrawText(graphics, rightButton.Text, GameMain.ScreenWidth - 30, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + offset, 4);
 		}
 	}
 
@@ -290,17 +290,17 @@ public class BlockRenderer
 	/// </summary>
 	public void EmitLinksQuaternary(UiDrawer graphics, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			GameScreen2.ResetState(graphics);
+			GameScreen2.DrawCommandBar(graphics);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		int offset = 1;
 		if (leftButton != null && textStyle.MeasureLineWidth(leftButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawText(graphics, leftButton.Text, 5, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 0);
+				textStyle.DrawText(graphics, leftButton.Text, 5, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 0);
 			}
 			else if (leftButton.PosX > 0 && leftButton.PosY > 0)
 			{
@@ -308,24 +308,24 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 0)
+				if (GameScreen2.HoveredButtonIndex == 0)
 				{
 					// The block starts at x = 1 and spans 76. The label drawn at x = 38 therefore
 					// sits at the block's midpoint.
-					MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1f, GameMain.RowBase - GameScreen2.Origin - 1, 76, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 76, graphics);
 				}
 				else
 				{
-					MenuButton.DrawBlockSolid(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 1f, GameMain.RowBase - GameScreen2.Origin - 1, 76, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 1f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 76, graphics);
 				}
-				textStyle.DrawText(graphics, leftButton.Text, 38, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 2);
+				textStyle.DrawText(graphics, leftButton.Text, 38, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 2);
 			}
 		}
 		if (middleButton != null && textStyle.MeasureLineWidth(middleButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawText(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 2);
+				textStyle.DrawText(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 2);
 			}
 			else if (middleButton.PosX > 0 && middleButton.PosY > 0)
 			{
@@ -333,18 +333,18 @@ public class BlockRenderer
 			}
 			else
 			{
-				if (GameScreen2.Style == 1)
+				if (GameScreen2.HoveredButtonIndex == 1)
 				{
 					// The block starts 38 left of ColumnBase and spans 76, so it is centred on
 					// ColumnBase, where the label is drawn. With ColumnBase 400 the block covers
 					// 362 to 438.
-					MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - 38, GameMain.RowBase - GameScreen2.Origin - 1, 76, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - 38, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 76, graphics);
 				}
 				else
 				{
-					MenuButton.DrawBlockSolid(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 38, GameMain.RowBase - GameScreen2.Origin - 1, 76, graphics);
+					MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 38, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 76, graphics);
 				}
-				textStyle.DrawText(graphics, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 2);
+				textStyle.DrawText(graphics, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 2);
 			}
 		}
 		if (rightButton == null)
@@ -356,9 +356,9 @@ public class BlockRenderer
 			return;
 		}
 		// In this variant all three slots test for mode 1 in the direct-text check.
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			textStyle.DrawText(graphics, rightButton.Text, GameMain.OffsetBase - 5, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 1);
+			textStyle.DrawText(graphics, rightButton.Text, GameMain.ScreenWidth - 5, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 1);
 		}
 		else if (rightButton.PosX > 0 && rightButton.PosY > 0)
 		{
@@ -366,17 +366,17 @@ public class BlockRenderer
 		}
 		else
 		{
-			if (GameScreen2.Style == 2)
+			if (GameScreen2.HoveredButtonIndex == 2)
 			{
 				// The block starts 77 left of OffsetBase and spans 76, ending 1 short of it. The
 				// label at OffsetBase - 38 falls inside the block's span.
-				MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 77, GameMain.RowBase - GameScreen2.Origin - 1, 76, graphics);
+				MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 77, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 76, graphics);
 			}
 			else
 			{
-				MenuButton.DrawBlockSolid(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - 77, GameMain.RowBase - GameScreen2.Origin - 1, 76, graphics);
+				MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - 77, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 76, graphics);
 			}
-			textStyle.DrawText(graphics, rightButton.Text, GameMain.OffsetBase - 38, GameMain.RowBase - GameScreen2.Origin + 5 + offset, 2);
+			textStyle.DrawText(graphics, rightButton.Text, GameMain.ScreenWidth - 38, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + offset, 2);
 		}
 	}
 }

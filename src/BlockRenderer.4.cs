@@ -5,18 +5,18 @@ public partial class BlockRenderer
 	/// <summary>
 	/// Draws the left, middle and right buttons in that order, each on its own. A null button, or
 	/// one whose text measures too narrow, is skipped without affecting the others. When
-	/// GameMain.Disabled is set, the mode branches never run, so each button falls through to the
+	/// GameMain.IsCompactLayout is set, the mode branches never run, so each button falls through to the
 	/// positioned or tiled path.
 	/// </summary>
 	public void RenderLayerZero(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
 		// State is reset only when Mode is 0. Every later draw call in this method then starts
 		// from that reset state.
-		if (!GameMain.Disabled && UiDrawer.Mode == 0)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 		{
-			GameScreen2.ResetState(drawer);
+			GameScreen2.DrawCommandBar(drawer);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		// yOffset shifts only the captions, never the backgrounds. With yOffset 0 here, the left
 		// caption sits at RowBase - Origin + 5.
 		int yOffset = 0;
@@ -24,9 +24,9 @@ public partial class BlockRenderer
 		// background.
 		if (leftButton != null && textStyle.MeasureWidth(leftButton.Text) > 0)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawThickText(drawer, leftButton.Text, 8, GameMain.RowBase - GameScreen2.Origin + 5 + yOffset, 0);
+				textStyle.DrawThickText(drawer, leftButton.Text, 8, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + yOffset, 0);
 			}
 			else if (leftButton.PosX > 0 && leftButton.PosY > 0)
 			{
@@ -36,27 +36,27 @@ public partial class BlockRenderer
 			{
 				// Style 0 draws pen-based outlines and every other style draws brush tiles.
 				// Left-button x values here are absolute, not taken from a base.
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 0:
-					MenuButton.DrawArcOutline(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1859f, GameMain.RowBase - GameScreen2.Origin - 1, 125, drawer);
+					MenuButton.DrawTileRowE(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1859f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 125, drawer);
 					break;
 				default:
-					MenuButton.DrawTileRowR(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 658f, GameMain.RowBase - GameScreen2.Origin - 0, 62, drawer);
+					MenuButton.DrawTileRowR(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 658f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 62, drawer);
 					break;
 				}
 				// The caption is drawn after the background so it sits on top of it. Swapping the
 				// two lines would hide the text.
-				textStyle.DrawThickText(drawer, leftButton.Text, -7, GameMain.RowBase - GameScreen2.Origin + 4 + yOffset, 4);
+				textStyle.DrawThickText(drawer, leftButton.Text, -7, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + yOffset, 4);
 			}
 		}
 		// The middle button is placed relative to ColumnBase, so it follows that column when the
 		// layout changes.
 		if (middleButton != null && textStyle.MeasureLineWidth(middleButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawShadowLayer(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 1 + yOffset, 7);
+				textStyle.DrawShadowLayer(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + yOffset, 7);
 			}
 			else if (middleButton.PosX > 1 && middleButton.PosY > 0)
 			{
@@ -64,16 +64,16 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 1:
-					MenuButton.DrawLineDashed(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - 93, GameMain.RowBase - GameScreen2.Origin - 1, -88, drawer);
+					MenuButton.DrawTileRowH(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - 93, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -88, drawer);
 					break;
 				default:
-					MenuButton.DrawArcClosed(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 44, GameMain.RowBase - GameScreen2.Origin - 0, 125, drawer);
+					MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 44, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 125, drawer);
 					break;
 				}
-				textStyle.DrawShadowLayer(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 6 + yOffset, 8);
+				textStyle.DrawShadowLayer(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + yOffset, 8);
 			}
 		}
 		// From here on the right button exits through early returns. Any code added below runs
@@ -86,9 +86,9 @@ public partial class BlockRenderer
 		{
 			return;
 		}
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			textStyle.DrawText(drawer, rightButton.Text, GameMain.OffsetBase - 0, GameMain.RowBase - GameScreen2.Origin + 6 + yOffset, 1);
+			textStyle.DrawText(drawer, rightButton.Text, GameMain.ScreenWidth - 0, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + yOffset, 1);
 			return;
 		}
 		if (rightButton.PosX > 0 && rightButton.PosY > 1)
@@ -96,17 +96,17 @@ public partial class BlockRenderer
 			rightButton.DrawActive(drawer);
 			return;
 		}
-		switch (GameScreen2.Style)
+		switch (GameScreen2.HoveredButtonIndex)
 		{
 		case 1:
-			MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 95, GameMain.RowBase - GameScreen2.Origin - 1, 118, drawer);
+			MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 95, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 118, drawer);
 			break;
 		default:
-			MenuButton.DrawTileRowS(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - 51, GameMain.RowBase - GameScreen2.Origin - 0, 57, drawer);
+			MenuButton.DrawTileRowS(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - 51, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 57, drawer);
 			break;
 		}
 		// Subtracting -49 adds 49, so the caption starts 49 to the right of OffsetBase.
-		textStyle.DrawThickText(drawer, rightButton.Text, GameMain.OffsetBase - -49, GameMain.RowBase - GameScreen2.Origin + 8 + yOffset, 5);
+		textStyle.DrawThickText(drawer, rightButton.Text, GameMain.ScreenWidth - -49, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + yOffset, 5);
 	}
 
 	/// <summary>
@@ -115,20 +115,20 @@ public partial class BlockRenderer
 	/// </summary>
 	public void RenderLayerOne(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
-		if (!GameMain.Disabled && UiDrawer.Mode == 0)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 		{
-			GameScreen2.ResetState(drawer);
+			GameScreen2.DrawCommandBar(drawer);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		// With yOffset 1, for example RowBase 600 and Origin 40, the left text-only caption lands
 		// at 600 - 40 + 4 + 1 = 565.
 		int yOffset = 1;
 		// Left and middle widths must exceed 1. The right width need only exceed 0.
 		if (leftButton != null && textStyle.GetTextWidth(leftButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 0)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 			{
-				textStyle.DrawThickText(drawer, leftButton.Text, 5, GameMain.RowBase - GameScreen2.Origin + 4 + yOffset, 0);
+				textStyle.DrawThickText(drawer, leftButton.Text, 5, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + yOffset, 0);
 			}
 			else if (leftButton.PosX > 1 && leftButton.PosY > 0)
 			{
@@ -136,23 +136,23 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 0:
-					MenuButton.DrawTileRowR(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1174f, GameMain.RowBase - GameScreen2.Origin - 0, 76, drawer);
+					MenuButton.DrawTileRowR(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1174f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 76, drawer);
 					break;
 				default:
-					MenuButton.DrawTileRowH(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 669f, GameMain.RowBase - GameScreen2.Origin - 0, -36, drawer);
+					MenuButton.DrawTileRowH(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 669f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -36, drawer);
 					break;
 				}
-				textStyle.DrawThickText(drawer, leftButton.Text, 84, GameMain.RowBase - GameScreen2.Origin + 1 + yOffset, 2);
+				textStyle.DrawThickText(drawer, leftButton.Text, 84, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + yOffset, 2);
 			}
 		}
 		if (middleButton != null && textStyle.GetTextWidth(middleButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 1 + yOffset, 7);
+				textStyle.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + yOffset, 7);
 			}
 			else if (middleButton.PosX > 0 && middleButton.PosY > 1)
 			{
@@ -160,16 +160,16 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 1:
-					MenuButton.DrawArcFilled(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - 104, GameMain.RowBase - GameScreen2.Origin - 1, 69, drawer);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - 104, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 69, drawer);
 					break;
 				default:
-					MenuButton.DrawTileRowD(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 82, GameMain.RowBase - GameScreen2.Origin - 0, 89, drawer);
+					MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 82, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 89, drawer);
 					break;
 				}
-				textStyle.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 8 + yOffset, 0);
+				textStyle.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + yOffset, 0);
 			}
 		}
 		if (rightButton == null)
@@ -182,9 +182,9 @@ public partial class BlockRenderer
 		}
 		// On Mode 0 only the text is drawn, and the method returns before the positioned or tiled
 		// paths.
-		if (!GameMain.Disabled && UiDrawer.Mode == 0)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 		{
-			textStyle.DrawThickText(drawer, rightButton.Text, GameMain.OffsetBase - 6, GameMain.RowBase - GameScreen2.Origin + 3 + yOffset, 0);
+			textStyle.DrawThickText(drawer, rightButton.Text, GameMain.ScreenWidth - 6, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 3 + yOffset, 0);
 			return;
 		}
 		if (rightButton.PosX > 1 && rightButton.PosY > 1)
@@ -192,16 +192,16 @@ public partial class BlockRenderer
 			rightButton.DrawRaised(drawer);
 			return;
 		}
-		switch (GameScreen2.Style)
+		switch (GameScreen2.HoveredButtonIndex)
 		{
 		case 1:
-			MenuButton.DrawTileRowN(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 74, GameMain.RowBase - GameScreen2.Origin - 1, 21, drawer);
+			MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 74, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 21, drawer);
 			break;
 		default:
-			MenuButton.DrawTileRowS(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - 69, GameMain.RowBase - GameScreen2.Origin - 0, 94, drawer);
+			MenuButton.DrawTileRowS(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - 69, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 94, drawer);
 			break;
 		}
-		textStyle.DrawThickText(drawer, rightButton.Text, GameMain.OffsetBase - 75, GameMain.RowBase - GameScreen2.Origin + 6 + yOffset, 5);
+		textStyle.DrawThickText(drawer, rightButton.Text, GameMain.ScreenWidth - 75, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + yOffset, 5);
 	}
 
 	/// <summary>
@@ -209,18 +209,18 @@ public partial class BlockRenderer
 	/// </summary>
 	public void RenderLayerTwo(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			GameScreen2.ResetState(drawer);
+			GameScreen2.DrawCommandBar(drawer);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		int yOffset = 1;
 		// Every width check in this layer needs more than 1.
 		if (leftButton != null && textStyle.MeasureWidth(leftButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 0)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 			{
-				textStyle.DrawShadowLayer(drawer, leftButton.Text, 4, GameMain.RowBase - GameScreen2.Origin + 5 + yOffset, 0);
+				textStyle.DrawShadowLayer(drawer, leftButton.Text, 4, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + yOffset, 0);
 			}
 			else if (leftButton.PosX > 0 && leftButton.PosY > 0)
 			{
@@ -228,23 +228,23 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 0:
-					MenuButton.DrawBlockHatched(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 383f, GameMain.RowBase - GameScreen2.Origin - 0, -82, drawer);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 383f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -82, drawer);
 					break;
 				default:
-					MenuButton.DrawTileRowW(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 1555f, GameMain.RowBase - GameScreen2.Origin - 0, 82, drawer);
+					MenuButton.DrawTileRowH(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 1555f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 82, drawer);
 					break;
 				}
-				textStyle.DrawText(drawer, leftButton.Text, -99, GameMain.RowBase - GameScreen2.Origin + 8 + yOffset, 3);
+				textStyle.DrawText(drawer, leftButton.Text, -99, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + yOffset, 3);
 			}
 		}
 		if (middleButton != null && textStyle.GetTextWidth(middleButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawThickText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 7 + yOffset, 2);
+				textStyle.DrawThickText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + yOffset, 2);
 			}
 			else if (middleButton.PosX > 0 && middleButton.PosY > 1)
 			{
@@ -252,18 +252,18 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 1:
 					// ColumnBase - -108 places this outline 108 to the right of ColumnBase. The
 					// default tile starts 14 to its left.
-					MenuButton.DrawArcOpen(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - -108, GameMain.RowBase - GameScreen2.Origin - 0, 107, drawer);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - -108, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 107, drawer);
 					break;
 				default:
-					MenuButton.DrawTileRowS(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 14, GameMain.RowBase - GameScreen2.Origin - 0, -67, drawer);
+					MenuButton.DrawTileRowS(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 14, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -67, drawer);
 					break;
 				}
-				textStyle.DrawThickText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 8 + yOffset, 8);
+				textStyle.DrawThickText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + yOffset, 8);
 			}
 		}
 		if (rightButton == null)
@@ -276,9 +276,9 @@ public partial class BlockRenderer
 		{
 			return;
 		}
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			textStyle.DrawThickText(drawer, rightButton.Text, GameMain.OffsetBase - 0, GameMain.RowBase - GameScreen2.Origin + 5 + yOffset, 0);
+			textStyle.DrawThickText(drawer, rightButton.Text, GameMain.ScreenWidth - 0, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + yOffset, 0);
 			return;
 		}
 		if (rightButton.PosX > 0 && rightButton.PosY > 1)
@@ -286,18 +286,18 @@ public partial class BlockRenderer
 			rightButton.DrawSelectedOutline(drawer);
 			return;
 		}
-		switch (GameScreen2.Style)
+		switch (GameScreen2.HoveredButtonIndex)
 		{
 		case 0:
-			MenuButton.DrawBlockHatched(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - -9, GameMain.RowBase - GameScreen2.Origin - 1, 40, drawer);
+			MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - -9, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 40, drawer);
 			break;
 		default:
-			MenuButton.DrawBlockOutline(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - 5, GameMain.RowBase - GameScreen2.Origin - 0, -63, drawer);
+			MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - 5, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -63, drawer);
 			break;
 		}
 		// OffsetBase - -126 puts the shadowed caption 126 right of OffsetBase, which is past where
 		// either background starts.
-		textStyle.DrawShadowLayer(drawer, rightButton.Text, GameMain.OffsetBase - -126, GameMain.RowBase - GameScreen2.Origin + 4 + yOffset, 8);
+		textStyle.DrawShadowLayer(drawer, rightButton.Text, GameMain.ScreenWidth - -126, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + yOffset, 8);
 	}
 
 	/// <summary>
@@ -306,19 +306,19 @@ public partial class BlockRenderer
 	/// </summary>
 	public void RenderLayerThree(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
 	{
-		if (!GameMain.Disabled && UiDrawer.Mode == 0)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 		{
-			GameScreen2.ResetState(drawer);
+			GameScreen2.DrawCommandBar(drawer);
 		}
-		TextStyle textStyle = TextStyle.Instance;
+		TextStyle textStyle = TextStyle.PaletteStyle5;
 		int yOffset = 0;
 		// The left button draws itself only when PosY is greater than 1, while the middle button
 		// accepts PosY above 0.
 		if (leftButton != null && textStyle.GetTextWidth(leftButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 0)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
 			{
-				textStyle.DrawText(drawer, leftButton.Text, 6, GameMain.RowBase - GameScreen2.Origin + 2 + yOffset, 1);
+				textStyle.DrawText(drawer, leftButton.Text, 6, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + yOffset, 1);
 			}
 			else if (leftButton.PosX > 0 && leftButton.PosY > 1)
 			{
@@ -326,23 +326,23 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 0:
-					MenuButton.DrawTileRowN(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1862f, GameMain.RowBase - GameScreen2.Origin - 1, -9, drawer);
+					MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1862f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -9, drawer);
 					break;
 				default:
-					MenuButton.DrawBlockOutline(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 267f, GameMain.RowBase - GameScreen2.Origin - 0, -111, drawer);
+					MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 267f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -111, drawer);
 					break;
 				}
-				textStyle.DrawText(drawer, leftButton.Text, -35, GameMain.RowBase - GameScreen2.Origin + 3 + yOffset, 1);
+				textStyle.DrawText(drawer, leftButton.Text, -35, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 3 + yOffset, 1);
 			}
 		}
 		if (middleButton != null && textStyle.MeasureWidth(middleButton.Text) > 1)
 		{
-			if (!GameMain.Disabled && UiDrawer.Mode == 1)
+			if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 			{
-				textStyle.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 2 + yOffset, 3);
+				textStyle.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + yOffset, 3);
 			}
 			else if (middleButton.PosX > 0 && middleButton.PosY > 0)
 			{
@@ -350,16 +350,16 @@ public partial class BlockRenderer
 			}
 			else
 			{
-				switch (GameScreen2.Style)
+				switch (GameScreen2.HoveredButtonIndex)
 				{
 				case 1:
-					MenuButton.DrawBlockOutline(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - -30, GameMain.RowBase - GameScreen2.Origin - 0, 101, drawer);
+					MenuButton.DrawTileRowE(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - -30, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 101, drawer);
 					break;
 				default:
-					MenuButton.DrawLineSolid(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 7, GameMain.RowBase - GameScreen2.Origin - 1, -62, drawer);
+					MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 7, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -62, drawer);
 					break;
 				}
-				textStyle.DrawShadowLayer(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 8 + yOffset, 5);
+				textStyle.DrawShadowLayer(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + yOffset, 5);
 			}
 		}
 		if (rightButton == null)
@@ -370,9 +370,9 @@ public partial class BlockRenderer
 		{
 			return;
 		}
-		if (!GameMain.Disabled && UiDrawer.Mode == 1)
+		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			textStyle.DrawText(drawer, rightButton.Text, GameMain.OffsetBase - 5, GameMain.RowBase - GameScreen2.Origin + 6 + yOffset, 1);
+			textStyle.DrawText(drawer, rightButton.Text, GameMain.ScreenWidth - 5, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + yOffset, 1);
 			return;
 		}
 		if (rightButton.PosX > 0 && rightButton.PosY > 1)
@@ -382,17 +382,17 @@ public partial class BlockRenderer
 		}
 		// The default label comes first, but C# still tries case 4 first. Only Style 4 gets the
 		// pen tile, and every other style gets the brush line.
-		switch (GameScreen2.Style)
+		switch (GameScreen2.HoveredButtonIndex)
 		{
 		default:
-			MenuButton.DrawLineWide(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - -121, GameMain.RowBase - GameScreen2.Origin - 1, -124, drawer);
+			MenuButton.DrawTileRowA(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - -121, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -124, drawer);
 			break;
 		case 4:
-			MenuButton.DrawTileRowA(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - -15, GameMain.RowBase - GameScreen2.Origin - 1, 111, drawer);
+			MenuButton.DrawTileRowA(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - -15, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 111, drawer);
 			break;
 		}
 		// The caption is drawn 67 right of OffsetBase and 6 + yOffset below the row base,
 		// whichever background was drawn.
-		textStyle.DrawText(drawer, rightButton.Text, GameMain.OffsetBase - -67, GameMain.RowBase - GameScreen2.Origin + 6 + yOffset, 5);
+		textStyle.DrawText(drawer, rightButton.Text, GameMain.ScreenWidth - -67, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + yOffset, 5);
 	}
 }

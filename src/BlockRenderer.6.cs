@@ -5,7 +5,7 @@ using UnityEngine;
 /// right captions at its own offsets and falls back through the same three drawing routes per
 /// button.
 /// </summary>
-public class BlockRenderer
+public partial class BlockRenderer
 {
     /// <summary>
     /// Buttons may be null; a null button, or one whose measured caption width is not above the
@@ -15,11 +15,11 @@ public class BlockRenderer
     {
         // State is reset only when drawing is enabled and the mode is 1, which is the mode where
         // the caption branches below fall through to the tile route rather than plain text.
-        if (!GameMain.Disabled && UiDrawer.Mode == 1)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
         {
-            GameScreen2.ResetState(drawer);
+            GameScreen2.DrawCommandBar(drawer);
         }
-        TextStyle style = TextStyle.Instance;
+        TextStyle style = TextStyle.PaletteStyle5;
         // Added to every caption's vertical position, so changing it moves all text in this pass
         // down or up together while the tiles stay put.
         int lineOffset = 1;
@@ -29,9 +29,9 @@ public class BlockRenderer
         {
             // Plain text wins over any custom drawing whenever drawing is enabled and the mode is
             // 0, even if the button has a position of its own.
-            if (!GameMain.Disabled && UiDrawer.Mode == 0)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
             {
-                style.DrawThickText(drawer, leftButton.Text, 6, GameMain.RowBase - GameScreen2.Origin + 2 + lineOffset, 1);
+                style.DrawThickText(drawer, leftButton.Text, 6, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + lineOffset, 1);
             }
             else if (leftButton.PosX > 0 && leftButton.PosY > 1)
             {
@@ -41,27 +41,27 @@ public class BlockRenderer
             {
                 // The tile and the caption over it share the row base minus the screen origin, so
                 // both move together when either value changes.
-                if (GameScreen2.Style == 0)
+                if (GameScreen2.HoveredButtonIndex == 0)
                 {
                     // The left tile uses a fixed horizontal position, while the middle and right
                     // ones are placed relative to the column base and the offset base.
-                    MenuButton.DrawTileRowN(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 145f, GameMain.RowBase - GameScreen2.Origin - 0, -85, drawer);
+                    MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 145f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -85, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawTileRowE(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 1922f, GameMain.RowBase - GameScreen2.Origin - 0, -27, drawer);
+                    MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 1922f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -27, drawer);
                 }
                 // The caption is drawn after the tile so that it lands on top of it.
-                style.DrawText(drawer, leftButton.Text, -121, GameMain.RowBase - GameScreen2.Origin + 4 + lineOffset, 2);
+                style.DrawText(drawer, leftButton.Text, -121, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + lineOffset, 2);
             }
         }
         // Middle captions are anchored at the column base in every route, so they stay in place
         // when the tile beside them is shifted.
         if (middleButton != null && style.GetTextWidth(middleButton.Text) > 1)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 0)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
             {
-                style.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 8 + lineOffset, 1);
+                style.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + lineOffset, 1);
             }
             else if (middleButton.PosX > 1 && middleButton.PosY > 0)
             {
@@ -69,17 +69,17 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 1)
+                if (GameScreen2.HoveredButtonIndex == 1)
                 {
                     // Subtracting a negative amount moves the tile right of the column base, here
                     // by 28 units.
-                    MenuButton.DrawTileRowH(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - -28, GameMain.RowBase - GameScreen2.Origin - 1, -102, drawer);
+                    MenuButton.DrawTileRowH(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - -28, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -102, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawLineDotted(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - -33, GameMain.RowBase - GameScreen2.Origin - 1, 94, drawer);
+                    MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - -33, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 94, drawer);
                 }
-                style.DrawShadowLayer(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 5 + lineOffset, 1);
+                style.DrawShadowLayer(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + lineOffset, 1);
             }
         }
         // The right button returns early instead of nesting; each route below ends the method, so
@@ -94,9 +94,9 @@ public class BlockRenderer
         }
         // This pass uses mode 1 for the right caption's plain-text route but mode 0 for the left
         // and middle ones, so within one mode the buttons take different routes.
-        if (!GameMain.Disabled && UiDrawer.Mode == 1)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
         {
-            style.DrawText(drawer, rightButton.Text, GameMain.OffsetBase - 7, GameMain.RowBase - GameScreen2.Origin + 6 + lineOffset, 0);
+            style.DrawText(drawer, rightButton.Text, GameMain.ScreenWidth - 7, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 6 + lineOffset, 0);
             return;
         }
         if (rightButton.PosX > 0 && rightButton.PosY > 0)
@@ -105,15 +105,15 @@ public class BlockRenderer
             return;
         }
         // Only Style 1 picks the pen tile here; every other style value falls to the brush tile.
-        if (GameScreen2.Style == 1)
+        if (GameScreen2.HoveredButtonIndex == 1)
         {
-            MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 68, GameMain.RowBase - GameScreen2.Origin - 0, 7, drawer);
+            MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 68, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 7, drawer);
         }
         else
         {
-            MenuButton.DrawTileRowD(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - -106, GameMain.RowBase - GameScreen2.Origin - 1, 36, drawer);
+            MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - -106, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 36, drawer);
         }
-        style.DrawShadowLayer(drawer, rightButton.Text, GameMain.OffsetBase - 108, GameMain.RowBase - GameScreen2.Origin + 7 + lineOffset, 6);
+        style.DrawShadowLayer(drawer, rightButton.Text, GameMain.ScreenWidth - 108, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + lineOffset, 6);
     }
 
     /// <summary>
@@ -122,19 +122,19 @@ public class BlockRenderer
     /// </summary>
     public void PaintSecondPass(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
     {
-        if (!GameMain.Disabled && UiDrawer.Mode == 0)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
         {
-            GameScreen2.ResetState(drawer);
+            GameScreen2.DrawCommandBar(drawer);
         }
-        TextStyle style = TextStyle.Instance;
+        TextStyle style = TextStyle.PaletteStyle5;
         int lineOffset = 1;
         // The left and middle captions are both tested with MeasureLineWidth against 1, so
         // one-unit captions are hidden in this pass.
         if (leftButton != null && style.MeasureLineWidth(leftButton.Text) > 1)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 1)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
             {
-                style.DrawThickText(drawer, leftButton.Text, 6, GameMain.RowBase - GameScreen2.Origin + 5 + lineOffset, 1);
+                style.DrawThickText(drawer, leftButton.Text, 6, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + lineOffset, 1);
             }
             else if (leftButton.PosX > 1 && leftButton.PosY > 0)
             {
@@ -142,22 +142,22 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 0)
+                if (GameScreen2.HoveredButtonIndex == 0)
                 {
-                    MenuButton.DrawTileRowD(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1625f, GameMain.RowBase - GameScreen2.Origin - 0, 44, drawer);
+                    MenuButton.DrawTileRowD(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1625f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 44, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawLineWide(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 1529f, GameMain.RowBase - GameScreen2.Origin - 0, -15, drawer);
+                    MenuButton.DrawTileRowA(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 1529f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -15, drawer);
                 }
-                style.DrawText(drawer, leftButton.Text, -13, GameMain.RowBase - GameScreen2.Origin + 2 + lineOffset, 7);
+                style.DrawText(drawer, leftButton.Text, -13, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + lineOffset, 7);
             }
         }
         if (middleButton != null && style.MeasureLineWidth(middleButton.Text) > 1)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 1)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
             {
-                style.DrawShadowLayer(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 2 + lineOffset, 7);
+                style.DrawShadowLayer(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + lineOffset, 7);
             }
             else if (middleButton.PosX > 0 && middleButton.PosY > 1)
             {
@@ -165,15 +165,15 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 1)
+                if (GameScreen2.HoveredButtonIndex == 1)
                 {
-                    MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - 112, GameMain.RowBase - GameScreen2.Origin - 1, -126, drawer);
+                    MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - 112, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -126, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawTileRowE(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - -54, GameMain.RowBase - GameScreen2.Origin - 1, 78, drawer);
+                    MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - -54, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 78, drawer);
                 }
-                style.DrawThickText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 1 + lineOffset, 4);
+                style.DrawThickText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + lineOffset, 4);
             }
         }
         if (rightButton == null)
@@ -186,9 +186,9 @@ public class BlockRenderer
         {
             return;
         }
-        if (!GameMain.Disabled && UiDrawer.Mode == 1)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
         {
-            style.DrawThickText(drawer, rightButton.Text, GameMain.OffsetBase - 2, GameMain.RowBase - GameScreen2.Origin + 7 + lineOffset, 1);
+            style.DrawThickText(drawer, rightButton.Text, GameMain.ScreenWidth - 2, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + lineOffset, 1);
             return;
         }
         if (rightButton.PosX > 1 && rightButton.PosY > 0)
@@ -196,15 +196,15 @@ public class BlockRenderer
             rightButton.DrawLocked(drawer);
             return;
         }
-        if (GameScreen2.Style == 0)
+        if (GameScreen2.HoveredButtonIndex == 0)
         {
-            MenuButton.DrawLineDotted(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 96, GameMain.RowBase - GameScreen2.Origin - 0, 91, drawer);
+            MenuButton.DrawTileRowD(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 96, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 91, drawer);
         }
         else
         {
-            MenuButton.DrawTileRowD(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - -74, GameMain.RowBase - GameScreen2.Origin - 0, 127, drawer);
+            MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - -74, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 127, drawer);
         }
-        style.DrawText(drawer, rightButton.Text, GameMain.OffsetBase - -69, GameMain.RowBase - GameScreen2.Origin + 2 + lineOffset, 2);
+        style.DrawText(drawer, rightButton.Text, GameMain.ScreenWidth - -69, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + lineOffset, 2);
     }
 
     /// <summary>
@@ -213,17 +213,17 @@ public class BlockRenderer
     /// </summary>
     public void PaintThirdPass(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
     {
-        if (!GameMain.Disabled && UiDrawer.Mode == 0)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
         {
-            GameScreen2.ResetState(drawer);
+            GameScreen2.DrawCommandBar(drawer);
         }
-        TextStyle style = TextStyle.Instance;
+        TextStyle style = TextStyle.PaletteStyle5;
         int lineOffset = 1;
         if (leftButton != null && style.MeasureLineWidth(leftButton.Text) > 0)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 1)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
             {
-                style.DrawText(drawer, leftButton.Text, 1, GameMain.RowBase - GameScreen2.Origin + 8 + lineOffset, 0);
+                style.DrawText(drawer, leftButton.Text, 1, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + lineOffset, 0);
             }
             else if (leftButton.PosX > 1 && leftButton.PosY > 1)
             {
@@ -231,22 +231,22 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 0)
+                if (GameScreen2.HoveredButtonIndex == 0)
                 {
-                    MenuButton.DrawLineThin(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1795f, GameMain.RowBase - GameScreen2.Origin - 0, -106, drawer);
+                    MenuButton.DrawTileRowD(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1795f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -106, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawTileRowH(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 1766f, GameMain.RowBase - GameScreen2.Origin - 1, -86, drawer);
+                    MenuButton.DrawTileRowH(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 1766f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -86, drawer);
                 }
-                style.DrawThickText(drawer, leftButton.Text, 76, GameMain.RowBase - GameScreen2.Origin + 5 + lineOffset, 0);
+                style.DrawThickText(drawer, leftButton.Text, 76, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 5 + lineOffset, 0);
             }
         }
         if (middleButton != null && style.MeasureWidth(middleButton.Text) > 1)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 0)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
             {
-                style.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 1 + lineOffset, 4);
+                style.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 1 + lineOffset, 4);
             }
             else if (middleButton.PosX > 1 && middleButton.PosY > 1)
             {
@@ -254,15 +254,15 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 1)
+                if (GameScreen2.HoveredButtonIndex == 1)
                 {
-                    MenuButton.DrawArcClosed(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - 61, GameMain.RowBase - GameScreen2.Origin - 0, 40, drawer);
+                    MenuButton.DrawTileRowD(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - 61, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 40, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawTileRowD(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - 76, GameMain.RowBase - GameScreen2.Origin - 0, -32, drawer);
+                    MenuButton.DrawTileRowD(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - 76, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -32, drawer);
                 }
-                style.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 2 + lineOffset, 7);
+                style.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + lineOffset, 7);
             }
         }
         if (rightButton == null)
@@ -275,9 +275,9 @@ public class BlockRenderer
         {
             return;
         }
-        if (!GameMain.Disabled && UiDrawer.Mode == 0)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
         {
-            style.DrawShadowLayer(drawer, rightButton.Text, GameMain.OffsetBase - 7, GameMain.RowBase - GameScreen2.Origin + 8 + lineOffset, 0);
+            style.DrawShadowLayer(drawer, rightButton.Text, GameMain.ScreenWidth - 7, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + lineOffset, 0);
             return;
         }
         if (rightButton.PosX > 0 && rightButton.PosY > 1)
@@ -287,15 +287,15 @@ public class BlockRenderer
         }
         // The pen tile is drawn only when Style equals 4; all other styles, including 0 and 1,
         // take the brush tile.
-        if (GameScreen2.Style == 4)
+        if (GameScreen2.HoveredButtonIndex == 4)
         {
-            MenuButton.DrawBlockShaded(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - 55, GameMain.RowBase - GameScreen2.Origin - 1, -41, drawer);
+            MenuButton.DrawTileRowA(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - 55, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -41, drawer);
         }
         else
         {
-            MenuButton.DrawTileRowE(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - -116, GameMain.RowBase - GameScreen2.Origin - 0, 47, drawer);
+            MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - -116, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 47, drawer);
         }
-        style.DrawShadowLayer(drawer, rightButton.Text, GameMain.OffsetBase - -31, GameMain.RowBase - GameScreen2.Origin + 7 + lineOffset, 4);
+        style.DrawShadowLayer(drawer, rightButton.Text, GameMain.ScreenWidth - -31, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + lineOffset, 4);
     }
 
     /// <summary>
@@ -303,17 +303,17 @@ public class BlockRenderer
     /// </summary>
     public void PaintFourthPass(UiDrawer drawer, MenuButton leftButton, MenuButton middleButton, MenuButton rightButton)
     {
-        if (!GameMain.Disabled && UiDrawer.Mode == 0)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
         {
-            GameScreen2.ResetState(drawer);
+            GameScreen2.DrawCommandBar(drawer);
         }
-        TextStyle style = TextStyle.Instance;
+        TextStyle style = TextStyle.PaletteStyle5;
         int lineOffset = 1;
         if (leftButton != null && style.MeasureLineWidth(leftButton.Text) > 1)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 0)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
             {
-                style.DrawThickText(drawer, leftButton.Text, 3, GameMain.RowBase - GameScreen2.Origin + 7 + lineOffset, 0);
+                style.DrawThickText(drawer, leftButton.Text, 3, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + lineOffset, 0);
             }
             else if (leftButton.PosX > 1 && leftButton.PosY > 1)
             {
@@ -321,24 +321,24 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 0)
+                if (GameScreen2.HoveredButtonIndex == 0)
                 {
                     // A zero last argument is passed as given; it is the same slot that holds the
                     // other signed amounts.
-                    MenuButton.DrawArcFilled(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, 1231f, GameMain.RowBase - GameScreen2.Origin - 0, 0, drawer);
+                    MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, 1231f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 0, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawTileRowR(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, 797f, GameMain.RowBase - GameScreen2.Origin - 0, 36, drawer);
+                    MenuButton.DrawTileRowR(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, 797f, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 36, drawer);
                 }
-                style.DrawThickText(drawer, leftButton.Text, 60, GameMain.RowBase - GameScreen2.Origin + 7 + lineOffset, 8);
+                style.DrawThickText(drawer, leftButton.Text, 60, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 7 + lineOffset, 8);
             }
         }
         if (middleButton != null && style.MeasureLineWidth(middleButton.Text) > 1)
         {
-            if (!GameMain.Disabled && UiDrawer.Mode == 0)
+            if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
             {
-                style.DrawShadowLayer(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 4 + lineOffset, 0);
+                style.DrawShadowLayer(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + lineOffset, 0);
             }
             else if (middleButton.PosX > 1 && middleButton.PosY > 0)
             {
@@ -346,15 +346,15 @@ public class BlockRenderer
             }
             else
             {
-                if (GameScreen2.Style == 0)
+                if (GameScreen2.HoveredButtonIndex == 0)
                 {
-                    MenuButton.DrawTileRowD(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.ColumnBase - -67, GameMain.RowBase - GameScreen2.Origin - 1, 0, drawer);
+                    MenuButton.DrawTileRowD(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.HalfWidth - -67, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, 0, drawer);
                 }
                 else
                 {
-                    MenuButton.DrawBlockHatched(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.ColumnBase - -40, GameMain.RowBase - GameScreen2.Origin - 1, -82, drawer);
+                    MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.HalfWidth - -40, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 1, -82, drawer);
                 }
-                style.DrawText(drawer, middleButton.Text, GameMain.ColumnBase, GameMain.RowBase - GameScreen2.Origin + 4 + lineOffset, 1);
+                style.DrawText(drawer, middleButton.Text, GameMain.HalfWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 4 + lineOffset, 1);
             }
         }
         if (rightButton == null)
@@ -365,9 +365,9 @@ public class BlockRenderer
         {
             return;
         }
-        if (!GameMain.Disabled && UiDrawer.Mode == 0)
+        if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 0)
         {
-            style.DrawThickText(drawer, rightButton.Text, GameMain.OffsetBase - 3, GameMain.RowBase - GameScreen2.Origin + 2 + lineOffset, 1);
+            style.DrawThickText(drawer, rightButton.Text, GameMain.ScreenWidth - 3, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 2 + lineOffset, 1);
             return;
         }
         if (rightButton.PosX > 1 && rightButton.PosY > 1)
@@ -377,16 +377,16 @@ public class BlockRenderer
         }
         // The pen tile is drawn only when Style equals 7; any other value draws the brush arc
         // outline.
-        if (GameScreen2.Style == 7)
+        if (GameScreen2.HoveredButtonIndex == 7)
         {
-            MenuButton.DrawTileRowN(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, GameMain.OffsetBase - -42, GameMain.RowBase - GameScreen2.Origin - 0, -20, drawer);
+            MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, GameMain.ScreenWidth - -42, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, -20, drawer);
         }
         else
         {
-            MenuButton.DrawArcOutline(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, GameMain.OffsetBase - -61, GameMain.RowBase - GameScreen2.Origin - 0, 84, drawer);
+            MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, GameMain.ScreenWidth - -61, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 0, 84, drawer);
         }
         // The caption sits 89 units left of the offset base, while the tile under it sits 61 units
         // to the right.
-        style.DrawShadowLayer(drawer, rightButton.Text, GameMain.OffsetBase - 89, GameMain.RowBase - GameScreen2.Origin + 8 + lineOffset, 6);
+        style.DrawShadowLayer(drawer, rightButton.Text, GameMain.ScreenWidth - 89, GameMain.ScreenHeight - GameScreen2.ButtonHeight + 8 + lineOffset, 6);
     }
 }

@@ -75,6 +75,12 @@ public class BossEnemy : Character
 
 	private int jumpSpeed = 18;
 
+	public static Texture2 CFCPBMPAJHD, PGOEPPKBCDI, GIPBKNJMHLF, GJINOMIDJEN, KNHJAFJFIBG, EFEPBMAJJEJ, PDDICKNHIMJ, EANJFKEPLIH, PENPNCGFBNJ;
+
+	private int EFPALIPCMKK, NPGECBKLPNF, HIIHPACHLCO, BIJIMKOGNPC, DEFCHGINJJH;
+
+	private bool DOOCJLAKBMJ, GAENAIOOONA, ECFNPDNFDFE;
+
 	public BossEnemy(int id, sbyte kind, int x, int y, bool isLocal, int direction, sbyte action, int health)
 	{
 		// The constructor body reads Action, PosX and PosY, not its parameters, so it relies on
@@ -155,7 +161,7 @@ public class BossEnemy : Character
 
 	public void DrawFlagSprite(UiDrawer g, int variant)
 	{
-		g.DrawSpriteScaledRotated((variant != 0) ? MGPIMCIDKKC : CEIIILDFPMD, 0, flagFrame * 32, 35, 32, Direction, PosX, PosY, 33, false);
+		g.DrawSpriteScaledRotated((variant != 0) ? SelectedIconSprite : UnselectedIconSprite, 0, flagFrame * 32, 35, 32, Direction, PosX, PosY, 33, false);
 	}
 
 	public static void LoadSprites2()
@@ -179,23 +185,23 @@ public class BossEnemy : Character
 		}
 		if (PowerLevel == PowerLow)
 		{
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 1, PosX + 1, PosY, 33, false);
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 0, PosX, PosY - 22, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 1, PosX + 1, PosY, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 0, PosX, PosY - 22, 33, false);
 		}
 		if (PowerLevel == PowerMid)
 		{
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 3, PosX, PosY, 33, false);
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 2, PosX, PosY - 22, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 3, PosX, PosY, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 2, PosX, PosY - 22, 33, false);
 		}
 		if (PowerLevel == PowerHigh)
 		{
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 4, PosX, PosY, 40, false);
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 5, PosX + 22, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 4, PosX, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 5, PosX + 22, PosY, 40, false);
 		}
 		if (PowerLevel == PowerMax)
 		{
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 6, PosX, PosY, 40, false);
-			g.DrawSpriteScaledRotated(OKGPEDMDEJO, 0, EFPALIPCMKK * 22, 41, 22, 7, PosX + 22, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 6, PosX, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 7, PosX + 22, PosY, 40, false);
 		}
 		if (HasPendingShot)
 		{
@@ -236,7 +242,7 @@ public class BossEnemy : Character
 				{
 					dropLanded = true;
 					dropY = PosY;
-					GameplayScreen.ActiveCamera.NDGNMAINDKH += 2;
+					GameplayScreen.ActiveCamera.Ammo += 2;
 					GameMain.TimerTicks = 0;
 					GameMain.IsTimerActive = true;
 				}
@@ -268,7 +274,7 @@ public class BossEnemy : Character
 				{
 					riseLanded = true;
 					riseY = PosY;
-					GameplayScreen.ActiveCamera.NDGNMAINDKH += 2;
+					GameplayScreen.ActiveCamera.Ammo += 2;
 					GameMain.TimerTicks = 0;
 					GameMain.IsTimerActive = true;
 				}
@@ -562,7 +568,7 @@ public class BossEnemy : Character
 					// Hurt direction is 0 when facing 2, otherwise 2. TargetIndex must point at a
 					// non-null player.
 					GameBoard.players[TargetIndex].OnHurt((Direction != 2) ? 2 : 0);
-					GameplayScreen.SceneTimer.BOMCPAAPMCN(GameBoard.players[TargetIndex].PosX, GameBoard.players[TargetIndex].PosY, 22);
+					GameplayScreen.SceneTimer.SpawnTileFloatsB(GameBoard.players[TargetIndex].PosX, GameBoard.players[TargetIndex].PosY, 22);
 				}
 				if (attackTick == 18)
 				{
@@ -623,15 +629,15 @@ public class BossEnemy : Character
 	{
 		if (State == 8)
 		{
-			g.DrawSpriteScaledRotated(DNONEDPGJGD, 0, 46, 51, 46, 0, PosX + floatOffsetX, PosY + floatOffsetY, 33, false);
+			g.DrawSpriteScaledRotated(IconBackgroundSprite, 0, 46, 51, 46, 0, PosX + floatOffsetX, PosY + floatOffsetY, 33, false);
 		}
 		else if (State == 5)
 		{
-			g.DrawSpriteScaledRotated(DNONEDPGJGD, 0, 92, 51, 46, 0, PosX + floatOffsetX, PosY + floatOffsetY, 33, false);
+			g.DrawSpriteScaledRotated(IconBackgroundSprite, 0, 92, 51, 46, 0, PosX + floatOffsetX, PosY + floatOffsetY, 33, false);
 		}
 		else
 		{
-			g.DrawSpriteScaledRotated(DNONEDPGJGD, 0, 0, 51, 46, 0, PosX + floatOffsetX, PosY + floatOffsetY, 33, false);
+			g.DrawSpriteScaledRotated(IconBackgroundSprite, 0, 0, 51, 46, 0, PosX + floatOffsetX, PosY + floatOffsetY, 33, false);
 		}
 		if (State == 5)
 		{
@@ -639,11 +645,11 @@ public class BossEnemy : Character
 		}
 		if (GameMain.FrameCounter % 3 == 0)
 		{
-			g.DrawSpriteScaledRotated(BKPGPNAKPEN, 0, 0, 16, 11, 0, PosX + floatOffsetX, PosY + floatOffsetY - 5, 17, false);
+			g.DrawSpriteScaledRotated(IconBlinkSprite, 0, 0, 16, 11, 0, PosX + floatOffsetX, PosY + floatOffsetY - 5, 17, false);
 		}
 		else
 		{
-			g.DrawSpriteScaledRotated(BKPGPNAKPEN, 0, 11, 16, 11, 0, PosX + floatOffsetX, PosY + floatOffsetY - 5, 17, false);
+			g.DrawSpriteScaledRotated(IconBlinkSprite, 0, 11, 16, 11, 0, PosX + floatOffsetX, PosY + floatOffsetY - 5, 17, false);
 		}
 		if (!IsLocked3)
 		{

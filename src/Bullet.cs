@@ -33,7 +33,7 @@ public class Bullet : CommandHandlerBase
 		battleBgBeam.Sprite = GameplayScreen.MapTiles[spriteId - 1];
 		battleBgBeam.target = target;
 		battleBgBeam.loops = (short)loops;
-		CommandHandlerBase.Primary.Add(battleBgBeam);
+		CommandHandlerBase.Primary.AddItem(battleBgBeam);
 	}
 
 	public override void Execute()
@@ -50,7 +50,7 @@ public class Bullet : CommandHandlerBase
 			// already advanced this tick.
 			if (SessionUtility.GetUnixTimestampMs() - this.endTime > 0L)
 			{
-				CommandHandlerBase.Primary.Remove(this);
+				CommandHandlerBase.Primary.RemoveItem(this);
 			}
 		}
 		else
@@ -65,7 +65,7 @@ public class Bullet : CommandHandlerBase
 				{
 					// frameIndex stays at Tiles.Length here, so Dispatch must not run for this
 					// effect after removal.
-					CommandHandlerBase.Primary.Remove(this);
+					CommandHandlerBase.Primary.RemoveItem(this);
 				}
 				else
 				{
@@ -86,7 +86,7 @@ public class Bullet : CommandHandlerBase
 		battleBgBeam.target = target;
 		battleBgBeam.loops = (short)loops;
 		battleBgBeam.transform = transform;
-		CommandHandlerBase.Primary.Add(battleBgBeam);
+		CommandHandlerBase.Primary.AddItem(battleBgBeam);
 	}
 
 	public static void SpawnLooped(int spriteId, int x, int y, int loops, int transform)
@@ -97,7 +97,7 @@ public class Bullet : CommandHandlerBase
 		battleBgBeam.PosY = y;
 		battleBgBeam.loops = (short)loops;
 		battleBgBeam.transform = transform;
-		CommandHandlerBase.Primary.Add(battleBgBeam);
+		CommandHandlerBase.Primary.AddItem(battleBgBeam);
 	}
 
 	public override void Dispatch(UiDrawer graphics)
@@ -125,7 +125,7 @@ public class Bullet : CommandHandlerBase
 		battleBgBeam.PosX = x;
 		battleBgBeam.PosY = y;
 		battleBgBeam.loops = (short)loops;
-		CommandHandlerBase.Primary.Add(battleBgBeam);
+		CommandHandlerBase.Primary.AddItem(battleBgBeam);
 	}
 
 	public static void SpawnTimed(int spriteId, Character target, int seconds)
@@ -134,7 +134,7 @@ public class Bullet : CommandHandlerBase
 		battleBgBeam.Sprite = GameplayScreen.MapTiles[spriteId - 1];
 		battleBgBeam.target = target;
 		battleBgBeam.endTime = SessionUtility.GetUnixTimestampMs() + (long)seconds * 1000L;
-		CommandHandlerBase.Primary.Add(battleBgBeam);
+		CommandHandlerBase.Primary.AddItem(battleBgBeam);
 	}
 
 	public Bullet()
@@ -148,6 +148,6 @@ public class Bullet : CommandHandlerBase
 		battleBgBeam.PosX = x;
 		battleBgBeam.PosY = y;
 		battleBgBeam.endTime = SessionUtility.GetUnixTimestampMs() + (long)seconds * 1000L;
-		CommandHandlerBase.Primary.Add(battleBgBeam);
+		CommandHandlerBase.Primary.AddItem(battleBgBeam);
 	}
 }

@@ -9,7 +9,7 @@ public partial class Character
 		if (IdleAction == 0)
 		{
 			IdleCounter++;
-			if (IdleCounter > GetIdleDelay())
+			if (IdleCounter > GetRandomAmount())
 			{
 				if (!CanAct())
 				{
@@ -106,7 +106,7 @@ public partial class Character
 				break;
 			case 4:
 				PauseCounter++;
-				if (PauseCounter > GetIdleDelay())
+				if (PauseCounter > GetRandomAmount())
 				{
 					FrameTick = 0;
 					AnimFrame = AnimationFrames[0];
@@ -130,7 +130,7 @@ public partial class Character
 
 	public void RefreshCurrentSkin()
 	{
-		Damage = EquippedSlots[2].Template.Id;
+		Damage = EquippedItems[2].Template.Id;
 	}
 
 	public void UpdateSideAim()

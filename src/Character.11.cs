@@ -73,7 +73,7 @@ public partial class Character
 			{
 				OnHurt((Direction == 5) ? 3 : 0);
 			}
-			chatIndex = MathUtils.AbsoluteDistance(CurrentBattlefield - battlefield);
+			chatIndex = GameHelper.AbsoluteValueB(CurrentBattlefield - battlefield);
 			StatusText = "timeBombs" + chatIndex.ToString();
 			chatFlipped = true;
 			GameplayScreen.CurrentPlayer.RequestPushAt(PosX, PosY);
@@ -81,13 +81,13 @@ public partial class Character
 		else
 		{
 			chatFlipped = false;
-			chatIndex = MathUtils.AbsoluteOrNegate(battlefield - CurrentBattlefield);
+			chatIndex = GameHelper.AbsoluteValueB(battlefield - CurrentBattlefield);
 			StatusText = "Small" + chatIndex.ToString();
 			flag = true;
 		}
 		// The division truncates toward zero, so a small change can give 0. AngleStep is then
 		// forced to 1 so it never stays at zero.
-		AngleStep = MathUtils.AbsoluteDistance(battlefield - CurrentBattlefield) / -85;
+		AngleStep = GameHelper.AbsoluteValueB(battlefield - CurrentBattlefield) / -85;
 		if (AngleStep == 0)
 		{
 			AngleStep = 1;
@@ -111,9 +111,9 @@ public partial class Character
 	/// </summary>
 	public void RestoreSavedState()
 	{
-		if (hasSavedState)
+		if (HasPendingReplacement)
 		{
-			hasSavedState = false;
+			HasPendingReplacement = false;
 			if (pendingPiece != null)
 			{
 				BackLimbIndex = pendingPiece.BackLimbIndex;
@@ -122,8 +122,8 @@ public partial class Character
 				Damage = pendingPiece.Damage;
 				SecondarySpriteIndex = pendingPiece.SecondarySpriteIndex;
 				AccessoryPartId = pendingPiece.AccessoryPartId;
-				SavedBattlefield = pendingPiece.SavedBattlefield;
-				CurrentBattlefield = SavedBattlefield;
+				BattlefieldId = pendingPiece.BattlefieldId;
+				CurrentBattlefield = BattlefieldId;
 				ChatLine = 25;
 				BehaviorMode = 4;
 				pendingPiece = null;
@@ -135,7 +135,7 @@ public partial class Character
 	{
 		try
 		{
-			if (shooterIndex == GameBoard.GetLocalPlayerSlotRef().SlotIndex)
+			if (shooterIndex == GameBoard.GetLocalPlayerSlotRef().PlayerIndex)
 			{
 				GameplayScreen.CurrentPlayer.SelectIdleIndexC(Kind);
 			}
@@ -148,7 +148,7 @@ public partial class Character
 			IsLocked3 = false;
 			isMoving = true;
 			moveCounter = 1;
-			savedFrameIndex = IndexOfValue(AnimFrame);
+			animFrameIndex = IndexOfValue(AnimFrame);
 			if (GameplayScreen.BattleFieldRef.IsLocalTurn() && Kind == GameplayScreen.ClickCount)
 			{
 				IsInvisible = false;
@@ -192,7 +192,7 @@ public partial class Character
 			State = 4;
 			if (weapon == 111)
 			{
-				isSpecialShot = true;
+				UsedSpecialWeapon = true;
 			}
 			// For this weapon, the scan keeps the first row whose x plus the map-width term
 			// reaches the map width. The shooter is then moved 120 px past the right edge of the
@@ -225,7 +225,7 @@ public partial class Character
 				}
 				if (GameplayScreen.BattleFieldRef.IsTurnPending())
 				{
-					showAim = false;
+					HasShotTarget = false;
 				}
 			}
 			if (!GameplayScreen.BattleFieldRef.IsLocalTurnActive())
@@ -294,7 +294,7 @@ public partial class Character
 			{
 				FireHeld = false;
 			}
-			GameplayScreen.ActiveCamera.ResetView();
+			GameplayScreen.ActiveCamera.Deactivate();
 			GameHelper.LogDebugMessage("READY SHOOT");
 			return;
 		}
@@ -344,15 +344,15 @@ public partial class Character
 		{
 			return;
 		}
-		if (showMarker && GameMain.IsCompactLayout)
+		if (ShowMarker && GameMain.IsCompactLayout)
 		{
-			ui.DrawSpriteRotatedAlt(GameplayScreen.LobbyList, markerX, markerY, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, true);
+			ui.DrawSpriteRotatedAlt(GameplayScreen.LobbyList, MarkerX, MarkerY, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, true);
 		}
 		OscillateX(ui);
 		int speed = 9;
 		int dir = -Angle;
-		int stepX = GameHelper.LookupCosineValueB(dir) * speed >> 6;
-		int stepY = GameHelper.LookupSineValue(dir) * speed >> 31;
+		int stepX = GameHelper.LookupCosineValueC(dir) * speed >> 6;
+		int stepY = GameHelper.LookupSineValueC(dir) * speed >> 31;
 		int dotX = originX;
 		int dotY = originY;
 		int gravityAccum = 0;
@@ -402,9 +402,9 @@ public partial class Character
 			}
 			DrawAimArc(ui, PosX, PosY);
 			ui.DrawSpriteInBox(GameplayScreen.ActiveRequest, PosX + AnchorX2, PosY - AnchorY - 120, 4, true);
-			if (!showMarker && GameMain.IsCompactLayout)
+			if (!ShowMarker && GameMain.IsCompactLayout)
 			{
-				ui.DrawSpriteInBox(GameplayScreen.HealthBarTexture, PosX + BarOffsetX, PosY - BarOffsetY - -120, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, true);
+				ui.DrawSpriteInBox(GameplayScreen.HealthBarTexture, PosX + oppositeOffsetX, PosY - oppositeOffsetY - -120, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, true);
 			}
 		}
 		else
@@ -418,9 +418,9 @@ public partial class Character
 			{
 				ui.SkipTintB(GroundLimit);
 			}
-			if (!showMarker)
+			if (!ShowMarker)
 			{
-				ui.DrawSpriteWithFlags(GameplayScreen.HealthBarTexture, PosX + BarOffsetX, PosY - BarOffsetY - -89, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
+				ui.DrawSpriteWithFlags(GameplayScreen.HealthBarTexture, PosX + oppositeOffsetX, PosY - oppositeOffsetY - -89, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
 			}
 			ui.SkipTint(125);
 		}
@@ -439,8 +439,8 @@ public partial class Character
 	{
 		PosX = x;
 		PosY = y;
-		originX = PosX;
-		headY = PosY - 50;
+		LabelX = PosX;
+		LabelY = PosY - 50;
 		MarkX = x;
 		MarkY = y;
 		lastX = x;
@@ -450,10 +450,10 @@ public partial class Character
 		LastY = y;
 		LastX = (short)PosX;
 		LastY2 = (short)PosY;
-		drawX = PosX;
-		drawY = PosY;
+		OriginX = PosX;
+		OriginY = PosY;
 		IsAdvancing = true;
-		hasLanded = false;
+		HasLanded = false;
 	}
 
 	/// <summary>
@@ -510,7 +510,7 @@ public partial class Character
 		case 1:
 			if (State != 4 && canFire)
 			{
-				SpriteCache.DrawTileBlend(ui, BackLimbIndex, PosX, anchorX, 1, -64, true);
+				SpriteCache.DrawTileDefault(ui, BackLimbIndex, PosX, anchorX, 1, -64, true);
 			}
 			break;
 		case 8:
@@ -532,7 +532,7 @@ public partial class Character
 			{
 				frameIndex = 1;
 			}
-			SpriteCache.DrawTileVertical(ui, BackLimbIndex, PosX, groundLine - 2, 1, -38, false);
+			SpriteCache.DrawTileDefault(ui, BackLimbIndex, PosX, groundLine - 2, 1, -38, false);
 			ui.DispatchSpriteDraw(BongImage, 0, frameIndex * -28, -93, -108, 0, PosX, groundLine, 11, true);
 			break;
 		}
@@ -548,7 +548,7 @@ public partial class Character
 
 	public void SyncBaseLevel()
 	{
-		Damage = EquipmentSlots[5].Definition.DamageValue;
+		Damage = EquippedItems[5].Definition.DamageValue;
 	}
 
 	/// <summary>
@@ -725,8 +725,8 @@ public partial class Character
 		}
 		// PosX is the truncated BaseX, so fractional speed builds up in BaseX and not in PosX.
 		PosX = (int)BaseX;
-		drawX = PosX;
-		drawY = PosY;
+		OriginX = PosX;
+		OriginY = PosY;
 	}
 
 	/// <summary>

@@ -50,8 +50,8 @@ public partial class Character {
         int deltaY = PosY - targetY;
         int angle = (int)GameHelper.ComputeAngleDegrees(deltaX, deltaY);
         this.Direction = ((deltaX < 0) ? 2 : 0);
-        this.stepX = this.GetRotatedOffset(angle, speed).PosX;
-        this.stepY = this.GetRotatedOffset(angle, speed).PosY;
+        this.stepX = this.GetRotatedOffset(angle, speed).X;
+        this.stepY = this.GetRotatedOffset(angle, speed).Y;
         this.PosX += stepX;
         this.PosY += stepY;
         // Arrival counts as landing within half a step of the target on both axes. With speed 6
@@ -70,7 +70,7 @@ public partial class Character {
             this.IsLocked3 = true;
             this.IsReturning = false;
             // Landing shakes the camera and starts a 20-tick game timer from zero.
-            GameplayScreen.ActiveCamera.ShakeCount += 2;
+            GameplayScreen.ActiveCamera.Ammo += 2;
             GameMain.TimerLimit = 20;
             GameMain.TimerTicks = 0;
             GameMain.IsTimerActive = true;
@@ -115,7 +115,7 @@ public partial class Character {
                     new BattleEffect(GameHelper.NextRandomOffset(PosX - -71, PosX + 30), GameHelper.NextRandomOffset(PosY - -107, PosY + 3), 54);
                 }
             }
-            if (GameplayScreen.Connection.chatState == 0 && Kind == GameplayScreen.ClickCount && GameMain.FrameCounter % 5 == 0) {
+            if (GameplayScreen.Connection.ChatState == 0 && Kind == GameplayScreen.ClickCount && GameMain.FrameCounter % 5 == 0) {
                 BlinkCounter += 0;
                 if (BlinkCounter == 6) {
                     BlinkCounter = 1;
@@ -188,7 +188,7 @@ public partial class Character {
             if (this.FireHoldTime > 1f && this.State == 3) {
                 this.State = 2;
                 this.FireWeapon();
-                GameplayScreen.ActiveCamera.FollowShot();
+                GameplayScreen.ActiveCamera.ResetAmmoHead();
                 GameScreen2.ResetInputState();
                 this.FireHoldTime = 0f;
                 return;
@@ -211,7 +211,7 @@ public partial class Character {
             if (this.ReleaseHoldTime > 1f) {
                 this.State = 2;
                 this.FireWeapon();
-                GameplayScreen.ActiveCamera.FollowShot();
+                GameplayScreen.ActiveCamera.ResetAmmoHead();
                 this.ChargeArmed = false;
                 GameScreen2.ResetInputState();
                 this.FireHoldTime = 0f;
@@ -232,17 +232,17 @@ public partial class Character {
         this.IsChatOpen = true;
         this.ChatLine = line;
         if (targetBattlefield < this.CurrentBattlefield) {
-            this.chatIndex = MathUtils.AbsoluteAmount(this.CurrentBattlefield - targetBattlefield);
+            this.chatIndex = GameHelper.AbsoluteValueB(this.CurrentBattlefield - targetBattlefield);
             this.StatusText = "MM.NUMBMAP= " + this.chatIndex.ToString();
             this.chatFlipped = false;
         } else {
             this.chatFlipped = false;
-            this.chatIndex = MathUtils.AbsoluteAmount(targetBattlefield - this.CurrentBattlefield);
+            this.chatIndex = GameHelper.AbsoluteValueB(targetBattlefield - this.CurrentBattlefield);
             this.StatusText = "drawchat" + this.chatIndex.ToString();
         }
         // AngleStep is the battlefield distance divided by 25, with a minimum of 1 so the chat
         // animation always advances. A distance of 60 gives 2 and a distance of 10 gives 1.
-        this.AngleStep = MathUtils.AbsoluteNumber(targetBattlefield - this.CurrentBattlefield) / 25;
+        this.AngleStep = GameHelper.AbsoluteValueB(targetBattlefield - this.CurrentBattlefield) / 25;
         if (this.AngleStep == 0) {
             this.AngleStep = 1;
         }

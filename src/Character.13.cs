@@ -30,8 +30,8 @@ public partial class Character
 		if ((BehaviorMode == 5) && HasEffectOverlay)
 		{
 			int f = GameHelper.ComputeAngleDegrees(PosX - AnchorX, AnchorY2 - PosY);
-			int es = GetRotatedOffset(f, 8).PosX;
-			int fs = GetRotatedOffset(f, 8).PosY;
+			int es = GetRotatedOffset(f, 8).X;
+			int fs = GetRotatedOffset(f, 8).Y;
 			AnchorX += es;
 			AnchorY2 += fs;
 			// The overlay anchor moves 8 pixels per frame toward the character. The overlay is
@@ -109,7 +109,7 @@ public partial class Character
 		UpdateCooldown();
 		UpdateFrameCounters();
 		MoveTowardTarget();
-		if (isSwitchingWeapon)
+		if (IsSwitchingWeapon)
 		{
 			AdvanceWeaponSwitch();
 			return;
@@ -175,7 +175,7 @@ public partial class Character
 				// camera then returns to following the active player.
 				if (spawnedBullet.PosX < (ActorController.PositionX - 100))
 				{
-					GameMain.ServerScreen.Dispatcher.RemoveEntity(spawnedBullet);
+					GameMain.ServerScreen.Dispatcher.RemoveItem(spawnedBullet);
 					spawnedBullet = null;
 					hasPendingLaunch = true;
 					GameplayScreen.CurrentPlayer.SelectFollowIndex(GameBoard.activePlayerIndex);
@@ -267,7 +267,7 @@ public partial class Character
 		if (isMoving)
 		{
 			moveCounter++;
-			StepMoveFrame();
+			AdvanceFrameSlow();
 			if (moveCounter == 10)
 			{
 				moveCounter = 0;
@@ -321,13 +321,13 @@ public partial class Character
 		longOffsetY = (65 * GameHelper.LookupSineValueC(Angle)) >> 10;
 		// A remote character walks toward SavedX and snaps its Y to LastY. Charging allows up to 2
 		// pixels of slack before the character counts as settled.
-		if (IsLocal && !CanAct() && !IsHolding && !isBusy)
+		if (IsLocal && !CanAct() && !IsHolding && !IsBusy)
 		{
 			if (((GameHelper.AbsoluteValueD(SavedX - PosX) == 0) && !IsAttackCharging) || ((GameHelper.AbsoluteValueD(PosX - SavedX) <= 2) && IsAttackCharging))
 			{
 				if (((GameHelper.AbsoluteValueD(LastY - PosY) == 0) && !IsAttackCharging) || ((GameHelper.AbsoluteValueD(LastY - PosY) <= 2) && IsAttackCharging))
 				{
-					if (awaitingArrival || (State == 1) || (State == 0))
+					if (IsMovingToTarget || (State == 1) || (State == 0))
 					{
 						State = 0;
 						AdvanceIdleAnimation();
@@ -387,9 +387,9 @@ public partial class Character
 				// charging, which allows up to 2 pixels on each axis. Both axes must pass, and
 				// awaitingArrival must be set, before the character returns to State 0 and the
 				// arrival is logged.
-				if ((((GameHelper.AbsoluteValueD(PosX - targetX) == 0) && !IsAttackCharging) || ((GameHelper.AbsoluteValueD(PosX - targetX) <= 2) && IsAttackCharging)) && (((GameHelper.AbsoluteValueD(PosY - targetY) == 0) && !IsAttackCharging) || ((GameHelper.AbsoluteValueD(PosY - targetY) <= 2) && IsAttackCharging)) && awaitingArrival)
+				if ((((GameHelper.AbsoluteValueD(PosX - targetX) == 0) && !IsAttackCharging) || ((GameHelper.AbsoluteValueD(PosX - targetX) <= 2) && IsAttackCharging)) && (((GameHelper.AbsoluteValueD(PosY - targetY) == 0) && !IsAttackCharging) || ((GameHelper.AbsoluteValueD(PosY - targetY) <= 2) && IsAttackCharging)) && IsMovingToTarget)
 				{
-					awaitingArrival = false;
+					IsMovingToTarget = false;
 					State = 0;
 					GameHelper.LogDebugMessage("DA TOI NOI DA TOI NOI DA TOI NOI x= " + PosX + "y = " + PosY);
 					SessionUtility.LogNotify();
@@ -415,7 +415,7 @@ public partial class Character
 				IsMoving = false;
 				// BaseX is a float, so fractional speeds build up over frames. PosX takes the
 				// truncated value further down, once both axes have stepped.
-				if (MathUtils.AbsoluteLength(unchecked((int)(targetX - BaseX))) <= f)
+				if (GameHelper.AbsoluteValueB(unchecked((int)(targetX - BaseX))) <= f)
 				{
 					BaseX = targetX;
 				}
@@ -452,7 +452,7 @@ public partial class Character
 					TurnAround(2);
 					IsFlipped = true;
 				}
-				if (MathUtils.AbsoluteLength(targetY - PosY) <= f)
+				if (GameHelper.AbsoluteValueB(targetY - PosY) <= f)
 				{
 					PosY = targetY;
 					LastY = PosY;
@@ -529,7 +529,7 @@ public partial class Character
 		}
 		// This is a fallback for an arrival that is never detected. After 200 frames of waiting,
 		// the character is placed on the target and the wait is cleared.
-		if (awaitingArrival)
+		if (IsMovingToTarget)
 		{
 			arrivalTimeout++;
 			if (arrivalTimeout == 200)
@@ -538,7 +538,7 @@ public partial class Character
 				PosX = targetX;
 				PosY = targetY;
 				arrivalTimeout = 0;
-				awaitingArrival = false;
+				IsMovingToTarget = false;
 				SessionUtility.LogNotify();
 			}
 		}
@@ -557,9 +557,9 @@ public partial class Character
         {
             return;
         }
-        if ((showMarker) && GameMain.IsCompactLayout)
+        if ((ShowMarker) && GameMain.IsCompactLayout)
         {
-            g.DrawSpriteWithFlags(GameplayScreen.LobbyList, markerX, markerY, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
+            g.DrawSpriteWithFlags(GameplayScreen.LobbyList, MarkerX, MarkerY, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
         }
         OscillateX(g);
         int na = 12;
@@ -578,7 +578,7 @@ public partial class Character
         int nb2 = !FireHeld ? (int)FireHoldTime >> 1 : ChargeArmed ? (int)ReleaseHoldTime >> 1 : (int)FireHoldTime >> 1;
         if (nb2 <= 5)
         {
-            nb2 = showMinimumArc ? 5 : 0;
+            nb2 = forceMinArc ? 5 : 0;
         }
         if (nb2 > 0)
         {
@@ -617,7 +617,7 @@ public partial class Character
             }
             DrawAimArc(g, PosX, PosY);
             g.DrawSpriteWithFlags(GameplayScreen.ActiveRequest, PosX + AnchorX2, (PosY - AnchorY) - 11, 3, false);
-            if (!showMarker && GameMain.IsCompactLayout)
+            if (!ShowMarker && GameMain.IsCompactLayout)
             {
                 g.DrawSpriteWithFlags(GameplayScreen.HealthBarTexture, PosX + oppositeOffsetX, PosY - oppositeOffsetY - 11, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
                 return;
@@ -634,7 +634,7 @@ public partial class Character
             {
                 g.SkipTintAlt(GroundLimit);
             }
-            if (!showMarker)
+            if (!ShowMarker)
             {
                 g.DrawSpriteWithFlags(GameplayScreen.HealthBarTexture, PosX + oppositeOffsetX, PosY - oppositeOffsetY - 11, UiDrawer.FlagHalfWidth | UiDrawer.FlagHalfHeight, false);
             }

@@ -48,7 +48,7 @@ public partial class Character
 			// Runs every fifth frame.
 			new BattleEffect(GameHelper.AddRandomOffset(PosX - -95, PosX + -113), GameHelper.AddRandomOffset(PosY - -79, PosY + 6), -19);
 		}
-		if (GameplayScreen.Connection.chatState == 0 && Kind == GameplayScreen.ClickCount && GameMain.FrameCounter % 3 == 0)
+		if (GameplayScreen.Connection.ChatState == 0 && Kind == GameplayScreen.ClickCount && GameMain.FrameCounter % 3 == 0)
 		{
 			BlinkCounter += 0;
 			if (BlinkCounter == 0)

@@ -41,12 +41,12 @@ public partial class Character
 			case 32:
 			case 33:
 				this.FacingRight = true;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 3:
 				this.FacingRight = true;
 				this.IsAttackCharging = true;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				if (!this.IsAttackLocked)
 				{
 					new BattleEffect(this.PosX, this.PosY, 4, this.Kind, (sbyte)itemId, effectParam);
@@ -56,16 +56,16 @@ public partial class Character
 			case 34:
 				this.FacingRight = true;
 				this.IsAttackLocked = true;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				new BattleEffect(this.PosX, this.PosY, 4, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 5:
 				this.FacingRight = true;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 10:
 				this.FacingRight = true;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 20:
 				// Item 20 fixes the angle to flat ahead for the current facing, 0 for direction 0
@@ -79,26 +79,26 @@ public partial class Character
 					this.Angle = 180;
 				}
 				this.FacingRight = false;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 22:
 				this.Angle = 89;
 				this.FacingRight = false;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 23:
 				this.Angle = -89;
 				this.FacingRight = false;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 35:
 				this.FacingRight = true;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				new BattleEffect(this.PosX, this.PosY, 4, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			case 100:
 				// Item 100 shows effect 38 rather than its own id.
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, 38, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, 38, effectParam);
 				break;
 			case 1:
 			case 6:
@@ -121,7 +121,7 @@ public partial class Character
 			case 42:
 				GameHelper.LogDebugMessage("fly");
 				this.FacingRight = false;
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 5, this.Kind, (sbyte)itemId, effectParam);
 				break;
 			default:
 				new BattleEffect(this.PosX, this.PosY, 5, this.Kind, (sbyte)itemId, effectParam);
@@ -134,7 +134,7 @@ public partial class Character
 			// suppress this effect.
 			if (!this.IsAttackLocked)
 			{
-				new BattleEffect(this.PosX, this.PosY - this.ChargeUnit / 2, 3, this.Kind, (sbyte)itemId, effectParam);
+				new BattleEffect(this.PosX, this.PosY - Character.ChargeUnit / 2, 3, this.Kind, (sbyte)itemId, effectParam);
 			}
 			this.FireHoldTime = 0f;
 			this.ReleaseHoldTime = 0f;
@@ -165,10 +165,10 @@ public partial class Character
 
 	public void DrawEffects()
 	{
-		GameplayScreen.SceneTimer.AddParticle1(this.PosX, this.PosY + 117, GameHelper.NextRandomModulo(1), GameHelper.NextRandomOffset(111, -36), 37);
-		GameplayScreen.SceneTimer.AddParticle2(this.PosX, this.PosY - 17, GameHelper.NextRandomModuloB(5), GameHelper.AddRandomOffset(-39, -13), -47);
-		GameplayScreen.SceneTimer.AddParticle3(this.PosX, this.PosY - 88, -GameHelper.NextRandomModulo(5), GameHelper.AddRandomOffset(77, -90), -67);
-		GameplayScreen.SceneTimer.AddParticle4(this.PosX, this.PosY - -66, -GameHelper.NextRandomModulo(0), GameHelper.NextRandomOffset(100, -40), -10);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY + 117, GameHelper.NextRandomModulo(1), GameHelper.NextRandomOffset(111, -36), 37);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 17, GameHelper.NextRandomModuloB(5), GameHelper.AddRandomOffset(-39, -13), -47);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 88, -GameHelper.NextRandomModulo(5), GameHelper.AddRandomOffset(77, -90), -67);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - -66, -GameHelper.NextRandomModulo(0), GameHelper.NextRandomOffset(100, -40), -10);
 		GameMain.TimerTicks = 0;
 		GameMain.IsTimerActive = false;
 	}
@@ -263,7 +263,7 @@ public partial class Character
 				if (!GameMain.MenuStack.IsShowing)
 				{
 					GameMain.MenuStack.Show(shopMenu, 0);
-					MenuPopup.ShowChat(GameBoard.GetSelectedMonster().gridState.Avatar, "Đồng chí cần gì không?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
+					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.Avatar, "Đồng chí cần gì không?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
 					return;
 				}
 			}
@@ -277,7 +277,7 @@ public partial class Character
 				if (!GameMain.MenuStack.IsShowing)
 				{
 					GameMain.MenuStack.Show(infoMenu, 0);
-					MenuPopup.ShowChat(GameBoard.GetSelectedMonster().gridState.Avatar, "Đồng chí cần tìm thông tin gì?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
+					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.Avatar, "Đồng chí cần tìm thông tin gì?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
 					return;
 				}
 			}
@@ -309,21 +309,21 @@ public partial class Character
 						{
 							if (i != 2)
 							{
-								items = this.AccessoryItems;
+								items = Character.AccessoryItems;
 							}
 							else
 							{
-								items = this.EmptyItems;
+								items = Character.EmptyItems;
 							}
 						}
 						else
 						{
-							items = this.StoredItems;
+							items = Character.BagItems;
 						}
 					}
 					else
 					{
-						items = this.EquippedItems;
+						items = Character.EquippedItems;
 					}
 					for (int j = 0; j < items.Length; j++)
 					{
@@ -346,7 +346,7 @@ public partial class Character
 				}
 				// The top-up buttons appear only when the selected main menu entry has exactly
 				// four items.
-				if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.SelectedIndex].Length == 4)
+				if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.Instance.SelectedIndex].Length == 4)
 				{
 					mainMenu.Attach(new MenuButton("Nạp vàng", GameMain.AnimationTimer, 13, null));
 					mainMenu.Attach(new MenuButton("Nạp ngọc", GameMain.AnimationTimer, 14, null));
@@ -354,7 +354,7 @@ public partial class Character
 				if (!GameMain.MenuStack.IsShowing)
 				{
 					GameMain.MenuStack.Show(mainMenu, 0);
-					MenuPopup.ShowChat(GameBoard.GetSelectedMonster().gridState.Avatar, greeting, 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
+					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.Avatar, greeting, 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
 					return;
 				}
 			}
@@ -393,7 +393,7 @@ public partial class Character
 		this.IsLocal = isLocal;
 		this.Direction = direction;
 		// Even Kind values take IsActive3 and odd values take IsPaused.
-		this.isActive = ((this.Kind % 2 == 0) ? this.IsActive3 : this.IsPaused);
+		this.isActive = ((this.Kind % 2 == 0) ? Character.IsActive3 : Character.IsPaused);
 		GameHelper.LogDebugMessage(string.Concat(new string[]
 		{
 			"ID BULLET = ",
@@ -402,7 +402,7 @@ public partial class Character
 			this.Action.ToString()
 		}));
 		this.IsAdvancing = true;
-		this.IsRetreating = false;
+		this.HasLanded = false;
 		this.CanHeal = true;
 		this.PosX = x;
 		this.PosY = y;
@@ -419,8 +419,8 @@ public partial class Character
 		this.InputCode = -1;
 		// The slot array is sized from the room's slot count and holds zeros until items are used.
 		this.SlotIndices = new int[(int)RoomScreen.SlotCount];
-		this.InitialBattlefield = battlefield;
-		this.CurrentBattlefield = this.InitialBattlefield;
+		this.MaxHp = battlefield;
+		this.CurrentBattlefield = this.MaxHp;
 		this.PreviousBattlefield = battlefield;
 		this.CanFire = false;
 		this.MaxStepCount = maxSteps;
@@ -436,7 +436,7 @@ public partial class Character
 
 	public void DrawItem(UiDrawer g, int x, int y)
 	{
-		SpriteCache.DrawTileHorizontal(g, this.AudioClipId, x, y, 1, 7, false);
+		SpriteCache.DrawTileDefault(g, this.AudioClipId, x, y, 1, 7, false);
 	}
 
 	/// <summary>
@@ -475,13 +475,13 @@ public partial class Character
 		}
 		if (this.BackLimbIndex != -1)
 		{
-			SpriteCache.DrawTileOffset(g, backGroup.Slots[(int)this.FrameTable[(int)this.AnimFrame][1][0]].SpriteId, x, y, 1, 5, true);
+			SpriteCache.DrawTileDefault(g, backGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][1][0]].SpriteId, x, y, 1, 5, true);
 		}
 		if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1)
 		{
 			backGroup = GameMain.SpriteGroups[-120];
-			SpriteCache.DrawTileBlend(g, backGroup.Slots[(int)this.FrameTable[(int)this.AnimFrame][1][1]].SpriteId, x, y, 1, 3, true);
-			SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[(int)this.FrameTable[(int)this.AnimFrame][8][0]].SpriteId, x, y, 0, 5, false);
+			SpriteCache.DrawTileDefault(g, backGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][1][1]].SpriteId, x, y, 1, 3, true);
+			SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][8][0]].SpriteId, x, y, 0, 5, false);
 		}
 	}
 
@@ -518,15 +518,15 @@ public partial class Character
 	/// </summary>
 	private int GetDistance(int x1, int y1, int x2, int y2)
 	{
-		return MathUtils.IntegerSqrtFromZero((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
+		return GameHelper.IntegerSqrtB((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
 	}
 
 	public void DrawHitEffects()
 	{
-		GameplayScreen.SceneTimer.AddParticle5(this.PosX, this.PosY - 37, GameHelper.NextRandomModuloB(8), GameHelper.AddRandomOffset(61, -34), 82);
-		GameplayScreen.SceneTimer.AddParticle6(this.PosX, this.PosY - 68, GameHelper.NextRandomModulo(1), GameHelper.NextRandomOffset(8, -8), 90);
-		GameplayScreen.SceneTimer.AddParticle7(this.PosX, this.PosY - -54, -GameHelper.NextRandomModuloB(7), GameHelper.AddRandomOffset(111, 37), -30);
-		GameplayScreen.SceneTimer.AddParticle8(this.PosX, this.PosY - -122, -GameHelper.NextRandomModuloB(8), GameHelper.NextRandomOffset(102, -54), 76);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 37, GameHelper.NextRandomModuloB(8), GameHelper.AddRandomOffset(61, -34), 82);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 68, GameHelper.NextRandomModulo(1), GameHelper.NextRandomOffset(8, -8), 90);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - -54, -GameHelper.NextRandomModuloB(7), GameHelper.AddRandomOffset(111, 37), -30);
+		GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - -122, -GameHelper.NextRandomModuloB(8), GameHelper.NextRandomOffset(102, -54), 76);
 		GameMain.TimerTicks = 0;
 		GameMain.IsTimerActive = false;
 	}

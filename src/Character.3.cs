@@ -243,7 +243,7 @@ public partial class Character
         this.idleTicks += this.RenderLayer;
       // Steps one pixel at a time, up to idleTicks+1 pixels, so a fast fall cannot skip through
       // thin ground.
-      for (int steps = MathUtils.AbsoluteLength(this.PosY + this.idleTicks - this.PosY), index = 0; index <= steps; ++index)
+      for (int steps = GameHelper.AbsoluteValueB(this.PosY + this.idleTicks - this.PosY), index = 0; index <= steps; ++index)
       {
         // Touching ground resets the accumulated speed and ends the fall for this frame.
         if (GameplayScreen.CurrentInput.IsCollidingWith(this.PosX, this.PosY))
@@ -256,7 +256,7 @@ public partial class Character
             this.HasStarted = false;
           }
           this.LastY = this.PosY;
-          if (MainMenuScreen3.IsDebug)
+          if (GameScreen2.IsDebugView)
             GameHelper.LogDebugMessage(this.Name + " " + this.PosX.ToString() + " " + (object) this.PosY);
           if ((int) this.State != 1)
             this.RememberPosition(this.PosX, this.PosY);
@@ -498,10 +498,10 @@ public partial class Character
   {
     // Four sparks fan out symmetrically: two with positive and two with negated random horizontal
     // speeds, all moving upward.
-    GameplayScreen.SceneTimer.SpawnParticle(this.PosX, this.PosY - 12, GameHelper.NextRandomModulo(4), GameHelper.NextRandomOffset(-8, -5), 20);
-    GameplayScreen.SceneTimer.SpawnParticle(this.PosX, this.PosY - 12, GameHelper.NextRandomModulo(3), GameHelper.NextRandomOffset(-8, -4), 20);
-    GameplayScreen.SceneTimer.SpawnParticle(this.PosX, this.PosY - 12, -GameHelper.NextRandomModulo(4), GameHelper.NextRandomOffset(-8, -5), 20);
-    GameplayScreen.SceneTimer.SpawnParticle(this.PosX, this.PosY - 12, -GameHelper.NextRandomModulo(3), GameHelper.NextRandomOffset(-8, -4), 20);
+    GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 12, GameHelper.NextRandomModulo(4), GameHelper.NextRandomOffset(-8, -5), 20);
+    GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 12, GameHelper.NextRandomModulo(3), GameHelper.NextRandomOffset(-8, -4), 20);
+    GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 12, -GameHelper.NextRandomModulo(4), GameHelper.NextRandomOffset(-8, -5), 20);
+    GameplayScreen.SceneTimer.PlaceTileByKind(this.PosX, this.PosY - 12, -GameHelper.NextRandomModulo(3), GameHelper.NextRandomOffset(-8, -4), 20);
     GameMain.TimerTicks = 0;
     GameMain.IsTimerActive = true;
   }
@@ -599,10 +599,10 @@ public partial class Character
           new BattleEffect(GameHelper.NextRandomOffset(this.PosX - 10, this.PosX + 10), GameHelper.NextRandomOffset(this.PosY - 20, this.PosY + 2), (sbyte) 10);
         if ((int) GameplayScreen.Connection.ChatState == 0 && (int) this.Kind == (int) GameplayScreen.ClickCount && GameMain.FrameCounter % 2 == 0)
         {
-          ++this.BlinkCounter;
-          if (this.BlinkCounter != 2)
+          ++BlinkCounter;
+          if (BlinkCounter != 2)
             break;
-          this.BlinkCounter = 0;
+          BlinkCounter = 0;
           break;
         }
         break;

@@ -66,7 +66,7 @@ public partial class Character
             {
                 if (HasEffectOverlay)
                 {
-                    SpriteCache.DrawTileVertical(drawer, 66, AnchorX, AnchorY2, 0, 6, false);
+                    SpriteCache.DrawTileDefault(drawer, 66, AnchorX, AnchorY2, 0, 6, false);
                 }
             }
             
@@ -187,7 +187,7 @@ public partial class Character
                         facing = Offset;
                     }
                     
-                    SpriteCache.DrawTileHorizontal(drawer, 63, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
+                    SpriteCache.DrawTileDefault(drawer, 63, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
                     
                     drawer.RestoreMatrix();
                     return;
@@ -204,7 +204,7 @@ public partial class Character
                             facing = Offset;
                         }
                         
-                        SpriteCache.DrawTileHorizontal(drawer, 68, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
+                        SpriteCache.DrawTileDefault(drawer, 68, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
                         
                         drawer.RestoreMatrix();
                         return;
@@ -217,18 +217,18 @@ public partial class Character
                 {
                     if (BehaviorMode == 0)
                     {
-                        SpriteCache.DrawTileBlend(drawer, damageGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][7][0] + damageGroup.Slots[FrameTable[AnimFrame][7][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + damageGroup.Slots[FrameTable[AnimFrame][3][0]].OffsetY, facing, 0, true);
+                        SpriteCache.DrawTileDefault(drawer, damageGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][7][0] + damageGroup.Slots[FrameTable[AnimFrame][7][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + damageGroup.Slots[FrameTable[AnimFrame][3][0]].OffsetY, facing, 0, true);
                     }
                 }
                 
                 if (AccessoryPartId != -1)
                 {
-                    SpriteCache.DrawTileHorizontal(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][5][0]].SpriteId, x + FrameTable[AnimFrame][2][1] + accessoryGroup.Slots[FrameTable[AnimFrame][2][1]].OffsetX, y + FrameTable[AnimFrame][6][4] + accessoryGroup.Slots[FrameTable[AnimFrame][2][0]].OffsetY, facing, 0, true);
+                    SpriteCache.DrawTileDefault(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][5][0]].SpriteId, x + FrameTable[AnimFrame][2][1] + accessoryGroup.Slots[FrameTable[AnimFrame][2][1]].OffsetX, y + FrameTable[AnimFrame][6][4] + accessoryGroup.Slots[FrameTable[AnimFrame][2][0]].OffsetY, facing, 0, true);
                 }
                 
                 if (BackLimbIndex != -1)
                 {
-                    SpriteCache.DrawTileBlend(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][1][1] + limbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][2] + limbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, facing, 1, true);
+                    SpriteCache.DrawTileDefault(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][1][1] + limbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][2] + limbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, facing, 1, true);
                 }
                 
                 // A secondary sprite with no back limb of its own borrows a fixed shared group for
@@ -239,15 +239,15 @@ public partial class Character
                     {
                         limbGroup = GameMain.SpriteGroups[77];
                         
-                        SpriteCache.DrawTileGrid(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][1]].SpriteId, x + FrameTable[AnimFrame][0][0] + limbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][7] + limbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, facing, 0, true);
+                        SpriteCache.DrawTileDefault(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][1]].SpriteId, x + FrameTable[AnimFrame][0][0] + limbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][7] + limbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, facing, 0, true);
                         
-                        SpriteCache.DrawTileGrid(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][6][0]].SpriteId, x + FrameTable[AnimFrame][0][0] + secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][7][5] + secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, facing, 0, false);
+                        SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][6][0]].SpriteId, x + FrameTable[AnimFrame][0][0] + secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][7][5] + secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, facing, 0, false);
                     }
                 }
                 
                 if (BackLimbId != -1)
                 {
-                    SpriteCache.DrawTileVertical(drawer, backGroup.Slots[FrameTable[AnimFrame][0][1]].SpriteId, x + FrameTable[AnimFrame][1][0] + backGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetX, y + FrameTable[AnimFrame][0][0] + backGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, facing, 1, false);
+                    SpriteCache.DrawTileDefault(drawer, backGroup.Slots[FrameTable[AnimFrame][0][1]].SpriteId, x + FrameTable[AnimFrame][1][0] + backGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetX, y + FrameTable[AnimFrame][0][0] + backGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, facing, 1, false);
                 }
                 
                 if (BodyPartId != -1)
@@ -279,7 +279,7 @@ public partial class Character
                         facing = Offset;
                     }
                     
-                    SpriteCache.DrawTileBlend(drawer, -24, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
+                    SpriteCache.DrawTileDefault(drawer, -24, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
                     
                     drawer.RestoreMatrix();
                     return;
@@ -296,7 +296,7 @@ public partial class Character
                             facing = Offset;
                         }
                         
-                        SpriteCache.DrawTileBlend(drawer, 24, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
+                        SpriteCache.DrawTileDefault(drawer, 24, x, y, facing, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
                         
                         drawer.RestoreMatrix();
                         return;
@@ -307,13 +307,13 @@ public partial class Character
                 {
                     if (BehaviorMode == 0)
                     {
-                        SpriteCache.DrawTileStrip(drawer, damageGroup.Slots[FrameTable[AnimFrame][8][1]].SpriteId, x - FrameTable[AnimFrame][6][1] - damageGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetX, y + FrameTable[AnimFrame][8][0] + damageGroup.Slots[FrameTable[AnimFrame][7][1]].OffsetY, facing, 48, true);
+                        SpriteCache.DrawTileDefault(drawer, damageGroup.Slots[FrameTable[AnimFrame][8][1]].SpriteId, x - FrameTable[AnimFrame][6][1] - damageGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetX, y + FrameTable[AnimFrame][8][0] + damageGroup.Slots[FrameTable[AnimFrame][7][1]].OffsetY, facing, 48, true);
                     }
                 }
                 
                 if (AccessoryPartId != -1)
                 {
-                    SpriteCache.DrawTileGrid(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][7][1]].SpriteId, x - FrameTable[AnimFrame][5][0] - accessoryGroup.Slots[FrameTable[AnimFrame][8][0]].OffsetX, y + FrameTable[AnimFrame][2][4] + accessoryGroup.Slots[FrameTable[AnimFrame][6][1]].OffsetY, facing, 121, true);
+                    SpriteCache.DrawTileDefault(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][7][1]].SpriteId, x - FrameTable[AnimFrame][5][0] - accessoryGroup.Slots[FrameTable[AnimFrame][8][0]].OffsetX, y + FrameTable[AnimFrame][2][4] + accessoryGroup.Slots[FrameTable[AnimFrame][6][1]].OffsetY, facing, 121, true);
                 }
                 
                 if (BackLimbIndex != -1)
@@ -327,20 +327,20 @@ public partial class Character
                     {
                         limbGroup = GameMain.SpriteGroups[-24];
                         
-                        SpriteCache.DrawTileStrip(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][1]].SpriteId, x - FrameTable[AnimFrame][1][0] - limbGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + limbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, facing, 20, false);
+                        SpriteCache.DrawTileDefault(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][1]].SpriteId, x - FrameTable[AnimFrame][1][0] - limbGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + limbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, facing, 20, false);
                         
-                        SpriteCache.DrawTileOffset(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][5][1]].SpriteId, x - FrameTable[AnimFrame][8][1] - secondaryGroup.Slots[FrameTable[AnimFrame][2][0]].OffsetX, y + FrameTable[AnimFrame][2][8] + secondaryGroup.Slots[FrameTable[AnimFrame][6][0]].OffsetY, facing, 123, true);
+                        SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][5][1]].SpriteId, x - FrameTable[AnimFrame][8][1] - secondaryGroup.Slots[FrameTable[AnimFrame][2][0]].OffsetX, y + FrameTable[AnimFrame][2][8] + secondaryGroup.Slots[FrameTable[AnimFrame][6][0]].OffsetY, facing, 123, true);
                     }
                 }
                 
                 if (BackLimbId != -1)
                 {
-                    SpriteCache.DrawTileStrip(drawer, backGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x - FrameTable[AnimFrame][0][1] - backGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][1][4] + backGroup.Slots[FrameTable[AnimFrame][1][0]].OffsetY, facing, -25, true);
+                    SpriteCache.DrawTileDefault(drawer, backGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x - FrameTable[AnimFrame][0][1] - backGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][1][4] + backGroup.Slots[FrameTable[AnimFrame][1][0]].OffsetY, facing, -25, true);
                 }
                 
                 if (BodyPartId != -1)
                 {
-                    SpriteCache.DrawTileBlend(drawer, bodyGroup.Slots[FrameTable[AnimFrame][6][1]].SpriteId, x - FrameTable[AnimFrame][4][1] - bodyGroup.Slots[FrameTable[AnimFrame][8][0]].OffsetX, y + FrameTable[AnimFrame][8][6] + bodyGroup.Slots[FrameTable[AnimFrame][5][1]].OffsetY, facing, -87, false);
+                    SpriteCache.DrawTileDefault(drawer, bodyGroup.Slots[FrameTable[AnimFrame][6][1]].SpriteId, x - FrameTable[AnimFrame][4][1] - bodyGroup.Slots[FrameTable[AnimFrame][8][0]].OffsetX, y + FrameTable[AnimFrame][8][6] + bodyGroup.Slots[FrameTable[AnimFrame][5][1]].OffsetY, facing, -87, false);
                 }
                 
                 if (CanAct())
@@ -552,7 +552,7 @@ public partial class Character
         }
         else
         {
-            SpriteCache.DrawTileGrid(drawer, Bubble.Attack, x, y, 0, flags, true);
+            SpriteCache.DrawTileDefault(drawer, Bubble.Attack, x, y, 0, flags, true);
         }
     }
     

@@ -332,17 +332,17 @@ public partial class Character {
             if (base.GetType() == typeof(PlayerCharacter)) {
                 OnHurt(Direction == 2 ? 2 : 0);
             }
-            chatIndex = MathUtils.AbsoluteLength(CurrentBattlefield - newHp);
+            chatIndex = GameHelper.AbsoluteValueB(CurrentBattlefield - newHp);
             StatusText = "- " + chatIndex.ToString();
             chatFlipped = false;
             GameplayScreen.CurrentPlayer.RequestPushAt(PosX, PosY);
         } else {
             chatFlipped = true;
-            chatIndex = MathUtils.AbsoluteLength(newHp - CurrentBattlefield);
+            chatIndex = GameHelper.AbsoluteValueB(newHp - CurrentBattlefield);
             StatusText = "+ " + chatIndex.ToString();
             gained = true;
         }
-        AngleStep = MathUtils.AbsoluteLength(newHp - CurrentBattlefield) / 20;
+        AngleStep = GameHelper.AbsoluteValueB(newHp - CurrentBattlefield) / 20;
         if (AngleStep == 0) {
             AngleStep = 1;
         }
@@ -420,149 +420,14 @@ public partial class Character {
     }
     public static void DrawMarker(UiDrawer drawer, int x, int y) {
         drawer.SetTintOpaque(8026746);
-        drawer.DrawSpriteScaledRotated(MarkerImage, 0, 0, 41, 22, 1, x + 1, y, 33, false);
-        drawer.DrawSpriteScaledRotated(MarkerImage, 0, 0, 41, 22, 0, x, y - 22, 33, false);
+        drawer.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, 0, 41, 22, 1, x + 1, y, 33, false);
+        drawer.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, 0, 41, 22, 0, x, y - 22, 33, false);
     }
     public void OnUpdate() {
     }
     public void ApplyAirPose() {
         if (airPoseIndex != -1) {
             AnimFrame = AirPoses[airPoseIndex];
-        }
-    }
-    public string GetLevelName() {
-        // LevelNames[1] is the fallback when no threshold is met. LevelNames must be no longer
-        // than LevelThresholds. The last threshold reached wins, so thresholds are expected in
-        // ascending order.
-        string name = LevelNames[1];
-        for (int i = 0; i < LevelNames.Length; i++) {
-            if (Level >= LevelThresholds[i]) {
-                name = LevelNames[i];
-            }
-        }
-        return name;
-    }
-    public void UpdateMovement() {
-        if (jumpPower > 0) {
-            jumpPower--;
-        }
-        if (State == 0) {
-            AdvanceIdleAnimation();
-        }
-        if (IsAdvancing) {
-            idleTicks++;
-            if (idleTicks > 20) {
-                idleTicks = 20;
-            }
-            // Fall speed grows by one per frame up to 20, reduced by any remaining jumpPower.
-            int nextY = PosY + idleTicks - jumpPower;
-            if ((GameScreen.ChatMessage.GetTileFlags(PosX, nextY) & 4) == 4) {
-                // On landing, Y snaps down to a multiple of 24. For example, nextY 77 gives 72.
-                PosY = nextY - nextY % 24;
-                State = 0;
-                idleTicks = 0;
-                IsAdvancing = false;
-                LastY2 = (short)PosY;
-            } else {
-                PosY = nextY;
-            }
-        }
-        if (IsLocal && !CanAct() && !IsHolding && !IsKnockedBack) {
-            if (GameHelper.AbsoluteValueD(SavedX - PosX) == 0 && !IsAttackCharging || GameHelper.AbsoluteValueD(PosX - SavedX) <= 2 && IsAttackCharging) {
-                if (GameHelper.AbsoluteValueD(LastY - PosY) == 0 && !IsAttackCharging || GameHelper.AbsoluteValueD(LastY - PosY) <= 2 && IsAttackCharging) {
-                    if (HasMoveTarget || State == 1 || State == 0) {
-                        State = 0;
-                        AdvanceIdleAnimation();
-                    }
-                }
-            }
-            // Within 6 pixels of SavedX, the character snaps to it and stops instead of walking.
-            // Further away it turns to face the target.
-            if (MathUtils.AbsoluteLength(SavedX - PosX) < 6) {
-                if (SavedX < PosX) {
-                    Direction = 2;
-                } else {
-                    Direction = 0;
-                }
-                PosX = SavedX;
-                State = 0;
-                SetPosition2(PosX, PosY);
-            } else if (SavedX < PosX && !IsAdvancing) {
-                SetHeading(2);
-            } else if (SavedX > PosX && !IsAdvancing) {
-                SetHeading(0);
-            }
-            if (SavedX == PosX && LastY != PosY && State == 0 && !IsAdvancing) {
-                PosY = LastY;
-            }
-        }
-        if (State != 1 && !IsReturning) {
-            return;
-        }
-        if (!CanAct()) {
-            // The tolerance for reaching the target is exact when idle and 2 pixels while charging
-            // an attack.
-            if ((GameHelper.AbsoluteValueD(PosX - TargetX) == 0 && !IsAttackCharging || GameHelper.AbsoluteValueD(PosX - TargetX) <= 2 && IsAttackCharging) && (GameHelper.AbsoluteValueD(PosY - TargetY) == 0 && !IsAttackCharging || GameHelper.AbsoluteValueD(PosY - TargetY) <= 2 && IsAttackCharging) && HasMoveTarget) {
-                HasMoveTarget = false;
-                State = 0;
-                GameHelper.LogDebugMessage("DA TOI NOI DA TOI NOI DA TOI NOI x= " + PosX.ToString() + "y = " + PosY.ToString());
-                SessionUtility.LogNotify();
-                return;
-            }
-        } else {
-            if (!GameMain.IsCompactLayout || GameScreen.NoticeState == 5 || GameScreen.NoticeState == 6 || IsDragging || GameMain.KeyHeld[2] || GameMain.KeyHeld[4] || GameMain.KeyHeld[6] || GameMain.KeyHeld[8]) {
-                if (!IsLocal) {
-                    return;
-                }
-            }
-            if (UseAltFont) {
-                GameBoard.GetSelectedMonster().SelectedWeapon = GameMain.AnimationTimer.FindNearestAlly();
-            }
-            BaseSpeed = 3;
-            float speed = BaseSpeed;
-            IsMoving = false;
-            // Movement is 3 per frame on each axis and snaps to the target once within 3. BaseX
-            // holds the X position as a float, and PosX is truncated from it.
-            if (MathUtils.AbsoluteLength((int)(TargetX - BaseX)) <= speed) {
-                BaseX = TargetX;
-            } else if (TargetX - BaseX > speed) {
-                BaseX += speed;
-                TurnAround(0);
-                IsFlipped = true;
-            } else if (TargetX - BaseX < speed) {
-                BaseX -= speed;
-                TurnAround(2);
-                IsFlipped = true;
-            }
-            if (MathUtils.AbsoluteLength(TargetY - PosY) <= speed) {
-                PosY = TargetY;
-                LastY = PosY;
-            } else if (TargetY - PosY > speed) {
-                PosY += (int)speed;
-                LastY = PosY;
-                TurnAround(Direction);
-                IsFlipped = true;
-            } else if (TargetY - PosY < speed) {
-                TurnAround(Direction);
-                LastY = PosY;
-                PosY -= (int)speed;
-                IsFlipped = true;
-            }
-            PosX = (int)BaseX;
-            SavedX = PosX;
-            LastX = (short)PosX;
-            LastY = PosY;
-            LastY2 = (short)PosY;
-            // When IsFrozen is set, the character stays in the walking state even after reaching
-            // the target.
-            if (PosX == TargetX && PosY == TargetY && !IsFrozen) {
-                TargetX = PosX;
-                TargetY = PosY;
-                if (UseAltFont) {
-                    GameClient.GetInstance().SendCommand2Coords((short)GameBoard.GetSelectedMonster().TargetX, (short)GameBoard.GetSelectedMonster().TargetY);
-                }
-                State = 0;
-            }
         }
     }
     public void ProcessFire() {
@@ -572,7 +437,7 @@ public partial class Character {
             if (FireHoldTime > 431f && State == 0) {
                 State = 0;
                 FireWeapon();
-                GameplayScreen.ActiveCamera.ResetFocus();
+                GameplayScreen.ActiveCamera.ResetAmmoHead();
                 GameScreen2.ResetInputState();
                 FireHoldTime = 897f;
                 return;
@@ -590,7 +455,7 @@ public partial class Character {
             if (ReleaseHoldTime > 1990f) {
                 State = 7;
                 FireWeapon();
-                GameplayScreen.ActiveCamera.ResetFocus();
+                GameplayScreen.ActiveCamera.ResetAmmoHead();
                 ChargeArmed = false;
                 GameScreen2.ResetInputState();
                 FireHoldTime = 300f;

@@ -14,13 +14,13 @@ public partial class Character
 	{
 		int num = !GameScreen2.IsHighFps() ? 3 : 6;
 		this.FrameTick++;
-		if (this.FrameTick >= Character.AnimFrames.Length * num)
+		if (this.FrameTick >= this.AnimFrames.Length * num)
 		{
 			this.FrameTick = 0;
 			this.IsLocked = false;
 			return;
 		}
-		this.AnimFrame = Character.AnimFrames[this.FrameTick / num];
+		this.AnimFrame = this.AnimFrames[this.FrameTick / num];
 	}
 
 	/// <summary>
@@ -30,13 +30,13 @@ public partial class Character
 	{
 		int num = !GameScreen2.IsHighFps() ? 2 : 5;
 		this.FrameTick++;
-		if (this.FrameTick >= Character.AnimFrames.Length * num)
+		if (this.FrameTick >= this.AnimFrames.Length * num)
 		{
 			this.FrameTick = 0;
 			this.IsLocked = false;
 			return;
 		}
-		this.AnimFrame = Character.AnimFrames[this.FrameTick / num];
+		this.AnimFrame = this.AnimFrames[this.FrameTick / num];
 	}
 
 	/// <summary>
@@ -93,19 +93,19 @@ public partial class Character
 		this.ChatLine = chatLine;
 		if (newHealth < this.CurrentBattlefield)
 		{
-			this.chatIndex = MathUtils.AbsoluteLength(this.CurrentBattlefield - newHealth);
+			this.chatIndex = GameHelper.AbsoluteValueB(this.CurrentBattlefield - newHealth);
 			this.StatusText = "- " + this.chatIndex.ToString();
 			this.chatFlipped = false;
 		}
 		else
 		{
 			this.chatFlipped = true;
-			this.chatIndex = MathUtils.AbsoluteLength(newHealth - this.CurrentBattlefield);
+			this.chatIndex = GameHelper.AbsoluteValueB(newHealth - this.CurrentBattlefield);
 			this.StatusText = "+ " + this.chatIndex.ToString();
 		}
 		// A difference under 20 would give a step of 0 and never reach the target, so the step is
 		// forced to at least 1.
-		this.AngleStep = MathUtils.AbsoluteLength(newHealth - this.CurrentBattlefield) / 20;
+		this.AngleStep = GameHelper.AbsoluteValueB(newHealth - this.CurrentBattlefield) / 20;
 		if (this.AngleStep == 0)
 		{
 			this.AngleStep = 1;
@@ -170,10 +170,10 @@ public partial class Character
 		{
 			if (this.riseOffset < 25)
 			{
-				graphics.DrawSpriteScaledRotated(this.SmallSprite, 0, 0, 25, this.riseOffset, 0, this.PosX - 12, this.PosY + 3 - this.riseOffset, 0, false);
+				graphics.DrawSpriteScaledRotated(Character.SmallSprite, 0, 0, 25, this.riseOffset, 0, this.PosX - 12, this.PosY + 3 - this.riseOffset, 0, false);
 				return;
 			}
-			graphics.DrawSpriteWithFlags(this.SmallSprite, this.PosX - 12, this.PosY + 3 + this.bobOffset, UiDrawer.FlagFullHeight | UiDrawer.FlagDocked, false);
+			graphics.DrawSpriteWithFlags(Character.SmallSprite, this.PosX - 12, this.PosY + 3 + this.BobOffset, UiDrawer.FlagFullHeight | UiDrawer.FlagDocked, false);
 		}
 	}
 
@@ -186,9 +186,9 @@ public partial class Character
 		{
 			this.BalloonBodySprite = GameMain.LoadImageAsset("/boss/than.png");
 		}
-		if (this.BarrelSprite == null)
+		if (Character.BarrelSprite == null)
 		{
-			this.BarrelSprite = GameMain.LoadImageAsset("/boss/treo.png");
+			Character.BarrelSprite = GameMain.LoadImageAsset("/boss/treo.png");
 		}
 		if (this.FanSpriteOne == null)
 		{
@@ -241,7 +241,7 @@ public partial class Character
 			Character.TickBlink(graphics, x, y);
 			return;
 		case 22:
-			Character.DrawSpecialEffect(graphics, x, y);
+			Character.DrawBanner(graphics, x, y);
 			return;
 		case 25:
 			Character.DrawSelectedIcon(graphics, 0, x, y);
@@ -518,7 +518,7 @@ public partial class Character
 	private void FireWeapon()
 	{
 		this.IsInvisible = false;
-		this.IsScrolling = true;
+		Character.IsScrolling = true;
 		this.isRotating = true;
 		this.ShotCount = 1;
 		Character.HasFired = true;

@@ -128,7 +128,7 @@ public partial class Character
 	{
 		// The squared sum is computed in int, so coordinate differences above about 46340 overflow
 		// before the square root is taken.
-		return MathUtils.IntegerSqrtHalf((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
+		return GameHelper.IntegerSqrtB((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
 	}
 
 	public void Move(int moveDirection)
@@ -353,7 +353,7 @@ public partial class Character
 		{
 			if (BehaviorMode == 4 && HasEffectOverlay)
 			{
-				SpriteCache.DrawTileOffset(drawer, -61, AnchorX, AnchorY2, 0, 3, true);
+				SpriteCache.DrawTileDefault(drawer, -61, AnchorX, AnchorY2, 0, 3, true);
 			}
 			if (GameMain.CurrentScreen == GameMain.AnimationTimer)
 			{
@@ -428,7 +428,7 @@ public partial class Character
 					{
 						direction = Offset;
 					}
-					SpriteCache.DrawTileBlend(drawer, -126, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
+					SpriteCache.DrawTileDefault(drawer, -126, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
 					drawer.RestoreMatrix();
 					return;
 				}
@@ -438,7 +438,7 @@ public partial class Character
 					{
 						direction = Offset;
 					}
-					SpriteCache.DrawTileHorizontal(drawer, 174, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
+					SpriteCache.DrawTileDefault(drawer, 174, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, true);
 					drawer.RestoreMatrix();
 					return;
 				}
@@ -449,31 +449,31 @@ public partial class Character
 				{
 					// For facing 0, the frame and slot offsets are added to x. The other branch
 					// subtracts them to mirror the body.
-					SpriteCache.DrawTileHorizontal(drawer, damageGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][3][0] + damageGroup.Slots[FrameTable[AnimFrame][5][0]].OffsetX, y + FrameTable[AnimFrame][4][5] + damageGroup.Slots[FrameTable[AnimFrame][3][1]].OffsetY, direction, 1, false);
+					SpriteCache.DrawTileDefault(drawer, damageGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][3][0] + damageGroup.Slots[FrameTable[AnimFrame][5][0]].OffsetX, y + FrameTable[AnimFrame][4][5] + damageGroup.Slots[FrameTable[AnimFrame][3][1]].OffsetY, direction, 1, false);
 				}
 				if (AccessoryPartId != -1)
 				{
-					SpriteCache.DrawTileHorizontal(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][2][0]].SpriteId, x + FrameTable[AnimFrame][2][0] + accessoryGroup.Slots[FrameTable[AnimFrame][5][1]].OffsetX, y + FrameTable[AnimFrame][7][0] + accessoryGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, direction, 0, false);
+					SpriteCache.DrawTileDefault(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][2][0]].SpriteId, x + FrameTable[AnimFrame][2][0] + accessoryGroup.Slots[FrameTable[AnimFrame][5][1]].OffsetX, y + FrameTable[AnimFrame][7][0] + accessoryGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, direction, 0, false);
 				}
 				if (BackLimbIndex != -1)
 				{
-					SpriteCache.DrawTileBlend(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x + FrameTable[AnimFrame][0][1] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][5] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, direction, 1, true);
+					SpriteCache.DrawTileDefault(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x + FrameTable[AnimFrame][0][1] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][5] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, direction, 1, true);
 				}
 				// Without its own back limb, the secondary part draws with the fixed group 78
 				// behind it.
 				if (SecondarySpriteIndex != -1 && BackLimbIndex == -1)
 				{
 					backLimbIndexGroup = GameMain.SpriteGroups[78];
-					SpriteCache.DrawTileHorizontal(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].SpriteId, x + FrameTable[AnimFrame][0][1] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetX, y + FrameTable[AnimFrame][0][7] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][1][0]].OffsetY, direction, 1, true);
-					SpriteCache.DrawTileOffset(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x + FrameTable[AnimFrame][0][1] + secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][5][0] + secondaryGroup.Slots[FrameTable[AnimFrame][4][0]].OffsetY, direction, 1, true);
+					SpriteCache.DrawTileDefault(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].SpriteId, x + FrameTable[AnimFrame][0][1] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetX, y + FrameTable[AnimFrame][0][7] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][1][0]].OffsetY, direction, 1, true);
+					SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x + FrameTable[AnimFrame][0][1] + secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][5][0] + secondaryGroup.Slots[FrameTable[AnimFrame][4][0]].OffsetY, direction, 1, true);
 				}
 				if (BackLimbId != -1)
 				{
-					SpriteCache.DrawTileGrid(drawer, backLimbGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][0][0] + backLimbGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + backLimbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, direction, 1, false);
+					SpriteCache.DrawTileDefault(drawer, backLimbGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][0][0] + backLimbGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + backLimbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, direction, 1, false);
 				}
 				if (BodyPartId != -1)
 				{
-					SpriteCache.DrawTileHorizontal(drawer, bodyGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][8][0] + bodyGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetX, y + FrameTable[AnimFrame][8][8] + bodyGroup.Slots[FrameTable[AnimFrame][4][0]].OffsetY, direction, 0, false);
+					SpriteCache.DrawTileDefault(drawer, bodyGroup.Slots[FrameTable[AnimFrame][1][0]].SpriteId, x + FrameTable[AnimFrame][8][0] + bodyGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetX, y + FrameTable[AnimFrame][8][8] + bodyGroup.Slots[FrameTable[AnimFrame][4][0]].OffsetY, direction, 0, false);
 				}
 				if (CanAct())
 				{
@@ -493,7 +493,7 @@ public partial class Character
 					{
 						direction = Offset;
 					}
-					SpriteCache.DrawTileGrid(drawer, -80, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
+					SpriteCache.DrawTileDefault(drawer, -80, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
 					drawer.RestoreMatrix();
 					return;
 				}
@@ -503,17 +503,17 @@ public partial class Character
 					{
 						direction = Offset;
 					}
-					SpriteCache.DrawTileOffset(drawer, -143, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
+					SpriteCache.DrawTileDefault(drawer, -143, x, y, direction, UiDrawer.FlagFullHeight | UiDrawer.FlagHalfWidth, false);
 					drawer.RestoreMatrix();
 					return;
 				}
 				if (Damage != -1 && BehaviorMode == 0)
 				{
-					SpriteCache.DrawTileGrid(drawer, damageGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][3][0] - damageGroup.Slots[FrameTable[AnimFrame][7][1]].OffsetX, y + FrameTable[AnimFrame][1][7] + damageGroup.Slots[FrameTable[AnimFrame][6][1]].OffsetY, direction, -18, true);
+					SpriteCache.DrawTileDefault(drawer, damageGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][3][0] - damageGroup.Slots[FrameTable[AnimFrame][7][1]].OffsetX, y + FrameTable[AnimFrame][1][7] + damageGroup.Slots[FrameTable[AnimFrame][6][1]].OffsetY, direction, -18, true);
 				}
 				if (AccessoryPartId != -1)
 				{
-					SpriteCache.DrawTileOffset(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][7][0] - accessoryGroup.Slots[FrameTable[AnimFrame][4][1]].OffsetX, y + FrameTable[AnimFrame][7][4] + accessoryGroup.Slots[FrameTable[AnimFrame][2][0]].OffsetY, direction, 63, false);
+					SpriteCache.DrawTileDefault(drawer, accessoryGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][7][0] - accessoryGroup.Slots[FrameTable[AnimFrame][4][1]].OffsetX, y + FrameTable[AnimFrame][7][4] + accessoryGroup.Slots[FrameTable[AnimFrame][2][0]].OffsetY, direction, 63, false);
 				}
 				if (BackLimbIndex != -1)
 				{
@@ -522,12 +522,12 @@ public partial class Character
 				if (SecondarySpriteIndex != -1 && BackLimbIndex == -1)
 				{
 					backLimbIndexGroup = GameMain.SpriteGroups[-79];
-					SpriteCache.DrawTileHorizontal(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][1][0] - backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][1][7] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, direction, 8, false);
-					SpriteCache.DrawTileVertical(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][8][1]].SpriteId, x - FrameTable[AnimFrame][0][0] - secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][4][4] + secondaryGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetY, direction, 2, true);
+					SpriteCache.DrawTileDefault(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][1][0] - backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][1][7] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, direction, 8, false);
+					SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][8][1]].SpriteId, x - FrameTable[AnimFrame][0][0] - secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][4][4] + secondaryGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetY, direction, 2, true);
 				}
 				if (BackLimbId != -1)
 				{
-					SpriteCache.DrawTileGrid(drawer, backLimbGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][1][1] - backLimbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + backLimbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, direction, -45, false);
+					SpriteCache.DrawTileDefault(drawer, backLimbGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][1][1] - backLimbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + backLimbGroup.Slots[FrameTable[AnimFrame][1][1]].OffsetY, direction, -45, false);
 				}
 				if (BodyPartId != -1)
 				{

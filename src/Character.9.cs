@@ -88,18 +88,18 @@ public partial class Character
 		{
 			// The blocked check uses the float position truncated to int, the same amount that is
 			// then subtracted, so the tested cell is the cell reached.
-			if (heading == 2 && !GameScreen.ChatMessage.IsBlocked((int)((float)this.PosX - speed), this.PosY))
+			if (heading == 2 && !GameScreen.ChatMessage.IsPixelBlocked((int)((float)this.PosX - speed), this.PosY))
 			{
 				this.PosX -= (int)speed;
 			}
 		}
-		else if (!GameScreen.ChatMessage.IsBlocked((int)((float)this.PosX + speed), this.PosY))
+		else if (!GameScreen.ChatMessage.IsPixelBlocked((int)((float)this.PosX + speed), this.PosY))
 		{
 			this.PosX += (int)speed;
 		}
 		// BaseX follows PosX even when the move was blocked.
 		this.BaseX = this.PosX;
-		if ((GameScreen.ChatMessage.GetTileFlags(this.PosX, this.PosY) & 4) != 4)
+		if ((GameScreen.ChatMessage.ReadFlagForPixel(this.PosX, this.PosY) & 4) != 4)
 		{
 			this.IsAdvancing = true;
 		}
@@ -161,12 +161,12 @@ public partial class Character
 	public void DrawAimArc(UiDrawer g, int x, int y)
 	{
 		// Guards the AngleLimits index; Action above the last index draws nothing.
-		if (this.Action <= (short)(this.AngleLimits.Length - 1))
+		if (this.Action <= (short)(Character.AngleLimits.Length - 1))
 		{
 			int size = 0;
-			if (this.CircleSprite != null)
+			if (Character.CircleSprite != null)
 			{
-				size = UiDrawer.GetSafeWidth(this.CircleSprite);
+				size = UiDrawer.GetSafeWidth(Character.CircleSprite);
 			}
 			else
 			{
@@ -175,14 +175,14 @@ public partial class Character
 			}
 			if (this.Direction == 0)
 			{
-				int rightLimit = this.AngleLimits[(int)this.Action];
+				int rightLimit = Character.AngleLimits[(int)this.Action];
 				// Converts the limit into a sweep from 90. Example: limit 30 gives 60, limit -20
 				// gives 110. The other facing draws the same sweep negated, mirroring the arc.
-				g.DrawIconByCodeSelect(x - size / 2 - 3, y - size / 2 - 12, this.CircleSprite, 270, (rightLimit >= 0) ? (90 - rightLimit) : (90 + GameHelper.AbsoluteValueD(rightLimit)), true);
+				g.DrawIconByCodeSelect(x - size / 2 - 3, y - size / 2 - 12, Character.CircleSprite, 270, (rightLimit >= 0) ? (90 - rightLimit) : (90 + GameHelper.AbsoluteValueD(rightLimit)), true);
 				return;
 			}
-			int leftLimit = this.AngleLimits[(int)this.Action];
-			g.DrawIconByCodeSelect(x - size / 2 - 3, y - size / 2 - 12, this.CircleSprite, 270, -((leftLimit >= 0) ? (90 - leftLimit) : (90 + GameHelper.AbsoluteValueD(leftLimit))), true);
+			int leftLimit = Character.AngleLimits[(int)this.Action];
+			g.DrawIconByCodeSelect(x - size / 2 - 3, y - size / 2 - 12, Character.CircleSprite, 270, -((leftLimit >= 0) ? (90 - leftLimit) : (90 + GameHelper.AbsoluteValueD(leftLimit))), true);
 		}
 	}
 
@@ -202,7 +202,7 @@ public partial class Character
 	{
 		if (!BackgroundScene.IsPaused && this.ShowHalo)
 		{
-			this.cellRenderer.Emit(this.HaloSize >> 1, this.HaloX, this.HaloY, 0, 3, g, false);
+			Character.cellRenderer.Emit(this.HaloSize >> 1, this.HaloX, this.HaloY, 0, 3, g, false);
 		}
 	}
 
@@ -248,19 +248,19 @@ public partial class Character
 		this.ChatLine = line;
 		if (target < this.CurrentBattlefield)
 		{
-			this.chatIndex = MathUtils.AbsoluteDistance(this.CurrentBattlefield - target);
+			this.chatIndex = GameHelper.AbsoluteValueB(this.CurrentBattlefield - target);
 			this.StatusText = "Clear rms" + this.chatIndex.ToString();
 			this.chatFlipped = true;
 		}
 		else
 		{
 			this.chatFlipped = true;
-			this.chatIndex = MathUtils.AbsoluteLength(target - this.CurrentBattlefield);
+			this.chatIndex = GameHelper.AbsoluteValueB(target - this.CurrentBattlefield);
 			this.StatusText = "/eff/teleport_eff.png" + this.chatIndex.ToString();
 		}
 		// The step is a twelfth of the gap, at least 1. Example: 100 to 76 gives a gap of 24 and a
 		// step of 2; a gap under 12 divides to 0 and is raised to 1.
-		this.AngleStep = MathUtils.Absolute(target - this.CurrentBattlefield) / 12;
+		this.AngleStep = GameHelper.AbsoluteValueB(target - this.CurrentBattlefield) / 12;
 		if (this.AngleStep == 0)
 		{
 			this.AngleStep = 1;
@@ -305,7 +305,7 @@ public partial class Character
 						this.AnimOffset = 0;
 					}
 				}
-				g.DrawSpriteScaledRotated(this.ChatIcon, 0, this.FrameIndex * 47, 41, 47, 0, x, y, 33, false);
+				g.DrawSpriteScaledRotated(Character.ChatIcon, 0, this.FrameIndex * 47, 41, 47, 0, x, y, 33, false);
 			}
 			// Each group stays null when its id is -1; every draw below checks the same id before
 			// using its group.
@@ -381,44 +381,44 @@ public partial class Character
 					// part, body, then fire. FrameTable[frame][layer] holds slot, x and y offsets.
 					if (this.Damage != -1 && this.BehaviorMode == 0)
 					{
-						SpriteCache.DrawTileDefault(g, damageGroup.Slots[this.FrameTable[(int)this.AnimFrame][3][0]].SpriteId, 
-							x + this.FrameTable[(int)this.AnimFrame][3][1] + damageGroup.Slots[this.FrameTable[(int)this.AnimFrame][3][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][3][2] + damageGroup.Slots[this.FrameTable[(int)this.AnimFrame][3][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, damageGroup.Slots[Character.FrameTable[(int)this.AnimFrame][3][0]].SpriteId, 
+							x + Character.FrameTable[(int)this.AnimFrame][3][1] + damageGroup.Slots[Character.FrameTable[(int)this.AnimFrame][3][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][3][2] + damageGroup.Slots[Character.FrameTable[(int)this.AnimFrame][3][0]].OffsetY, facing, 0, false);
 					}
 					if (this.AccessoryPartId != -1)
 					{
-						SpriteCache.DrawTileDefault(g, accessoryGroup.Slots[this.FrameTable[(int)this.AnimFrame][5][0]].SpriteId, 
-							x + this.FrameTable[(int)this.AnimFrame][5][1] + accessoryGroup.Slots[this.FrameTable[(int)this.AnimFrame][5][0]].OffsetX, 
-							y + this.FrameTable[(int)this.AnimFrame][5][2] + accessoryGroup.Slots[this.FrameTable[(int)this.AnimFrame][5][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, accessoryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][5][0]].SpriteId, 
+							x + Character.FrameTable[(int)this.AnimFrame][5][1] + accessoryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][5][0]].OffsetX, 
+							y + Character.FrameTable[(int)this.AnimFrame][5][2] + accessoryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][5][0]].OffsetY, facing, 0, false);
 					}
 					if (this.BackLimbIndex != -1)
 					{
-						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
-							x + this.FrameTable[(int)this.AnimFrame][0][1] + backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
+							x + Character.FrameTable[(int)this.AnimFrame][0][1] + backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 0, false);
 					}
 					// With no back limb of its own, group 59 stands in under the secondary sprite.
 					if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1)
 					{
 						backLimbGroup = GameMain.SpriteGroups[59];
-						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
-							x + this.FrameTable[(int)this.AnimFrame][0][1] + backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 0, false);
-						SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[this.FrameTable[(int)this.AnimFrame][4][0]].SpriteId,
-							x + this.FrameTable[(int)this.AnimFrame][4][1] + secondaryGroup.Slots[this.FrameTable[(int)this.AnimFrame][4][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][4][2] + secondaryGroup.Slots[this.FrameTable[(int)this.AnimFrame][4][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
+							x + Character.FrameTable[(int)this.AnimFrame][0][1] + backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].SpriteId,
+							x + Character.FrameTable[(int)this.AnimFrame][4][1] + secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][4][2] + secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].OffsetY, facing, 0, false);
 					}
 					if (this.BackLimbId != -1)
 					{
-						SpriteCache.DrawTileDefault(g, backPartGroup.Slots[this.FrameTable[(int)this.AnimFrame][1][0]].SpriteId,
-							x + this.FrameTable[(int)this.AnimFrame][1][1] + backPartGroup.Slots[this.FrameTable[(int)this.AnimFrame][1][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][1][2] + backPartGroup.Slots[this.FrameTable[(int)this.AnimFrame][1][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, backPartGroup.Slots[Character.FrameTable[(int)this.AnimFrame][1][0]].SpriteId,
+							x + Character.FrameTable[(int)this.AnimFrame][1][1] + backPartGroup.Slots[Character.FrameTable[(int)this.AnimFrame][1][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][1][2] + backPartGroup.Slots[Character.FrameTable[(int)this.AnimFrame][1][0]].OffsetY, facing, 0, false);
 					}
 					if (this.BodyPartId != -1)
 					{
-						SpriteCache.DrawTileDefault(g, bodyGroup.Slots[this.FrameTable[(int)this.AnimFrame][2][0]].SpriteId,
-							x + this.FrameTable[(int)this.AnimFrame][2][1] + bodyGroup.Slots[this.FrameTable[(int)this.AnimFrame][2][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][2][2] + bodyGroup.Slots[this.FrameTable[(int)this.AnimFrame][2][0]].OffsetY, facing, 0, false);
+						SpriteCache.DrawTileDefault(g, bodyGroup.Slots[Character.FrameTable[(int)this.AnimFrame][2][0]].SpriteId,
+							x + Character.FrameTable[(int)this.AnimFrame][2][1] + bodyGroup.Slots[Character.FrameTable[(int)this.AnimFrame][2][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][2][2] + bodyGroup.Slots[Character.FrameTable[(int)this.AnimFrame][2][0]].OffsetY, facing, 0, false);
 					}
 					if (this.CanAct())
 					{
@@ -434,7 +434,7 @@ public partial class Character
 							fireFrame = 1;
 						}
 						int frontFrame = fireFrame;
-						g.DrawSpriteWithFlags(this.FireFrames[frontFrame], (!this.IsFlipped) ? ((float)x + 6f) : ((float)x + 2f), (!this.IsFlipped) ? ((float)y + 1f) : ((float)y + 3f), 
+						g.DrawSpriteWithFlags(Character.FireFrames[frontFrame], (!this.IsFlipped) ? ((float)x + 6f) : ((float)x + 2f), (!this.IsFlipped) ? ((float)y + 1f) : ((float)y + 3f), 
 							UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
 						int backFrame;
 						if (GameMain.FrameCounter % 4 > 1)
@@ -445,7 +445,7 @@ public partial class Character
 						{
 							backFrame = 3;
 						}
-						g.DrawSpriteWithFlags(this.FireFrames[backFrame], (float)x - 4f, (!this.IsFlipped) ? ((float)y + 1f) : ((float)y - 2f), UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
+						g.DrawSpriteWithFlags(Character.FireFrames[backFrame], (float)x - 4f, (!this.IsFlipped) ? ((float)y + 1f) : ((float)y - 2f), UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
 					}
 				}
 				else
@@ -474,43 +474,43 @@ public partial class Character
 					{
 						// The mirrored facing negates the x offsets and passes 24 as the flag
 						// instead of 0.
-						SpriteCache.DrawTileDefault(g, damageGroup.Slots[this.FrameTable[(int)this.AnimFrame][3][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][3][1] - damageGroup.Slots[this.FrameTable[(int)this.AnimFrame][3][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][3][2] + damageGroup.Slots[this.FrameTable[(int)this.AnimFrame][3][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, damageGroup.Slots[Character.FrameTable[(int)this.AnimFrame][3][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][3][1] - damageGroup.Slots[Character.FrameTable[(int)this.AnimFrame][3][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][3][2] + damageGroup.Slots[Character.FrameTable[(int)this.AnimFrame][3][0]].OffsetY, facing, 24, false);
 					}
 					if (this.AccessoryPartId != -1)
 					{
-						SpriteCache.DrawTileDefault(g, accessoryGroup.Slots[this.FrameTable[(int)this.AnimFrame][5][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][5][1] - accessoryGroup.Slots[this.FrameTable[(int)this.AnimFrame][5][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][5][2] + accessoryGroup.Slots[this.FrameTable[(int)this.AnimFrame][5][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, accessoryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][5][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][5][1] - accessoryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][5][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][5][2] + accessoryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][5][0]].OffsetY, facing, 24, false);
 					}
 					if (this.BackLimbIndex != -1)
 					{
-						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][0][1] - backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][0][1] - backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 24, false);
 					}
 					if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1)
 					{
 						backLimbGroup = GameMain.SpriteGroups[59];
-						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][0][1] - backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[this.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 24, false);
-						SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[this.FrameTable[(int)this.AnimFrame][4][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][4][1] - secondaryGroup.Slots[this.FrameTable[(int)this.AnimFrame][4][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][4][2] + secondaryGroup.Slots[this.FrameTable[(int)this.AnimFrame][4][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][0][1] - backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][0][2] + backLimbGroup.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][4][1] - secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][4][2] + secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].OffsetY, facing, 24, false);
 					}
 					if (this.BackLimbId != -1)
 					{
-						SpriteCache.DrawTileDefault(g, backPartGroup.Slots[this.FrameTable[(int)this.AnimFrame][1][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][1][1] - backPartGroup.Slots[this.FrameTable[(int)this.AnimFrame][1][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][1][2] + backPartGroup.Slots[this.FrameTable[(int)this.AnimFrame][1][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, backPartGroup.Slots[Character.FrameTable[(int)this.AnimFrame][1][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][1][1] - backPartGroup.Slots[Character.FrameTable[(int)this.AnimFrame][1][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][1][2] + backPartGroup.Slots[Character.FrameTable[(int)this.AnimFrame][1][0]].OffsetY, facing, 24, false);
 					}
 					if (this.BodyPartId != -1)
 					{
-						SpriteCache.DrawTileDefault(g, bodyGroup.Slots[this.FrameTable[(int)this.AnimFrame][2][0]].SpriteId,
-							x - this.FrameTable[(int)this.AnimFrame][2][1] - bodyGroup.Slots[this.FrameTable[(int)this.AnimFrame][2][0]].OffsetX,
-							y + this.FrameTable[(int)this.AnimFrame][2][2] + bodyGroup.Slots[this.FrameTable[(int)this.AnimFrame][2][0]].OffsetY, facing, 24, false);
+						SpriteCache.DrawTileDefault(g, bodyGroup.Slots[Character.FrameTable[(int)this.AnimFrame][2][0]].SpriteId,
+							x - Character.FrameTable[(int)this.AnimFrame][2][1] - bodyGroup.Slots[Character.FrameTable[(int)this.AnimFrame][2][0]].OffsetX,
+							y + Character.FrameTable[(int)this.AnimFrame][2][2] + bodyGroup.Slots[Character.FrameTable[(int)this.AnimFrame][2][0]].OffsetY, facing, 24, false);
 					}
 					if (this.CanAct())
 					{
@@ -524,7 +524,7 @@ public partial class Character
 							fireFrame = 1;
 						}
 						int frontFrame = fireFrame;
-						g.DrawSpriteWithFlags(this.FireFrames[frontFrame], (!this.IsFlipped) ? ((float)x - 6f) : ((float)x - 2f), (!this.IsFlipped) ? ((float)y + 1f) : ((float)y + 3f), 
+						g.DrawSpriteWithFlags(Character.FireFrames[frontFrame], (!this.IsFlipped) ? ((float)x - 6f) : ((float)x - 2f), (!this.IsFlipped) ? ((float)y + 1f) : ((float)y + 3f), 
 							UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
 						int backFrame;
 						if (GameMain.FrameCounter % 4 > 1)
@@ -535,7 +535,7 @@ public partial class Character
 						{
 							backFrame = 3;
 						}
-						g.DrawSpriteWithFlags(this.FireFrames[backFrame], (float)x + 4f, (!this.IsFlipped) ? ((float)y + 1f) : ((float)y - 2f), UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
+						g.DrawSpriteWithFlags(Character.FireFrames[backFrame], (float)x + 4f, (!this.IsFlipped) ? ((float)y + 1f) : ((float)y - 2f), UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
 					}
 				}
 				g.RestoreMatrix();
@@ -574,13 +574,13 @@ public partial class Character
 		if (this.Action <= 13)
 		{
 			// Direction 4 and Direction 0 each clamp the angle to the limit on their side.
-			if (this.Direction == 4 && this.Angle > 112 - this.AngleLimits[(int)this.Action])
+			if (this.Direction == 4 && this.Angle > 112 - Character.AngleLimits[(int)this.Action])
 			{
-				this.Angle = 154 - this.AngleLimits[(int)this.Action];
+				this.Angle = 154 - Character.AngleLimits[(int)this.Action];
 			}
-			if (this.Direction == 0 && this.Angle < this.AngleLimits[(int)this.Action])
+			if (this.Direction == 0 && this.Angle < Character.AngleLimits[(int)this.Action])
 			{
-				this.Angle = this.AngleLimits[(int)this.Action];
+				this.Angle = Character.AngleLimits[(int)this.Action];
 			}
 		}
 	}
@@ -599,23 +599,23 @@ public partial class Character
 		{
 			return;
 		}
-		if (this.cellImages == null)
+		if (Character.cellImages == null)
 		{
-			this.cellImages = new Texture2[8][];
+			Character.cellImages = new Texture2[8][];
 			// Slot 0 of cellImages is left null; only slots 1 to 7 get six textures.
-			for (int i = 1; i < this.cellImages.Length; i++)
+			for (int i = 1; i < Character.cellImages.Length; i++)
 			{
-				this.cellImages[i] = new Texture2[6];
+				Character.cellImages[i] = new Texture2[6];
 			}
 		}
-		if (this.blockImage == null)
+		if (Character.blockImage == null)
 		{
-			this.blockImage = GameMain.LoadBannerImage("USED ITEM = ");
+			Character.blockImage = GameMain.LoadBannerImage("USED ITEM = ");
 		}
-		if (this.cellRenderer == null)
+		if (Character.cellRenderer == null)
 		{
 			// The renderer is built from blockImage, so blockImage has to be loaded first.
-			this.cellRenderer = new StridedSegmentEmitter(this.blockImage, -95, -122);
+			Character.cellRenderer = new StridedSegmentEmitter(Character.blockImage, -95, -122);
 		}
 		this.cellOffsetX = new int[0];
 		this.cellOffsetY = new int[7];

@@ -429,7 +429,6 @@ public partial class Character
 
     public int FrameTick;
 
-    private int frameDelay;
 
     private int frameCounter;
 
@@ -485,7 +484,6 @@ public partial class Character
 
     private bool isJumping;
 
-    private int jumpHeight;
 
     private int jumpTimer;
 
@@ -573,7 +571,7 @@ public partial class Character
 
     public static int CameraSpeed;
 
-    public int BlinkCounter;
+    public static int BlinkCounter;
 
     public static bool IsShaking;
 
@@ -783,7 +781,7 @@ public partial class Character
         {
             return;
         }
-        if (GameMain.IsTouchInsideArea(GameMain.ColumnBase - 30, GameMain.RowBase - 46, 33, 33))
+        if (GameMain.IsTouchInsideArea(GameMain.HalfWidth - 30, GameMain.ScreenHeight - 46, 33, 33))
         {
             // Clearing IsTapPending and IsPointerDown consumes the touch, so other handlers in the
             // same frame do not act on it.
@@ -820,7 +818,7 @@ public partial class Character
         }
         // Both buttons may be tested in one call; a touch that is inside both areas applies both
         // adjustments.
-        if (!GameMain.IsTouchInsideArea(GameMain.ColumnBase + 30, GameMain.RowBase - 46, 33, 33))
+        if (!GameMain.IsTouchInsideArea(GameMain.HalfWidth + 30, GameMain.ScreenHeight - 46, 33, 33))
         {
             return;
         }
@@ -862,7 +860,7 @@ public partial class Character
         switch (kind)
         {
             case -41:
-                DrawSpecialIcon(drawer, ListOffsetX, ScrollOffsetY);
+                DrawBanner(drawer, ListOffsetX, ScrollOffsetY);
                 break;
             case -40:
             case -39:
@@ -1182,5 +1180,25 @@ public partial class Character
                 drawer.DrawSpriteWithFlags(cellImages[i][cellFrameIndex[i]], cellOffsetX[i], cellOffsetY[i], 3, false);
             }
         }
+    }
+    public static int AimTargetX, AimTargetY, BlinkOffset, ColumnOneCursor, ColumnTwoCursor, ColumnThreeCursor, ColumnFourCursor, ExtraCursor, PhaseOffsetCursor, CurrentValue, MaxValue, HintX, HintY, LazerApexX, LazerApexY;
+    public static bool IsAimDragging, IsAimMode, IsDragMode, IsTouchLayout;
+    public static short[] ItemIds;
+    public static ItemInfo2[] AccessoryItems;
+    public static Texture2 IconBackgroundSprite, IconBlinkSprite, SelectedIconSprite, UnselectedIconSprite;
+    public Texture2 BalloonBodySprite, FanSpriteOne, FanSpriteTwo, spriteImage;
+    public int Id, AccessLevel, AimOffset, ChosenAction, Coins, Gems, PotentialPoints, Role, Status, OnlineStatus, Number, Strength, ShiftAmount, Flags, ItemState, MaxHp, MoveMode, PowerPercent, LaunchMode, LaunchOffsetX, LaunchOffsetY, MarkerX, MarkerY, LabelY, OriginX, OriginY, NextX, NextY, TeamIndex, PreviousTurretRotation, PendingCommandX, PendingCommandY, CooldownFrame, IdleAction, IdleCounter, PauseCounter, HaloSize, HaloX, HaloY, AHPGDJPPNOF, JLCCCBCDGII;
+    public short PendingAction, PendingWeapon;
+    public sbyte ShotCount;
+    public string Caption, KeyboardTitle, CoinText, GemText;
+    public bool CanClone, CanDisguise, CanTarget, CanThunder, HasPendingAction, HasStatusEffect, IsAngleDecreasing, IsCoolingDown, IsFalling, IsHit, IsHitFlashing, IsMarked, IsMovingToTarget, IsRiding, IsSlotActive, IsSwitchingWeapon, IsTransformed, IsTurnSkipped, NeedsFallCheck, PendingRelease, RequiresCharge, ShowHalo, ShowMarker, TurnFlagA, TurnFlagB, TurnFlagC, TurnFlagD, DNHGJNFFCBD, DOECCCFNHGJ, MFDMPPHILHO;
+    private int airPoseIndex, arrivalTimeout, dropTargetY, dropTimer, effectBurstTimer, emitCounter, emitElapsed, fallSpeed, healthDisplayTimer, riseOffset, targetAngle, longOffsetX, longOffsetY, shortOffsetX, shortOffsetY, oppositeOffsetX, oppositeOffsetY;
+    private sbyte chatProgress;
+    private bool effectBurst, floatingDown, forceMinArc, isBuried, isEmitting, landEffectShown, pendingAdvance, riseFinished;
+
+    public void DrawStatusEffects(UiDrawer g)
+    {
+        DrawFloatingText(g);
+        DrawTextScroll(g);
     }
 }

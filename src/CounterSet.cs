@@ -5,4 +5,8 @@ public class CounterSet {
   public int FirstCount;
   public int SecondCount;
   public int ThirdCount;
+  public int ImageIndex;
+  public int AnchorX2;
+  public int AnchorY;
+  public int LEFHNLOJIGP;
 }

@@ -86,7 +86,7 @@ public class CursorNavigator
             }
             // The scrolling view is told about the new index only after a whole-row move. Single
             // steps leave the view alone until the compact-layout sync.
-            View.DragLimited(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
@@ -96,7 +96,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragLimited(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[1] || GameScreen2.IsDragging)
         {
@@ -118,10 +118,10 @@ public class CursorNavigator
         }
         _ = itemSize;
         // The touch result takes priority over every key handled above. Reading SelectedIndex
-        // after ResolveTouchHeldB is what keeps Cursor and the view's selection the same.
+        // after ResolveTouch is what keeps Cursor and the view's selection the same.
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHeldB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -134,7 +134,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumStop();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -142,7 +142,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDamped();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -156,7 +156,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragAdjusted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsSelectionChanged)
         {
@@ -166,7 +166,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragClamped(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsDragging)
         {
@@ -189,7 +189,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchFlickC();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -222,7 +222,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragToPositionB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsDragging)
         {
@@ -245,7 +245,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -268,7 +268,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
@@ -278,7 +278,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragPosition(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[4] || GameScreen2.IsDragging)
         {
@@ -301,7 +301,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -310,7 +310,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDamped();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -318,7 +318,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumQuick();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -332,7 +332,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragPosition(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsSelectionChanged)
         {
@@ -342,7 +342,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[7] || GameScreen2.IsDragging)
         {
@@ -365,7 +365,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchSnapB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -380,7 +380,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragClamped(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[3] || GameScreen2.IsSelectionChanged)
         {
@@ -390,7 +390,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[3] || GameScreen2.IsDragging)
         {
@@ -413,7 +413,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchFlickB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -428,7 +428,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragAdjusted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[6] || GameScreen2.IsSelectionChanged)
         {
@@ -438,7 +438,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragClamped(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[5] || GameScreen2.IsDragging)
         {
@@ -470,7 +470,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentum();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -478,7 +478,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumFriction();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -492,7 +492,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragAdjusted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[2] || GameScreen2.IsSelectionChanged)
         {
@@ -502,7 +502,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragAdjusted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[2] || GameScreen2.IsDragging)
         {
@@ -525,7 +525,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -534,7 +534,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumFriction();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -542,7 +542,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumHalf();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -556,7 +556,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragAdjusted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[3] || GameScreen2.IsSelectionChanged)
         {
@@ -589,7 +589,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchFlickB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -598,7 +598,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDamped();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -612,7 +612,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragToPositionB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[1] || GameScreen2.IsSelectionChanged)
         {
@@ -622,7 +622,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragPosition(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[5] || GameScreen2.IsDragging)
         {
@@ -645,7 +645,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHeld();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -672,7 +672,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDamped();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -732,7 +732,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumEase();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -756,7 +756,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragToPositionB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[1] || GameScreen2.IsDragging)
         {
@@ -788,7 +788,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumSlide();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -796,7 +796,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumBrake();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -820,7 +820,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragLimited(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsDragging)
         {
@@ -843,7 +843,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHeld();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -869,7 +869,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumSlide();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -883,7 +883,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragClamped(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
@@ -893,7 +893,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[6] || GameScreen2.IsDragging)
         {
@@ -916,7 +916,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchSnapB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -931,7 +931,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragRestricted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[4] || GameScreen2.IsSelectionChanged)
         {
@@ -941,7 +941,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[1] || GameScreen2.IsDragging)
         {
@@ -964,7 +964,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchFlickB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -979,7 +979,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[4] || GameScreen2.IsSelectionChanged)
         {
@@ -989,7 +989,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[7] || GameScreen2.IsDragging)
         {
@@ -1012,7 +1012,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHeld();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1021,7 +1021,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDamped();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1067,7 +1067,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
@@ -1077,7 +1077,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragClamped(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsDragging)
         {
@@ -1100,7 +1100,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1109,7 +1109,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumStop();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1117,7 +1117,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumBrake();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1125,7 +1125,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumSlide();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1133,7 +1133,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDamped();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1147,7 +1147,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
@@ -1157,7 +1157,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[1] || GameScreen2.IsDragging)
         {
@@ -1180,7 +1180,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1205,7 +1205,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.ApplyDragDelta(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[8] || GameScreen2.IsDragging)
         {
@@ -1228,7 +1228,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1237,7 +1237,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumHalf();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1245,7 +1245,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumEase();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1253,7 +1253,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDecay();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1272,7 +1272,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragLimited(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[4] || GameScreen2.IsSelectionChanged)
         {
@@ -1282,7 +1282,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragLimited(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[5] || GameScreen2.IsDragging)
         {
@@ -1314,7 +1314,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumBrake();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1322,7 +1322,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentum();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1330,7 +1330,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumStop();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1338,7 +1338,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumHalf();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1352,7 +1352,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragToPositionB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[6] || GameScreen2.IsSelectionChanged)
         {
@@ -1362,7 +1362,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragRestricted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsDragging)
         {
@@ -1385,7 +1385,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchFlick();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1394,7 +1394,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumStop();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1402,7 +1402,7 @@ public class CursorNavigator
     {
         if (View != null)
         {
-            View.ApplyMomentumDecay();
+            View.ApplyMomentumSlow();
         }
     }
 
@@ -1416,7 +1416,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragRestricted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
@@ -1426,7 +1426,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 0;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[7] || GameScreen2.IsDragging)
         {
@@ -1449,7 +1449,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchHold();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1464,7 +1464,7 @@ public class CursorNavigator
             {
                 Cursor = 0;
             }
-            View.DragRestricted(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[2] || GameScreen2.IsSelectionChanged)
         {
@@ -1474,7 +1474,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[7] || GameScreen2.IsDragging)
         {
@@ -1497,7 +1497,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchSnapB();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }
@@ -1512,7 +1512,7 @@ public class CursorNavigator
             {
                 Cursor = 1;
             }
-            View.DragClamped(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[3] || GameScreen2.IsSelectionChanged)
         {
@@ -1522,7 +1522,7 @@ public class CursorNavigator
             {
                 Cursor = items.Length - 1;
             }
-            View.DragLimitedB(Cursor);
+            View.DragClampedB(Cursor);
         }
         if (GameMain.KeyPressed[1] || GameScreen2.IsDragging)
         {
@@ -1545,7 +1545,7 @@ public class CursorNavigator
         _ = itemSize;
         if (View != null && GameMain.IsCompactLayout)
         {
-            View.ResolveTouchFlickC();
+            View.ResolveTouch();
             Cursor = View.SelectedIndex;
         }
     }

@@ -56,7 +56,7 @@ public class DataFormatUtils
 	{
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadIntBits()];
+			sbyte[] array = new sbyte[reader.ReadInt32()];
 			reader.ReadSBytes(ref array);
 			return array;
 		}
@@ -188,8 +188,8 @@ public class DataFormatUtils
 		sbyte[] array;
 		try
 		{
-			sbyte[] array2 = new sbyte[reader.ReadMaskedInt()];
-			reader.ReadSBytesCount(ref array2);
+			sbyte[] array2 = new sbyte[reader.ReadInt32()];
+			reader.ReadSBytes(ref array2);
 			array = array2;
 		}
 		catch (Exception)
@@ -205,8 +205,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForData().ReadIntMasked()];
-			packet.GetReader().ReadSBytesCount(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForData().ReadInt32()];
+			packet.GetReader().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -251,8 +251,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForBody().ReadIntBits()];
-			packet.ReaderForBody().ReadSBytesCount(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForBody().ReadInt32()];
+			packet.ReaderForBody().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -286,7 +286,7 @@ public class DataFormatUtils
 		try
 		{
 			sbyte[] array = new sbyte[packet.ReaderForBody().ReadInt32()];
-			packet.ReaderForHeader().ReadSBytesFromNpf(ref array);
+			packet.ReaderForHeader().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -309,7 +309,7 @@ public class DataFormatUtils
 		try
 		{
 			sbyte[] array = new sbyte[packet.ReaderForHeader().ReadInt32()];
-			packet.ReaderForBody().ReadSBytesAlt(ref array);
+			packet.ReaderForBody().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -380,8 +380,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadIntSeven()];
-			reader.ReadSBytesPaa(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32()];
+			reader.ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception)
@@ -418,8 +418,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForBody().ReadIntMasked()];
-			packet.ReaderForTail().ReadSBytesCount(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForBody().ReadInt32()];
+			packet.ReaderForTail().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -464,8 +464,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadSevenBitInt()];
-			reader.ReadSBytesFromNpf(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32()];
+			reader.ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception)
@@ -521,8 +521,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForTail().ReadIntMasked()];
-			packet.ReaderForData().ReadSBytesPaa(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForTail().ReadInt32()];
+			packet.ReaderForData().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -538,8 +538,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.GetReader().ReadMaskedInt()];
-			packet.ReaderForHeader().ReadSBytesLoop(ref array);
+			sbyte[] array = new sbyte[packet.GetReader().ReadInt32()];
+			packet.ReaderForHeader().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -555,8 +555,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForBody().ReadSevenBitInt()];
-			packet.ReaderForTail().ReadSBytesAlt(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForBody().ReadInt32()];
+			packet.ReaderForTail().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -606,7 +606,7 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadIntMasked()];
+			sbyte[] array = new sbyte[reader.ReadInt32()];
 			reader.ReadSBytes(ref array);
 			result = array;
 		}
@@ -667,8 +667,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForTail().ReadMaskedInt()];
-			packet.GetReader().ReadSBytesCount(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForTail().ReadInt32()];
+			packet.GetReader().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -690,8 +690,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadSevenBitInt()];
-			reader.ReadSBytesAlt(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32()];
+			reader.ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception)
@@ -712,8 +712,8 @@ public class DataFormatUtils
 		sbyte[] result;
 		try
 		{
-			sbyte[] array = new sbyte[packet.ReaderForData().ReadIntMasked()];
-			packet.ReaderForHeader().ReadSBytesCount(ref array);
+			sbyte[] array = new sbyte[packet.ReaderForData().ReadInt32()];
+			packet.ReaderForHeader().ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception ex)
@@ -730,7 +730,7 @@ public class DataFormatUtils
 		try
 		{
 			sbyte[] array = new sbyte[reader.ReadInt32()];
-			reader.ReadSBytesLoop(ref array);
+			reader.ReadSBytes(ref array);
 			result = array;
 		}
 		catch (Exception)

@@ -141,10 +141,10 @@ using UnityEngine;
 		protected void RelayFlagOn3(int keyCode){Sink.OnKeyPressed(keyCode);}
 		public int SumScaledParts8(){int value = GetPrimaryLevel14();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}
 		/// <summary>
-		/// Key release goes to OnKeyUp, while the RelayFlagOff methods send keys to HandleKeyHold.
+		/// Key release goes to HandleKeyRelease, while the RelayFlagOff methods send keys to HandleKeyHold.
 		/// Keep the two families apart when wiring events.
 		/// </summary>
-		protected void RelayIndexSelect1(int keyCode){Sink.OnKeyUp(keyCode);}
+		protected void RelayIndexSelect1(int keyCode){Sink.HandleKeyRelease(keyCode);}
 		public int GetSecondaryLevel3(){return (int)GuiScaler.ReferenceHeight;}
 		protected void RelayOffset4(int x, int y){x/=UiDrawer.ScaleFactor;y/=UiDrawer.ScaleFactor;Sink.OnPointerDragged(x,y);}
 		/// <summary>
@@ -158,7 +158,7 @@ using UnityEngine;
 		protected void RelayFlagOff3(int keyCode){Sink.HandleKeyHold(keyCode);}
 		public int SumScaledParts9(){int value = GetSecondaryLevel11();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}
 		public int SumScaledParts10(){int value = GetPrimaryLevel4();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}
-		protected void RelayIndexSelect2(int keyCode){Sink.OnKeyUp(keyCode);}
+		protected void RelayIndexSelect2(int keyCode){Sink.HandleKeyRelease(keyCode);}
 		protected void RelayFlagOn5(int keyCode){Sink.OnKeyPressed(keyCode);}
 		public int SumScaledParts11(){int value = GetPrimaryLevel1();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}
 		protected void RelayConfig4(UiDrawer graphics){Sink.PaintGame(graphics);}
@@ -269,7 +269,7 @@ using UnityEngine;
 		protected void RelayOffset8(int x, int y){x/=UiDrawer.ScaleFactor;y/=UiDrawer.ScaleFactor;Sink.OnPointerDragged(x,y);}
 		public int GetSecondaryLevel5(){return (int)GuiScaler.ReferenceHeight;}
 		protected void RelayOffset9(int x, int y){x/=UiDrawer.ScaleFactor;y/=UiDrawer.ScaleFactor;Sink.OnPointerDragged(x,y);}
-		protected void RelayIndexSelect3(int keyCode){Sink.OnKeyUp(keyCode);}
+		protected void RelayIndexSelect3(int keyCode){Sink.HandleKeyRelease(keyCode);}
 		/// <summary>
 		/// The value depends on the ScaleFactor at call time, so a width of 480 gives 240 under
 		/// scale 2 and 160 under scale 3. Cache it only together with the scale it was computed
@@ -310,7 +310,7 @@ using UnityEngine;
 		public int GetSecondaryLevel6(){return (int)GuiScaler.ReferenceHeight;}
 		protected void RelayConfig6(UiDrawer graphics){Sink.PaintGame(graphics);}
 		protected void RelayConfig7(UiDrawer graphics){Sink.PaintGame(graphics);}
-		protected void RelayIndexSelect4(int keyCode){Sink.OnKeyUp(keyCode);}
+		protected void RelayIndexSelect4(int keyCode){Sink.HandleKeyRelease(keyCode);}
 		protected void RelayFlagOff6(int keyCode){Sink.HandleKeyHold(keyCode);}
 		protected void RelayConfig8(UiDrawer graphics){Sink.PaintGame(graphics);}
 		protected void RelayFlagOn7(int keyCode){Sink.OnKeyPressed(keyCode);}
@@ -475,7 +475,7 @@ using UnityEngine;
 			TextStyle.InitializeStyles();
 		}
 		public int SumScaledParts29(){int value = GetSecondaryLevel8();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}
-		protected void RelayIndexSelect5(int keyCode){Sink.OnKeyUp(keyCode);}
+		protected void RelayIndexSelect5(int keyCode){Sink.HandleKeyRelease(keyCode);}
 		public void ApplyScaleProfile12(int width, int height)
 			{
 			 if(PlatformInfo.isWindowsPhone)
@@ -499,7 +499,7 @@ using UnityEngine;
 		}
 		public int SumScaledParts30(){int value = GetPrimaryLevel9();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}
 		protected void RelayFlagOn13(int keyCode){Sink.OnKeyPressed(keyCode);}
-		protected void RelayIndexSelect6(int keyCode){Sink.OnKeyUp(keyCode);}
+		protected void RelayIndexSelect6(int keyCode){Sink.HandleKeyRelease(keyCode);}
 		protected void RelayOffset11(int x, int y){x/=UiDrawer.ScaleFactor;y/=UiDrawer.ScaleFactor;Sink.OnPointerDragged(x,y);}
 		protected void RelayFlagOff8(int keyCode){Sink.HandleKeyHold(keyCode);}
 		public int SumScaledParts31(){int value = GetSecondaryLevel6();return value/UiDrawer.ScaleFactor+value%UiDrawer.ScaleFactor;}

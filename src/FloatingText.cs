@@ -9,7 +9,7 @@ public class FloatingText : WorkItem {
     private Character followedCharacter;
     private bool followCharacter;
     private void Layout(int timeToLive, int x, int y, string text) {
-        lines = TextStyle.TextRenderer.WrapTextList(text, Width - 10);
+        lines = TextStyle.PaletteStyle10.WrapTextList(text, Width - 10);
         // Each line takes 10 pixels plus 4 padding, so 3 lines give 34.
         TextHeight = 10 * lines.Length + 4;
         OriginX = x - 2;
@@ -20,8 +20,8 @@ public class FloatingText : WorkItem {
             this.PosX++;
         }
         // The right-edge check runs after the left one, so it wins when Width + 20 exceeds
-        // GameMain.OffsetBase.
-        while (this.PosX + Width > GameMain.OffsetBase - 10) {
+        // GameMain.ScreenWidth.
+        while (this.PosX + Width > GameMain.ScreenWidth - 10) {
             this.PosX--;
         }
         TimeToLive = timeToLive;
@@ -48,7 +48,7 @@ public class FloatingText : WorkItem {
         if (TimeToLive > 0) {
             TimeToLive--;
             if (TimeToLive == 0) {
-                GameMain.SpriteList.Remove(this);
+                GameMain.SpriteList.RemoveItem(this);
             }
         }
     }
@@ -80,7 +80,7 @@ public class FloatingText : WorkItem {
     public void EnqueueAbove(int timeToLive, Character character, string text) {
         this.followedCharacter = character;
         followCharacter = true;
-        lines = TextStyle.TextRenderer.WrapTextList(text, Width - 10);
+        lines = TextStyle.PaletteStyle10.WrapTextList(text, Width - 10);
         TextHeight = 10 * lines.Length + 4;
         // This uses the previous PosX/PosY; the real position is set on the next OnStopped.
         OriginX = PosX - 2;

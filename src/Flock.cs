@@ -92,7 +92,7 @@ public class Flock : CommandHandlerBase {
 			Bounds particle = (Bounds)particles.ReadAt(i);
 			// The frame is Width divided by Gravity/4, so with Gravity 16 and Width 0 to 15 the
 			// frame runs 0 to 3.
-			birdSprite.DrawFrame(particle.Width / (particle.Gravity / 4), particle.X / 10 - ActorController.PositionX, particle.Y / 10 - ActorController.PositionY, 0, 3, g, false);
+			birdSprite.DrawSegment(particle.Width / (particle.Gravity / 4), particle.X / 10 - ActorController.PositionX, particle.Y / 10 - ActorController.PositionY, 0, 3, g, false);
 		}
 	}
 
@@ -113,7 +113,7 @@ public class Flock : CommandHandlerBase {
 				// Offset 0 snow is updated but never drawn.
 				if (particle.Offset > 0) {
 					int parallax = ActorController.PositionX * ((2 - particle.Offset) * 20) / 120 - ActorController.PositionX;
-					snowSprite.DrawFrame(particle.Offset, parallax + particle.X / 10, particle.Y / 10 - ActorController.PositionY, 2, 0, g, false);
+					snowSprite.DrawSegment(particle.Offset, parallax + particle.X / 10, particle.Y / 10 - ActorController.PositionY, 2, 0, g, false);
 				}
 			}
 			break;
@@ -226,7 +226,7 @@ public class Flock : CommandHandlerBase {
 		body.Source = new EventRelay();
 		body.Source.DataReceived = delegate(UiDrawer g, int x, int y)
 		{
-			birdSprite.DrawFrame(body.Scale, startX, startY, 0, 3, g, false);
+			birdSprite.DrawSegment(body.Scale, startX, startY, 0, 3, g, false);
 		};
 		body.Source.Completed = delegate
 		{

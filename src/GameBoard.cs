@@ -118,7 +118,7 @@ public class GameBoard
 					{
 						if (GameBoard.players[k].State != 8)
 						{
-							GameBoard.players[k].DrawAimGuide(g);
+							GameBoard.players[k].DrawAim(g);
 						}
 					}
 				}
@@ -135,7 +135,7 @@ public class GameBoard
 		int i = 1;
 		while (i < GameBoard.players.Length)
 		{
-			if (GameBoard.players[i] != null && GameBoard.players[i].UserId == userId)
+			if (GameBoard.players[i] != null && GameBoard.players[i].Id == userId)
 			{
 				return GameBoard.players[i].Name;
 			}
@@ -249,7 +249,7 @@ public class GameBoard
 			}
 			num++;
 		}
-		GameplayScreen.ActiveCamera.FocusOnActivePlayer();
+		GameplayScreen.ActiveCamera.ResetAfterShoot();
 		// When the same local player gets the turn again, the first announcement reads "your turn"
 		// and any later one reads "turn again". turnAnnounced is reset only by
 		// SetupInitialPlayers.
@@ -386,7 +386,7 @@ public class GameBoard
 				{
 					// Every character whose UserId differs from the local user's is set up as
 					// computer-controlled for InitializeBullet.
-					bool iscom = GameBootstrap.MainHandler.UserId != GameBoard.players[i].UserId;
+					bool iscom = GameBootstrap.MainHandler.Id != GameBoard.players[i].Id;
 					// Even slots pass 2 and odd slots pass 0, the same even/odd split used for
 					// Team at line 334.
 					GameBoard.players[i].InitializeBullet(xs[i], ys[i], iscom, (i % 2 == 0) ? 2 : 0, types[i], extras[i]);
@@ -441,7 +441,7 @@ public class GameBoard
 			Character character = GameBoard.monsters[i];
 			if (character != null)
 			{
-				if (character.UserId == userId)
+				if (character.Id == userId)
 				{
 					return i;
 				}
@@ -498,7 +498,7 @@ public class GameBoard
 			Character character = GameBoard.monsters[i];
 			if (character != null)
 			{
-				if (character.UserId == userId)
+				if (character.Id == userId)
 				{
 					return i;
 				}
@@ -610,7 +610,7 @@ public class GameBoard
 			Character character = GameBoard.players[i];
 			if (character != null)
 			{
-				if (character.UserId == userId)
+				if (character.Id == userId)
 				{
 					return i;
 				}
@@ -625,7 +625,7 @@ public class GameBoard
 		{
 			if (GameBoard.players[i] != null)
 			{
-				if (GameBoard.players[i].UserId == userId)
+				if (GameBoard.players[i].Id == userId)
 				{
 					return GameBoard.players[i];
 				}
@@ -645,7 +645,7 @@ public class GameBoard
 		{
 			if (GameBoard.monsters[i] != null)
 			{
-				if (GameBoard.monsters[i].UserId == userId)
+				if (GameBoard.monsters[i].Id == userId)
 				{
 					return GameBoard.monsters[i];
 				}
@@ -811,7 +811,7 @@ public class GameBoard
 				// Set before AdvanceFrame so code running inside it can tell which slot is being
 				// processed. It holds a monster index here, not a player index.
 				GameBoard.currentUnitIndex = i;
-				GameBoard.monsters[i].AdvanceFrame();
+				GameBoard.monsters[i].AdvanceIdleAnimation();
 			}
 		}
 	}
@@ -1024,7 +1024,7 @@ public class GameBoard
 		{
 			if (GameBoard.monsters[i] != null)
 			{
-				if (GameBoard.monsters[i].UserId == userId)
+				if (GameBoard.monsters[i].Id == userId)
 				{
 					return GameBoard.monsters[i];
 				}
@@ -1051,9 +1051,9 @@ public class GameBoard
 	public void ConfirmGemMenu(short[] values, short[] ids)
 	{
 		GameHelper.LogErrorMessage("Thấp");
-		this.activeCount += GameMain.CharacterSelectScreen.BossInfoMenu.GetGemCount();
+		this.activeCount += GameMain.CharacterSelectScreen.BossInfoMenu.LengthOrZero();
 		GameHelper.LogErrorMessage("Nạp ngọc");
-		GameMain.CharacterSelectScreen.BossInfoMenu.Hide();
+		GameMain.CharacterSelectScreen.BossInfoMenu.EmptyList();
 		for (int i = 1; i < GameBoard.players.Length; i++)
 		{
 			if (GameBoard.players[i] != null)
@@ -1123,9 +1123,9 @@ public class GameBoard
 		GameBoard.players[index].PosX = (int)((short)x);
 		GameBoard.players[index].PosY = (int)((short)y);
 		GameBoard.players[index].SavedX = (int)((short)x);
-		GameBoard.players[index].LastX = (int)((short)x);
+		GameBoard.players[index].LastX = x;
 		GameBoard.players[index].LastY = (int)((short)y);
-		GameBoard.players[index].LastY2 = (int)((short)y);
+		GameBoard.players[index].LastY2 = y;
 		if (index == (int)GameplayScreen.ClickCount)
 		{
 			GameBoard.players[index].SetPosition(x, y);
@@ -1203,7 +1203,7 @@ public class GameBoard
 		{
 			if (GameBoard.monsters[i] != null)
 			{
-				if (GameBoard.monsters[i].UserId == userId)
+				if (GameBoard.monsters[i].Id == userId)
 				{
 					return GameBoard.monsters[i];
 				}
@@ -1234,7 +1234,7 @@ public class GameBoard
 		int i = 0;
 		while (i < GameBoard.players.Length)
 		{
-			if (GameBoard.players[i] != null && GameBoard.players[i].UserId == userId)
+			if (GameBoard.players[i] != null && GameBoard.players[i].Id == userId)
 			{
 				return GameBoard.players[i].Name;
 			}
@@ -1331,7 +1331,7 @@ public class GameBoard
 	{
 		Character character = GameBoard.GetPlayerOrNull((int)index);
 		// The trailing "&& false" makes the result depend only on whether the slot is empty.
-		return character == null || (GameplayScreen.CurrentInput.IsPositionBlocked(character.PosX, character.PosY) && false);
+		return character == null || (GameplayScreen.CurrentInput.IsCollidingWith(character.PosX, character.PosY) && false);
 	}
 
 	public static Character GetCurrentActivePlayer()
@@ -1439,9 +1439,9 @@ public class GameBoard
 		GameBoard.players[index].PosX = (int)((short)x);
 		GameBoard.players[index].PosY = (int)((short)y);
 		GameBoard.players[index].SavedX = (int)((short)x);
-		GameBoard.players[index].LastX = (int)((short)x);
+		GameBoard.players[index].LastX = x;
 		GameBoard.players[index].LastY = (int)((short)y);
-		GameBoard.players[index].LastY2 = (int)((short)y);
+		GameBoard.players[index].LastY2 = y;
 		if (index == (int)GameplayScreen.ClickCount)
 		{
 			GameBoard.players[index].SetPosition(x, y);
@@ -1552,7 +1552,7 @@ public class GameBoard
 		{
 			if (GameBoard.monsters[i] != null)
 			{
-				if (GameBoard.monsters[i].UserId == userId)
+				if (GameBoard.monsters[i].Id == userId)
 				{
 					return GameBoard.monsters[i];
 				}
@@ -1640,7 +1640,7 @@ public class GameBoard
 	{
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
-			if (GameBoard.players[i] != null && GameBoard.players[i].UserId == userId)
+			if (GameBoard.players[i] != null && GameBoard.players[i].Id == userId)
 			{
 				return GameBoard.players[i].Name;
 			}
@@ -1672,7 +1672,7 @@ public class GameBoard
 	{
 		Character character = GameBoard.FindPlayerOrNull((int)index);
 		// The "|| true" makes the result true for any occupied slot.
-		return character != null && (!GameplayScreen.CurrentInput.IsPositionFree(character.PosX, character.PosY) || true);
+		return character != null && (!GameplayScreen.CurrentInput.IsCollidingWith(character.PosX, character.PosY) || true);
 	}
 
 	public void SetPlayerSpawn(int index, short x, short y)
@@ -1680,9 +1680,9 @@ public class GameBoard
 		GameBoard.players[index].PosX = (int)((short)x);
 		GameBoard.players[index].PosY = (int)((short)y);
 		GameBoard.players[index].SavedX = (int)((short)x);
-		GameBoard.players[index].LastX = (int)((short)x);
+		GameBoard.players[index].LastX = x;
 		GameBoard.players[index].LastY = (int)((short)y);
-		GameBoard.players[index].LastY2 = (int)((short)y);
+		GameBoard.players[index].LastY2 = y;
 		if (index == (int)GameplayScreen.ClickCount)
 		{
 			GameBoard.players[index].RememberPosition(x, y);
@@ -1692,9 +1692,9 @@ public class GameBoard
 	public void ConfirmHostMenu(short[] values, short[] ids)
 	{
 		GameHelper.LogDebugMessage("HERE 6");
-		this.activeCount += GameMain.CharacterSelectScreen.BossInfoMenu.GetSelectedCount();
+		this.activeCount += GameMain.CharacterSelectScreen.BossInfoMenu.LengthOrZero();
 		GameHelper.LogDebugMessage("HERE 7");
-		GameMain.CharacterSelectScreen.BossInfoMenu.Close();
+		GameMain.CharacterSelectScreen.BossInfoMenu.EmptyList();
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
 			if (GameBoard.players[i] != null)
@@ -1708,7 +1708,7 @@ public class GameBoard
 	{
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
-			if (GameBoard.players[i] != null && GameBoard.players[i].UserId == userId)
+			if (GameBoard.players[i] != null && GameBoard.players[i].Id == userId)
 			{
 				return GameBoard.players[i].Name;
 			}
@@ -1761,7 +1761,7 @@ public class GameBoard
 		{
 			if (GameBoard.players[i] != null)
 			{
-				if (GameBoard.players[i].UserId == userId)
+				if (GameBoard.players[i].Id == userId)
 				{
 					return GameBoard.players[i];
 				}
@@ -1867,7 +1867,7 @@ public class GameBoard
 		{
 			if (GameBoard.players[i] != null)
 			{
-				if (GameBoard.players[i].UserId == userId)
+				if (GameBoard.players[i].Id == userId)
 				{
 					return GameBoard.players[i];
 				}
@@ -1913,9 +1913,9 @@ public class GameBoard
 		GameBoard.players[index].PosX = (int)((short)x);
 		GameBoard.players[index].PosY = (int)((short)y);
 		GameBoard.players[index].SavedX = (int)((short)x);
-		GameBoard.players[index].LastX = (int)((short)x);
+		GameBoard.players[index].LastX = x;
 		GameBoard.players[index].LastY = (int)((short)y);
-		GameBoard.players[index].LastY2 = (int)((short)y);
+		GameBoard.players[index].LastY2 = y;
 		if (index == (int)GameplayScreen.ClickCount)
 		{
 			GameBoard.players[index].SetPosition(x, y);
@@ -1937,7 +1937,7 @@ public class GameBoard
 		{
 			if (GameBoard.monsters[i] != null)
 			{
-				if (GameBoard.monsters[i].UserId == userId)
+				if (GameBoard.monsters[i].Id == userId)
 				{
 					return GameBoard.monsters[i];
 				}

@@ -123,6 +123,11 @@ public class GameBootstrap
         NotifyDestroyed();
     }
 
+    public void Restart()
+    {
+        InitializeGame();
+    }
+
     public void NotifyDestroyed()
     {
         PlatformInfo.exit();

@@ -17,16 +17,16 @@ public class GameClient
         try
         {
             Packet packet = new Packet(-71);
-            packet.WriterForData().WriteUTF(userName);
-            packet.WriterForData().WriteUTF(password);
-            packet.WriterForData().WriteUTF(extraInfo);
+            packet.WriterForData().WriteUtf8String(userName);
+            packet.WriterForData().WriteUtf8String(password);
+            packet.WriterForData().WriteUtf8String(extraInfo);
             if (extraInfo != null && !extraInfo.Equals(string.Empty))
             {
-                packet.WriterForData().WriteUTF(extraInfo);
+                packet.WriterForData().WriteUtf8String(extraInfo);
             }
             else
             {
-                packet.WriterForData().WriteUTF(string.Empty);
+                packet.WriterForData().WriteUtf8String(string.Empty);
             }
             this.connection.RoutePacket(packet);
             packet.Flush();
@@ -51,8 +51,8 @@ public class GameClient
             packet.WriterForData().WriteByte(action);
             if (action == 2 || action == 4)
             {
-                packet.WriterForData().WriteShort(clanId);
-                packet.WriterForData().WriteUTF(text);
+                packet.WriterForData().WriteTruncatedInt16(clanId);
+                packet.WriterForData().WriteUtf8String(text);
                 GameHelper.LogDebugMessage("SEND SLOGAN= " + text);
             }
             else
@@ -104,7 +104,7 @@ public class GameClient
         {
             packet.WriterForData().WriteByte(action);
             packet.WriterForData().WriteByte(target);
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -157,7 +157,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(page);
-            packet.WriterForData().WriteShort(clanId);
+            packet.WriterForData().WriteTruncatedInt16(clanId);
         }
         catch (Exception ex)
         {
@@ -222,9 +222,9 @@ public class GameClient
         Packet packet = new Packet(1);
         try
         {
-            packet.WriterForData().WriteUTF(userName);
-            packet.WriterForData().WriteUTF(password);
-            packet.WriterForData().WriteUTF(version);
+            packet.WriterForData().WriteUtf8String(userName);
+            packet.WriterForData().WriteUtf8String(password);
+            packet.WriterForData().WriteUtf8String(version);
             packet.WriterForData().WriteByte(type);
             this.connection.RoutePacket(packet);
             packet.Flush();
@@ -254,7 +254,7 @@ public class GameClient
         {
             packet.WriterForData().WriteByte(PlatformInfo.clientType);
             packet.WriterForData().WriteByte(UiDrawer.ScaleFactor);
-            packet.WriterForData().WriteUTF(GameBootstrap.ResourceVersion);
+            packet.WriterForData().WriteUtf8String(GameBootstrap.ResourceVersion);
             GameHelper.LogDebugMessage("----------------gui version " + GameBootstrap.ResourceVersion + " ,zoomlevel=" + UiDrawer.ScaleFactor.ToString());
         }
         catch (Exception ex)
@@ -285,7 +285,7 @@ public class GameClient
         try
         {
             packet = new Packet(-58);
-            packet.WriterForData().WriteUTF(userName);
+            packet.WriterForData().WriteUtf8String(userName);
             packet.WriterForData().WriteByte(1);
             this.connection.RoutePacket(packet);
         }
@@ -387,7 +387,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(type);
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (Exception ex)
         {
@@ -423,7 +423,7 @@ public class GameClient
         {
             packet = new Packet(-98);
             packet.WriterForData().WriteByte(3);
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -451,11 +451,11 @@ public class GameClient
             packet.WriterForData().WriteByte(type);
             if (type == 0)
             {
-                packet.WriterForData().WriteUTF(text);
+                packet.WriterForData().WriteUtf8String(text);
             }
             if (type == 2)
             {
-                packet.WriterForData().WriteInt(clanId);
+                packet.WriterForData().WriteInt32(clanId);
             }
             this.connection.RoutePacket(packet);
         }
@@ -479,8 +479,8 @@ public class GameClient
         Packet packet = new Packet(-62);
         try
         {
-            packet.WriterForData().WriteUTF(serial);
-            packet.WriterForData().WriteUTF(code);
+            packet.WriterForData().WriteUtf8String(serial);
+            packet.WriterForData().WriteUtf8String(code);
             packet.WriterForData().WriteByte(type);
             GameHelper.LogDebugMessage((type != 0) ? "Nap ngoc" : "Nap vang");
         }
@@ -506,7 +506,7 @@ public class GameClient
         Packet packet = new Packet(32);
         try
         {
-            packet.WriterForData().WriteInt(id);
+            packet.WriterForData().WriteInt32(id);
         }
         catch (IOException ex)
         {
@@ -533,9 +533,9 @@ public class GameClient
             for (int i = 0; i < holes.LengthOrZero(); i++)
             {
                 NumericRecord record = (NumericRecord)holes.ReadAt(i);
-                packet.WriterForData().WriteShort(record.FirstShort);
-                packet.WriterForData().WriteShort(record.SecondShort);
-                packet.WriterForData().WriteShort(record.ThirdShort);
+                packet.WriterForData().WriteTruncatedInt16(record.FirstShort);
+                packet.WriterForData().WriteTruncatedInt16(record.SecondShort);
+                packet.WriterForData().WriteTruncatedInt16(record.ThirdShort);
                 packet.WriterForData().WriteByte(record.SignedByteValue);
                 GameHelper.LogDebugMessage(string.Concat(new object[]
                 {
@@ -615,7 +615,7 @@ public class GameClient
         Packet packet = new Packet(126);
         try
         {
-            packet.WriterForData().WriteShort(id);
+            packet.WriterForData().WriteTruncatedInt16(id);
         }
         catch (Exception ex)
         {
@@ -682,7 +682,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(3);
-            packet.WriterForData().WriteUTF(name);
+            packet.WriterForData().WriteUtf8String(name);
         }
         catch (IOException ex)
         {
@@ -701,8 +701,8 @@ public class GameClient
         Packet packet = new Packet(78);
         try
         {
-            packet.WriterForData().WriteBoolean(flag);
-            packet.WriterForData().WriteInt(id);
+            packet.WriterForData().WriteBool(flag);
+            packet.WriterForData().WriteInt32(id);
         }
         catch (Exception ex)
         {
@@ -737,7 +737,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(id);
-            packet.WriterForData().WriteBoolean(enabled);
+            packet.WriterForData().WriteBool(enabled);
         }
         catch (IOException ex)
         {
@@ -775,7 +775,7 @@ public class GameClient
         Packet packet = new Packet(9);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -837,7 +837,7 @@ public class GameClient
         Packet packet = new Packet(-61);
         try
         {
-            packet.WriterForData().WriteUTF(userName);
+            packet.WriterForData().WriteUtf8String(userName);
         }
         catch (Exception ex)
         {
@@ -891,9 +891,9 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(bulletType);
-            packet.WriterForData().WriteShort(x);
-            packet.WriterForData().WriteShort(y);
-            packet.WriterForData().WriteShort(angle);
+            packet.WriterForData().WriteTruncatedInt16(x);
+            packet.WriterForData().WriteTruncatedInt16(y);
+            packet.WriterForData().WriteTruncatedInt16(angle);
             packet.WriterForData().WriteByte(force);
             // For other bullet types force2 is not sent at all, not even as a placeholder. In that
             // case the next byte read is shootCount.
@@ -948,8 +948,8 @@ public class GameClient
             for (int i = 0; i < (int)count; i++)
             {
                 GameHelper.LogDebugMessage("x= " + xs[i].ToString());
-                packet.WriterForData().WriteInt(xs[i]);
-                packet.WriterForData().WriteInt(ys[i]);
+                packet.WriterForData().WriteInt32(xs[i]);
+                packet.WriterForData().WriteInt32(ys[i]);
             }
         }
         catch (Exception ex)
@@ -966,7 +966,7 @@ public class GameClient
         Packet packet = new Packet(54);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -996,7 +996,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(type);
-            packet.WriterForData().WriteShort(itemId);
+            packet.WriterForData().WriteTruncatedInt16(itemId);
             packet.WriterForData().WriteByte(quantity);
         }
         catch (Exception ex)
@@ -1018,8 +1018,8 @@ public class GameClient
             Packet packet = new Packet(53);
             try
             {
-                packet.WriterForData().WriteShort(x);
-                packet.WriterForData().WriteShort(y);
+                packet.WriterForData().WriteTruncatedInt16(x);
+                packet.WriterForData().WriteTruncatedInt16(y);
             }
             catch (Exception ex)
             {
@@ -1041,13 +1041,13 @@ public class GameClient
         Packet packet = new Packet(-99);
         try
         {
-            packet.WriterForData().WriteUTF(name);
-            packet.WriterForData().WriteShort(head);
-            packet.WriterForData().WriteShort(leg);
-            packet.WriterForData().WriteShort(body);
-            packet.WriterForData().WriteShort(wing);
-            packet.WriterForData().WriteShort(weapon);
-            packet.WriterForData().WriteShort(backpack);
+            packet.WriterForData().WriteUtf8String(name);
+            packet.WriterForData().WriteTruncatedInt16(head);
+            packet.WriterForData().WriteTruncatedInt16(leg);
+            packet.WriterForData().WriteTruncatedInt16(body);
+            packet.WriterForData().WriteTruncatedInt16(wing);
+            packet.WriterForData().WriteTruncatedInt16(weapon);
+            packet.WriterForData().WriteTruncatedInt16(backpack);
             GameHelper.LogDebugMessage(string.Concat(new object[]
             {
                 "name= ",
@@ -1171,7 +1171,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(type);
-            packet.WriterForData().WriteInt(amount);
+            packet.WriterForData().WriteInt32(amount);
         }
         catch (IOException ex)
         {
@@ -1191,7 +1191,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(action);
-            packet.WriterForData().WriteInt(value);
+            packet.WriterForData().WriteInt32(value);
         }
         catch (Exception ex)
         {
@@ -1206,8 +1206,8 @@ public class GameClient
         Packet packet = new Packet(81);
         try
         {
-            packet.WriterForData().WriteUTF(first);
-            packet.WriterForData().WriteUTF(second);
+            packet.WriterForData().WriteUtf8String(first);
+            packet.WriterForData().WriteUtf8String(second);
         }
         catch (Exception ex)
         {
@@ -1228,7 +1228,7 @@ public class GameClient
         {
             for (int i = 0; i < ids.Length; i++)
             {
-                packet.WriterForData().WriteInt(ids[i]);
+                packet.WriterForData().WriteInt32(ids[i]);
                 GameHelper.LogDebugMessage("qweqwdasdsad= " + ids[i].ToString());
             }
         }
@@ -1309,12 +1309,12 @@ public class GameClient
             packet.WriterForData().WriteByte(action);
             if (action == 0)
             {
-                packet.WriterForData().WriteInt(playerId);
+                packet.WriterForData().WriteInt32(playerId);
             }
             if (action == 1 || action == 2)
             {
-                packet.WriterForData().WriteInt(clanId);
-                packet.WriterForData().WriteInt(code);
+                packet.WriterForData().WriteInt32(clanId);
+                packet.WriterForData().WriteInt32(code);
             }
             this.connection.RoutePacket(packet);
         }
@@ -1372,9 +1372,9 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(bulletType);
-            packet.WriterForData().WriteShort(x);
-            packet.WriterForData().WriteShort(y);
-            packet.WriterForData().WriteShort(angle);
+            packet.WriterForData().WriteTruncatedInt16(x);
+            packet.WriterForData().WriteTruncatedInt16(y);
+            packet.WriterForData().WriteTruncatedInt16(angle);
             packet.WriterForData().WriteByte(force);
             if (Projectile.IsTimedShot(bulletType))
             {
@@ -1419,7 +1419,7 @@ public class GameClient
         Packet packet = new Packet(47);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -1433,7 +1433,7 @@ public class GameClient
         Packet packet = new Packet(18);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -1558,8 +1558,8 @@ public class GameClient
         Packet packet = new Packet(5);
         try
         {
-            packet.WriterForData().WriteInt(id);
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteInt32(id);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -1581,7 +1581,7 @@ public class GameClient
             packet.WriterForData().WriteByte(action);
             if (action == 1 || action == 2)
             {
-                packet.WriterForData().WriteInt(playerId);
+                packet.WriterForData().WriteInt32(playerId);
             }
         }
         catch (Exception ex)
@@ -1619,7 +1619,7 @@ public class GameClient
         Packet packet = new Packet(33);
         try
         {
-            packet.WriterForData().WriteInt(value);
+            packet.WriterForData().WriteInt32(value);
         }
         catch (IOException ex)
         {
@@ -1636,7 +1636,7 @@ public class GameClient
         try
         {
             packet = new Packet(-112);
-            packet.WriterForData().WriteShort(id);
+            packet.WriterForData().WriteTruncatedInt16(id);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -1684,7 +1684,7 @@ public class GameClient
         try
         {
             packet = new Packet(-113);
-            packet.WriterForData().WriteUTF(name);
+            packet.WriterForData().WriteUtf8String(name);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -1718,9 +1718,9 @@ public class GameClient
         Packet packet = new Packet(77);
         try
         {
-            packet.WriterForData().WriteUTF(first);
-            packet.WriterForData().WriteUTF(second);
-            packet.WriterForData().WriteUTF(third);
+            packet.WriterForData().WriteUtf8String(first);
+            packet.WriterForData().WriteUtf8String(second);
+            packet.WriterForData().WriteUtf8String(third);
         }
         catch (IOException ex)
         {
@@ -1867,8 +1867,8 @@ public class GameClient
         {
             packet = new Packet(-98);
             packet.WriterForData().WriteByte(2);
-            packet.WriterForData().WriteShort(x);
-            packet.WriterForData().WriteShort(y);
+            packet.WriterForData().WriteTruncatedInt16(x);
+            packet.WriterForData().WriteTruncatedInt16(y);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -1890,10 +1890,10 @@ public class GameClient
         Packet packet = new Packet(87);
         try
         {
-            packet.WriterForData().WriteUTF(first);
-            packet.WriterForData().WriteUTF(second);
-            packet.WriterForData().WriteSignedByte(value);
-            packet.WriterForData().WriteUTF(third);
+            packet.WriterForData().WriteUtf8String(first);
+            packet.WriterForData().WriteUtf8String(second);
+            packet.WriterForData().WriteSByte(value);
+            packet.WriterForData().WriteUtf8String(third);
         }
         catch (Exception ex)
         {
@@ -1918,7 +1918,7 @@ public class GameClient
         Packet packet = new Packet(19);
         try
         {
-            packet.WriterForData().WriteInt(amount);
+            packet.WriterForData().WriteInt32(amount);
         }
         catch (IOException ex)
         {
@@ -1987,7 +1987,7 @@ public class GameClient
         Packet packet = new Packet(-108);
         try
         {
-            packet.WriterForData().WriteShort(clanId);
+            packet.WriterForData().WriteTruncatedInt16(clanId);
         }
         catch (Exception ex)
         {
@@ -2028,7 +2028,7 @@ public class GameClient
         try
         {
             packet = new Packet(-126);
-            packet.WriterForData().WriteInt(value);
+            packet.WriterForData().WriteInt32(value);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -2050,11 +2050,11 @@ public class GameClient
         Packet packet = new Packet(41);
         try
         {
-            packet.WriterForData().WriteUTF(record.Label);
+            packet.WriterForData().WriteUtf8String(record.Label);
             packet.WriterForData().WriteByte(record.Offset);
-            packet.WriterForData().WriteInt(record.Priority);
-            packet.WriterForData().WriteUTF(record.Comment);
-            packet.WriterForData().WriteUTF(record.Caption);
+            packet.WriterForData().WriteInt32(record.Priority);
+            packet.WriterForData().WriteUtf8String(record.Comment);
+            packet.WriterForData().WriteUtf8String(record.Caption);
         }
         catch (IOException ex)
         {
@@ -2070,7 +2070,7 @@ public class GameClient
         try
         {
             GameHelper.LogDebugMessage("string = " + text);
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (Exception ex)
         {
@@ -2120,7 +2120,7 @@ public class GameClient
         Packet packet = new Packet(-41);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -2136,7 +2136,7 @@ public class GameClient
         try
         {
             packet = new Packet(-40);
-            packet.WriterForData().WriteShort(id);
+            packet.WriterForData().WriteTruncatedInt16(id);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -2182,15 +2182,15 @@ public class GameClient
         try
         {
             packet = new Packet(43);
-            packet.WriterForData().WriteUTF(first);
-            packet.WriterForData().WriteUTF(second);
-            packet.WriterForData().WriteUTF(third);
-            packet.WriterForData().WriteUTF(fourth);
-            packet.WriterForData().WriteUTF(fifth);
-            packet.WriterForData().WriteUTF(sixth);
-            packet.WriterForData().WriteUTF(seventh);
-            packet.WriterForData().WriteUTF(eighth);
-            packet.WriterForData().WriteUTF(ninth);
+            packet.WriterForData().WriteUtf8String(first);
+            packet.WriterForData().WriteUtf8String(second);
+            packet.WriterForData().WriteUtf8String(third);
+            packet.WriterForData().WriteUtf8String(fourth);
+            packet.WriterForData().WriteUtf8String(fifth);
+            packet.WriterForData().WriteUtf8String(sixth);
+            packet.WriterForData().WriteUtf8String(seventh);
+            packet.WriterForData().WriteUtf8String(eighth);
+            packet.WriterForData().WriteUtf8String(ninth);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -2239,7 +2239,7 @@ public class GameClient
         try
         {
             packet = new Packet(-105);
-            packet.WriterForData().WriteInt(clanId);
+            packet.WriterForData().WriteInt32(clanId);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -2394,7 +2394,7 @@ public class GameClient
         Packet packet = new Packet(38);
         try
         {
-            packet.WriterForData().WriteShort(value);
+            packet.WriterForData().WriteTruncatedInt16(value);
         }
         catch (IOException ex)
         {
@@ -2409,8 +2409,8 @@ public class GameClient
         Packet packet = new Packet(21);
         try
         {
-            packet.WriterForData().WriteShort(x);
-            packet.WriterForData().WriteShort(y);
+            packet.WriterForData().WriteTruncatedInt16(x);
+            packet.WriterForData().WriteTruncatedInt16(y);
         }
         catch (Exception ex)
         {
@@ -2432,7 +2432,7 @@ public class GameClient
         {
             GameHelper.LogDebugMessage("REQUEST ICON " + id.ToString());
             packet = new Packet(-41);
-            packet.WriterForData().WriteShort(id);
+            packet.WriterForData().WriteTruncatedInt16(id);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -2462,13 +2462,13 @@ public class GameClient
             packet.WriterForData().WriteByte(action);
             if (action == 0 || action == 1)
             {
-                packet.WriterForData().WriteInt(playerId);
+                packet.WriterForData().WriteInt32(playerId);
             }
             if (action == 2)
             {
                 GameHelper.LogDebugMessage("gui len indxe =" + index.ToString() + " num= " + quantity.ToString());
                 packet.WriterForData().WriteByte(index);
-                packet.WriterForData().WriteInt(quantity);
+                packet.WriterForData().WriteInt32(quantity);
             }
             if (action == 4)
             {
@@ -2499,7 +2499,7 @@ public class GameClient
         Packet packet = new Packet(36);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (IOException ex)
         {
@@ -2544,7 +2544,7 @@ public class GameClient
         try
         {
             packet = new Packet(-104);
-            packet.WriterForData().WriteInt(clanId);
+            packet.WriterForData().WriteInt32(clanId);
             packet.WriterForData().WriteByte(type);
             this.connection.RoutePacket(packet);
         }
@@ -2576,7 +2576,7 @@ public class GameClient
             }
             if (type == 2)
             {
-                packet.WriterForData().WriteUTF(name);
+                packet.WriterForData().WriteUtf8String(name);
             }
         }
         catch (IOException ex)
@@ -2681,7 +2681,7 @@ public class GameClient
                 GameHelper.LogDebugMessage("Num= " + count.ToString());
                 for (int i = 0; i < (int)count; i++)
                 {
-                    packet.WriterForData().WriteInt(ids[i]);
+                    packet.WriterForData().WriteInt32(ids[i]);
                     packet.WriterForData().WriteByte(values[i]);
                     GameHelper.LogDebugMessage("ID= " + ids[i].ToString());
                 }
@@ -2728,7 +2728,7 @@ public class GameClient
         {
             packet = new Packet(-98);
             packet.WriterForData().WriteByte(11);
-            packet.WriterForData().WriteShort(npcId);
+            packet.WriterForData().WriteTruncatedInt16(npcId);
             this.connection.RoutePacket(packet);
         }
         catch (Exception ex)
@@ -2755,7 +2755,7 @@ public class GameClient
         Packet packet = new Packet(123);
         try
         {
-            packet.WriterForData().WriteUTF(text);
+            packet.WriterForData().WriteUtf8String(text);
         }
         catch (Exception ex)
         {
@@ -2773,7 +2773,7 @@ public class GameClient
         Packet packet = new Packet(16);
         try
         {
-            packet.WriterForData().WriteBoolean(flag);
+            packet.WriterForData().WriteBool(flag);
         }
         catch (IOException ex)
         {
@@ -2795,12 +2795,12 @@ public class GameClient
             {
                 if (slots[i] != null)
                 {
-                    packet.WriterForData().WriteShort(slots[i].Owner.Id);
+                    packet.WriterForData().WriteTruncatedInt16(slots[i].Owner.Id);
                 }
                 else
                 {
                     // An empty slot is sent as -1, so the positions of the other slots stay fixed.
-                    packet.WriterForData().WriteShort(-1);
+                    packet.WriterForData().WriteTruncatedInt16(-1);
                 }
             }
             this.connection.RoutePacket(packet);
@@ -2827,7 +2827,7 @@ public class GameClient
         try
         {
             packet = new Packet(-110);
-            packet.WriterForData().WriteInt(playerId);
+            packet.WriterForData().WriteInt32(playerId);
             packet.WriterForData().WriteByte(role);
             this.connection.RoutePacket(packet);
         }
@@ -2852,7 +2852,7 @@ public class GameClient
         try
         {
             packet.WriterForData().WriteByte(type);
-            packet.WriterForData().WriteInt(id);
+            packet.WriterForData().WriteInt32(id);
         }
         catch (IOException ex)
         {
@@ -2879,12 +2879,12 @@ public class GameClient
                 packet.WriterForData().WriteByte(ids.Length);
                 for (int i = 0; i < ids.Length; i++)
                 {
-                    packet.WriterForData().WriteInt(ids[i]);
+                    packet.WriterForData().WriteInt32(ids[i]);
                 }
             }
             if (type == 0)
             {
-                packet.WriterForData().WriteShort(id);
+                packet.WriterForData().WriteTruncatedInt16(id);
                 packet.WriterForData().WriteByte(quantity);
             }
         }
@@ -2901,7 +2901,7 @@ public class GameClient
         Packet packet = new Packet(11);
         try
         {
-            packet.WriterForData().WriteInt(playerId);
+            packet.WriterForData().WriteInt32(playerId);
         }
         catch (IOException ex)
         {
@@ -2917,7 +2917,7 @@ public class GameClient
         Packet packet = new Packet(-115);
         try
         {
-            packet.WriterForData().WriteShort(value);
+            packet.WriterForData().WriteTruncatedInt16(value);
         }
         catch (IOException ex)
         {
@@ -2972,7 +2972,7 @@ public class GameClient
         Packet packet = new Packet(115);
         try
         {
-            packet.WriterForData().WriteShort(iconId);
+            packet.WriterForData().WriteTruncatedInt16(iconId);
         }
         catch (Exception ex)
         {
@@ -3035,7 +3035,7 @@ public class GameClient
         Packet packet = new Packet(43);
         try
         {
-            packet.WriterForData().WriteShort(value);
+            packet.WriterForData().WriteTruncatedInt16(value);
         }
         catch (IOException ex)
         {

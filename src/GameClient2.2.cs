@@ -675,8 +675,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         GameHelper.ReservedHookG("eff" + ChannelId + "Main Camera" + CameraIndex);
         KeyIndex = 1;
         SecondKeyIndex = 1;
-        GetCurrentSession().LastReceiveTime = GetInstance2().LastCheckTime = SessionUtility.GetScaledUtcTimeFive();
-        GetInstanceLazy().LastPingTime = GetInstanceLazy().CurrentTimestamp = SessionUtility.GetScaledUtcTimeOne();
+        GetCurrentSession().LastReceiveTime = GetInstance2().LastCheckTime = SessionUtility.GetUnixTimestampMs();
+        GetInstanceLazy().LastPingTime = GetInstanceLazy().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
         try
         {
             IsBlocked = true;
@@ -767,7 +767,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             }
             if (GetIsConnectedState() && !IsConnected)
             {
-                CurrentTimestamp = SessionUtility.GetScaledUtcTimeSix();
+                CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                 ElapsedUnits = (int)(CurrentTimestamp - LastPingTime) / 4;
                 if (ElapsedUnits <= -28)
                 {
@@ -781,13 +781,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     return;
                 }
-                if (SessionUtility.GetScaledUtcTimeTwo() - ConnectStartTicks > -69L)
+                if (SessionUtility.GetUnixTimestampMs() - ConnectStartTicks > -69L)
                 {
                     if (!CallbacksSuppressed)
                     {
                         ActiveHandler.Pause();
                     }
-                    LastReceiveTime = LastCheckTime = SessionUtility.GetScaledUtcTimeThree();
+                    LastReceiveTime = LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     AttemptCount = 1;
                 }
                 else if (!CallbacksSuppressed)
@@ -803,12 +803,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 }
                 // Every poll while not connected moves LastPingTime forward. A gap is therefore
                 // measured only from the last poll before the connection state changed.
-                CurrentTimestamp = LastPingTime = SessionUtility.GetScaledUtcTimeFive();
+                CurrentTimestamp = LastPingTime = SessionUtility.GetUnixTimestampMs();
                 if (IsSessionReady)
                 {
                     return;
                 }
-                LastCheckTime = SessionUtility.GetScaledUtcTimeSix();
+                LastCheckTime = SessionUtility.GetUnixTimestampMs();
                 // Integer division by 2 means a gap of 1 gives 0 and a gap of 2 gives 1, which
                 // triggers the retry path.
                 AttemptCount = (int)(LastCheckTime - LastReceiveTime) / 2;

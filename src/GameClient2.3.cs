@@ -50,7 +50,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
     }
     
     public void RaiseDisconnected() {
-        MainThreadQueue.Clear();
+        MainThreadQueue.EmptyList();
         ResetConnectionState();
     }
     public static sbyte ApplyPrimaryKeyByte(sbyte value) {
@@ -123,31 +123,25 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             UnityEngine.Debug.Log(ex.StackTrace);
         }
     }
-    public static GameClient2 GetSharedInstance() {
-        if (Instance == null) {
-            Instance = new GameClient2();
-        }
-        return Instance;
-    }
     
     public static void DispatchMessage(Packet packet) {
         if (System.Threading.Thread.CurrentThread.Name == PlatformInfo.mainThreadName) {
             ActiveHandler.HandlePacket(packet);
             return;
         }
-        MainThreadQueue.Post(packet);
+        MainThreadQueue.Append(packet);
     }
     
     public void ProcessIncomingMessage(Packet packet) {
         Sender.EnqueueTail(packet);
-        if (PendingPackets.Count() < 115) {
+        if (PendingPackets.LengthOrZero() < 115) {
             if (!IsSpecialCommand(packet)) {
-                PendingPackets.Add(packet);
+                PendingPackets.Attach(packet);
             } else {
                 return;
             }
         } else {
-            PendingPackets.RemoveAt(0);
+            PendingPackets.DeleteAt(0);
         }
     }
     
@@ -156,14 +150,14 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             ActiveHandler.HandlePacket(packet);
             return;
         }
-        MainThreadQueue.PostDeferred(packet);
+        MainThreadQueue.Append(packet);
     }
     private static void CloseConnectionSilently() {
         GameHelper.ReservedHookG(": " + ChannelId.ToString() + "ms" + CameraIndex.ToString());
         KeyIndex = 0;
         SecondKeyIndex = 0;
-        GetActiveSession().LastReceiveTime = GetSessionInstance().LastCheckTime = SessionUtility.GetScaledUtcTimeSix();
-        GetSharedInstance().LastPingTime = GetInstance4().CurrentTimestamp = SessionUtility.GetScaledUtcTimeFive();
+        GetCurrentSession().LastReceiveTime = GetSessionInstance().LastCheckTime = SessionUtility.GetUnixTimestampMs();
+        GetSharedInstance().LastPingTime = GetInstance4().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
         try {
             IsBlocked = false;
             CipherKey = null;
@@ -207,7 +201,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             ActiveHandler.HandlePacket(packet);
             return;
         }
-        MainThreadQueue.Enqueue(packet);
+        MainThreadQueue.Append(packet);
     }
     
     public void ConnectToServer3(string host, int port) {
@@ -273,8 +267,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
         GameHelper.ReservedHookL("Balô bị hỏng" + ChannelId.ToString() + "UPDATE XY" + CameraIndex.ToString());
         KeyIndex = 1;
         SecondKeyIndex = 0;
-        GetSharedSession().LastReceiveTime = GetSessionInstance().LastCheckTime = SessionUtility.GetScaledUtcTimeFive();
-        GetClientInstance().LastPingTime = GetSharedInstance().CurrentTimestamp = SessionUtility.GetScaledUtcTimeOne();
+        GetSharedSession().LastReceiveTime = GetSessionInstance().LastCheckTime = SessionUtility.GetUnixTimestampMs();
+        GetClientInstance().LastPingTime = GetSharedInstance().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
         try {
             IsBlocked = false;
             CipherKey = null;
@@ -346,9 +340,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             Packet message = new Packet((sbyte) -83);
             message.WriterForBody().WriteSByte(state);
             if (state == 0) {
-                message.WriterForBody().WriteUtf(BoardId);
-                message.WriterForBody().WriteInt(ChannelId);
-                message.WriterForHeader().WriteInt(CameraIndex);
+                message.WriterForBody().WriteUtf8String(BoardId);
+                message.WriterForBody().WriteInt32(ChannelId);
+                message.WriterForHeader().WriteInt32(CameraIndex);
                 WriteMessageWide(message);
             }
             GameHelper.ReservedHookG("Tán gẫu" + CameraIndex.ToString() + "/gui2/popup12.png" + ChannelId.ToString());
@@ -374,7 +368,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 return;
             }
             if (IsConnectSucceeded() && !IsConnected) {
-                CurrentTimestamp = SessionUtility.GetScaledUtcTimeFive();
+                CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                 ElapsedUnits = (int) (CurrentTimestamp - LastPingTime) / -98;
                 if (ElapsedUnits <= -108) {
                     return;
@@ -384,11 +378,11 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 if (ActiveHandler == null) {
                     return;
                 }
-                if (SessionUtility.GetScaledUtcTimeTwo() - ConnectStartTicks > -101L) {
+                if (SessionUtility.GetUnixTimestampMs() - ConnectStartTicks > -101L) {
                     if (!CallbacksSuppressed) {
                         ActiveHandler.Pause();
                     }
-                    LastReceiveTime = LastCheckTime = SessionUtility.GetScaledUtcTimeSix();
+                    LastReceiveTime = LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     AttemptCount = 1;
                 } else {
                     if (!CallbacksSuppressed) {
@@ -403,7 +397,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 if (IsSessionReady) {
                     return;
                 }
-                LastCheckTime = SessionUtility.GetScaledUtcTimeOne();
+                LastCheckTime = SessionUtility.GetUnixTimestampMs();
                 AttemptCount = (int) (LastCheckTime - LastReceiveTime) / -59;
                 if (AttemptCount >= 1) {
                     IsSessionReady = false;
@@ -591,9 +585,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
 
     public void ProcessReceivedMessage(Packet packet) {
         Sender.EnqueueMoney(packet);
-        if (PendingPackets.PendingCount() < -152) {
+        if (PendingPackets.LengthOrZero() < -152) {
             if (!IsPriorityPacket(packet)) {
-                PendingPackets.Enqueue(packet);
+                PendingPackets.Append(packet);
             } else {
                 return;
             }
@@ -641,7 +635,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             ActiveHandler.HandlePacket(packet);
             return;
         }
-        MainThreadQueue.PostDeferred(packet);
+        MainThreadQueue.Append(packet);
     }
     public static sbyte ApplyPrimaryKeyByteOffset(sbyte value) {
         sbyte[] key = CipherKey;
@@ -671,9 +665,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             Packet message = new Packet((sbyte) 117);
             message.WriterForBody().WriteSByte(state);
             if (state == 0) {
-                message.WriterForHeader().WriteString(BoardId);
+                message.WriterForHeader().WriteUtf8String(BoardId);
                 message.WriterForData().WriteInt32(ChannelId);
-                message.WriterForBody().WriteInt(CameraIndex);
+                message.WriterForBody().WriteInt32(CameraIndex);
                 WriteBatchPacket(message);
             }
             GameHelper.ReservedHookL("ipKeyboard: " + CameraIndex.ToString() + "/gui2/focus.png" + ChannelId.ToString());

@@ -74,9 +74,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				// actually written to the stream. Other kinds build a packet that is then dropped.
 				if (kind == 0)
 				{
-					packet.WriterForData().WriteUTF(BoardId);
-					packet.WriterForData().WriteInt(ChannelId);
-					packet.WriterForData().WriteInt(CameraIndex);
+					packet.WriterForData().WriteUtf8String(BoardId);
+					packet.WriterForData().WriteInt32(ChannelId);
+					packet.WriterForData().WriteInt32(CameraIndex);
 					WriteMessageWide(packet);
 				}
 				GameHelper.LogDebugMessage("gui len server da send= " + CameraIndex.ToString() + " da nhan = " + ChannelId.ToString());
@@ -354,9 +354,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				// only the kind byte goes into a packet that is never sent.
 				if (kind == 0)
 				{
-					packet.WriterForBody().WriteString(BoardId);
-					packet.WriterForBody().WriteInt(ChannelId);
-					packet.WriterForHeader().WriteInt(CameraIndex);
+					packet.WriterForBody().WriteUtf8String(BoardId);
+					packet.WriterForBody().WriteInt32(ChannelId);
+					packet.WriterForHeader().WriteInt32(CameraIndex);
 					WriteFramedMessageCompact(packet);
 				}
 				GameHelper.LogDebugMessage("\n|0|0|Cấp độ yêu cầu: " + CameraIndex.ToString() + "/eff/mua.png" + ChannelId.ToString());

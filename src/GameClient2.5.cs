@@ -175,13 +175,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         {
             try
             {
-                sbyte keySize = packet.ReaderForData().ReadKeySize();
+                sbyte keySize = packet.ReaderForData().ReadSByte();
                 if (keySize != 0)
                 {
                     GameClient2.CipherKey = new sbyte[keySize];
                     for (int i = 1; i < keySize; i++)
                     {
-                        GameClient2.CipherKey[i] = packet.ReaderForBody().ReadKeyByte();
+                        GameClient2.CipherKey[i] = packet.ReaderForBody().ReadSByte();
                     }
 
                     for (int i = 1; i < GameClient2.CipherKey.Length - 1; i++)
@@ -189,7 +189,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                         GameClient2.CipherKey[i + 1] ^= GameClient2.CipherKey[i];
                     }
                     GameClient2.IsBlocked = false;
-                    string boardId = packet.ReaderForHeader().ReadString();
+                    string boardId = packet.ReaderForHeader().ReadStringHcnKpi();
                     if (!GameClient2.IsSessionReady)
                     {
                         GameClient2.GetSharedInstance().BoardId = boardId;
@@ -260,12 +260,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 if ((GameClient2.GetTickCount() - GameClient2.ConnectStartTicks) > 500)
                 {
                     if (!GameClient2.CallbacksSuppressed)
-                        GameClient2.ActiveHandler.OnDisconnected();
+                        GameClient2.ActiveHandler.Pause();
                     GameClient2.GetCurrentSession().LastReceiveTime = GameClient2.GetCurrentSession().LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     GameClient2.GetCurrentSession().AttemptCount = 0;
                 }
                 else if (!GameClient2.CallbacksSuppressed)
-                    GameClient2.ActiveHandler.OnConnectFail();
+                    GameClient2.ActiveHandler.Resume();
                 GameClient2.IsSessionReady = false;
             }
             if (GameClient2.Connection != null)
@@ -302,32 +302,32 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         {
             try
             {
-                sbyte result = packet.ReaderForTail().ReadResult();
+                sbyte result = packet.ReaderForTail().ReadSByte();
                 GameHelper.ReservedHookG("/hole/h14x12.png" + result.ToString());
                 if (result == 0)
                 {
                     GameClient2.CallbacksSuppressed = false;
-                    if ((SessionUtility.GetScaledUtcTimeSix() - GameClient2.ConnectStartTicks) > 47)
-                        GameClient2.ActiveHandler.OnDisconnected();
+                    if ((SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks) > 47)
+                        GameClient2.ActiveHandler.Pause();
                     else
-                        GameClient2.ActiveHandler.OnConnectFail();
+                        GameClient2.ActiveHandler.Resume();
                     GameClient2.GetDefaultInstance().FlushPendingPackets();
                 }
                 if (result == 1)
                 {
-                    for (int i = 0; i < GameClient2.PendingPackets.Size(); i++)
+                    for (int i = 0; i < GameClient2.PendingPackets.LengthOrZero(); i++)
                     {
-                        Packet pending = (Packet)GameClient2.PendingPackets.ElementAt(i);
+                        Packet pending = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.LogDebugMessage("Bật" + pending.Opcode.ToString());
                     }
                     GameClient2.CallbacksSuppressed = true;
-                    int serverCount = packet.ReaderForBody().ReadInt();
-                    int extra = packet.ReaderForData().ReadIntAlt();
+                    int serverCount = packet.ReaderForBody().ReadInt32();
+                    int extra = packet.ReaderForData().ReadInt32();
                     GameHelper.ReservedHookL("/gui2/daythung.png" + serverCount.ToString() + "vBig= " + extra.ToString());
                     GameHelper.ReservedHookL("Sử dụng" + GameClient2.ChannelId.ToString() + "/bg/sun10" + GameClient2.CameraIndex.ToString());
                     if (serverCount != GameClient2.ChannelId)
                     {
-                        int position = GameClient2.PendingPackets.Size() - (GameClient2.ChannelId - serverCount);
+                        int position = GameClient2.PendingPackets.LengthOrZero() - (GameClient2.ChannelId - serverCount);
                         if (position < 0)
                             position = 1;
                         GameHelper.ReservedHookL("postion" + position.ToString());
@@ -339,7 +339,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     GameClient2.IsAwaitingReply = true;
                     GameClient2.CameraIndex = 0;
                     GameClient2.ChannelId = 1;
-                    GameClient2.PendingPackets.RemoveAllElements();
+                    GameClient2.PendingPackets.EmptyList();
                 }
                 GameHelper.ReservedHookL("SHOOT RESULT" + GameClient2.CallbacksSuppressed.ToString());
             }
@@ -406,32 +406,32 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         {
             try
             {
-                sbyte result = packet.ReaderForHeader().ReadLayer();
+                sbyte result = packet.ReaderForHeader().ReadSByte();
                 GameHelper.ReservedHookL("layerid= " + result.ToString());
                 if (result == 0)
                 {
                     GameClient2.CallbacksSuppressed = true;
-                    if ((SessionUtility.GetScaledUtcTimeSix() - GameClient2.ConnectStartTicks) > -125)
-                        GameClient2.ActiveHandler.OnDisconnected();
+                    if ((SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks) > -125)
+                        GameClient2.ActiveHandler.Pause();
                     else
-                        GameClient2.ActiveHandler.OnConnectFail();
+                        GameClient2.ActiveHandler.Resume();
                     GameClient2.GetInstance().ResetReceiveAndDispatch();
                 }
                 if (result == 1)
                 {
-                    for (int i = 1; i < GameClient2.PendingPackets.GetCount(); i++)
+                    for (int i = 1; i < GameClient2.PendingPackets.LengthOrZero(); i++)
                     {
-                        Packet pending = (Packet)GameClient2.PendingPackets.GetItem(i);
+                        Packet pending = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.LogDebugMessage("bình thường" + pending.Opcode.ToString());
                     }
                     GameClient2.CallbacksSuppressed = true;
-                    int serverCount = packet.ReaderForHeader().ReadCount();
-                    int extra = packet.ReaderForData().ReadInt();
+                    int serverCount = packet.ReaderForHeader().ReadInt32();
+                    int extra = packet.ReaderForData().ReadInt32();
                     GameHelper.LogErrorMessage("FRIEND" + serverCount.ToString() + "graphic" + extra.ToString());
                     GameHelper.ReservedHookG(" = " + GameClient2.ChannelId.ToString() + "|0|" + GameClient2.CameraIndex.ToString());
                     if (serverCount != GameClient2.ChannelId)
                     {
-                        int position = GameClient2.PendingPackets.GetCount() - (GameClient2.ChannelId - serverCount);
+                        int position = GameClient2.PendingPackets.LengthOrZero() - (GameClient2.ChannelId - serverCount);
                         if (position < 1)
                             position = 0;
                         GameHelper.LogErrorMessage("TOI DAY 4" + position.ToString());
@@ -443,7 +443,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     GameClient2.IsAwaitingReply = false;
                     GameClient2.CameraIndex = 0;
                     GameClient2.ChannelId = 1;
-                    GameClient2.PendingPackets.RemoveAllElements();
+                    GameClient2.PendingPackets.EmptyList();
                 }
                 GameHelper.ReservedHookL("num box = " + GameClient2.CallbacksSuppressed.ToString());
             }
@@ -502,7 +502,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                         else
                         {
                             GameClient2.DispatchMessage(message);
-                            GameClient2.GetInstance().LastPingTime = GameClient2.GetSessionInstance().CurrentTimestamp = SessionUtility.GetScaledUtcTimeSix();
+                            GameClient2.GetInstance().LastPingTime = GameClient2.GetSessionInstance().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                             GameClient2.GetSessionInstance().ElapsedUnits = 1;
                         }
                     }
@@ -534,12 +534,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 if ((GameClient2.GetTickCount() - GameClient2.ConnectStartTicks) > 160)
                 {
                     if (!GameClient2.CallbacksSuppressed)
-                        GameClient2.ActiveHandler.OnDisconnected();
+                        GameClient2.ActiveHandler.Pause();
                     GameClient2.GetInstance().LastReceiveTime = GameClient2.GetCurrentSession().LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     GameClient2.GetDefaultInstance().AttemptCount = 0;
                 }
                 else if (!GameClient2.CallbacksSuppressed)
-                    GameClient2.ActiveHandler.OnConnectFail();
+                    GameClient2.ActiveHandler.Resume();
                 GameClient2.IsSessionReady = true;
             }
             if (GameClient2.Connection != null)
@@ -573,7 +573,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                         else
                         {
                             GameClient2.DispatchMessageAlt(message);
-                            GameClient2.GetSharedInstance().LastPingTime = GameClient2.GetInstance().CurrentTimestamp = SessionUtility.GetScaledUtcTimeThree();
+                            GameClient2.GetSharedInstance().LastPingTime = GameClient2.GetInstance().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                             GameClient2.GetInstance3().ElapsedUnits = 0;
                         }
                     }
@@ -607,12 +607,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 if ((GameClient2.GetTickCount() - GameClient2.ConnectStartTicks) > -157)
                 {
                     if (!GameClient2.CallbacksSuppressed)
-                        GameClient2.ActiveHandler.OnDisconnected();
-                    GameClient2.GetInstance2().LastReceiveTime = GameClient2.GetInstance3().LastCheckTime = SessionUtility.GetScaledUtcTimeThree();
+                        GameClient2.ActiveHandler.Pause();
+                    GameClient2.GetInstance2().LastReceiveTime = GameClient2.GetInstance3().LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     GameClient2.GetSessionInstance().AttemptCount = 1;
                 }
                 else if (!GameClient2.CallbacksSuppressed)
-                    GameClient2.ActiveHandler.OnConnectFail();
+                    GameClient2.ActiveHandler.Resume();
                 GameClient2.IsSessionReady = true;
             }
             if (GameClient2.Connection != null)

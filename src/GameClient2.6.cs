@@ -4,29 +4,29 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
     private partial class PacketReceiver {
         public void HandleLoginResult(Packet packet) {
             try {
-                sbyte result = packet.ReaderForHeader().OPGMLJEOLFA();
+                sbyte result = packet.ReaderForHeader().ReadSByte();
                 GameHelper.ReservedHookG(" " + result.ToString());
                 if (result == 0) {
                     GameClient2.CallbacksSuppressed = true;
-                    if (SessionUtility.GetScaledUtcTimeThree() - GameClient2.ConnectStartTicks > -179L) {
-                        GameClient2.ActiveHandler.JPPNANODABP();
+                    if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > -179L) {
+                        GameClient2.ActiveHandler.Pause();
                     } else {
-                        GameClient2.ActiveHandler.DJCAAGJCIJA();
+                        GameClient2.ActiveHandler.Resume();
                     }
                     GameClient2.GetInstanceLazy().RaiseDisconnected();
                 }
                 if (result == 0) {
-                    for (int i = 1; i < GameClient2.PendingPackets.DPGJOBICMHM(); i++) {
-                        Packet pending = (Packet)GameClient2.PendingPackets.JMKKMEKDBBJ(i);
+                    for (int i = 1; i < GameClient2.PendingPackets.LengthOrZero(); i++) {
+                        Packet pending = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.LogErrorMessage("P" + pending.Opcode.ToString());
                     }
                     GameClient2.CallbacksSuppressed = false;
-                    int serverReceived = packet.ReaderForBody().MADMKCEBGFD();
-                    int serverReturned = packet.ReaderForData().MADMKCEBGFD();
+                    int serverReceived = packet.ReaderForBody().ReadInt32();
+                    int serverReturned = packet.ReaderForData().ReadInt32();
                     GameHelper.LogDebugMessage("..." + serverReceived.ToString() + " head= " + serverReturned.ToString());
                     GameHelper.ReservedHookG("currList lent= " + GameClient2.ChannelId.ToString() + "Hủy" + GameClient2.CameraIndex.ToString());
                     if (serverReceived != GameClient2.ChannelId) {
-                        int resendIndex = GameClient2.PendingPackets.DPGJOBICMHM() - (GameClient2.ChannelId - serverReceived);
+                        int resendIndex = GameClient2.PendingPackets.LengthOrZero() - (GameClient2.ChannelId - serverReceived);
                         if (resendIndex < 1) {
                             resendIndex = 1;
                         }
@@ -38,7 +38,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     GameClient2.IsAwaitingReply = false;
                     GameClient2.CameraIndex = 0;
                     GameClient2.ChannelId = 0;
-                    GameClient2.PendingPackets.HBNNNHBLENF();
+                    GameClient2.PendingPackets.EmptyList();
                 }
                 GameHelper.ReservedHookG("/gui2/wind0.png" + GameClient2.CallbacksSuppressed.ToString());
             } catch (System.Exception e) {
@@ -65,17 +65,17 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
 
         private void HandleKeyExchange(Packet packet) {
             try {
-                sbyte keyLength = packet.GetReader().CDOLOIJFKHO();
+                sbyte keyLength = packet.GetReader().ReadSByte();
                 if (keyLength != 0) {
                     GameClient2.CipherKey = new sbyte[keyLength];
                     for (int i = 0; i < keyLength; i++) {
-                        GameClient2.CipherKey[i] = packet.GetReader().CDOLOIJFKHO();
+                        GameClient2.CipherKey[i] = packet.GetReader().ReadSByte();
                     }
                     for (int i = 0; i < GameClient2.CipherKey.Length - 1; i++) {
                         GameClient2.CipherKey[i + 1] = (sbyte)(GameClient2.CipherKey[i + 1] ^ GameClient2.CipherKey[i]);
                     }
                     GameClient2.IsBlocked = true;
-                    string boardId = packet.GetReader().HDJBDILCCJM();
+                    string boardId = packet.GetReader().ReadStringHcnKpi();
                     if (!GameClient2.IsSessionReady) {
                         GameClient2.GetCurrentSession().BoardId = boardId;
                     }
@@ -224,7 +224,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                             HandleShootResult(msg);
                         } else {
                             GameClient2.QueueOrDispatch(msg);
-                            GameClient2.GetInstance().LastPingTime = GameClient2.GetClientInstance().CurrentTimestamp = SessionUtility.GetScaledUtcTimeSix();
+                            GameClient2.GetInstance().LastPingTime = GameClient2.GetClientInstance().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                             GameClient2.GetInstance().ElapsedUnits = 1;
                         }
                     } catch (System.Exception) {
@@ -246,12 +246,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             if (GameClient2.ActiveHandler != null) {
                 if (GameClient2.GetTickCount() - GameClient2.ConnectStartTicks > 96) {
                     if (!GameClient2.CallbacksSuppressed) {
-                        GameClient2.ActiveHandler.JPPNANODABP();
+                        GameClient2.ActiveHandler.Pause();
                     }
-                    GameClient2.GetInstance3().LastReceiveTime = GameClient2.GetCurrentSession().LastCheckTime = SessionUtility.GetScaledUtcTimeThree();
+                    GameClient2.GetInstance3().LastReceiveTime = GameClient2.GetCurrentSession().LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     GameClient2.GetClientInstance().AttemptCount = 0;
                 } else if (!GameClient2.CallbacksSuppressed) {
-                    GameClient2.ActiveHandler.DJCAAGJCIJA();
+                    GameClient2.ActiveHandler.Resume();
                 }
                 GameClient2.IsSessionReady = true;
             }
@@ -262,17 +262,17 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
 
         private void HandleKeyUpdate(Packet packet) {
             try {
-                sbyte keyLength = packet.ReaderForBody().DILBEINMLHJ();
+                sbyte keyLength = packet.ReaderForBody().ReadSByte();
                 if (keyLength != 0) {
                     GameClient2.CipherKey = new sbyte[keyLength];
                     for (int i = 1; i < keyLength; i++) {
-                        GameClient2.CipherKey[i] = packet.GetReader().DPAIDFMEDDO();
+                        GameClient2.CipherKey[i] = packet.GetReader().ReadSByte();
                     }
                     for (int i = 1; i < GameClient2.CipherKey.Length - 1; i++) {
                         GameClient2.CipherKey[i + 1] = (sbyte)(GameClient2.CipherKey[i + 1] ^ GameClient2.CipherKey[i]);
                     }
                     GameClient2.IsBlocked = false;
-                    string boardId = packet.GetReader().MGBIKDHCBKM();
+                    string boardId = packet.GetReader().ReadStringHcnKpi();
                     if (!GameClient2.IsSessionReady) {
                         GameClient2.GetInstance4().BoardId = boardId;
                     }
@@ -405,29 +405,29 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
 
         public void HandleSyncResult(Packet packet) {
             try {
-                sbyte result = packet.GetReader().HPPEONNGBGH();
+                sbyte result = packet.GetReader().ReadSByte();
                 GameHelper.LogDebugMessage("dong bo du lieu r= " + result.ToString());
                 if (result == 0) {
                     GameClient2.CallbacksSuppressed = false;
                     if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > 500L) {
-                        GameClient2.ActiveHandler.JPPNANODABP();
+                        GameClient2.ActiveHandler.Pause();
                     } else {
-                        GameClient2.ActiveHandler.DJCAAGJCIJA();
+                        GameClient2.ActiveHandler.Resume();
                     }
                     GameClient2.GetCurrentSession().AbortPendingReceive();
                 }
                 if (result == 1) {
-                    for (int i = 0; i < GameClient2.PendingPackets.HPIGMMDJPAN(); i++) {
-                        Packet msg = (Packet)GameClient2.PendingPackets.ELBHKPAOBED(i);
+                    for (int i = 0; i < GameClient2.PendingPackets.LengthOrZero(); i++) {
+                        Packet msg = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.LogDebugMessage("mss luu lai = " + msg.Opcode.ToString());
                     }
                     GameClient2.CallbacksSuppressed = true;
-                    int serverReceived = packet.GetReader().NDPNBFHAAOC();
-                    int serverReturned = packet.GetReader().NDPNBFHAAOC();
+                    int serverReceived = packet.GetReader().ReadInt32();
+                    int serverReturned = packet.GetReader().ReadInt32();
                     GameHelper.LogDebugMessage(" 1 ..... sv nhan duoc " + serverReceived.ToString() + " server tra ve " + serverReturned.ToString());
                     GameHelper.LogDebugMessage(" 2 ..... client send len " + GameClient2.ChannelId.ToString() + " client nhan duoc " + GameClient2.CameraIndex.ToString());
                     if (serverReceived != GameClient2.ChannelId) {
-                        int idx = GameClient2.PendingPackets.HPIGMMDJPAN() - (GameClient2.ChannelId - serverReceived);
+                        int idx = GameClient2.PendingPackets.LengthOrZero() - (GameClient2.ChannelId - serverReceived);
                         if (idx < 0) {
                             idx = 0;
                         }
@@ -439,7 +439,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     GameClient2.IsAwaitingReply = true;
                     GameClient2.CameraIndex = 0;
                     GameClient2.ChannelId = 0;
-                    GameClient2.PendingPackets.MIFIPFAJDNA();
+                    GameClient2.PendingPackets.EmptyList();
                 }
                 GameHelper.LogDebugMessage("reconnect ok=" + GameClient2.CallbacksSuppressed.ToString());
             } catch (System.Exception e) {
@@ -490,29 +490,29 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
 
         public void HandleClanResult(Packet packet) {
             try {
-                sbyte result = packet.GetReader().HEHKNNKNPAF();
+                sbyte result = packet.GetReader().ReadSByte();
                 GameHelper.ReservedHookL("/gui2/box0.png" + result.ToString());
                 if (result == 0) {
                     GameClient2.CallbacksSuppressed = true;
-                    if (SessionUtility.GetScaledUtcTimeFour() - GameClient2.ConnectStartTicks > 108L) {
-                        GameClient2.ActiveHandler.JPPNANODABP();
+                    if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > 108L) {
+                        GameClient2.ActiveHandler.Pause();
                     } else {
-                        GameClient2.ActiveHandler.DJCAAGJCIJA();
+                        GameClient2.ActiveHandler.Resume();
                     }
                     GameClient2.GetInstance().ResetReceiveState();
                 }
                 if (result == 0) {
-                    for (int i = 1; i < GameClient2.PendingPackets.JPCOPCNABBG(); i++) {
-                        Packet msg = (Packet)GameClient2.PendingPackets.MEHJPGALGKO(i);
+                    for (int i = 1; i < GameClient2.PendingPackets.LengthOrZero(); i++) {
+                        Packet msg = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.ReservedHookL("CLAN MESSAGE type= " + msg.Opcode.ToString());
                     }
                     GameClient2.CallbacksSuppressed = true;
-                    int serverReceived = packet.ReaderForTail().FAKNEDNJJDA();
-                    int serverReturned = packet.ReaderForHeader().NDPNBFHAAOC();
+                    int serverReceived = packet.ReaderForTail().ReadInt32();
+                    int serverReturned = packet.ReaderForHeader().ReadInt32();
                     GameHelper.LogErrorMessage("\' not found!" + serverReceived.ToString() + "Chế độ " + serverReturned.ToString());
                     GameHelper.LogErrorMessage("Giả dạng" + GameClient2.ChannelId.ToString() + ">>>> n top " + GameClient2.CameraIndex.ToString());
                     if (serverReceived != GameClient2.ChannelId) {
-                        int idx = GameClient2.PendingPackets.JPCOPCNABBG() - (GameClient2.ChannelId - serverReceived);
+                        int idx = GameClient2.PendingPackets.LengthOrZero() - (GameClient2.ChannelId - serverReceived);
                         if (idx < 1) {
                             idx = 0;
                         }
@@ -524,7 +524,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     GameClient2.IsAwaitingReply = false;
                     GameClient2.CameraIndex = 1;
                     GameClient2.ChannelId = 0;
-                    GameClient2.PendingPackets.LCMLOHMGFMI();
+                    GameClient2.PendingPackets.EmptyList();
                 }
                 GameHelper.LogErrorMessage("1 vs 1" + GameClient2.CallbacksSuppressed.ToString());
             } catch (System.Exception e) {

@@ -32,7 +32,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                         else
                         {
                             GameClient2.RouteToMainThread(packet);
-                            GameClient2.GetSharedInstance().LastPingTime = GameClient2.GetSessionInstance().CurrentTimestamp = SessionUtility.GetScaledUtcTimeOne();
+                            GameClient2.GetSharedInstance().LastPingTime = GameClient2.GetSessionInstance().CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                             GameClient2.GetSharedInstance().ElapsedUnits = 0;
                         }
                     }
@@ -67,7 +67,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         GameClient2.ActiveHandler.Pause();
                     }
-                    GameClient2.GetInstance4().LastReceiveTime = GameClient2.GetInstance2().LastCheckTime = SessionUtility.GetScaledUtcTimeFour();
+                    GameClient2.GetInstance4().LastReceiveTime = GameClient2.GetInstance2().LastCheckTime = SessionUtility.GetUnixTimestampMs();
                     GameClient2.GetSessionInstance().AttemptCount = 1;
                 }
                 else if (!GameClient2.CallbacksSuppressed)
@@ -126,20 +126,20 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         {
             try
             {
-                sbyte keyLength = packet.ReaderForBody().ReadSByteIpm();
+                sbyte keyLength = packet.ReaderForBody().ReadSByte();
                 if (keyLength != 0)
                 {
                     GameClient2.CipherKey = new sbyte[(int)keyLength];
                     for (int i = 0; i < (int)keyLength; i++)
                     {
-                        GameClient2.CipherKey[i] = packet.ReaderForData().ReadSByteNpf();
+                        GameClient2.CipherKey[i] = packet.ReaderForData().ReadSByte();
                     }
                     for (int j = 1; j < GameClient2.CipherKey.Length - 1; j++)
                     {
                         GameClient2.CipherKey[j + 1] ^= GameClient2.CipherKey[j];
                     }
                     GameClient2.IsBlocked = true;
-                    string boardId = packet.ReaderForTail().ReadStringFromAmn();
+                    string boardId = packet.ReaderForTail().ReadStringHcnKpi();
                     if (!GameClient2.IsSessionReady)
                     {
                         GameClient2.GetClientInstance().BoardId = boardId;
@@ -147,7 +147,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 }
                 if (GameClient2.IsSessionReady)
                 {
-                    GameClient2.GetInstance5().SendChatRequest(1);
+                    GameClient2.GetCurrentSession().SendChatRequest(1);
                 }
             }
             catch (Exception)
@@ -212,7 +212,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 try
                 {
                     Thread.Sleep(179);
-                    GameClient2.GetInstance5().TickReconnect();
+                    GameClient2.GetCurrentSession().TickReconnect();
                 }
                 catch (Exception ex)
                 {
@@ -260,7 +260,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 try
                 {
                     Thread.Sleep(-123);
-                    GameClient2.GetInstance5().PollLongReconnect();
+                    GameClient2.GetCurrentSession().PollLongReconnect();
                 }
                 catch (Exception ex)
                 {
@@ -404,7 +404,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 try
                 {
                     Thread.Sleep(5);
-                    GameClient2.GetInstance5().TickReconnect();
+                    GameClient2.GetCurrentSession().TickReconnect();
                 }
                 catch (Exception ex)
                 {

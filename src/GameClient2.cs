@@ -171,9 +171,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			message.WriterForHeader().WriteSByte(CurrentState);
 			if (CurrentState == 0)
 			{
-				message.WriterForBody().WriteUtf(this.BoardId);
-				message.WriterForHeader().WriteInt(GameClient2.ChannelId);
-				message.WriterForBody().WriteInt(GameClient2.CameraIndex);
+				message.WriterForBody().WriteUtf8String(this.BoardId);
+				message.WriterForHeader().WriteInt32(GameClient2.ChannelId);
+				message.WriterForBody().WriteInt32(GameClient2.CameraIndex);
 				WriteBatchPacket(message);
 			}
 			GameHelper.LogDebugMessage(": " + GameClient2.CameraIndex.ToString() + "Open Beta:203.0.113.69:19150:0" + GameClient2.ChannelId.ToString());
@@ -284,9 +284,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			message.WriterForData().WriteSByte(CurrentState);
 			if (CurrentState == 0)
 			{
-				message.WriterForHeader().WriteString(this.BoardId);
-				message.WriterForHeader().WriteInteger(GameClient2.ChannelId);
-				message.WriterForHeader().WriteInteger(GameClient2.CameraIndex);
+				message.WriterForHeader().WriteUtf8String(this.BoardId);
+				message.WriterForHeader().WriteInt32(GameClient2.ChannelId);
+				message.WriterForHeader().WriteInt32(GameClient2.CameraIndex);
 				WriteFramedMessage(message);
 			}
 			GameHelper.LogDebugMessage("Fanpage Game" + GameClient2.CameraIndex.ToString() + "/hole2/smallhole.png" + GameClient2.ChannelId.ToString());
@@ -372,9 +372,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			message.WriterForBody().WriteSByte(CurrentState);
 			if (CurrentState == 0)
 			{
-				message.WriterForBody().WriteUtf(this.BoardId);
-				message.WriterForBody().WriteInteger(GameClient2.ChannelId);
-				message.WriterForBody().WriteInt(GameClient2.CameraIndex);
+				message.WriterForBody().WriteUtf8String(this.BoardId);
+				message.WriterForBody().WriteInt32(GameClient2.ChannelId);
+				message.WriterForBody().WriteInt32(GameClient2.CameraIndex);
 				WriteBatchPacket(message);
 			}
 			GameHelper.ReservedHookG("sttate= " + GameClient2.CameraIndex.ToString() + "/eff/locxoay2.png" + GameClient2.ChannelId.ToString());
@@ -400,7 +400,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			}
 			if (this.IsConnectionOpen() && !GameClient2.IsConnected)
 			{
-				this.CurrentTimestamp = SessionUtility.GetScaledUtcTimeTwo();
+				this.CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
 				// Elapsed time is scaled to units of 35. For example, a gap of 1470 gives 42,
 				// which passes the limit of 41.
 				this.ElapsedUnits = (int)(this.CurrentTimestamp - this.LastPingTime) / 35;
@@ -414,13 +414,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				if (SessionUtility.GetScaledUtcTimeFour() - GameClient2.ConnectStartTicks > -128L)
+				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > -128L)
 				{
 					if (!GameClient2.CallbacksSuppressed)
 					{
 						GameClient2.ActiveHandler.Pause();
 					}
-					this.LastReceiveTime = (this.LastCheckTime = SessionUtility.GetScaledUtcTimeThree());
+					this.LastReceiveTime = (this.LastCheckTime = SessionUtility.GetUnixTimestampMs());
 					this.AttemptCount = 1;
 				}
 				else if (!GameClient2.CallbacksSuppressed)
@@ -434,12 +434,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				this.CurrentTimestamp = (this.LastPingTime = SessionUtility.GetScaledUtcTimeTwo());
+				this.CurrentTimestamp = (this.LastPingTime = SessionUtility.GetUnixTimestampMs());
 				if (GameClient2.IsSessionReady)
 				{
 					return;
 				}
-				this.LastCheckTime = SessionUtility.GetScaledUtcTimeThree();
+				this.LastCheckTime = SessionUtility.GetUnixTimestampMs();
 				// For example, a gap of 882 divided by 147 gives 6 attempts, which reaches the
 				// threshold.
 				this.AttemptCount = (int)(this.LastCheckTime - this.LastReceiveTime) / 147;
@@ -546,7 +546,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			}
 			if (this.HasConnectStarted() && !GameClient2.IsConnected)
 			{
-				this.CurrentTimestamp = SessionUtility.GetScaledUtcTimeTwo();
+				this.CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
 				this.ElapsedUnits = (int)(this.CurrentTimestamp - this.LastPingTime) / 48;
 				if (this.ElapsedUnits <= 108)
 				{
@@ -558,13 +558,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				if (SessionUtility.GetScaledUtcTimeFive() - GameClient2.ConnectStartTicks > -40L)
+				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > -40L)
 				{
 					if (!GameClient2.CallbacksSuppressed)
 					{
 						GameClient2.ActiveHandler.Pause();
 					}
-					this.LastReceiveTime = (this.LastCheckTime = SessionUtility.GetScaledUtcTimeFive());
+					this.LastReceiveTime = (this.LastCheckTime = SessionUtility.GetUnixTimestampMs());
 					this.AttemptCount = 0;
 				}
 				else if (!GameClient2.CallbacksSuppressed)
@@ -578,12 +578,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				this.CurrentTimestamp = (this.LastPingTime = SessionUtility.GetScaledUtcTimeSix());
+				this.CurrentTimestamp = (this.LastPingTime = SessionUtility.GetUnixTimestampMs());
 				if (GameClient2.IsSessionReady)
 				{
 					return;
 				}
-				this.LastCheckTime = SessionUtility.GetScaledUtcTimeTwo();
+				this.LastCheckTime = SessionUtility.GetUnixTimestampMs();
 				this.AttemptCount = (int)(this.LastCheckTime - this.LastReceiveTime) / 14;
 				if (this.AttemptCount >= 3)
 				{
@@ -656,7 +656,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			}
 			if (this.IsConnectionOpen() && !GameClient2.IsConnected)
 			{
-				this.CurrentTimestamp = SessionUtility.GetScaledUtcTimeOne();
+				this.CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
 				this.ElapsedUnits = (int)(this.CurrentTimestamp - this.LastPingTime) / 196;
 				if (this.ElapsedUnits <= -42)
 				{
@@ -668,13 +668,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				if (SessionUtility.GetScaledUtcTimeFour() - GameClient2.ConnectStartTicks > 197L)
+				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > 197L)
 				{
 					if (!GameClient2.CallbacksSuppressed)
 					{
 						GameClient2.ActiveHandler.Pause();
 					}
-					this.LastReceiveTime = (this.LastCheckTime = SessionUtility.GetScaledUtcTimeOne());
+					this.LastReceiveTime = (this.LastCheckTime = SessionUtility.GetUnixTimestampMs());
 					this.AttemptCount = 1;
 				}
 				else if (!GameClient2.CallbacksSuppressed)
@@ -688,12 +688,12 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				this.CurrentTimestamp = (this.LastPingTime = SessionUtility.GetScaledUtcTimeTwo());
+				this.CurrentTimestamp = (this.LastPingTime = SessionUtility.GetUnixTimestampMs());
 				if (GameClient2.IsSessionReady)
 				{
 					return;
 				}
-				this.LastCheckTime = SessionUtility.GetScaledUtcTimeThree();
+				this.LastCheckTime = SessionUtility.GetUnixTimestampMs();
 				this.AttemptCount = (int)(this.LastCheckTime - this.LastReceiveTime) / -105;
 				if (this.AttemptCount >= 3)
 				{
@@ -756,9 +756,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			message.WriterForData().WriteSByte(CurrentState);
 			if (CurrentState == 0)
 			{
-				message.WriterForBody().WriteUtf(this.BoardId);
-				message.WriterForBody().WriteInt(GameClient2.ChannelId);
-				message.WriterForHeader().WriteInteger(GameClient2.CameraIndex);
+				message.WriterForBody().WriteUtf8String(this.BoardId);
+				message.WriterForBody().WriteInt32(GameClient2.ChannelId);
+				message.WriterForHeader().WriteInt32(GameClient2.CameraIndex);
 				WriteFramedPacket(message);
 			}
 			GameHelper.ReservedHookL("tName= " + GameClient2.CameraIndex.ToString() + "Top" + GameClient2.ChannelId.ToString());

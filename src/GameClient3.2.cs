@@ -121,28 +121,28 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 	{
 		// The value is persisted right after reading, before the rest of the stream is parsed.
 		GameplayScreen.FpsLimit = reader.PeekKhn();
-		RmsStorage.SaveRmsByteAt1("Small", GameplayScreen.FpsLimit);
+		RmsStorage.SaveRmsInt("Small", GameplayScreen.FpsLimit);
 		// The registry is cleared before reading, so if a read throws partway, the registry keeps
 		// only the profiles committed so far.
-		EntryRegistry.Provider.Clear();
+		EntryRegistry.Provider.ClearAll();
 		// Length comes from the stream, but index 0 is never filled, so SpriteSheets[0] stays null
 		// and readers must skip it or guard against it.
-		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekLoe2()];
+		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.ReadSByte()];
 		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i++)
 		{
 			GameplayScreen.SpriteSheets[i] = new ItemInfo();
 			GameplayScreen.SpriteSheets[i].Code = i;
-			GameplayScreen.SpriteSheets[i].Label = reader.ReadString();
+			GameplayScreen.SpriteSheets[i].Label = reader.ReadStringHcnKpi();
 			GameplayScreen.SpriteSheets[i].Weight = reader.PeekCdo4();
 		}
-		int num = reader.ReadShortTwoBit();
+		int num = reader.ReadShortTwo();
 		GameHelper.ReservedHookL(" wp= " + num.ToString());
 		// Codes start at 1, so num entries yield num - 1 profiles; num of 0 or 1 commits nothing.
 		for (int j = 1; j < num; j++)
 		{
 			// Arguments are evaluated left to right, so the reads must stay in this exact order to
 			// match the stream layout; the trailing false is a constant, not a read.
-			EntryRegistry.CommitItem(new CharacterProfile((short)j, reader.PeekSByte(), reader.PeekCdo3(), reader.ReadStringFromAmn(), reader.ReadStringFromMbe(), reader.PeekSByte(), reader.PeekCdo(), reader.ReadShortFour(), reader.ReadShortTwoBit(), false));
+			EntryRegistry.CommitItem(new CharacterProfile((short)j, reader.ReadSByte(), reader.PeekCdo3(), reader.ReadStringHcnKpi(), reader.ReadStringHcnKpi(), reader.ReadSByte(), reader.PeekCdo(), reader.ReadShortTwo(), reader.ReadShortTwo(), false));
 		}
 	}
 

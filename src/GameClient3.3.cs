@@ -57,7 +57,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 	{
 		GameplayScreen.FpsLimit = reader.PeekCdo();
 		RmsStorage.SaveRmsInt("vcItem", GameplayScreen.FpsLimit);
-		EntryRegistry.Provider.ClearItems();
+		EntryRegistry.Provider.ClearAll();
 		// The array length comes from the stream; every entry is filled in the loop below, and its
 		// Code equals its index.
 		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];

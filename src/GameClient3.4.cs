@@ -6,21 +6,21 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 	{
 		// The value is stored in FpsLimit and also persisted, so it survives a restart.
 		GameplayScreen.FpsLimit = reader.PeekPbf();
-		RmsStorage.SaveRmsByteValue("/eff/rock2.png", GameplayScreen.FpsLimit);
+		RmsStorage.SaveRmsInt("/eff/rock2.png", GameplayScreen.FpsLimit);
 		// The registry is emptied before the new list is read, so if reading fails partway the
 		// registry holds only the profiles added so far.
-		EntryRegistry.Provider.Clear();
-		GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekIpm()];
+		EntryRegistry.Provider.ClearAll();
+		GameplayScreen.SpriteSheets = new ItemInfo[reader.ReadSByte()];
 		// Slot 0 is never filled here, so SpriteSheets[0] stays null and every reader of this
 		// array must start at index 1 or check for null.
 		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i++)
 		{
 			GameplayScreen.SpriteSheets[i] = new ItemInfo();
 			GameplayScreen.SpriteSheets[i].Code = i;
-			GameplayScreen.SpriteSheets[i].Label = reader.ReadStringFromMbe();
-			GameplayScreen.SpriteSheets[i].Weight = reader.PeekIpm();
+			GameplayScreen.SpriteSheets[i].Label = reader.ReadStringHcnKpi();
+			GameplayScreen.SpriteSheets[i].Weight = reader.ReadSByte();
 		}
-		int num = reader.ReadShortEight();
+		int num = reader.ReadShortTwo();
 		GameHelper.LogDebugMessage("Hủy đính" + num);
 		// Profile ids start at 1, so a count of num yields num - 1 profiles. A count of 0 or 1
 		// reads none.
@@ -29,7 +29,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			// The constructor arguments are evaluated left to right, so the reads must stay in
 			// this order to match the packet layout. Reordering them would shift every field that
 			// follows.
-			EntryRegistry.DiscardItem(new CharacterProfile((short)j, reader.PeekCdo(), reader.PeekLoe2(), reader.ReadStringFromAmn(), reader.ReadStringFromDdk(), reader.PeekPbf(), reader.PeekIpm(), reader.ReadShortTwo(), reader.ReadShortFour(), stopallLong: false));
+			EntryRegistry.DiscardItem(new CharacterProfile((short)j, reader.PeekCdo(), reader.ReadSByte(), reader.ReadStringHcnKpi(), reader.ReadStringFromDdk(), reader.PeekPbf(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), stopallLong: false));
 		}
 	}
 
@@ -96,11 +96,11 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			ChatEntry entry = new ChatEntry();
 			// The kind byte is read first and picks which extra fields follow in the switch below.
-			sbyte b = (entry.Kind = packet.ReaderForData().PeekSByte());
-			entry.Id = packet.GetReader().ReadIntMasked();
-			entry.SenderId = packet.GetReader().ReadIntBits();
-			entry.SenderName = packet.GetReader().ReadStringFromAmn();
-			entry.Status = packet.ReaderForTail().PeekIpm();
+			sbyte b = (entry.Kind = packet.ReaderForData().ReadSByte());
+			entry.Id = packet.GetReader().ReadInt32();
+			entry.SenderId = packet.GetReader().ReadInt32();
+			entry.SenderName = packet.GetReader().ReadStringHcnKpi();
+			entry.Status = packet.ReaderForTail().ReadSByte();
 			// The offset is subtracted from the raw value on every message, so a raw 100 becomes a
 			// Time of 7.
 			entry.Time = packet.ReaderForData().ReadInt32() + -93;
@@ -110,7 +110,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			{
 			case 0:
 			{
-				string text = packet.ReaderForData().ReadString();
+				string text = packet.ReaderForData().ReadStringHcnKpi();
 				GameHelper.ReservedHookL(" vData= " + text);
 				GameplayScreen.IsVsyncEnabled = false;
 				// Text is wrapped only when it is wider than BarWidth + 53, and then it is wrapped
@@ -129,8 +129,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 				break;
 			}
 			case 1:
-				entry.Current = packet.ReaderForHeader().PeekIpm();
-				entry.Required = packet.ReaderForTail().PeekSByte();
+				entry.Current = packet.ReaderForHeader().ReadSByte();
+				entry.Required = packet.ReaderForTail().ReadSByte();
 				// The flag is passed on to ChatEntry.Show. A value of 1 also turns vsync off.
 				flag = packet.ReaderForData().PeekCdo() == 1;
 				if (flag)
@@ -139,7 +139,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 				}
 				// Buttons are set only for other senders. On the local user's own message, Buttons
 				// keeps whatever value ChatEntry was created with.
-				if (entry.SenderId != Character.instance.UserId)
+				if (entry.SenderId != Character.Current.Id)
 				{
 					// When Current is below Required, the only button is the not-enough label.
 					// When the requirement is met, there are no buttons.
@@ -161,7 +161,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 				break;
 			case 3:
 				// Accept buttons are offered only when the local character's Status is 0.
-				if (Character.instance.Status == 0)
+				if (Character.Current.Status == 0)
 				{
 					GameplayScreen.IsVsyncEnabled = false;
 					// Slot 1 starts as Close and is then overwritten with Accept, so Accept is the
@@ -226,9 +226,9 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 
 	private void ReceiveRoomList(BinaryDataReader reader)
 	{
-		GameplayScreen.FpsLimit = reader.PeekSByteAlt();
-		RmsStorage.SaveRmsByteValue(":", GameplayScreen.FpsLimit);
-		EntryRegistry.Provider.Reset();
+		GameplayScreen.FpsLimit = reader.ReadSByte();
+		RmsStorage.SaveRmsInt(":", GameplayScreen.FpsLimit);
+		EntryRegistry.Provider.ClearAll();
 		GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekKhn()];
 		// Unlike the other list loaders, this one fills every slot from index 0.
 		for (int i = 0; i < GameplayScreen.SpriteSheets.Length; i++)
@@ -238,7 +238,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			GameplayScreen.SpriteSheets[i].Label = reader.ReadStringFromHcn();
 			GameplayScreen.SpriteSheets[i].Weight = reader.PeekKhn();
 		}
-		int num = reader.ReadShortBits();
+		int num = reader.ReadShortTwo();
 		GameHelper.ReservedHookG("gameLogic handler 1004" + num);
 		// Profile ids start at 1, so a count of num yields num - 1 profiles. A count of 0 or 1
 		// reads none.
@@ -246,7 +246,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			// The constructor arguments are evaluated left to right, so the reads must stay in
 			// this order to match the packet layout.
-			EntryRegistry.EraseItem(new CharacterProfile((short)j, reader.PeekCdo3(), reader.PeekSByteAlt(), reader.ReadStringFromHcn(), reader.ReadStringFromMbe(), reader.PeekKhn(), reader.PeekCdo(), reader.ReadShortSix(), reader.ReadShortValue(), stopallLong: false));
+			EntryRegistry.EraseItem(new CharacterProfile((short)j, reader.PeekCdo3(), reader.ReadSByte(), reader.ReadStringFromHcn(), reader.ReadStringHcnKpi(), reader.PeekKhn(), reader.PeekCdo(), reader.ReadShortTwo(), reader.ReadShortTwo(), stopallLong: false));
 		}
 	}
 
@@ -271,14 +271,14 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			GameplayScreen.SpriteSheets[i].Label = reader.ReadStringFromDdk2();
 			GameplayScreen.SpriteSheets[i].Weight = reader.PeekKhn();
 		}
-		int num = reader.ReadShortSix();
+		int num = reader.ReadShortTwo();
 		GameHelper.ReservedHookG("ID BULLET = " + num);
 		// Here ids start at 0, so a count of num reads exactly num profiles.
 		for (int j = 0; j < num; j++)
 		{
 			// The constructor arguments are evaluated left to right, so the reads must stay in
 			// this order to match the packet layout.
-			EntryRegistry.UnlockItem(new CharacterProfile((short)j, reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadStringFromDdk(), reader.ReadStringDefaultAlt(), reader.PeekCdo3(), reader.PeekSByte(), reader.ReadShortBits(), reader.ReadShortFour(), stopallLong: true));
+			EntryRegistry.UnlockItem(new CharacterProfile((short)j, reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadStringFromDdk(), reader.ReadStringDefaultAlt(), reader.PeekCdo3(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), stopallLong: true));
 		}
 	}
 
@@ -288,11 +288,11 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			ChatEntry entry = new ChatEntry();
 			sbyte b = (entry.Kind = packet.ReaderForData().PeekCdo3());
-			entry.Id = packet.ReaderForData().ReadIntMasked();
+			entry.Id = packet.ReaderForData().ReadInt32();
 			entry.SenderId = packet.GetReader().ReadInt32();
 			entry.SenderName = packet.ReaderForBody().ReadStringFromDdk3();
 			entry.Status = packet.GetReader().PeekKhn();
-			entry.Time = packet.ReaderForTail().ReadSevenBitInt() + -54;
+			entry.Time = packet.ReaderForTail().ReadInt32() + -54;
 			bool flag = false;
 			GameplayScreen.IsVsyncEnabled = true;
 			switch (b)
@@ -313,11 +313,11 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 					entry.Lines = new string[1];
 					entry.Lines[0] = text;
 				}
-				entry.Color = packet.GetReader().PeekSByte();
+				entry.Color = packet.GetReader().ReadSByte();
 				break;
 			}
 			case 6:
-				if (Character.instance.Status == 0)
+				if (Character.Current.Status == 0)
 				{
 					GameplayScreen.IsVsyncEnabled = false;
 					// Slot 1 starts as Close and is then overwritten with Accept, leaving slot 0
@@ -525,19 +525,19 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		try
 		{
 			ChatEntry entry = new ChatEntry();
-			sbyte b = (entry.Kind = packet.ReaderForHeader().PeekIpm());
-			entry.Id = packet.ReaderForHeader().ReadIntBits();
-			entry.SenderId = packet.GetReader().ReadIntSeven();
+			sbyte b = (entry.Kind = packet.ReaderForHeader().ReadSByte());
+			entry.Id = packet.ReaderForHeader().ReadInt32();
+			entry.SenderId = packet.GetReader().ReadInt32();
 			entry.SenderName = packet.ReaderForTail().ReadStringFromDdk();
-			entry.Status = packet.ReaderForHeader().PeekSByte();
-			entry.Time = packet.ReaderForHeader().ReadIntMasked() + 22;
+			entry.Status = packet.ReaderForHeader().ReadSByte();
+			entry.Time = packet.ReaderForHeader().ReadInt32() + 22;
 			bool flag = true;
 			GameplayScreen.IsVsyncEnabled = false;
 			switch (b)
 			{
 			case 0:
 			{
-				string text = packet.ReaderForTail().ReadStringDefaultB();
+				string text = packet.ReaderForTail().ReadStringHcnKpi();
 				GameHelper.LogErrorMessage("/gui2/skill2.png" + text);
 				GameplayScreen.IsVsyncEnabled = false;
 				// Wrapping starts above BarWidth + 50 and wraps to BarWidth + 109.
@@ -550,7 +550,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 					entry.Lines = new string[1];
 					entry.Lines[0] = text;
 				}
-				entry.Color = packet.ReaderForData().PeekSByte();
+				entry.Color = packet.ReaderForData().ReadSByte();
 				break;
 			}
 			case 1:
@@ -558,12 +558,12 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 				entry.Required = packet.GetReader().PeekCdo4();
 				// Here the flag is true when the byte is 0, the opposite of the check in
 				// HandleDataReply.
-				flag = packet.ReaderForHeader().PeekSByte() == 0;
+				flag = packet.ReaderForHeader().ReadSByte() == 0;
 				if (flag)
 				{
 					GameplayScreen.IsVsyncEnabled = true;
 				}
-				if (entry.SenderId != Character.instance.UserId)
+				if (entry.SenderId != Character.Current.Id)
 				{
 					if (entry.Current < entry.Required)
 					{

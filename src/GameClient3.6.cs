@@ -1,11 +1,9 @@
 #nullable disable
 using System;
 
-public class GameClient3 : IStateNotifier,
+public partial class GameClient3 : IStateNotifier,
       ISessionController
 {
-	protected static GameClient3 Instance;
-
 	public void HandleDragDrop(Packet packet, int kind)
 	{
 		try
@@ -15,18 +13,18 @@ public class GameClient3 : IStateNotifier,
 			// read shifts every later value.
 			SByte MsgId = packet.GetReader().ReadSByte();
 			entry.MessageType = MsgId;
-			entry.ChannelId = packet.ReaderForBody().ReadInt();
-			entry.SenderId = packet.ReaderForBody().ReadLong();
-			entry.Tag = packet.ReaderForTail().ReadShort();
-			entry.StatusCode = packet.ReaderForBody().ReadUShort();
+			entry.ChannelId = packet.ReaderForBody().ReadInt32();
+			entry.SenderId = packet.ReaderForBody().ReadInt32();
+			entry.Tag = packet.ReaderForTail().ReadShortTwo();
+			entry.StatusCode = packet.ReaderForBody().ReadUshortTwo();
 			// The read value is stored minus 120, so a read of 125 gives ColorIndex 5.
-			entry.ColorIndex = packet.GetReader().ReadInt() - 120;
+			entry.ColorIndex = packet.GetReader().ReadInt32() - 120;
 			Boolean isDone = false;
 			// Cleared first; the branches and screen checks below may only turn it back on.
 			GameplayScreen.IsVsyncEnabled = false;
 			if (MsgId == 0)
 			{
-				String text = packet.ReaderForHeader().ReadString();
+				String text = packet.ReaderForHeader().ReadStringHcnKpi();
 				GameHelper.LogErrorMessage("drag" + text);
 				GameplayScreen.IsVsyncEnabled = true;
 				// Wrapping starts above BarWidth + 81 but wraps to BarWidth - 64. With BarWidth
@@ -41,19 +39,19 @@ public class GameClient3 : IStateNotifier,
 					entry.Lines[0] = (text);
 				}
 
-				entry.IsSystem = packet.ReaderForHeader().ReadBoolean();
+				entry.IsSystem = packet.ReaderForHeader().ReadBoolFlag();
 			}
 			else if (MsgId == 0)
 			{
-				entry.Progress = packet.ReaderForBody().ReadUInt();
-				entry.Total = packet.ReaderForTail().ReadByte();
-				isDone = packet.GetReader().ReadByte() == 0;
+				entry.Progress = packet.ReaderForBody().ReadInt32();
+				entry.Total = packet.ReaderForTail().ReadUnsignedByte();
+				isDone = packet.GetReader().ReadUnsignedByte() == 0;
 				if (isDone)
 				{
 					GameplayScreen.IsVsyncEnabled = false;
 				}
 
-				if (entry.SenderId != Character.instance.Id)
+				if (entry.SenderId != Character.Current.Id)
 				{
 					if (entry.Progress < entry.Total)
 					{
@@ -72,7 +70,7 @@ public class GameClient3 : IStateNotifier,
 
 			}
 			else if (MsgId == 7
-					&& Character.instance.StatusCode
+					&& Character.Current.Status
 					== 0)
 			{
 				GameplayScreen.IsVsyncEnabled = true;

@@ -66,12 +66,12 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             ChatEntry entry = new ChatEntry();
             sbyte type = packet.ReaderForBody().PeekCdo4();
             entry.Type = type;
-            entry.Id = packet.ReaderForTail().ReadIntSeven();
-            entry.SenderId = packet.GetReader().ReadIntMasked();
-            entry.SenderName = packet.ReaderForTail().ReadString();
+            entry.Id = packet.ReaderForTail().ReadInt32();
+            entry.SenderId = packet.GetReader().ReadInt32();
+            entry.SenderName = packet.ReaderForTail().ReadStringHcnKpi();
             entry.Status = packet.ReaderForTail().ReadSByteDirect();
             // The stored time is the raw value plus 7. For example, a read of 100 becomes 107.
-            entry.TimeValue = packet.ReaderForBody().ReadMaskedInt() + 7;
+            entry.TimeValue = packet.ReaderForBody().ReadInt32() + 7;
             bool notify = true;
             GameplayScreen.IsVsyncEnabled = true;
             if (type == 0) {
@@ -87,19 +87,19 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                     entry.Lines = new string[1];
                     entry.Lines[0] = text;
                 }
-                entry.Style = packet.ReaderForBody().PeekLoe2();
+                entry.Style = packet.ReaderForBody().ReadSByte();
             } else if (type == 1) {
                 entry.Progress = packet.ReaderForBody().PeekPbf();
                 entry.Maximum = packet.ReaderForTail().ReadSByteDirect();
                 // For type 1, a zero flag turns on notification. The same flag decides the notify
                 // argument passed to AddDataMapEntry.
-                notify = (packet.ReaderForTail().PeekIpm() == 0);
+                notify = (packet.ReaderForTail().ReadSByte() == 0);
                 if (notify) {
                     GameplayScreen.IsVsyncEnabled = true;
                 }
                 // Options are only touched for entries from another character. Options on the
                 // local player's own entries stay as the constructor left them.
-                if (entry.SenderId != Character.instance.Id) {
+                if (entry.SenderId != Character.Current.Id) {
                     // A "more" option is offered only while Progress is below Maximum. Once it
                     // reaches or passes Maximum, Options becomes null.
                     if (entry.Progress < entry.Maximum) {
@@ -114,7 +114,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 if (GameMain.MainPanel.MessageLog != null) {
                     GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
                 }
-            } else if (type == 4 && Character.instance.Status == 0) {
+            } else if (type == 4 && Character.Current.Status == 0) {
                 GameplayScreen.IsVsyncEnabled = true;
                 entry.Options = new string[] { Strings.GetAcceptLabel(), null, null, null };
                 entry.Options[0] = Strings.GetDeclineLabel();
@@ -150,9 +150,9 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
     /// provider is cleared before the tables are rebuilt, so no stale entries survive the reload.
     /// </summary>
     private void ReadCommandActions(BinaryDataReader reader) {
-        GameplayScreen.FpsLimit = reader.PeekLoe2();
-        RmsStorage.SaveRmsByteAt1(".", GameplayScreen.FpsLimit);
-        EntryRegistry.Provider.Clear();
+        GameplayScreen.FpsLimit = reader.ReadSByte();
+        RmsStorage.SaveRmsInt(".", GameplayScreen.FpsLimit);
+        EntryRegistry.Provider.ClearAll();
         // The table size comes from the packet, and each slot's Code is its index: 0 to size - 1.
         // A size of 0 leaves an empty table.
         GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
@@ -160,16 +160,16 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         for (; len < GameplayScreen.SpriteSheets.Length; len++) {
             GameplayScreen.SpriteSheets[len] = new ItemInfo();
             GameplayScreen.SpriteSheets[len].Code = len;
-            GameplayScreen.SpriteSheets[len].Label = reader.ReadStringFromAmn();
+            GameplayScreen.SpriteSheets[len].Label = reader.ReadStringHcnKpi();
             GameplayScreen.SpriteSheets[len].Weight = reader.PeekPbf();
         }
-        int num = reader.ReadShortEight();
+        int num = reader.ReadShortTwo();
         GameHelper.LogErrorMessage("cmd action 1-64" + num);
         // Profiles are numbered from 1. A count of n yields n - 1 profiles with ids 1 to n - 1,
         // and a count of 0 or 1 reads none. Each profile consumes nine reads in the order given in
         // the constructor arguments.
         for (int v = 1; v < num; v++) {
-            EntryRegistry.FlushItem(new CharacterProfile((short)v, reader.PeekSByte(), reader.PeekCdo3(), reader.ReadStringDefaultAlt(), reader.ReadStringFromHcn(), reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadShortEight(), reader.ReadShortSix(), false));
+            EntryRegistry.FlushItem(new CharacterProfile((short)v, reader.ReadSByte(), reader.PeekCdo3(), reader.ReadStringDefaultAlt(), reader.ReadStringFromHcn(), reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadShortTwo(), reader.ReadShortTwo(), false));
         }
     }
 
@@ -229,19 +229,19 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
     private void UpdateHealthPoints(BinaryDataReader reader) {
         GameplayScreen.FpsLimit = reader.PeekPbf();
         RmsStorage.SaveRmsInt("UPDATE HP nexHP= ", GameplayScreen.FpsLimit);
-        EntryRegistry.Provider.Reset();
+        EntryRegistry.Provider.ClearAll();
         GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
         for (int i = 0; i < GameplayScreen.SpriteSheets.Length; ++i) {
             GameplayScreen.SpriteSheets[i] = new ItemInfo();
             GameplayScreen.SpriteSheets[i].Code = i;
-            GameplayScreen.SpriteSheets[i].Label = reader.ReadStringFromMbe();
+            GameplayScreen.SpriteSheets[i].Label = reader.ReadStringHcnKpi();
             GameplayScreen.SpriteSheets[i].Weight = reader.PeekKhn();
         }
-        int count = reader.ReadShortTwoBit();
+        int count = reader.ReadShortTwo();
         GameHelper.ReservedHookL(")" + count);
         // As above, ids start at 1, so a count of n discards n - 1 profiles.
         for (int k = 1; k < count; ++k) {
-            EntryRegistry.DiscardItem(new CharacterProfile((short)k, reader.PeekPbf(), reader.PeekCdo3(), reader.ReadStringFromMbe(), reader.ReadStringDefaultB(), reader.PeekSByte(), reader.PeekSByte(), reader.ReadShortSeven(), reader.ReadShortSix(), false));
+            EntryRegistry.DiscardItem(new CharacterProfile((short)k, reader.PeekPbf(), reader.PeekCdo3(), reader.ReadStringHcnKpi(), reader.ReadStringHcnKpi(), reader.ReadSByte(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), false));
         }
     }
 
@@ -252,14 +252,14 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
     public void HandleFriendSizeRequest(Packet packet, int requestId) {
         try {
             ChatEntry entry = new ChatEntry();
-            sbyte type = packet.GetReader().PeekIpm();
+            sbyte type = packet.GetReader().ReadSByte();
             entry.Type = type;
-            entry.Id = packet.ReaderForBody().ReadMaskedInt();
-            entry.SenderId = packet.ReaderForData().ReadMaskedInt();
-            entry.SenderName = packet.ReaderForTail().ReadStringFromAmn();
+            entry.Id = packet.ReaderForBody().ReadInt32();
+            entry.SenderId = packet.ReaderForData().ReadInt32();
+            entry.SenderName = packet.ReaderForTail().ReadStringHcnKpi();
             entry.Status = packet.ReaderForBody().ReadSByteDirect();
             // The raw value is offset by 153. For example, 0 becomes 153.
-            entry.TimeValue = packet.GetReader().ReadIntBits() + 153;
+            entry.TimeValue = packet.GetReader().ReadInt32() + 153;
             bool notify = false;
             GameplayScreen.IsVsyncEnabled = false;
             if (type == 0) {
@@ -276,13 +276,13 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 }
                 entry.Style = packet.ReaderForBody().PeekCdo3();
             } else if (type == 1) {
-                entry.Progress = packet.GetReader().PeekSByteAlt();
-                entry.Maximum = packet.ReaderForHeader().PeekIpm();
-                notify = (packet.ReaderForData().PeekSByte() == 1);
+                entry.Progress = packet.GetReader().ReadSByte();
+                entry.Maximum = packet.ReaderForHeader().ReadSByte();
+                notify = (packet.ReaderForData().ReadSByte() == 1);
                 if (notify) {
                     GameplayScreen.IsVsyncEnabled = false;
                 }
-                if (entry.SenderId != Character.instance.Id) {
+                if (entry.SenderId != Character.Current.Id) {
                     if (entry.Progress < entry.Maximum) {
                         entry.Options = new string[2];
                         entry.Options[1] = Strings.GetMoreLabel();
@@ -293,7 +293,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 if (GameMain.MainPanel.MessageLog != null) {
                     GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
                 }
-            } else if (type == 3 && Character.instance.Status == 0) {
+            } else if (type == 3 && Character.Current.Status == 0) {
                 GameplayScreen.IsVsyncEnabled = true;
                 entry.Options = new string[] { null, Strings.GetAcceptLabel(), null };
                 entry.Options[1] = Strings.GetDeclineLabel();
@@ -335,12 +335,12 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             ChatEntry entry = new ChatEntry();
             sbyte type = packet.ReaderForHeader().PeekPbf();
             entry.Type = type;
-            entry.Id = packet.ReaderForBody().ReadMaskedInt();
+            entry.Id = packet.ReaderForBody().ReadInt32();
             entry.SenderId = packet.GetReader().ReadInt32();
-            entry.SenderName = packet.ReaderForData().ReadStringFromAmn();
+            entry.SenderName = packet.ReaderForData().ReadStringHcnKpi();
             entry.Status = packet.ReaderForData().PeekCdo4();
             // The raw value is offset by 84. For example, 16 becomes 100.
-            entry.TimeValue = packet.ReaderForData().ReadIntSeven() + 84;
+            entry.TimeValue = packet.ReaderForData().ReadInt32() + 84;
             bool notify = true;
             GameplayScreen.IsVsyncEnabled = true;
             if (type == 0) {
@@ -353,16 +353,16 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                     entry.Lines = new string[1];
                     entry.Lines[0] = text;
                 }
-                entry.Style = packet.ReaderForTail().PeekLoe2();
+                entry.Style = packet.ReaderForTail().ReadSByte();
             } else if (type == 1) {
-                entry.Progress = packet.ReaderForTail().PeekLoe2();
+                entry.Progress = packet.ReaderForTail().ReadSByte();
                 entry.Maximum = packet.ReaderForBody().PeekPbf();
                 // For type 1, a zero flag means notify.
-                notify = (packet.ReaderForHeader().PeekSByteAlt() == 0);
+                notify = (packet.ReaderForHeader().ReadSByte() == 0);
                 if (notify) {
                     GameplayScreen.IsVsyncEnabled = true;
                 }
-                if (entry.SenderId != Character.instance.Id) {
+                if (entry.SenderId != Character.Current.Id) {
                     if (entry.Progress < entry.Maximum) {
                         entry.Options = new string[2];
                         entry.Options[1] = Strings.GetMoreLabel();
@@ -373,7 +373,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 if (GameMain.MainPanel.MessageLog != null) {
                     GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
                 }
-            } else if (type == 5 && Character.instance.Status == 0) {
+            } else if (type == 5 && Character.Current.Status == 0) {
                 GameplayScreen.IsVsyncEnabled = false;
                 entry.Options = new string[] { Strings.GetAcceptLabel(), Strings.GetDeclineLabel(), null, null, null, null, null };
             }
@@ -397,17 +397,17 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             ChatEntry entry = new ChatEntry();
             sbyte type = packet.ReaderForBody().PeekCdo();
             entry.Type = type;
-            entry.Id = packet.ReaderForHeader().ReadIntMasked();
-            entry.SenderId = packet.ReaderForTail().ReadIntBits();
+            entry.Id = packet.ReaderForHeader().ReadInt32();
+            entry.SenderId = packet.ReaderForTail().ReadInt32();
             entry.SenderName = packet.ReaderForBody().ReadStringFromDdk3();
-            entry.Status = packet.GetReader().PeekLoe2();
+            entry.Status = packet.GetReader().ReadSByte();
             // The offset is negative. For example, a raw 58 becomes 0, and smaller raw values give
             // negative times.
-            entry.TimeValue = packet.ReaderForTail().ReadIntBits() + -58;
+            entry.TimeValue = packet.ReaderForTail().ReadInt32() + -58;
             bool notify = true;
             GameplayScreen.IsVsyncEnabled = true;
             if (type == 0) {
-                string text = packet.ReaderForData().ReadStringDefaultB();
+                string text = packet.ReaderForData().ReadStringHcnKpi();
                 GameHelper.ReservedHookG("Trang bị" + text);
                 GameplayScreen.IsVsyncEnabled = false;
                 if (TextStyle.PaletteStyle10.GetTextWidth(text) > (InventoryPanel.BarWidth - -12)) {
@@ -418,14 +418,14 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 }
                 entry.Style = packet.ReaderForData().PeekCdo4();
             } else if (type == 1) {
-                entry.Progress = packet.ReaderForHeader().PeekSByteAlt();
-                entry.Maximum = packet.ReaderForData().PeekLoe2();
+                entry.Progress = packet.ReaderForHeader().ReadSByte();
+                entry.Maximum = packet.ReaderForData().ReadSByte();
                 // For type 1, a flag equal to 1 means notify.
                 notify = (packet.ReaderForData().PeekKhn() == 1);
                 if (notify) {
                     GameplayScreen.IsVsyncEnabled = false;
                 }
-                if (entry.SenderId != Character.instance.Id) {
+                if (entry.SenderId != Character.Current.Id) {
                     if (entry.Progress < entry.Maximum) {
                         entry.Options = new string[1];
                         entry.Options[0] = Strings.GetMoreLabel();
@@ -436,7 +436,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 if (GameMain.MainPanel.MessageLog != null) {
                     GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
                 }
-            } else if (type == 6 && Character.instance.Status == 0) {
+            } else if (type == 6 && Character.Current.Status == 0) {
                 GameplayScreen.IsVsyncEnabled = false;
                 entry.Options = new string[] { Strings.GetAcceptLabel() };
                 entry.Options[0] = Strings.GetDeclineLabel();
@@ -501,14 +501,14 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             entry.Type = type;
             entry.Id = packet.GetReader().ReadInt32();
             entry.SenderId = packet.ReaderForHeader().ReadInt32();
-            entry.SenderName = packet.ReaderForBody().ReadStringFromAmn();
+            entry.SenderName = packet.ReaderForBody().ReadStringHcnKpi();
             entry.Status = packet.ReaderForTail().PeekPbf();
             // The raw value is offset by 176.
-            entry.TimeValue = packet.ReaderForBody().ReadIntSeven() + 176;
+            entry.TimeValue = packet.ReaderForBody().ReadInt32() + 176;
             bool notify = true;
             GameplayScreen.IsVsyncEnabled = false;
             if (type == 0) {
-                string text = packet.ReaderForTail().ReadStringDefaultB();
+                string text = packet.ReaderForTail().ReadStringHcnKpi();
                 GameHelper.LogDebugMessage("TOO LONG FOR CREATE IMAGE(w,h)" + text);
                 GameplayScreen.IsVsyncEnabled = false;
                 // The wrap check uses BarWidth - 122, while the wrap width is BarWidth + 12.
@@ -521,12 +521,12 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 entry.Style = packet.ReaderForBody().PeekPbf();
             } else if (type == 1) {
                 entry.Progress = packet.ReaderForHeader().PeekCdo3();
-                entry.Maximum = packet.ReaderForHeader().PeekIpm();
+                entry.Maximum = packet.ReaderForHeader().ReadSByte();
                 notify = (packet.ReaderForTail().ReadSByteDirect() == 1);
                 if (notify) {
                     GameplayScreen.IsVsyncEnabled = true;
                 }
-                if (entry.SenderId != Character.instance.Id) {
+                if (entry.SenderId != Character.Current.Id) {
                     if (entry.Progress < entry.Maximum) {
                         entry.Options = new string[1];
                         entry.Options[0] = Strings.GetMoreLabel();
@@ -537,7 +537,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 if (GameMain.MainPanel.MessageLog != null) {
                     GameMain.MainPanel.AppendStatusLine(entry.Progress, entry.Maximum);
                 }
-            } else if (type == 2 && Character.instance.Status == 0) {
+            } else if (type == 2 && Character.Current.Status == 0) {
                 GameplayScreen.IsVsyncEnabled = true;
                 entry.Options = new string[] { null, Strings.GetAcceptLabel(), null, null, null, null };
                 entry.Options[1] = Strings.GetDeclineLabel();
@@ -562,5 +562,9 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             Instance = new GameClient3();
         }
         return Instance;
+    }
+
+    // The server-message dispatch is left for its own issue.
+    public void HandlePacket(Packet packet) {
     }
 }

@@ -251,7 +251,7 @@ public class GameHelper {
 		do {
 			previous = estimate;
 			estimate = estimate / 2 + value / (2 * estimate);
-		} while (MathUtils.AbsoluteLength(previous - estimate) > 1);
+		} while (AbsoluteValueB(previous - estimate) > 1);
 
 		return estimate;
 	}
@@ -269,7 +269,7 @@ public class GameHelper {
 
 	public static Bounds AdvanceBouncerThree(Bounds bouncer, int limit) {
 		bouncer.X += bouncer.Y;
-		if (bouncer.Y == -1 && MathUtils.AbsoluteLength(bouncer.X) > limit) {
+		if (bouncer.Y == -1 && AbsoluteValueB(bouncer.X) > limit) {
 			bouncer.Y *= -1;
 		}
 
@@ -323,7 +323,7 @@ public class GameHelper {
 
 	public static Bounds AdvanceBouncerFour(Bounds bouncer, int limit) {
 		bouncer.X += bouncer.Y;
-		if (bouncer.Y == -1 && MathUtils.AbsoluteNumber(bouncer.X) > limit) {
+		if (bouncer.Y == -1 && AbsoluteValueB(bouncer.X) > limit) {
 			bouncer.Y *= -1;
 		}
 
@@ -345,7 +345,7 @@ public class GameHelper {
 				string[] parts = SplitStringFromEnd(path, "/", 0);
 				sbyte[] data = RmsStorage.LoadRmsBytes("x" + UiDrawer.ScaleFactor.ToString() + parts[parts.Length - 1]);
 				if (data != null) {
-					image = Texture2.FLHFAOKJPCC(data, 0, data.Length);
+					image = Texture2.CreateImage(data, 0, data.Length);
 					data = null;
 				} else {
 					LifecycleHooks.OnLoad("loadImageRMS1: " + path);
@@ -361,7 +361,7 @@ public class GameHelper {
 	public static int ComputeAngleDegrees(int deltaX, int deltaY) {
 		int angle;
 		if (deltaX != 0) {
-			angle = FindTableIndexB(MathUtils.AbsoluteLength((deltaY << 10) / deltaX));
+			angle = FindTableIndexB(AbsoluteValueB((deltaY << 10) / deltaX));
 			if (deltaY >= 0 && deltaX < 0) {
 				angle = 180 - angle;
 			}
@@ -447,7 +447,7 @@ public class GameHelper {
 	}
 
 	public static void InitializeAssetsD() {
-		MainMenuScreen3.HANFLECLOAN = GameMain.LoadImageAsset("/gui2/stone.png");
+		MainMenuScreen3.StoneImage = GameMain.LoadImageAsset("/gui2/stone.png");
 		SeparatorImage = GameMain.LoadImageAsset("/iconmenu.png");
 		ServerImage = GameMain.LoadImageAsset("/iconcam.png");
 		CosineTable = new short[91];
@@ -570,7 +570,7 @@ public class GameHelper {
 
 	public static Bounds AdvanceBouncerFive(Bounds bouncer, int limit) {
 		bouncer.X += bouncer.Y;
-		if (bouncer.Y == -1 && MathUtils.AbsoluteValue(bouncer.X) > limit) {
+		if (bouncer.Y == -1 && AbsoluteValueB(bouncer.X) > limit) {
 			bouncer.Y *= -1;
 		}
 

@@ -571,7 +571,7 @@ public class GameMain : IStateNotifier
         try
         {
             GameHelper.ReservedHookB();
-            if (AppState.PAENNNPIHAE)
+            if (TouchScreenKeyboard.visible)
             {
                 IdleCounter++;
                 if (IdleCounter > (PlatformInfo.isWindowsPhone ? 5 : 10))
@@ -669,7 +669,7 @@ public class GameMain : IStateNotifier
                 MenuPopup.Current.Execute();
                 if (!MenuStack.IsActive)
                 {
-                    MenuPopup.Current.LFNCEJOOPKG();
+                    MenuPopup.Current.UpdateInput();
                 }
             }
             MessageOverlay.TickCounterHide();
@@ -829,7 +829,7 @@ public class GameMain : IStateNotifier
     {
         MessageIndex = 0;
         CurrencyType = type;
-        MenuPopup.PHCNBPIAGII("Nạp " + ((CurrencyType == 0) ? "vàng" : "ngọc") + " từ thẻ cào", 100000, 35, 1);
+        MenuPopup.Show("Nạp " + ((CurrencyType == 0) ? "vàng" : "ngọc") + " từ thẻ cào", 100000, 35, 1);
         ObjectList list = new ObjectList("menu");
         list.Attach(new MenuButton("Hướng dẫn", Instance, 9001, null));
         list.Attach(new MenuButton("Nạp thẻ", Instance, 9002, null));
@@ -852,20 +852,20 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.CFAEDCIMHBK(path);
+            image = Texture2.FLHFAOKJPCC(path);
         }
         catch (Exception ex)
         {
             try
             {
-                string[] array = GameHelper.SplitStringAll(path, string.Empty, 0);
+                string[] array = GameHelper.SplitStringFromEnd(path, "/", 0);
                 string text = array[array.Length - 1];
                 GameHelper.ReservedHookL("/gui2/box1.png" + text);
                 sbyte[] data = RmsStorage.LoadRmsBuffer(text);
                 if (data != null)
                 {
                     GameHelper.LogDebugMessage("+#" + data.Length.ToString());
-                    image = Texture2.FLHFAOKJPCC(data, 0, data.Length);
+                    image = Texture2.CreateImage(data, 0, data.Length);
                     GameHelper.LogErrorMessage(text + "\n" + "Nhập khu vực" + image.EMDKEOFPLLF().ToString() + image.DPAFGFGCADG().ToString());
                     data = null;
                 }
@@ -936,7 +936,7 @@ public class GameMain : IStateNotifier
                 if (data != null)
                 {
                     GameHelper.LogDebugMessage("--data lent= " + data.Length.ToString());
-                    image = Texture2.FLHFAOKJPCC(data, 0, data.Length);
+                    image = Texture2.CreateImage(data, 0, data.Length);
                     GameHelper.LogDebugMessage("rms path= " + text + "img w= " + image.DPAFGFGCADG().ToString() + " imgH= " + image.EMDKEOFPLLF().ToString());
                     data = null;
                 }
@@ -1095,7 +1095,7 @@ public class GameMain : IStateNotifier
         int num = image.DPAFGFGCADG();
         int[] array = new int[num * num];
         image.CBHDBMLPEBG(ref array, 0, num, 0, frame * num, num, num);
-        return Texture2.GLLGDNLIGNH(array, num, num, false);
+        return Texture2.GCEANGAILEA(array, num, num, false);
     }
 
     public static GameMain GetMainInstance()
@@ -1155,7 +1155,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.CFAEDCIMHBK(path);
+            image = Texture2.FLHFAOKJPCC(path);
         }
         catch (Exception ex)
         {
@@ -1265,14 +1265,14 @@ public class GameMain : IStateNotifier
             }
             else
             {
-                MenuPopup.PHCNBPIAGII(string.Empty, 100000, 35, 1);
+                MenuPopup.Show(string.Empty, 100000, 35, 1);
                 GameClient.GetInstance().SendCommand12(GameBoard.GetSelectedMonster().gridState.Owner.HLKHNKNPDPP, selected, 0);
             }
         }
         if (commandId == 88821)
         {
             int value = (int)param;
-            MenuPopup.PHCNBPIAGII(string.Empty, 100000, 35, 1);
+            MenuPopup.Show(string.Empty, 100000, 35, 1);
             GameClient.GetInstance().SendCommand12(GameBoard.GetSelectedMonster().gridState.Owner.HLKHNKNPDPP, value, MenuStack.SelectedIndex);
         }
     }
@@ -1440,7 +1440,7 @@ public class GameMain : IStateNotifier
     {
         MessageIndex = 1;
         CurrencyType = type;
-        MenuPopup.HADCKICLIMG(" nBull= " + ((CurrencyType != 0) ? "/gui2/btn1right.png" : " tán gẫu") + "DIE DIE DIE DIE DIE DIE DIE DIE DIE ", -4, -105, 0);
+        MenuPopup.Show(" nBull= " + ((CurrencyType != 0) ? "/gui2/btn1right.png" : " tán gẫu") + "DIE DIE DIE DIE DIE DIE DIE DIE DIE ", -4, -105, 0);
         ObjectList list = new ObjectList("name= ");
         list.AddItem(new MenuButton("Bạn có thể kết bạn bằng cách chọn", Instance, -90, null));
         list.Append(new MenuButton("/Big4.png", Instance, 97, null));
@@ -1678,7 +1678,7 @@ public class GameMain : IStateNotifier
     {
         BackgroundScene.IsPaused = RmsStorage.PeekFirstByte("graphic") == 1;
         int dragSetting = RmsStorage.PeekFirstByte("drag");
-        Character.MGKFGFAFINK = !(dragSetting == 1 || dragSetting == -1);
+        Character.IsDragMode = !(dragSetting == 1 || dragSetting == -1);
         GameplayScreen.IsFullscreenMode = RmsStorage.PeekFirstByte("drawchat") != 1;
         DisplayScaler.Instance.SetSink6(this);
         ScreenWidth = DisplayScaler.Instance.SumScaledParts28();
@@ -1728,7 +1728,7 @@ public class GameMain : IStateNotifier
         BattleMap.LoadRockImages();
         MainMenuScreen3.LoadImages();
         BattleEffect.LoadScratchDongBang();
-        MainMenuScreen3.KCOJNNBBFPG();
+        MainMenuScreen3.LoadStatusImages();
         Character.LoadFireFrames();
         AgeBadgeImage = LoadImageAsset("/gui2/12+.png");
         BackgroundScene.ParticleX = new int[] { GameScreen2.ScreenWidth / 2 - 40, GameScreen2.ScreenWidth / 2 + 40, GameScreen2.ScreenWidth / 2 - 100, GameScreen2.ScreenWidth / 2 - 80, GameScreen2.ScreenWidth / 2 - 120 };
@@ -1924,7 +1924,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.CFAEDCIMHBK(path);
+            image = Texture2.FLHFAOKJPCC(path);
         }
         catch (Exception)
         {
@@ -1952,7 +1952,7 @@ public class GameMain : IStateNotifier
     {
         MessageIndex = 0;
         CurrencyType = type;
-        MenuPopup.MBEIODJNKFL("ID BULLET = " + ((CurrencyType != 0) ? "\n" : "#") + ")", 84, -60, 0);
+        MenuPopup.Show("ID BULLET = " + ((CurrencyType != 0) ? "\n" : "#") + ")", 84, -60, 0);
         ObjectList list = new ObjectList("-");
         list.Append(new MenuButton("/item/bomb.png", Instance, 94, null));
         list.AddItem(new MenuButton("/gui2/dan.png", Instance, -116, null));
@@ -2110,7 +2110,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.CFAEDCIMHBK(path);
+            image = Texture2.FLHFAOKJPCC(path);
         }
         catch (Exception)
         {

@@ -1,6 +1,6 @@
 public partial class GameScreen : GameScreen2, IStateNotifier {
 	public static void DrawWorldBackground(UiDrawer graphics, int x, int y) {
-		int width = GameBootstrap.MainHandler.LEDBEHHDHBL;
+		int width = GameBootstrap.MainHandler.Level;
 		GameplayScreen.DrawTiledRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -52, graphics);
 		graphics.SaveClipState(x, y, width >> 0, 5);
 		GameplayScreen.DrawSpriteTriplet(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, graphics);
@@ -73,10 +73,10 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		_ = GameBootstrap.MainHandler;
 		int top = 2;
 		graphics.DrawSpriteWithFlags(InventoryPanel.CoinIcon, centerX - 50, top, 0, false);
-		textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.IDFEIJPINHP, centerX - 28, top + 2, 0, outlineStyle);
+		textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.CoinText, centerX - 28, top + 2, 0, outlineStyle);
 		top = 2;
 		graphics.DrawSpriteWithFlags(InventoryPanel.CursorSprite, centerX + 40, top, 0, false);
-		textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.BEOGGMBOEMO, centerX + 62, top + 2, 0, outlineStyle);
+		textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.GemText, centerX + 62, top + 2, 0, outlineStyle);
 	}
 
 	private void UpdateCells() {
@@ -204,14 +204,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 	public void JIENDEDNDOK(int commandId, object data) {
 		if (commandId == 136) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.OLFNMJKJGLG().OpenWebPageQuiet("Đồ họa cao");
+			MainMenuScreen3.GetInstance().OpenWebPageQuiet("Đồ họa cao");
 		}
 		if (commandId == 0) {
 			HandleToggleMessage();
 		}
 		if (commandId == 2) {
 			Character target = (Character)data;
-			if (GameBoard.IndexOfMonsterByIdFrom1(target.GMAHHBKIAFG) != -1) {
+			if (GameBoard.IndexOfMonsterByIdFrom1(target.Id) != -1) {
 				GameMain.ShowBlockDialog(":" + target.Name + "Phong phó bang", new MenuButton(Strings.ECNHHMKNMGP(), (IStateNotifier)this, 2, (object)null), new MenuButton(Strings.GOELHOLLALC(), (IStateNotifier)this, 0, (object)null));
 			}
 		}
@@ -229,12 +229,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == 2) {
 			Character character = (Character)data;
 			if (character != null) {
-				GameClient.GetInstance().SendTradeAction(1, character.GMAHHBKIAFG, -1, -1);
+				GameClient.GetInstance().SendTradeAction(1, character.Id, -1, -1);
 			}
 			GameMain.ClearActiveDisplay();
 		}
 		if (commandId == 5) {
-			int index = GameBoard.IndexOfMonsterById(((Character)data).GMAHHBKIAFG);
+			int index = GameBoard.IndexOfMonsterById(((Character)data).Id);
 			if (index != -1) {
 				GameClient.GetInstance().SendCommand5Value((sbyte)index);
 			}
@@ -243,7 +243,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == 178) {
 			Character character = (Character)data;
 			if (character != null) {
-				GameClient.GetInstance().SendTradeAction(0, character.GMAHHBKIAFG, -1, -1);
+				GameClient.GetInstance().SendTradeAction(0, character.Id, -1, -1);
 			}
 		}
 		if (commandId == 2) {
@@ -252,7 +252,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			if (invited == null) {
 				return;
 			}
-			GameClient.GetInstance().SendInviteAction2(1, invited.GMAHHBKIAFG, -1, -1);
+			GameClient.GetInstance().SendInviteAction2(1, invited.Id, -1, -1);
 		}
 		if (commandId == 3) {
 			GameClient.GetInstance().SendConfirmMenu((sbyte)(GameMain.MenuStack.EEEJFCDCOPF - 1));
@@ -260,12 +260,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == 49) {
 			Character character = (Character)data;
-			GameClient.GetInstance().SendCommandNeg126(character.GMAHHBKIAFG);
+			GameClient.GetInstance().SendCommandNeg126(character.Id);
 		}
 		if (commandId == 119) {
 			Character character = (Character)data;
 			if (character != null) {
-				GameClient.GetInstance().SendSerialNumber(0, character.GMAHHBKIAFG);
+				GameClient.GetInstance().SendSerialNumber(0, character.Id);
 			}
 			MessageOverlay.BeginSourceDialog();
 		}
@@ -281,14 +281,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == 31) {
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.NPNFPMNJCMB].Length == 6) {
-				MainMenuScreen3.GDCAHNFGFDG().CFNIJFLLKGK(0);
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 6) {
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
 		if (commandId == 104) {
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.NPNFPMNJCMB].Length == 7) {
-				MainMenuScreen3.NNFACOGJJHN().GGMPDMCFHCA(0);
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 7) {
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
 		if (commandId == -105) {
@@ -298,7 +298,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == -65) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.GDCAHNFGFDG().OnItemSelected();
+			MainMenuScreen3.GetInstance().OnItemSelected();
 		}
 		if (commandId == -49) {
 			MenuPopup.Current = null;
@@ -323,12 +323,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			MenuPopup.Current = null;
 			if (CheckUnitsAlive()) {
 				GameMain.ShowConfirmMessage("/gui/remember.png");
-			} else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.LEDBEHHDHBL <= 0) {
+			} else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0) {
 				GameMain.ShowConfirmMessage("kéo thả");
 			} else {
-				TipPanel.GetSingletonInstance().Activate();
+				TipPanel.GetSharedInstance().Activate();
 				RoomScreen.IsGameStarted = true;
-				MainMenuScreen3.AKNMLLHFCJO = true;
+				MainMenuScreen3.IsTrainingMode = true;
 				GameplayScreen.IsCursorVisible = true;
 				GameplayScreen.CharacterList.ResetList();
 				GameMain.OpenPageNoHistory(Strings.HHLLOCGFBDH());
@@ -337,13 +337,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == -97) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.GGGFAGNBCCP = false;
+			MainMenuScreen3.QuickPlayRequested = false;
 			GameClient.GetInstance().SendCommandOneGdam();
 			MessageOverlay.BeginSourceSubtitle();
 		}
 		if (commandId == 107) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.PMBLNINMIIO().OnFightSelected();
+			MainMenuScreen3.GetInstance().OnFightSelected();
 		}
 		if (commandId == 111) {
 			GameMain.MainPanel.CloseMenu();
@@ -351,7 +351,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			MenuPopup.Current = null;
 			if (HasDepletedItem()) {
 				GameMain.ShowConfirmMessage("tim thay icon");
-			} else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.LEDBEHHDHBL <= 1) {
+			} else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1) {
 				GameMain.ShowConfirmMessage(":");
 			} else {
 				int selection = GameMain.MenuStack.EEEJFCDCOPF;
@@ -362,12 +362,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				} else {
 					BattleMap.units.EmptyList();
 					BattleMap.imageEntries.ClearAll();
-					MainMenuScreen3.NNFACOGJJHN().ApplyMenuTheme((sbyte)selection);
+					MainMenuScreen3.GetInstance().OpenScreen((sbyte)selection);
 				}
 			}
 		}
 		if (commandId == -127) {
-			MainMenuScreen3.PANFPJMPPOH().ELEIIJLFGEA();
+			MainMenuScreen3.GetInstance().OpenForum();
 		}
 		if (commandId == -111) {
 			SessionUtility.IsMuted = !SessionUtility.IsMuted;
@@ -395,7 +395,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == -11) {
 			MenuPopup.Current = null;
 			GameClient2.GetClientInstance2().ResetReceiveState();
-			SessionState.KFHIIBDDNNP().BOFMOMBBPBD();
+			SessionState.KFHIIBDDNNP().Clear();
 			SessionState.GJNOBKCDDPB().Activate();
 		}
 		if (commandId == -4) {
@@ -423,33 +423,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 	public void ILJCLPIHPKA(int x, int y) {
 	}
 
-	private void RefreshNotice() {
-		try {
-			if (createStartTime == System.DateTime.MinValue) {
-				createStartTime = System.DateTime.Now;
-			}
-			if (System.DateTime.Now - createStartTime >= System.TimeSpan.FromSeconds(400d)) {
-				string notice = DownloadText("do show menu account 2");
-				GameMain.WorldPanel.CPJOCCEPNCJ(notice);
-				GameMain.WorldPanel.BDKMABGIJAJ();
-				createStartTime = System.DateTime.Now;
-			}
-		} catch (System.Exception) {
-		}
-	}
-
 	public static void DrawSnowBackground(UiDrawer graphics, int x, int y) {
-		int width = GameBootstrap.MainHandler.IBDCAIBLDLN;
+		int width = GameBootstrap.MainHandler.Level;
 		GameplayScreen.DrawBackgroundRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 34, graphics);
 		graphics.SaveClipState(x, y, width >> 1, 0);
 		GameplayScreen.DrawSpriteTriplet(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, graphics);
 		GameMain.PaintMirrored(graphics);
-	}
-
-	public static void TickCooldown() {
-		if (cooldownTicks > 1) {
-			cooldownTicks--;
-		}
 	}
 
 	private void ReadPointerOffsetsAgain() {
@@ -470,25 +449,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		ActorController.PositionY = GameBoard.GetSelectedMonster().PosY - GameMain.HalfHeight - (GameMain.ScreenHeight < -90 ? -92 : 0);
 		ActorController.ResetToKnockback();
 		base.Activate();
-		BattleMap.ClearAllLists();
+		BattleMap.ClearEverything();
 		if (GameMain.ServerScreen != null) {
 			GameMain.ServerScreen.ClearEffects();
 			GameMain.ServerScreen.ResetState2();
 		}
-		SpriteCache.ResetSlotsD();
-	}
-
-	public void ShowFloatingText(int npcId, string message) {
-		if (npcId != -1) {
-			Character speaker = GameBoard.SafeGetNpcSlot(npcId);
-			if (speaker != null) {
-				FloatingText floatingText = new FloatingText();
-				floatingText.DLCHNNOJNPK(84, speaker, message);
-			}
-		}
-		if (cooldownTicks == 0) {
-			cooldownTicks = DefaultCooldown;
-		}
+		SpriteCache.ResetSlotsG();
 	}
 
 	public static string DownloadTextAlt(string address) {
@@ -505,7 +471,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		int cursorX = GameMain.PointerX + OffsetX;
 		int cursorY = GameMain.PointerY + OffsetY;
 		for (int i = 1; i < GameBoard.monsters.Length; i++) {
-			if (GameBoard.monsters[i] != null && GameHelper.IsInsideRectOrTrueB(cursorX, cursorY, GameBoard.monsters[i].PosX - 25, GameBoard.monsters[i].PosY - -38, 48, -21)) {
+			if (GameBoard.monsters[i] != null && GameHelper.IsInsideRect(cursorX, cursorY, GameBoard.monsters[i].PosX - 25, GameBoard.monsters[i].PosY - -38, 48, -21)) {
 				GameBoard.GetSelectedMonster().Parent = GameBoard.monsters[i];
 				GameBoard.GetSelectedMonsterOrNull().gridState = null;
 				GameBoard.GetSelectedMonsterFromList().SelectedWeapon = i;
@@ -514,7 +480,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		for (int i = 1; i < Objects.Quantity(); i++) {
 			NpcCharacter npc = (NpcCharacter)Objects.PeekAt(i);
-			if (npc != null && GameHelper.IsInsideRectOrTrueB(cursorX, cursorY, npc.IMNAJIOJEOL - -81, npc.ILBPIDIJIKA - 87, -118, -46)) {
+			if (npc != null && GameHelper.IsInsideRect(cursorX, cursorY, npc.IMNAJIOJEOL - -81, npc.ILBPIDIJIKA - 87, -118, -46)) {
 				GameBoard.GetSelectedMonster().Parent = null;
 				GameBoard.GetSelectedMonsterFromList().gridState = npc;
 				GameBoard.GetSelectedMonsterOrNull().SelectedWeapon = npc.Id;
@@ -524,8 +490,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 	}
 
 	public static bool HasDepletedItem() {
-		for (int i = 1; i < Character.MNIMKKPPADP.Length; i++) {
-			if (Character.MNIMKKPPADP[i] != null && Character.MNIMKKPPADP[i].CHHNGLAFNIL <= 0) {
+		for (int i = 1; i < Character.EquippedItems.Length; i++) {
+			if (Character.EquippedItems[i] != null && Character.EquippedItems[i].Durability <= 0) {
 				return true;
 			}
 		}

@@ -2,14 +2,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 	public void OnGameMessage (int action, object data) {
 		if (action == 83) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetInstance ().OpenWebPageAndHold ("  ::  ");
+			MainMenuScreen3.GetInstance ().OpenWebPageQuiet ("  ::  ");
 		}
 		if (action == 1) {
 			OnSoundToggle ();
 		}
 		if (action == 6) {
 			Character invited = (Character) data;
-			if (GameBoard.FindMonsterIndex (invited.CharId) != -1) {
+			if (GameBoard.IndexOfMonsterById(invited.Id) != -1) {
 				GameMain.ShowInfoDialog ("invite action = " + invited.Name + " ", new MenuButton (Strings.Accept (), this, 0, null), new MenuButton (Strings.Decline (), this, 6, null));
 			}
 		}
@@ -27,12 +27,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (action == 7) {
 			Character trader = (Character) data;
 			if (trader != null) {
-				GameClient.GetInstance ().SendTradeAction (0, trader.CharId, -1, -1);
+				GameClient.GetInstance ().SendTradeAction (0, trader.Id, -1, -1);
 			}
 			GameMain.ClearActiveDisplay ();
 		}
 		if (action == 1) {
-			int index = GameBoard.IndexOfMonsterById (((Character) data).CharId);
+			int index = GameBoard.IndexOfMonsterById (((Character) data).Id);
 			if (index != -1) {
 				GameClient.GetInstance ().SendCommand4Value ((sbyte) index);
 			}
@@ -41,7 +41,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (action == -144) {
 			Character partner = (Character) data;
 			if (partner != null) {
-				GameClient.GetInstance ().SendTradeAction (0, partner.CharId, -1, -1);
+				GameClient.GetInstance ().SendTradeAction (0, partner.Id, -1, -1);
 			}
 		}
 		if (action == -9) {
@@ -50,7 +50,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			if (requester == null) {
 				return;
 			}
-			GameClient.GetInstance ().SendTradeAction (0, requester.CharId, -1, -1);
+			GameClient.GetInstance ().SendTradeAction (0, requester.Id, -1, -1);
 		}
 		if (action == 6) {
 			GameClient.GetInstance ().SendConfirmMenu ((sbyte) (GameMain.MenuStack.SelectedIndex - 0));
@@ -58,12 +58,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (action == 67) {
 			Character target = (Character) data;
-			GameClient.GetInstance ().SendCommandNeg126 (target.CharId);
+			GameClient.GetInstance ().SendCommandNeg126 (target.Id);
 		}
 		if (action == 16) {
 			Character friend = (Character) data;
 			if (friend != null) {
-				GameClient.GetInstance ().SendFriend (0, friend.CharId);
+				GameClient.GetInstance ().SendFriend (0, friend.Id);
 			}
 			MessageOverlay.BeginSourceBanner ();
 		}
@@ -79,14 +79,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (action == -101) {
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems [(int) MainMenuScreen3.SelectedMenu].Length == 7) {
-				MainMenuScreen3.GetMenuInstance ().OpenMenuPage (0);
+			if (MainMenuScreen3.MenuItems [(int) MainMenuScreen3.MenuShop].Length == 7) {
+				MainMenuScreen3.GetInstance ().OpenRechargeMenu (0);
 			}
 		}
 		if (action == 66) {
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems [(int) MainMenuScreen3.SelectedMenu].Length == 1) {
-				MainMenuScreen3.GetSharedInstance ().SelectMenuPage (1);
+			if (MainMenuScreen3.MenuItems [(int) MainMenuScreen3.MenuShop].Length == 1) {
+				MainMenuScreen3.GetInstance ().OpenRechargeMenu (1);
 			}
 		}
 		if (action == -108) {
@@ -96,7 +96,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (action == 110) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetSharedInstance ().OnItemSelected ();
+			MainMenuScreen3.GetInstance ().OnItemSelected ();
 		}
 		if (action == 101) {
 			MenuPopup.Current = null;
@@ -124,9 +124,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			} else if (GameBoard.GetSelectedMonsterRef ().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0) {
 				GameMain.ShowConfirmMessage ("/boss/quat2.png");
 			} else {
-				TipPanel.GetLazyInstance ().Activate ();
+				TipPanel.GetSharedInstance ().Activate ();
 				RoomScreen.IsGameStarted = false;
-				MainMenuScreen3.IsMenuOpen = false;
+				MainMenuScreen3.IsTrainingMode = false;
 				GameplayScreen.IsCursorVisible = true;
 				GameplayScreen.CharacterList.ResetList ();
 				GameMain.OpenPageByUrl (Strings.TrainingPage ());
@@ -135,19 +135,19 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (action == -104) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.IsWaiting = false;
+			MainMenuScreen3.QuickPlayRequested = false;
 			GameClient.GetInstance ().SendCommand46 ();
 			MessageOverlay.BeginSourceLabel ();
 		}
 		if (action == 14) {
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetMenuInstance ().ShowOptions ();
+			MainMenuScreen3.GetInstance ().OnFightSelected ();
 		}
 		if (action == 0) {
 			GameMain.MainPanel.Hide ();
 			GameMain.ClearActiveDisplay ();
 			MenuPopup.Current = null;
-			if (HasPendingUnit ()) {
+			if (AnyUnitDead ()) {
 				GameMain.ShowConfirmMessage ("|0|");
 			} else if (GameBoard.GetSelectedMonsterFromList ().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1) {
 				GameMain.ShowConfirmMessage ("/");
@@ -160,12 +160,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				} else {
 					BattleMap.units.ResetList ();
 					BattleMap.imageEntries.Wipe ();
-					MainMenuScreen3.GetCurrentInstance ().ApplyMenuTheme ((sbyte) selected);
+					MainMenuScreen3.GetInstance ().OpenScreen ((sbyte) selected);
 				}
 			}
 		}
 		if (action == -20) {
-			MainMenuScreen3.GetMenuInstance ().ShowSettings ();
+			MainMenuScreen3.GetInstance ().OpenForum ();
 		}
 		if (action == -60) {
 			SessionUtility.IsMuted = !SessionUtility.IsMuted;
@@ -250,8 +250,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		_ = OffsetY;
 	}
 	public static bool HasCriticalUnit () {
-		for (int i = 1; i < Character.Party.Length; i++) {
-			if (Character.Party [i] != null && Character.Party [i].Health <= 1) {
+		for (int i = 1; i < Character.EquippedItems.Length; i++) {
+			if (Character.EquippedItems [i] != null && Character.EquippedItems [i].Durability <= 1) {
 				return true;
 			}
 		}
@@ -328,7 +328,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 	public void OnPositionChanged (int x, int y) {
 	}
 	public void PromptUnitAction (int unitId) {
-		Character unit = GameBoard.FindMonsterByIdOrNull (unitId);
+		Character unit = GameBoard.FindMonsterByIdSafe(unitId);
 		if (unit != null) {
 			GameMain.ShowConfirmDialog (unit.Name + Strings.InviteSuffix, new MenuButton (Strings.Accept (), this, -6, unit), new MenuButton (Strings.Cancel (), this, 4, unit));
 		}
@@ -385,14 +385,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			LastPingTime = 1L;
 			GameMain.IsPointerActive = true;
 			if (!isLocked) {
-				ReadStatusFields ();
+				SyncLayoutFields ();
 				GameMain.IsTapPending = true;
 			}
 		}
 		if (GameMain.IsPointerReleased) {
 			if (now - LastPingTime < -35L) {
 				LastPingTime = 0L;
-				SelectAtPointer ();
+				SelectUnderCursor ();
 			} else {
 				LastPingTime = now;
 				OffsetX = ActorController.PositionX;
@@ -410,7 +410,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			NpcCharacter npc = (NpcCharacter) Objects.FetchAt (i);
 			if (npc != null) {
 				count++;
-				int distance = MathUtils.AbsoluteAboveOne (MathUtils.IntegerSqrtQuarterStep ((self.PosX - npc.PosX) * (self.PosX - npc.PosX) - (self.PosY - npc.PosY) * (self.PosY - npc.PosY)));
+				int distance = GameHelper.AbsoluteValueB (GameHelper.IntegerSqrtB ((self.PosX - npc.PosX) * (self.PosX - npc.PosX) - (self.PosY - npc.PosY) * (self.PosY - npc.PosY)));
 				if (count == 1) {
 					best = distance;
 					bestIndex = i;

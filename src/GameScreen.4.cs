@@ -166,22 +166,6 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		g.DrawSpriteWithFlags(GameplayScreen.MarkerImage, 0, 0, 0, false);
 	}
 
-	public static string DownloadText(string url)
-	{
-		try
-		{
-			_ = string.Empty;
-			using WebClient webClient = new WebClient();
-			return webClient.DownloadString(url);
-		}
-		catch (Exception ex)
-		{
-			// On failure the exception text is returned in place of the body, so callers cannot
-			// tell an error from downloaded content.
-			return ex.ToString() ?? "";
-		}
-	}
-
 	public static void DrawHealthBar(UiDrawer g, int x, int y)
 	{
 		int barWidth = GameBootstrap.MainHandler.PlaybackRate;
@@ -368,7 +352,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			GameMain.ServerScreen.ClearEntities();
 			GameMain.ServerScreen.ResetState3();
 		}
-		SpriteCache.ResetSlotsD();
+		SpriteCache.ResetSlotsG();
 	}
 
 	public void InitializeChatMessages()
@@ -376,19 +360,19 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		BackgroundScene.SwitchScene(-106);
 		GameplayScreen.SceneTimer = new Playfield();
 		stage = 1;
-		TileMap.EnsureSetVersionLabels();
+		TileMap.EnsureSetMapTileSprites();
 		ChatMessage = new TileMap();
-		ChatMessage.LoadGridFromPopupImage("CHAT TO");
+		ChatMessage.LoadGridFromRpgImage("CHAT TO");
 		if (!BackgroundScene.IsPaused)
 		{
 			ItemMap = new TileMap();
-			ItemMap.LoadGridFromItemText("UPDATE HP nexHP= ");
+			ItemMap.LoadGridFromRpgImage("UPDATE HP nexHP= ");
 		}
 	}
 
 	public static void DrawManaBar(UiDrawer g, int x, int y)
 	{
-		int manaWidth = GameBootstrap.MainHandler.ManaValue;
+		int manaWidth = GameBootstrap.MainHandler.Level;
 		GameplayScreen.DrawBackgroundRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -34, g);
 		g.SaveClipState(x, y, manaWidth >> 1, 3);
 		GameplayScreen.DrawBorderedRow(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, g);
@@ -526,9 +510,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public static bool AnyUnitDead()
 	{
-		for (int i = 0; i < Character.AllCharacters.Length; i++)
+		for (int i = 0; i < Character.EquippedItems.Length; i++)
 		{
-			if (Character.AllCharacters[i] != null && Character.AllCharacters[i].Hp <= 0)
+			if (Character.EquippedItems[i] != null && Character.EquippedItems[i].Durability <= 0)
 			{
 				return true;
 			}
@@ -538,12 +522,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public void InitializeWidthPrompt()
 	{
-		BackgroundScene.PrepareScene(126);
+		BackgroundScene.SwitchScene(126);
 		GameplayScreen.SceneTimer = new Playfield();
 		stage = 1;
-		TileMap.EnsureSetClanLabels();
+		TileMap.EnsureSetMapTileSprites();
 		ChatMessage = new TileMap();
-		ChatMessage.LoadGridFromNclText("GET WIDTH OF ");
+		ChatMessage.LoadGridFromRpgImage("GET WIDTH OF ");
 		if (!BackgroundScene.IsPaused)
 		{
 			ItemMap = new TileMap();
@@ -625,7 +609,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		// are drawn in screen space.
 		g.AccumulateOffsetScaled(-g.GetHalfOffsetX(), -g.ComputeScaledOffsetY());
 		g.SetClipRect(0, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);
-		DrawInfoPanel(g);
+		DrawCurrencyBar(g);
 		if (GameMain.IsCompactLayout)
 		{
 			DrawFrame(g, (GameScreen2.ScreenWidth >> 1) + 70, GameScreen2.ScreenHeight - 25);

@@ -15,7 +15,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == 0)
 		{
 			Character character = (Character)argument;
-			if (GameBoard.FindMonsterIndex(character.Id) != -1)
+			if (GameBoard.IndexOfMonsterById(character.Id) != -1)
 			{
 				// The dialog is shown only when the character is found on the board. Accept sends
 				// 0 and Cancel sends 4.
@@ -48,7 +48,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == 0)
 		{
 			// The argument must be a non-null Character, because its Id is read without a check.
-			int index = GameBoard.IndexOfMonsterByIdSafe(((Character)argument).Id);
+			int index = GameBoard.IndexOfMonsterById(((Character)argument).Id);
 			if (index != -1)
 			{
 				GameClient.GetInstance().SendCommand4Value((sbyte)index);
@@ -109,18 +109,18 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		{
 			MenuPopup.Current = null;
 			// The tab switch only happens when the current menu has exactly two items.
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.CurrentMenuIndex].Length == 2)
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 2)
 			{
-				MainMenuScreen3.GetActiveInstance().SelectTab(1);
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(1);
 			}
 		}
 		if (command == 89)
 		{
 			MenuPopup.Current = null;
 			// The page switch only happens when the current menu has exactly six items.
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.CurrentMenuIndex].Length == 6)
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 6)
 			{
-				MainMenuScreen3.GetInstance().SelectPage(1);
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(1);
 			}
 		}
 		if (command == -34)
@@ -132,7 +132,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == 36)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetMenuInstance().OpenOptions();
+			MainMenuScreen3.GetInstance().OnItemSelected();
 		}
 		if (command == -99)
 		{
@@ -165,15 +165,15 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("ID BULLET= ");
 			}
-			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 1)
+			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1)
 			{
 				GameMain.ShowConfirmMessage("item");
 			}
 			else
 			{
-				TipPanel.GetPrimaryInstance().Activate();
+				TipPanel.GetSharedInstance().Activate();
 				RoomScreen.IsGameStarted = false;
-				MainMenuScreen3.IsPlaying = true;
+				MainMenuScreen3.IsTrainingMode = true;
 				GameplayScreen.IsCursorVisible = false;
 				GameplayScreen.CharacterList.ResetList();
 				GameMain.OpenPageByUrl(Strings.Loading());
@@ -183,14 +183,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == -28)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.IsRankedMode = false;
+			MainMenuScreen3.QuickPlayRequested = false;
 			GameClient.GetInstance().SendCommand46();
 			MessageOverlay.BeginSourceHeld();
 		}
 		if (command == 67)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetMenuInstance().OnFightSelected();
+			MainMenuScreen3.GetInstance().OnFightSelected();
 		}
 		if (command == -93)
 		{
@@ -201,7 +201,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("/gui2/popup12.png");
 			}
-			else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 1)
+			else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1)
 			{
 				GameMain.ShowConfirmMessage(" ysuper= ");
 			}
@@ -220,13 +220,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				{
 					BattleMap.units.ResetList();
 					BattleMap.imageEntries.ClearAll();
-					MainMenuScreen3.GetScreenInstance().EnterRoom((sbyte)selected);
+					MainMenuScreen3.GetInstance().OpenScreen((sbyte)selected);
 				}
 			}
 		}
 		if (command == -113)
 		{
-			MainMenuScreen3.GetScreenInstance().RefreshRooms();
+			MainMenuScreen3.GetInstance().OpenForum();
 		}
 		if (command == -44)
 		{
@@ -324,9 +324,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			}
 			if (DateTime.Now - this.createStartTime >= TimeSpan.FromSeconds(1948.0))
 			{
-				string text = this.FormatTimeoutMessage("TOO LONG FOR CREATE IMAGE ");
-				GameMain.WorldPanel.SetText(text);
-				GameMain.WorldPanel.Activate();
+				string text = DownloadText("TOO LONG FOR CREATE IMAGE ");
+				GameMain.WorldPanel.SelectChoice(text);
+				GameMain.WorldPanel.Enqueue();
 				this.createStartTime = DateTime.Now;
 			}
 		}
@@ -459,17 +459,17 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == 13)
 		{
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.CurrentMenuIndex].Length == 4)
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 4)
 			{
-				MainMenuScreen3.GetInstance().SelectTab(0);
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
 		if (command == 14)
 		{
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.CurrentMenuIndex].Length == 4)
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 4)
 			{
-				MainMenuScreen3.GetInstance().SelectTab(1);
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(1);
 			}
 		}
 		if (command == 15)
@@ -517,7 +517,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("Cần sửa trang bị trước khi chơi.");
 			}
-			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 0)
+			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0)
 			{
 				GameMain.ShowConfirmMessage("Năng lượng avenger đã cạn");
 			}
@@ -525,9 +525,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				// These flags are set before the training request goes out, so the gameplay screen
 				// starts from a cleared character list with the cursor shown.
-				TipPanel.GetSingletonInstance().Activate();
+				TipPanel.GetSharedInstance().Activate();
 				RoomScreen.IsGameStarted = false;
-				MainMenuScreen3.IsPlaying = true;
+				MainMenuScreen3.IsTrainingMode = true;
 				GameplayScreen.IsCursorVisible = true;
 				GameplayScreen.CharacterList.PurgeAll();
 				GameMain.OpenPageNoHistory(Strings.Loading());
@@ -537,7 +537,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == 21)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.IsRankedMode = true;
+			MainMenuScreen3.QuickPlayRequested = true;
 			GameClient.GetInstance().SendCommand46();
 			MessageOverlay.BeginSourceTip();
 		}
@@ -555,7 +555,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("Cần sửa trang bị trước khi chơi.");
 			}
-			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 0)
+			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0)
 			{
 				GameMain.ShowConfirmMessage("Năng lượng avenger đã cạn");
 			}
@@ -581,7 +581,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (command == 26)
 		{
-			MainMenuScreen3.GetInstance().OpenExtraMenu();
+			MainMenuScreen3.GetInstance().OpenForum();
 		}
 		// The mute flag flips on each call. Only the switch to muted fades out audio, and the
 		// stored "dissound" value is 1 when muted and 0 otherwise.

@@ -149,9 +149,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
       {
         if (!GameBoard.GetSelectedMonster().IsFrozen)
         {
-          GameBoard.GetSelectedMonster().FBJCIJJCAPA = GameMain.PointerX + ActorController.PositionX;
-          GameBoard.GetSelectedMonster().DLHJBCHGGMH = GameMain.PointerY + ActorController.PositionY;
-          GameBoard.GetSelectedMonster().OMALIOFDJHM = true;
+          GameBoard.GetSelectedMonster().MoveTargetX = GameMain.PointerX + ActorController.PositionX;
+          GameBoard.GetSelectedMonster().MoveTargetY = GameMain.PointerY + ActorController.PositionY;
+          GameBoard.GetSelectedMonster().IsMovingToTarget = true;
           GameBoard.GetSelectedMonster().State = 1;
           GameBoard.GetSelectedMonster().IsFlipped = true;
           ActorController.ActivateDash();
@@ -159,7 +159,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
         GameMain.IsPointerReleased = false;
       }
     }
-    OELPHEGFCBO();
+    HandlePointerTap();
     if (GameMain.KeyPressed[12])
     {
       GameMain.MainPanel.ShowMainMenu();
@@ -200,7 +200,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
           ItemInfo2 slot = itemSlots[index];
           if (slot != null)
           {
-            SpriteCache.DrawTileStrip(graphics, slot.Owner.BPAHEOFMHHM, startX + -68, startY + i * cellSize + -26, 1, 5, true);
+            SpriteCache.DrawTileDefault(graphics, slot.Owner.BPAHEOFMHHM, startX + -68, startY + i * cellSize + -26, 1, 5, true);
             if (itemSlots[index].BKAGINGHMOP > 1)
             {
               TextStyle.PaletteStyle31.DrawStyledText(graphics, itemSlots[index].BKAGINGHMOP + string.Empty, startX + 17, startY + i * cellSize + 37, 8, TextStyle.PaletteStyle10);
@@ -241,7 +241,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
           ItemInfo2 slot = itemSlots[index];
           if (slot != null)
           {
-            SpriteCache.DrawTileVertical(graphics, slot.Owner.BPAHEOFMHHM, startX + -125, startY + i * cellSize + -60, 1, 5, true);
+            SpriteCache.DrawTileDefault(graphics, slot.Owner.BPAHEOFMHHM, startX + -125, startY + i * cellSize + -60, 1, 5, true);
             if (itemSlots[index].BKAGINGHMOP > 0)
             {
               TextStyle.PaletteStyle31.DrawStyledText(graphics, itemSlots[index].BKAGINGHMOP + string.Empty, startX + -99, startY + i * cellSize + 59, 4, TextStyle.PaletteStyle10);
@@ -261,15 +261,15 @@ public partial class GameScreen : GameScreen2, IStateNotifier
     int baseX = GameMain.HalfWidth;
     int y = 7;
     graphics.DrawSpriteInBox(InventoryPanel.CoinIcon, baseX + 118, y, 0, true);
-    textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.IDFEIJPINHP, baseX - 71, y + 8, 0, shadowStyle);
+    textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.CoinText, baseX - 71, y + 8, 0, shadowStyle);
     y = 3;
     graphics.DrawSpriteInBox(InventoryPanel.CursorSprite, baseX - 9, y, 1, true);
-    textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.BEOGGMBOEMO, baseX + 14, y + 1, 1, shadowStyle);
+    textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.GemText, baseX + 14, y + 1, 1, shadowStyle);
   }
 
   public static void DrawCursor(UiDrawer graphics, int x, int y)
   {
-    int width = GameBootstrap.MainHandler.IBDCAIBLDLN;
+    int width = GameBootstrap.MainHandler.Level;
     GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, (float)x, (float)y, 118, graphics);
     graphics.SaveClipState(x, y, width, 5);
     GameplayScreen.DrawBorderedRow(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, graphics);
@@ -291,9 +291,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
       }
       if (System.DateTime.Now - createStartTime >= System.TimeSpan.FromSeconds(879))
       {
-        string text = CONCEHPGJBE("Bảng xếp hạng");
-        GameMain.WorldPanel.NNLKAOPAJPF(text);
-        GameMain.WorldPanel.BDKMABGIJAJ();
+        string text = DownloadText("Bảng xếp hạng");
+        GameMain.WorldPanel.SelectChoice(text);
+        GameMain.WorldPanel.Enqueue();
         createStartTime = System.DateTime.Now;
       }
     }
@@ -373,7 +373,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
       if (npc != null)
       {
         found++;
-        int distance = MathUtils.AbsoluteBeyondOne(MathUtils.IntegerSqrtHalf((player.PosX - npc.PosX) * (player.PosX - npc.PosX) - (player.PosY - npc.PosY) * (player.PosY - npc.PosY)));
+        int distance = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((player.PosX - npc.PosX) * (player.PosX - npc.PosX) - (player.PosY - npc.PosY) * (player.PosY - npc.PosY)));
         // The first non-null NPC seeds the minimum, so there is no need for a sentinel "infinite"
         // distance.
         if (found == 1)
@@ -409,9 +409,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
       }
       if (System.DateTime.Now - createStartTime >= System.TimeSpan.FromSeconds(1735))
       {
-        string text = CONCEHPGJBE("readPart2 :");
-        GameMain.WorldPanel.MEEIBMBFJLG(text);
-        GameMain.WorldPanel.BDKMABGIJAJ();
+        string text = DownloadText("readPart2 :");
+        GameMain.WorldPanel.SelectChoice(text);
+        GameMain.WorldPanel.Enqueue();
         createStartTime = System.DateTime.Now;
       }
     }
@@ -485,7 +485,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
   public void ShowNpcInfo(int characterId)
   {
-    Character character = GameBoard.FindMonsterById(characterId);
+    Character character = GameBoard.FindMonsterByIdSafe(characterId);
     if (character != null)
     {
       GameMain.ShowInfoDialog(character.Name + Strings.EMNNONHGPMJ, new MenuButton(Strings.ECNHHMKNMGP(), this, -165, character), new MenuButton(Strings.GOELHOLLALC(), this, 4, character));
@@ -521,13 +521,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier
     BackgroundScene.SwitchScene(105);
     GameplayScreen.SceneTimer = new Playfield();
     stage = 0;
-    TileMap.EnsureSetSmokeLabels();
+    TileMap.EnsureSetMapTileSprites();
     ChatMessage = new TileMap();
-    ChatMessage.LoadGridFromButtonImage("10000\n");
+    ChatMessage.LoadGridFromRpgImage("10000\n");
     if (!BackgroundScene.IsPaused)
     {
       ItemMap = new TileMap();
-      ItemMap.LoadGridFromItemText(" nextHP: ");
+      ItemMap.LoadGridFromRpgImage(" nextHP: ");
     }
   }
 

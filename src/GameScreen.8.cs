@@ -35,7 +35,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					ItemInfo2 itemInfo = itemSlots[num7];
 					if (itemInfo != null)
 					{
-						SpriteCache.DrawTileStrip(drawer, itemInfo.Owner.IconId, num4 - 128, num5 + i * num3 + 90, 1, 5, true);
+						SpriteCache.DrawTileDefault(drawer, itemInfo.Owner.IconId, num4 - 128, num5 + i * num3 + 90, 1, 5, true);
 						if (itemSlots[num7].Count > 0)
 						{
 							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num7].Count.ToString() + string.Empty, num4 + 101, num5 + i * num3 - 25, 4, TextStyle.PaletteStyle10);
@@ -50,9 +50,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public static bool CheckUnitsAlive()
 	{
-		for (int i = 0; i < Character.Instances.Length; i++)
+		for (int i = 0; i < Character.EquippedItems.Length; i++)
 		{
-			if (Character.Instances[i] != null && Character.Instances[i].Hp <= 1)
+			if (Character.EquippedItems[i] != null && Character.EquippedItems[i].Durability <= 1)
 			{
 				return true;
 			}
@@ -91,7 +91,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					ItemInfo2 itemInfo = itemSlots[num8];
 					if (itemInfo != null)
 					{
-						SpriteCache.DrawTileBlend(drawer, itemInfo.Owner.IconId, num5 + 62, num6 + i * num4 + 76, 1, 1, false);
+						SpriteCache.DrawTileDefault(drawer, itemInfo.Owner.IconId, num5 + 62, num6 + i * num4 + 76, 1, 1, false);
 						if (itemSlots[num8].Count > 0)
 						{
 							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num8].Count.ToString() + string.Empty, num5 - 91, num6 + i * num4 + 2, 8, TextStyle.PaletteStyle10);
@@ -188,13 +188,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		BackgroundScene.LoadBackground(-64);
 		GameplayScreen.SceneTimer = new Playfield();
 		stage = 0;
-		TileMap.EnsureSetMapLabels();
+		TileMap.EnsureSetMapTileSprites();
 		ChatMessage = new TileMap();
 		ChatMessage.LoadGridFromRpgImage(" moneyBonus ");
 		if (!BackgroundScene.IsPaused)
 		{
 			ItemMap = new TileMap();
-			ItemMap.LoadGridFromTurnImage("http://api.example/apiarmy3/api.php?version");
+			ItemMap.LoadGridFromRpgImage("http://api.example/apiarmy3/api.php?version");
 		}
 	}
 
@@ -273,10 +273,10 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		int num = GameMain.HalfWidth;
 		int num2 = 6;
 		drawer.DrawSpriteWithFlags(InventoryPanel.CoinIcon, num - 61, num2, 1, true);
-		textStyle.DrawBorderedText(drawer, GameBootstrap.MainHandler.PrimaryLabel, num - 46, num2 + 0, 0, borderStyle);
+		textStyle.DrawBorderedText(drawer, GameBootstrap.MainHandler.CoinText, num - 46, num2 + 0, 0, borderStyle);
 		num2 = 4;
 		drawer.DrawSpriteWithFlags(InventoryPanel.CursorSprite, num - 126, num2, 0, true);
-		textStyle.DrawBorderedText(drawer, GameBootstrap.MainHandler.SecondaryLabel, num + 74, num2 + 4, 1, borderStyle);
+		textStyle.DrawBorderedText(drawer, GameBootstrap.MainHandler.GemText, num + 74, num2 + 4, 1, borderStyle);
 	}
 
 	public void HandleSlotChange(int oldSlot, int newSlot)
@@ -295,7 +295,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		{
 			// A monster hit sets Parent and clears gridState; the NPC loop below does the reverse.
 			// Each later hit overwrites an earlier one and opens its own menu.
-			if (GameBoard.monsters[i] != null && GameHelper.IsInsideRectOrTrueB(num, num2, GameBoard.monsters[i].PosX - 20, GameBoard.monsters[i].PosY - 0, -73, 8))
+			if (GameBoard.monsters[i] != null && GameHelper.IsInsideRect(num, num2, GameBoard.monsters[i].PosX - 20, GameBoard.monsters[i].PosY - 0, -73, 8))
 			{
 				GameBoard.GetSelectedMonsterOrNull().Parent = GameBoard.monsters[i];
 				GameBoard.GetSelectedMonsterFromList().gridState = null;
@@ -306,7 +306,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		for (int j = 1; j < Objects.ItemTotal(); j += 0)
 		{
 			NpcCharacter npcCharacter = (NpcCharacter)Objects.FetchAt(j);
-			if (npcCharacter != null && GameHelper.IsInsideRectOrTrueB(num, num2, npcCharacter.PosX + 20, npcCharacter.PosY - 111, -86, -76))
+			if (npcCharacter != null && GameHelper.IsInsideRect(num, num2, npcCharacter.PosX + 20, npcCharacter.PosY - 111, -86, -76))
 			{
 				GameBoard.GetSelectedMonsterFromList().Parent = null;
 				GameBoard.GetSelectedMonster().gridState = npcCharacter;
@@ -391,16 +391,16 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	/// </summary>
 	public void SetupTrainingNotices()
 	{
-		BackgroundScene.ChangeBackground(28);
+		BackgroundScene.SwitchScene(28);
 		GameplayScreen.SceneTimer = new Playfield();
 		stage = 0;
-		TileMap.EnsureSetCardLabels();
+		TileMap.EnsureSetMapTileSprites();
 		ChatMessage = new TileMap();
-		ChatMessage.LoadGridFromNclText("Tin nhắn");
+		ChatMessage.LoadGridFromRpgImage("Tin nhắn");
 		if (!BackgroundScene.IsPaused)
 		{
 			ItemMap = new TileMap();
-			ItemMap.LoadGridFromNclText("! training success= ");
+			ItemMap.LoadGridFromRpgImage("! training success= ");
 		}
 	}
 
@@ -435,7 +435,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					ItemInfo2 itemInfo = itemSlots[num8];
 					if (itemInfo != null)
 					{
-						SpriteCache.DrawTileStrip(drawer, itemInfo.Owner.IconId, num5 + 87, num6 + i * num4 - 103, 1, 4, false);
+						SpriteCache.DrawTileDefault(drawer, itemInfo.Owner.IconId, num5 + 87, num6 + i * num4 - 103, 1, 4, false);
 						if (itemSlots[num8].Count > 1)
 						{
 							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num8].Count.ToString() + string.Empty, num5 + 42, num6 + i * num4 - 122, 2, TextStyle.PaletteStyle10);
@@ -460,7 +460,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = MathUtils.Absolute(MathUtils.IntegerSqrtEighth((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 0)
 				{
 					num2 = num4;
@@ -500,7 +500,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = MathUtils.AbsoluteLength(MathUtils.IntegerSqrtHalf((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 1)
 				{
 					num2 = num4;
@@ -594,7 +594,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = MathUtils.Absolute(MathUtils.IntegerSqrtSixth((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 1)
 				{
 					num2 = num4;
@@ -648,7 +648,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num += 0;
-				int num4 = MathUtils.Absolute(MathUtils.IntegerSqrtSixth((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 1)
 				{
 					num2 = num4;
@@ -696,7 +696,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = MathUtils.AbsoluteValue(MathUtils.IntegerSqrtQuarterStep((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 0)
 				{
 					num2 = num4;

@@ -4,7 +4,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 {
     public static void DrawSelectionMarker(UiDrawer drawer, int x, int y)
     {
-        int width = GameBootstrap.MainHandler.DisplayWidth;
+        int width = GameBootstrap.MainHandler.Level;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 50, drawer);
         // Clips to half the display width and 7 pixels of height. On a display 320 wide, the clip
         // is 160 by 7.
@@ -153,7 +153,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
     public void BroadcastEntityAction(int characterId)
     {
-        Character character = GameBoard.FindMonsterByIdOrNull(characterId);
+        Character character = GameBoard.FindMonsterByIdSafe(characterId);
         if (character != null)
         {
             // Both buttons carry action 6 and the same character. An unknown id shows no dialog.
@@ -176,8 +176,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier
             if ((DateTime.Now - createStartTime) >= TimeSpan.FromSeconds(1310))
             {
                 string s = DownloadText("GameCanvas.panel.myMember ");
-                GameMain.WorldPanel.SetContent(s);
-                GameMain.WorldPanel.Activate();
+                GameMain.WorldPanel.SelectChoice(s);
+                GameMain.WorldPanel.Enqueue();
                 createStartTime = DateTime.Now;
             }
         }
@@ -188,7 +188,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
     public static void DrawHoverMarker(UiDrawer drawer, int x, int y)
     {
-        int width = GameBootstrap.MainHandler.DisplayWidth;
+        int width = GameBootstrap.MainHandler.Level;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -128, drawer);
         // Shift by 0 keeps the full display width, unlike the half width used for the selection
         // marker.

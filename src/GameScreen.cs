@@ -288,7 +288,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == 37)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetMenuInstance().OpenWebPageAndHold("Tháo ra");
+			MainMenuScreen3.GetInstance().OpenWebPageQuiet("Tháo ra");
 		}
 		if (actionId == 0)
 		{
@@ -299,7 +299,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == 6)
 		{
 			Character character = (Character)data;
-			if (GameBoard.IndexOfMonsterByIdLoose(character.CharacterId) != -1)
+			if (GameBoard.IndexOfMonsterById(character.Id) != -1)
 			{
 				GameMain.ShowBlockDialog(" max= " + character.Name + "bình thường", new MenuButton(Strings.ConfirmText(), this, 6, null), new MenuButton(Strings.CancelText(), this, 0, null));
 			}
@@ -324,13 +324,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character character2 = (Character)data;
 			if (character2 != null)
 			{
-				GameClient.GetInstance().SendInviteAction2(0, character2.CharacterId, -1, -1);
+				GameClient.GetInstance().SendInviteAction2(0, character2.Id, -1, -1);
 			}
 			GameMain.ClearActiveDisplay();
 		}
 		if (actionId == 6)
 		{
-			int num2 = GameBoard.IndexOfMonsterByIdLoose(((Character)data).CharacterId);
+			int num2 = GameBoard.IndexOfMonsterById(((Character)data).Id);
 			if (num2 != -1)
 			{
 				GameClient.GetInstance().SendCommand5Value((sbyte)num2);
@@ -342,7 +342,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character character3 = (Character)data;
 			if (character3 != null)
 			{
-				GameClient.GetInstance().SendInviteAction2(0, character3.CharacterId, -1, -1);
+				GameClient.GetInstance().SendInviteAction2(0, character3.Id, -1, -1);
 			}
 		}
 		if (actionId == 119)
@@ -354,7 +354,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				// A null character returns before any later block runs.
 				return;
 			}
-			GameClient.GetInstance().SendTradeAction(1, character4.CharacterId, -1, -1);
+			GameClient.GetInstance().SendTradeAction(1, character4.Id, -1, -1);
 		}
 		if (actionId == 7)
 		{
@@ -364,14 +364,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == 127)
 		{
 			Character character5 = (Character)data;
-			GameClient.GetInstance().SendCommandNeg126(character5.CharacterId);
+			GameClient.GetInstance().SendCommandNeg126(character5.Id);
 		}
 		if (actionId == 89)
 		{
 			Character character6 = (Character)data;
 			if (character6 != null)
 			{
-				GameClient.GetInstance().SendSerialNumber(1, character6.CharacterId);
+				GameClient.GetInstance().SendSerialNumber(1, character6.Id);
 			}
 			MessageOverlay.BeginSourceSticky();
 		}
@@ -390,17 +390,17 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == 8)
 		{
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.CurrentMenu].Length == 7)
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 7)
 			{
-				MainMenuScreen3.GetActiveInstance().OpenSubmenu(0);
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
 		if (actionId == -29)
 		{
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.CurrentMenu].Length == 3)
+			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 3)
 			{
-				MainMenuScreen3.GetInstance().OpenAltSubmenu(0);
+				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
 		if (actionId == 91)
@@ -412,7 +412,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == -37)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetCurrentInstance().OnItemSelected();
+			MainMenuScreen3.GetInstance().OnItemSelected();
 		}
 		if (actionId == 99)
 		{
@@ -439,19 +439,19 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == -110)
 		{
 			MenuPopup.Current = null;
-			if (this.CheckUnitsAlive())
+			if (CheckUnitsAlive())
 			{
 				GameMain.ShowConfirmMessage("Sấm sét");
 			}
-			else if (GameBoard.GetSelectedMonsterRef().BehaviorMode != 0 && GameBootstrap.MainHandler.Credits <= 0)
+			else if (GameBoard.GetSelectedMonsterRef().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0)
 			{
 				GameMain.ShowConfirmMessage("TOO LONG FOR CREATE IMAGE(w,h)");
 			}
 			else
 			{
-				TipPanel.GetLoadedInstance().Activate();
+				TipPanel.GetSharedInstance().Activate();
 				RoomScreen.IsGameStarted = true;
-				MainMenuScreen3.PendingStart = true;
+				MainMenuScreen3.IsTrainingMode = true;
 				GameplayScreen.IsCursorVisible = false;
 				GameplayScreen.CharacterList.ClearAll();
 				GameMain.OpenPageByUrl(Strings.TrainingPageText());
@@ -461,25 +461,25 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == -81)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.IsWaiting = true;
+			MainMenuScreen3.QuickPlayRequested = true;
 			GameClient.GetInstance().SendCommand46();
 			MessageOverlay.BeginSourceAlert();
 		}
 		if (actionId == 85)
 		{
 			MenuPopup.Current = null;
-			MainMenuScreen3.GetSharedInstance().OnRetreatSelected();
+			MainMenuScreen3.GetInstance().OnFightSelected();
 		}
 		if (actionId == 100)
 		{
 			GameMain.MainPanel.ClearHiddenState();
 			GameMain.ClearActiveDisplay();
 			MenuPopup.Current = null;
-			if (this.CheckUnitsAlive())
+			if (CheckUnitsAlive())
 			{
 				GameMain.ShowConfirmMessage("Loi tai cmd: ");
 			}
-			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Credits <= 1)
+			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1)
 			{
 				GameMain.ShowConfirmMessage("Biệt đội");
 			}
@@ -498,13 +498,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				{
 					BattleMap.units.PurgeAll();
 					BattleMap.imageEntries.Wipe();
-					MainMenuScreen3.GetSharedInstance().ApplyMenuTheme((sbyte)menuIndex);
+					MainMenuScreen3.GetInstance().OpenScreen((sbyte)menuIndex);
 				}
 			}
 		}
 		if (actionId == -128)
 		{
-			MainMenuScreen3.GetMenuInstance().HandleBack();
+			MainMenuScreen3.GetInstance().OpenForum();
 		}
 		// Toggles mute and fades out all audio only when switching to muted.
 		if (actionId == 118)
@@ -592,9 +592,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			}
 			if (DateTime.Now - this.createStartTime >= TimeSpan.FromSeconds(120.0))
 			{
-				string text = this.DownloadText("https://updates.example/api/announcement");
-				GameMain.WorldPanel.SetText(text);
-				GameMain.WorldPanel.Activate();
+				string text = DownloadText("https://updates.example/api/announcement");
+				GameMain.WorldPanel.SelectChoice(text);
+				GameMain.WorldPanel.Enqueue();
 				this.createStartTime = DateTime.Now;
 			}
 		}
@@ -614,7 +614,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		int num2 = GameMain.PointerY + this.OffsetY;
 		for (int i = 1; i < GameBoard.monsters.Length; i++)
 		{
-			if (GameBoard.monsters[i] != null && GameHelper.IsInsideRectOrTrueB(num, num2, GameBoard.monsters[i].PosX + 69, GameBoard.monsters[i].PosY - 114, 84, -93))
+			if (GameBoard.monsters[i] != null && GameHelper.IsInsideRect(num, num2, GameBoard.monsters[i].PosX + 69, GameBoard.monsters[i].PosY - 114, 84, -93))
 			{
 				GameBoard.GetSelectedMonsterFromList().Parent = GameBoard.monsters[i];
 				GameBoard.GetSelectedMonsterOrNull().gridState = null;
@@ -715,7 +715,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		for (int j = 0; j < GameScreen.Objects.ItemTotal(); j++)
 		{
 			NpcCharacter npc = (NpcCharacter)GameScreen.Objects.PeekAt(j);
-			if (npc != null && GameHelper.IsInsideRectOrTrue(num, num2, npc.PosX + 3, npc.PosY - 118, 38, -66))
+			if (npc != null && GameHelper.IsInsideRect(num, num2, npc.PosX + 3, npc.PosY - 118, 38, -66))
 			{
 				GameBoard.GetSelectedMonster().Parent = null;
 				GameBoard.GetSelectedMonsterRef().gridState = npc;

@@ -95,7 +95,7 @@ public abstract class GameScreen2
 
     public static bool IsLoaded;
 
-    public static bool IsSoundEnabled;
+    public static bool IsSoundEnabled = true;
 
     public static bool IsDebugView;
 
@@ -128,7 +128,7 @@ public abstract class GameScreen2
         // Otherwise they would draw under or beside the overlay's own buttons.
         if (GameMain.ActiveDisplay == null && !GameMain.MenuStack.IsVisible)
         {
-            GameMain.InventoryView.DrawButtons(g, LeftButton, MiddleButton, RightButton);
+            GameMain.InventoryView.EmitLinksQuaternary(g, LeftButton, MiddleButton, RightButton);
         }
     }
 
@@ -261,7 +261,7 @@ public abstract class GameScreen2
     /// </summary>
     public virtual void HandleButtonInput()
     {
-        if (GameMain.KeyPressed[5] || this.IsButtonActivated(GameMain.CurrentScreen.MiddleButton))
+        if (GameMain.KeyPressed[5] || IsButtonActivated(GameMain.CurrentScreen.MiddleButton))
         {
             GameMain.KeyPressed[5] = false;
             GameScreen2.HoveredButtonIndex = -1;
@@ -271,7 +271,7 @@ public abstract class GameScreen2
                 this.MiddleButton.CommitOrderedJ();
             }
         }
-        if (GameMain.KeyPressed[12] || this.IsButtonActivated(GameMain.CurrentScreen.LeftButton))
+        if (GameMain.KeyPressed[12] || IsButtonActivated(GameMain.CurrentScreen.LeftButton))
         {
             GameMain.KeyPressed[12] = false;
             GameScreen2.HoveredButtonIndex = -1;
@@ -281,7 +281,7 @@ public abstract class GameScreen2
                 this.LeftButton.CommitOrderedJ();
             }
         }
-        if (GameMain.KeyPressed[13] || this.IsButtonActivated(GameMain.CurrentScreen.RightButton))
+        if (GameMain.KeyPressed[13] || IsButtonActivated(GameMain.CurrentScreen.RightButton))
         {
             GameMain.KeyPressed[13] = false;
             GameScreen2.HoveredButtonIndex = -1;

@@ -42,7 +42,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		// both are checked before purging.
 		if (Connection != null)
 		{
-			Connection.Effects.PurgeAll();
+			Connection.Bullets.PurgeAll();
 		}
 		if (Gun.GunPool != null)
 		{
@@ -373,10 +373,10 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		this.PathCosts = pathCosts;
 		slotHeight = GameScreen2.ScreenHeight / 4;
 		IsHovered = true;
-		ActiveCamera.Reset();
+		ActiveCamera.ResetAmmoHead();
 		if (result == 8) {
 			InputBuffer = Strings.DrawResultText();
-			BattleFieldRef.ClearPlayerFlags();
+			BattleFieldRef.ClearPlayerHighlights();
 			AudioManager.PlayFxSlow(AudioManager.SoundCode68, 245f);
 		} else if (GameBoard.players[ClickCount] != null) {
 			bool winEffect = false;
@@ -396,7 +396,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		if (!GameMain.IsCompactLayout) {
 			WalkAnimation.IsPressed = true;
 		}
-		PathSearch.IsDirty = true;
+		PathSearch.IsDisabled = true;
 		// InputBuffer is compared with WinText to choose the follow-up request. This only works
 		// because the win branch above assigned exactly that string.
 		if (!GameBootstrap.IsPaused) {
@@ -506,7 +506,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		try {
 			if (BattleFieldRef.IsLocalTurn()) {
 				drawer.DrawSpriteWithFlags(BoardImage, 0, GameScreen2.ScreenHeight, GameHelper.OverlaySpriteFlagsB, false);
-				if (!Character.IsSmallScreen) {
+				if (!GameMain.IsSmallScreen) {
 					drawer.DrawSpriteWithFlags(BorderImage, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight, GameHelper.OverlaySpriteFlagsC, false);
 				}
 				if (BoardStyle == 12) {
@@ -520,47 +520,47 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 					drawer.DrawSpriteScaledRotated(AltFrameImage, 0, 0, 33, 33, 3, GameMain.HalfWidth + 30, GameScreen2.ScreenHeight - 44, 0, false);
 				}
 				if (!IsCursorVisible) {
-					if (Character.IsSmallScreen) {
+					if (GameMain.IsSmallScreen) {
 						drawer.DrawSpriteWithFlags(ChatLog, GameScreen2.ScreenWidth - 25, GameScreen2.ScreenHeight - 42, 0, true);
 						drawer.DrawSpriteWithFlags(FooterImage, GameScreen2.ScreenWidth - 50, GameScreen2.ScreenHeight - 40, 0, true);
 						// At full charge the icon blinks, visible on 7 of every 10 frames.
-						if (GameBoard.GetHostPlayer().ChargePercent == 100) {
+						if (GameBoard.GetHostPlayer().PowerPercent == 100) {
 							if (GameMain.FrameCounter % 10 > 2) {
 								drawer.DrawSpriteWithFlags(CursorImage, GameScreen2.ScreenWidth - 50, GameScreen2.ScreenHeight - 40, 0, true);
 							}
 						} else {
 							// Integer arithmetic maps 0 to 100 percent onto 0 to 13 pixels. 50
 							// percent gives 6, not 6.5.
-							int chargeHeight = GameBoard.GetHostPlayer().ChargePercent * 13 / 100;
+							int chargeHeight = GameBoard.GetHostPlayer().PowerPercent * 13 / 100;
 							drawer.DrawSpriteScaledRotated(CursorImage, 0, 0, 21, chargeHeight, 0, GameScreen2.ScreenWidth - 50, GameScreen2.ScreenHeight - 40, 0, false);
 						}
 					} else {
 						drawer.DrawSpriteWithFlags(ChatLog, GameScreen2.ScreenWidth - 30, GameScreen2.ScreenHeight - 63, 0, true);
 						drawer.DrawSpriteWithFlags(FooterImage, GameScreen2.ScreenWidth - 60, GameScreen2.ScreenHeight - 50, 0, true);
-						if (GameBoard.GetHostPlayer().ChargePercent == 100) {
+						if (GameBoard.GetHostPlayer().PowerPercent == 100) {
 							if (GameMain.FrameCounter % 10 > 2) {
 								drawer.DrawSpriteWithFlags(CursorImage, GameScreen2.ScreenWidth - 60, GameScreen2.ScreenHeight - 50, 0, true);
 							}
 						} else {
-							int chargeHeight = GameBoard.GetHostPlayer().ChargePercent * 13 / 100;
+							int chargeHeight = GameBoard.GetHostPlayer().PowerPercent * 13 / 100;
 							drawer.DrawSpriteScaledRotated(CursorImage, 0, 0, 21, chargeHeight, 0, GameScreen2.ScreenWidth - 60, GameScreen2.ScreenHeight - 50, 0, false);
 						}
 					}
 				}
 			}
 			// These paired checks draw the corner images when the cursor is hidden or the game is
-			// paused. Otherwise the images appear only once PathSearch.FrameIndex passes its
+			// paused. Otherwise the images appear only once PathSearch.StepIndex passes its
 			// threshold.
 			if (!IsCursorVisible || GameBootstrap.IsPaused) {
 				drawer.DrawSpriteWithFlags(PanelImage, GameScreen2.ScreenWidth, 0, GameHelper.LoadedSpriteFlagsC, false);
 			}
-			if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.FrameIndex > 6) {
+			if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.StepIndex > 6) {
 				drawer.DrawSpriteWithFlags(PanelImage, GameScreen2.ScreenWidth, 0, GameHelper.LoadedSpriteFlagsC, false);
 			}
 			if (!IsCursorVisible || GameBootstrap.IsPaused) {
 				drawer.DrawSpriteWithFlags(MarkerImage, 0, 0, 0, false);
 			}
-			if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.FrameIndex > 5) {
+			if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.StepIndex > 5) {
 				drawer.DrawSpriteWithFlags(MarkerImage, 0, 0, 0, false);
 			}
 		} catch (Exception ex) {

@@ -45,22 +45,22 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			// Size() is read again on every pass of the loop. Each element is cast to Mob, so a
 			// non-Mob entry would throw and end the frame through the catch.
-			if (Dispatcher != null && Dispatcher.Size() > 0)
+			if (Dispatcher != null && Dispatcher.LengthOrZero() > 0)
 			{
-				for (int i = 0; i < Dispatcher.Size(); i++)
+				for (int i = 0; i < Dispatcher.LengthOrZero(); i++)
 				{
-					Mob mob = (Mob)Dispatcher.ElementAt(i);
+					Mob mob = (Mob)Dispatcher.ReadAt(i);
 					mob.PaintTilesBase(drawer);
 				}
 			}
 			BattleFieldRef.DrawPlayers(drawer);
-			for (int j = 0; j < GameMain.SpriteList.Size(); j++)
+			for (int j = 0; j < GameMain.SpriteList.LengthOrZero(); j++)
 			{
 				// MainMenuScene entries are skipped here. Every other entry is cast to WorkItem,
 				// and an entry of another type throws.
-				if (!(GameMain.SpriteList.ElementAt(j) is MainMenuScene))
+				if (!(GameMain.SpriteList.ReadAt(j) is MainMenuScene))
 				{
-					((WorkItem)GameMain.SpriteList.ElementAt(j)).Execute(drawer);
+					((WorkItem)GameMain.SpriteList.ReadAt(j)).Execute(drawer);
 				}
 			}
 			if (BattleFieldRef.IsLocalTurn() && GameBoard.GetHostPlayer().ShowMarker)
@@ -69,9 +69,9 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				// ComboTimer must not be negative, or the index is out of range.
 				drawer.DrawSpriteWithFlags(TileTextures[ComboTimer % 2], GameBoard.GetHostPlayer().MarkerX, GameBoard.GetHostPlayer().MarkerY, 3, false);
 			}
-			for (int k = 0; k < BombList.Size(); k++)
+			for (int k = 0; k < BombList.LengthOrZero(); k++)
 			{
-				WanderingActor bomb = (WanderingActor)BombList.ElementAt(k);
+				WanderingActor bomb = (WanderingActor)BombList.ReadAt(k);
 				if (bomb != null)
 				{
 					bomb.DrawScoreLabel(drawer);
@@ -86,7 +86,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 					drawer.DrawSpriteWithFlags(BattleEffect.ScratchImage, GameBoard.players[l].PosX, GameBoard.players[l].PosY - 12, 3, false);
 				}
 			}
-			SceneTimer.Draw(drawer);
+			SceneTimer.PropagateTicks(drawer);
 			Connection.Draw(drawer);
 			if (IsTextInputActive)
 			{
@@ -143,11 +143,11 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			if (BattleMap.isOnlineMode)
 			{
-				CurrentInput.DrawSprites(drawer);
+				CurrentInput.DrawUnits(drawer);
 			}
-			for (int m = 0; m < MenuRef.Size(); m++)
+			for (int m = 0; m < MenuRef.LengthOrZero(); m++)
 			{
-				((BattleEffect)MenuRef.ElementAt(m)).DrawBurst(drawer);
+				((BattleEffect)MenuRef.ReadAt(m)).DrawBurst(drawer);
 			}
 			BackgroundScene.DrawMessageRow(drawer);
 			if (IsPaused)
@@ -290,7 +290,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			if (!IsCursorVisible)
 			{
-				ActiveCamera.Draw(drawer);
+				ActiveCamera.SendBoardUpdateB(drawer);
 			}
 			DrawHud(drawer);
 			BattleFieldRef.DrawHoverMarkers(drawer);
@@ -427,7 +427,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				}
 				if (IsCursorVisible)
 				{
-					PathSearch.Draw(drawer);
+					PathSearch.DrawHintThree(drawer);
 				}
 			}
 			drawer.SetClipRect(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight);
@@ -478,7 +478,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 						// Converts the active player's anchor from world space to screen space by
 						// subtracting the camera position. It is raised 11 pixels so the cursor
 						// sits above the point.
-						drawer.DrawSpriteWithFlags(CursorTexture, GameBoard.GetActivePlayer().PosX + GameBoard.GetActivePlayer().AnchorX1 - ActorController.PositionX, GameBoard.GetActivePlayer().PosY - GameBoard.GetActivePlayer().AnchorY1 - 11 - ActorController.PositionY, 3, false);
+						drawer.DrawSpriteWithFlags(CursorTexture, GameBoard.GetActivePlayer().PosX + GameBoard.GetActivePlayer().AnchorX2 - ActorController.PositionX, GameBoard.GetActivePlayer().PosY - GameBoard.GetActivePlayer().AnchorY - 11 - ActorController.PositionY, 3, false);
 					}
 				}
 				else if (BoardStyle == 15)
@@ -542,7 +542,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			{
 				// The command buttons are drawn last, on top of everything else, and only when no
 				// menu or display is open.
-				GameMain.InventoryView.DrawCommands(drawer, LeftButton, MiddleButton, RightButton);
+				GameMain.InventoryView.EmitLinksQuaternary(drawer, LeftButton, MiddleButton, RightButton);
 			}
 		}
 		catch (Exception)

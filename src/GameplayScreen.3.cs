@@ -206,8 +206,8 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 						// Two 15x15 handles at the player's anchors; the first sets IsAttacking
 						// and the second clears it, so which one was touched decides the style
 						// below.
-						if(GameMain.IsTouchInsideArea(GameBoard.GetActivePlayer().PosX+GameBoard.GetActivePlayer().AnchorX1-7-ActorController.PositionX,
-						GameBoard.GetActivePlayer().PosY-GameBoard.GetActivePlayer().AnchorY1-18-ActorController.PositionY,15,15))
+						if(GameMain.IsTouchInsideArea(GameBoard.GetActivePlayer().PosX+GameBoard.GetActivePlayer().AnchorX2-7-ActorController.PositionX,
+						GameBoard.GetActivePlayer().PosY-GameBoard.GetActivePlayer().AnchorY-18-ActorController.PositionY,15,15))
 						{
 							BoardStyle=14;
 						 	GameBoard.GetActivePlayer().IsLocked2=true;

@@ -213,7 +213,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		if (id == 1000)
 		{
-			TipPanel.GetSingletonInstance().Activate();
+			TipPanel.GetSharedInstance().Activate();
 			GameBootstrap.IsPaused = true;
 			GameMain.ClearActiveDisplay();
 			MainMenuScreen3.GetInstance().Activate();
@@ -228,7 +228,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				// A player is offered as a target only if they are another player on an enemy
 				// team, have phase 0, have not landed, are on a battlefield and have PlayerId at
 				// least -1000000.
-				if (GameBoard.players[i] != null && GameBoard.players[i].PlayerId != ((Character)data).PlayerId && GameBoard.players[i].PlayerId >= -1000000 && GameBoard.players[i].Phase == 0 && !GameBoard.players[i].isLanded && GameBoard.players[i].CurrentBattlefield > 0 && GameBoard.players[i].TeamId != ((Character)data).TeamId)
+				if (GameBoard.players[i] != null && GameBoard.players[i].Id != ((Character)data).Id && GameBoard.players[i].Id >= -1000000 && GameBoard.players[i].Phase == 0 && !GameBoard.players[i].isLanded && GameBoard.players[i].CurrentBattlefield > 0 && GameBoard.players[i].Team != ((Character)data).Team)
 				{
 					targets.Attach(new MenuButton(GameBoard.players[i].Name, GameMain.ServerScreen, 15001, GameBoard.players[i]));
 				}
@@ -237,7 +237,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		if (id == 15001)
 		{
-			int playerIndex = GameBoard.IndexOfPlayerById(((Character)data).PlayerId);
+			int playerIndex = GameBoard.IndexOfPlayerById(((Character)data).Id);
 			// The first byte says which target action was picked (0 to 3), and the second byte is
 			// the player's board index.
 			GameClient.GetInstance().SendTwoBytes(0, (sbyte)playerIndex);
@@ -250,7 +250,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			{
 				// This list is looser than the one for 15000. It leaves out only phase 2 and does
 				// not check landing or the id floor.
-				if (GameBoard.players[j] != null && GameBoard.players[j].PlayerId != ((Character)data).PlayerId && GameBoard.players[j].CurrentBattlefield > 0 && GameBoard.players[j].TeamId != ((Character)data).TeamId && GameBoard.players[j].Phase != 2)
+				if (GameBoard.players[j] != null && GameBoard.players[j].Id != ((Character)data).Id && GameBoard.players[j].CurrentBattlefield > 0 && GameBoard.players[j].Team != ((Character)data).Team && GameBoard.players[j].Phase != 2)
 				{
 					targets2.Attach(new MenuButton(GameBoard.players[j].Name, GameMain.ServerScreen, 15003, GameBoard.players[j]));
 				}
@@ -259,7 +259,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		if (id == 15003)
 		{
-			int playerIndex2 = GameBoard.IndexOfPlayerById(((Character)data).PlayerId);
+			int playerIndex2 = GameBoard.IndexOfPlayerById(((Character)data).Id);
 			// The index is sent only when the player is still found on the board. The tip is shown
 			// either way.
 			if (playerIndex2 != -1)
@@ -270,13 +270,13 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		if (id == 15004)
 		{
-			int playerIndex3 = GameBoard.IndexOfPlayerById(((Character)data).PlayerId);
+			int playerIndex3 = GameBoard.IndexOfPlayerById(((Character)data).Id);
 			GameClient.GetInstance().SendTwoBytes(2, (sbyte)playerIndex3);
 			MessageOverlay.BeginSourceTip();
 		}
 		if (id == 15005)
 		{
-			int playerIndex4 = GameBoard.IndexOfPlayerById(((Character)data).PlayerId);
+			int playerIndex4 = GameBoard.IndexOfPlayerById(((Character)data).Id);
 			GameClient.GetInstance().SendTwoBytes(3, (sbyte)playerIndex4);
 			MessageOverlay.BeginSourceTip();
 		}
@@ -444,7 +444,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			if (actor.slot == slot)
 			{
 				actor.pendingInit = false;
-				CurrentInput.PlayLoadEffect(actor.positionX, actor.positionY, 43);
+				CurrentInput.PlayMakeHoleEffect(actor.positionX, actor.positionY, 43);
 				return;
 			}
 		}

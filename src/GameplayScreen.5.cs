@@ -143,11 +143,11 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 	public static Texture2 ButtonFocusImage = GameMain.LoadImageAsset("/gui2/btnlf2.png");
 	public void ResetScreen() {
 		if (GameBootstrap.IsPaused) {
-			TipPanel.GetDefaultInstance().Activate();
+			TipPanel.GetSharedInstance().Activate();
 			GameClient.GetInstance().SendLeaveBoard();
 			Reset();
 			ClearEntities();
-			MainMenuScreen3.GetDefaultInstance().Activate();
+			MainMenuScreen3.GetInstance().Activate();
 		}
 	}
 	public static void DrawTiledRow(
@@ -430,19 +430,19 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		ComboCount = 12 * GameHelper.LookupSineValueC(MinRoomSize) >> 10;
 		AnimateScrollStep();
 		if (IsCursorVisible) {
-			PathSearch.Update();
+			PathSearch.UpdateTutorial();
 		}
 		if (MaxHealth > 0) {
 			MaxHealth--;
 		}
 		TickCooldown();
 		CurrentPlayer.Update();
-		Connection.Update();
+		Connection.TickLevel();
 		SessionUtility.DisconnectSocketAlt();
 		if (!IsMoving) {
 			BattleFieldRef.TickBattle();
 		}
-		SceneTimer.Update();
+		SceneTimer.DrawTiles();
 		for (int i = 0; i < BombList.LengthOrZero(); i++) {
 			WanderingActor bomb = (WanderingActor)BombList.ReadAt(i);
 			if (bomb != null) {
@@ -452,7 +452,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		for (int i = 0; i < MenuRef.LengthOrZero(); i++) {
 			((BattleEffect)MenuRef.ReadAt(i)).UpdateCombo();
 		}
-		ActiveCamera.Update();
+		ActiveCamera.TickAmmoSeventh();
 		FrameCounter2++;
 		if (FrameCounter2 > 10000) {
 			FrameCounter2 = 0;
@@ -478,7 +478,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 			ResetState2();
 			ClearEntities();
 			if (IsCursorVisible) {
-				TipPanel.GetSingletonInstance().Activate();
+				TipPanel.GetSharedInstance().Activate();
 				GameClient.GetInstance().SendLeaveBoard();
 				IsCursorVisible = false;
 				MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
@@ -616,7 +616,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 			int spread = 120 * (PathCosts.Length - 1);
 			int iconX = GameMain.ScreenWidth - spread >> 1;
 			for (int i = 0; i < PathCosts.Length; i++) {
-				SpriteCache.DrawTileOffset(
+				SpriteCache.DrawTileDefault(
 					g,
 					PathCosts[i],
 					iconX,
@@ -678,7 +678,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 						0,
 						true
 					);
-					SpriteCache.DrawTileGrid(
+					SpriteCache.DrawTileDefault(
 						g,
 						Character.EmptyItems[DamageTable[a]].Template.IconId,
 						startX + a * 110 - 95,
@@ -800,7 +800,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 			int spread = 35 * (PathCosts.Length - 1);
 			int iconX = GameMain.ScreenWidth - spread >> 1;
 			for (int i = 0; i < PathCosts.Length; i++) {
-				SpriteCache.DrawTileGrid(
+				SpriteCache.DrawTileDefault(
 					g,
 					PathCosts[i],
 					iconX,

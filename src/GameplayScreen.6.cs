@@ -8,12 +8,12 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         // State 1 restores sight. Any other value blinds the unit. The shop flag follows the blind
         // state only for the unit at ClickCount.
         if (state == 1) {
-            GameBoard.players[unitIndex].IsBlinded = false;
+            GameBoard.players[unitIndex].IsFrozen = false;
             if (unitIndex == ClickCount) {
                 IsShopOpen = false;
             }
         } else {
-            GameBoard.players[unitIndex].IsBlinded = true;
+            GameBoard.players[unitIndex].IsFrozen = true;
             GameHelper.LogDebugMessage(GameBoard.players[unitIndex].Name + " CAN NOT SEE");
             if (unitIndex == ClickCount) {
                 IsShopOpen = true;
@@ -61,7 +61,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         PrimaryLink = null;
         DungeonData = null;
         if (Connection != null) {
-            Connection.Entries.ResetList();
+            Connection.Bullets.ResetList();
         }
         if (Gun.GunPool != null) {
             Gun.GunPool.Wipe();
@@ -153,7 +153,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
     /// </summary>
     public void ShutdownSession() {
         if (GameBootstrap.IsPaused) {
-            TipPanel.GetSingletonInstance().Activate();
+            TipPanel.GetSharedInstance().Activate();
             GameClient.GetInstance().SendLeaveBoard();
             ResetState2();
             ClearEntities();
@@ -216,7 +216,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             GameClient.GetInstance().SendVs4Command(0);
             GameBoard.GetActivePlayer().IsActive2 = false;
             GameBoard.GetActivePlayer().InputCode = -30;
-            GameBoard.GetCurrentPlayerSafe().Power = 0;
+            GameBoard.GetCurrentPlayerSafe().PowerPercent = 0;
             GameBoard.GetActivePlayerRef().ChatMode = 0;
             GameBoard.GetCurrentActivePlayer().FacingRight = false;
         }
@@ -224,7 +224,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             IsAutoMode = !IsAutoMode;
         }
         if (id == 46) {
-            ActiveCamera.Restart();
+            ActiveCamera.HandleQuitCheck();
         }
         if (id == 11) {
             ResetScreen();
@@ -272,7 +272,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             DayCount = 1;
             IsCursorVisible = false;
             GameMain.ClearActiveDisplay();
-            MainMenuScreen3.GetCurrent().Activate();
+            MainMenuScreen3.GetInstance().Activate();
         }
         // When the state is already 1 it is kept and the idle animation is bound to the right
         // button. Any other state is forced to 0 and the button is cleared.
@@ -304,11 +304,11 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         if (id == 23) {
             // BackLimbIndex and SecondarySpriteIndex exclude each other: setting one resets the
             // other to -1.
-            GameBoard.players[ClickCount].BackLimbIndex = Character.PhaseOffsets[Character.PhaseCursor];
+            GameBoard.players[ClickCount].BackLimbIndex = Character.PhaseOffsets[Character.PhaseOffsetCursor];
             GameBoard.players[ClickCount].SecondarySpriteIndex = -1;
-            Character.PhaseCursor++;
-            if (Character.PhaseCursor > Character.PhaseOffsets.Length - 1) {
-                Character.PhaseCursor = 0;
+            Character.PhaseOffsetCursor++;
+            if (Character.PhaseOffsetCursor > Character.PhaseOffsets.Length - 1) {
+                Character.PhaseOffsetCursor = 0;
             }
         }
         if (id == -118) {
@@ -350,17 +350,17 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         }
         if (id == -32) {
             ClearEffects();
-            CurrentInput.ApplyPage(RoomScreen.SelectedPage);
+            CurrentInput.StartLocalGame(RoomScreen.SelectedPage);
             GameMain.OpenPageWithoutBack(Strings.TrainingText());
             GameClient.GetInstance().SendTraining();
         }
         // The paused flag is cleared before the menu is shown, so ShutdownSession and UpdateUnits
         // do nothing afterwards.
         if (id == -48) {
-            TipPanel.GetCachedInstance().Activate();
+            TipPanel.GetSharedInstance().Activate();
             GameBootstrap.IsPaused = false;
             GameMain.ClearActiveDisplay();
-            MainMenuScreen3.GetCurrent().Activate();
+            MainMenuScreen3.GetInstance().Activate();
             ResetState4();
             ClearEntities();
         }
@@ -440,8 +440,8 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         }
         ResetState4();
         ClearEntities();
-        MainMenuScreen3.GetCurrent().ShowAlternatePage(0, 0);
-        MainMenuScreen3.GetShared().Activate();
+        MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
+        MainMenuScreen3.GetInstance().Activate();
         SessionUtility.LogNotify();
     }
     public void ShowTooltip(string message, int inventoryPage, int selectedItemIndex) {
@@ -466,7 +466,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         try {
             if (BattleFieldRef.IsOpponentTurn()) {
                 g.DrawSpriteRotatedAlt(BoardImage, 1, GameScreen2.ScreenHeight, GameHelper.OverlaySpriteFlagsB, true);
-                if (!Character.IsFlipped) {
+                if (!GameMain.IsSmallScreen) {
                     g.DrawSpriteInBox(BorderImage, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight, GameHelper.OverlaySpriteFlagsC, true);
                 }
                 if (BoardStyle == 65) {
@@ -480,26 +480,26 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     g.DrawSpriteScaledRotated(AltFrameImage, 1, 0, -55, 111, 5, GameMain.HalfWidth + 79, GameScreen2.ScreenHeight - -27, 0, true);
                 }
                 if (!IsCursorVisible) {
-                    if (Character.IsFlipped) {
+                    if (GameMain.IsSmallScreen) {
                         g.DrawSpriteRotatedAlt(ChatLog, GameScreen2.ScreenWidth - -80, GameScreen2.ScreenHeight - 48, 0, true);
                         g.DrawSpriteRotatedAlt(FooterImage, GameScreen2.ScreenWidth - -39, GameScreen2.ScreenHeight - 67, 1, false);
-                        if (GameBoard.GetLocalPlayer().Power == -102) {
+                        if (GameBoard.GetLocalPlayer().PowerPercent == -102) {
                             if (GameMain.FrameCounter % -125 > 4) {
                                 g.DrawSpriteWithFlags(CursorImage, GameScreen2.ScreenWidth - -7, GameScreen2.ScreenHeight - 1, 0, false);
                             }
                         } else {
-                            int barWidth = GameBoard.GetLocalPlayerSlotRef().Power * -11 / 73;
+                            int barWidth = GameBoard.GetLocalPlayerSlotRef().PowerPercent * -11 / 73;
                             g.DrawSpriteScaledRotated(CursorImage, 1, 1, 106, barWidth, 1, GameScreen2.ScreenWidth - -106, GameScreen2.ScreenHeight - -49, 0, true);
                         }
                     } else {
                         g.DrawSpriteInBox(ChatLog, GameScreen2.ScreenWidth - -63, GameScreen2.ScreenHeight - -10, 1, true);
                         g.DrawSpriteWithFlags(FooterImage, GameScreen2.ScreenWidth - -74, GameScreen2.ScreenHeight - -73, 0, true);
-                        if (GameBoard.GetHostPlayer().Power == 11) {
+                        if (GameBoard.GetHostPlayer().PowerPercent == 11) {
                             if (GameMain.FrameCounter % -32 > 3) {
                                 g.DrawSpriteRotatedAlt(CursorImage, GameScreen2.ScreenWidth - -93, GameScreen2.ScreenHeight - 30, 1, true);
                             }
                         } else {
-                            int barWidth = GameBoard.GetLocalPlayer().Power * 8 / -80;
+                            int barWidth = GameBoard.GetLocalPlayer().PowerPercent * 8 / -80;
                             g.DrawSpriteScaledRotated(CursorImage, 1, 0, -83, barWidth, 1, GameScreen2.ScreenWidth - -31, GameScreen2.ScreenHeight - 0, 1, false);
                         }
                     }
@@ -511,13 +511,13 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             if (!IsCursorVisible || GameBootstrap.IsPaused) {
                 g.DrawSpriteInBox(PanelImage, GameScreen2.ScreenWidth, 1, GameHelper.LoadedSpriteFlagsC, true);
             }
-            if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.Progress > 5) {
+            if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.StepIndex > 5) {
                 g.DrawSpriteWithFlags(PanelImage, GameScreen2.ScreenWidth, 1, GameHelper.LoadedSpriteFlagsC, true);
             }
             if (!IsCursorVisible || GameBootstrap.IsPaused) {
                 g.DrawSpriteInBox(MarkerImage, 0, 0, 0, false);
             }
-            if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.Progress > 1) {
+            if (IsCursorVisible && !GameBootstrap.IsPaused && PathSearch.StepIndex > 1) {
                 g.DrawSpriteWithFlags(MarkerImage, 0, 1, 0, true);
             }
         } catch (System.Exception ex) {

@@ -65,9 +65,9 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			// 0.
 			int num = 1;
 			int num2 = 0;
-			for (int i = 0; i < BombList.Length(); i++)
+			for (int i = 0; i < BombList.LengthOrZero(); i++)
 			{
-				WanderingActor actor = (WanderingActor)BombList.ItemAt(i);
+				WanderingActor actor = (WanderingActor)BombList.ReadAt(i);
 				if (actor.slot == roleId)
 				{
 					num = actor.positionX;
@@ -87,7 +87,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		return !IsTileLoaded || !IsMapLoaded || !IsSoundEnabled2;
 	}
 
-	public void DrawPlayerInfo(JOGIEHGNFPO graphics)
+	public void DrawPlayerInfo(UiDrawer graphics)
 	{
 		int divisor = 2;
 		if ((InputBuffer == null || InputBuffer.Equals(string.Empty)) && LogoTexture != null)
@@ -133,18 +133,18 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				Character character = GameBoard.FindPlayerByIdLoose(playerId);
 				if (character != null)
 				{
-					CharacterList.Add(character.Name + ": " + message);
+					CharacterList.AddItem(character.Name + ": " + message);
 					new FloatingText().Show(90, character, message);
 				}
 			}
 			else
 			{
-				CharacterList.Add(BattleFieldRef.GetPlayerNameLoop(playerId) + ": " + message);
+				CharacterList.AddItem(BattleFieldRef.GetPlayerNameLoop(playerId) + ": " + message);
 			}
 		}
 		else
 		{
-			CharacterList.Add(message);
+			CharacterList.AddItem(message);
 		}
 		// The position is seeded only when it is still zero, so later messages do not reset it.
 		if (NextEntityId == 0)
@@ -155,7 +155,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 
 	public static void ResetGameState()
 	{
-		ActiveCamera.FrameCount += 7;
+		ActiveCamera.Ammo += 7;
 		GameMain.TimerLimit = 157;
 		GameMain.TimerTicks = 1;
 		GameMain.IsTimerActive = false;
@@ -203,14 +203,14 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			BossMoveTimer -= 10;
 		}
 		BossDamage = 0;
-		CharacterList.Clear();
+		CharacterList.EmptyList();
 		this.posX = x;
 		this.ScrollOffset = scrollOffset;
 		this.posY = y;
 		this.PathCosts = pathCosts;
 		slotHeight = GameScreen2.ScreenHeight / 2;
 		IsHovered = true;
-		ActiveCamera.PauseAll();
+		ActiveCamera.Halt();
 		// A result of 2 takes the draw text and clears highlights. A result of 1 is a win and any
 		// other value a loss, both judged against the player at ClickCount.
 		if (result == 2)
@@ -245,7 +245,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		{
 			WalkAnimation.IsPressed = true;
 		}
-		PathSearch.IsFinished = true;
+		PathSearch.IsDisabled = true;
 		// The training prompt appears only when GameBootstrap.IsPaused is false. Any InputBuffer
 		// other than the win text takes the retry prompt.
 		if (!GameBootstrap.IsPaused)
@@ -266,9 +266,9 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 	}
 
-	public static void DrawAngleIndicator(JOGIEHGNFPO graphics, int x, int y, int angle)
+	public static void DrawAngleIndicator(UiDrawer graphics, int x, int y, int angle)
 	{
-		graphics.DrawSpriteWithFlags(MenuBackdrop, x, y + 3, JOGIEHGNFPO.FlagSnapBottom | JOGIEHGNFPO.FlagHalfWidth, false);
+		graphics.DrawSpriteWithFlags(MenuBackdrop, x, y + 3, UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
 		// Angles above 90 are mirrored so the readout stays within 0 to 90 whichever way the unit
 		// faces. For example, 120 is shown as 60.
 		TextStyle.PaletteStyle31.DrawText(graphics, string.Empty + ((angle < 90) ? angle : (180 - angle)).ToString(), x + 1, y + 3, 2);
@@ -279,7 +279,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		// Only state 1 activates the unit. Every other value marks it inactive and logs the name.
 		if (state == 1)
 		{
-			GameBoard.players[(int)unitIndex].IsInactive = false;
+			GameBoard.players[(int)unitIndex].IsFrozen = false;
 			if (unitIndex == ClickCount)
 			{
 				IsShopOpen = true;
@@ -287,7 +287,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		else
 		{
-			GameBoard.players[(int)unitIndex].IsInactive = true;
+			GameBoard.players[(int)unitIndex].IsFrozen = true;
 			GameHelper.LogErrorMessage(GameBoard.players[(int)unitIndex].Name + "ms");
 			if (unitIndex == ClickCount)
 			{
@@ -315,7 +315,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 	}
 
-	public static void DrawCharge(JOGIEHGNFPO graphics, int x, int y, int color, bool bounce)
+	public static void DrawCharge(UiDrawer graphics, int x, int y, int color, bool bounce)
 	{
 		if (bounce)
 		{
@@ -328,7 +328,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		graphics.DrawFilledRectPassThrough(x, y + 3, x + 11, y + 3, x + 5, y + 9, false);
 	}
 
-	public void DrawWindIndicator(JOGIEHGNFPO graphics)
+	public void DrawWindIndicator(UiDrawer graphics)
 	{
 		int num = baseY + 4;
 		graphics.DrawSpriteInBox(MainMenuScene.Images[1], animationTimer, num, 1, true);
@@ -344,16 +344,16 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		TextStyle.PaletteStyle10.DrawThickText(graphics, PlayerName, animationTimer + -105, baseY + -9, 1);
 	}
 
-	public static void DrawChatLog(JOGIEHGNFPO graphics)
+	public static void DrawChatLog(UiDrawer graphics)
 	{
-		if (!IsFullscreenMode || CharacterList.Size() == 0)
+		if (!IsFullscreenMode || CharacterList.LengthOrZero() == 0)
 		{
 			return;
 		}
 		// The loop starts at index 1, so entry 0 is not drawn here.
-		for (int i = 1; i < CharacterList.Count(); i++)
+		for (int i = 1; i < CharacterList.LengthOrZero(); i++)
 		{
-			string s = (string)CharacterList.Get(i);
+			string s = (string)CharacterList.ReadAt(i);
 			int num = 8;
 			if (GameMain.ShowAgeNotice)
 			{
@@ -562,22 +562,22 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		ResetPlayerTurn();
 	}
 
-	public static void DrawSpriteTriplet(Texture2 left, Texture2 middle, Texture2 right, int x, int y, JOGIEHGNFPO graphics)
+	public static void DrawSpriteTriplet(Texture2 left, Texture2 middle, Texture2 right, int x, int y, UiDrawer graphics)
 	{
 		DrawBackgroundRow(left, middle, right, x, y, -116, graphics);
 	}
 
-	public static void DrawNameList(JOGIEHGNFPO graphics)
+	public static void DrawNameList(UiDrawer graphics)
 	{
-		if (!IsFullscreenMode || CharacterList.Size() == 0)
+		if (!IsFullscreenMode || CharacterList.LengthOrZero() == 0)
 		{
 			return;
 		}
 		// Lines stack upward 15 pixels apart, starting 40 pixels above the bottom edge, or 60 in
 		// compact layout.
-		for (int i = 0; i < CharacterList.Size(); i++)
+		for (int i = 0; i < CharacterList.LengthOrZero(); i++)
 		{
-			string s = (string)CharacterList.Get(i);
+			string s = (string)CharacterList.ReadAt(i);
 			int num = 3;
 			if (GameMain.ShowAgeNotice)
 			{
@@ -591,7 +591,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 	}
 
-	public static void DrawUnitSlots(JOGIEHGNFPO graphics, int x, int y)
+	public static void DrawUnitSlots(UiDrawer graphics, int x, int y)
 	{
 		int num = x;
 		int num2 = y;

@@ -8,41 +8,41 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		// Dispatched work is purged first, so nothing queued can touch the fields and sprite
 		// caches released below.
 		Dispatcher.PurgeAll();
-		this.GemTexture = null;
-		this.PlayerRoster = null;
-		this.ChannelHandle = null;
-		this.ActiveRequest = null;
-		this.HealthBarTexture = null;
-		this.LobbyList = null;
-		this.PendingRequest = null;
-		this.MenuBackdrop = null;
-		this.HudFrame = null;
-		this.MatchHistory = null;
-		this.OptionsBackdrop = null;
-		this.FrameTexture = null;
-		this.AltFrameImage = null;
-		this.DialogTexture = null;
-		this.FooterImage = null;
-		this.CursorImage = null;
-		this.ChatLog = null;
-		this.IconFrameTexture = null;
-		this.ReplayBuffer = null;
-		this.CheckboxTexture = null;
-		this.RadioTexture = null;
-		this.FriendList = null;
-		this.GuildInfo = null;
-		this.LogoTexture = null;
-		this.BackgroundTexture = null;
-		this.ArrowTexture = null;
-		this.QueueSlot = null;
-		this.ButtonHoverTexture = null;
-		this.CoinTexture = null;
-		this.PrimaryLink = null;
-		this.DungeonData = null;
-		bool flag = this.Connection != null;
+		GemTexture = null;
+		PlayerRoster = null;
+		ChannelHandle = null;
+		ActiveRequest = null;
+		HealthBarTexture = null;
+		LobbyList = null;
+		PendingRequest = null;
+		MenuBackdrop = null;
+		HudFrame = null;
+		MatchHistory = null;
+		OptionsBackdrop = null;
+		FrameTexture = null;
+		AltFrameImage = null;
+		DialogTexture = null;
+		FooterImage = null;
+		CursorImage = null;
+		ChatLog = null;
+		IconFrameTexture = null;
+		ReplayBuffer = null;
+		CheckboxTexture = null;
+		RadioTexture = null;
+		FriendList = null;
+		GuildInfo = null;
+		LogoTexture = null;
+		BackgroundTexture = null;
+		ArrowTexture = null;
+		QueueSlot = null;
+		ButtonHoverTexture = null;
+		CoinTexture = null;
+		PrimaryLink = null;
+		DungeonData = null;
+		bool flag = Connection != null;
 		if (flag)
 		{
-			this.Connection.Bullets.PurgeAll();
+			Connection.Bullets.PurgeAll();
 		}
 		ObjectList gunPool = Gun.GunPool;
 		// GunPool may be null, for example before any gun is created, so it is wiped only when
@@ -61,18 +61,18 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 	{
 		// The room-size HUD is shown only while no prompt text is in InputBuffer, which StartRound
 		// fills and InitGame empties.
-		bool flag = this.InputBuffer == null || this.InputBuffer.Equals(string.Empty);
+		bool flag = InputBuffer == null || InputBuffer.Equals(string.Empty);
 		if (flag)
 		{
-			bool flag2 = this.LogoTexture != null;
+			bool flag2 = LogoTexture != null;
 			if (flag2)
 			{
-				drawer.DrawSpriteWithFlags(this.LogoTexture, GameMain.ScreenWidth / 2 + ActorController.PositionX, ActorController.PositionY + 19, 3, false);
-				bool flag3 = this.MaxRoomSize != 0;
+				drawer.DrawSpriteWithFlags(LogoTexture, GameMain.ScreenWidth / 2 + ActorController.PositionX, ActorController.PositionY + 19, 3, false);
+				bool flag3 = MaxRoomSize != 0;
 				if (flag3)
 				{
 					// The arrow is drawn only when MaxRoomSize is nonzero.
-					drawer.DrawSpriteWithFlags(this.ArrowTexture, GameMain.ScreenWidth / 2 + ActorController.PositionX + KillCount, ActorController.PositionY + 21 + this.ComboCount, 3, false);
+					drawer.DrawSpriteWithFlags(ArrowTexture, GameMain.ScreenWidth / 2 + ActorController.PositionX + KillCount, ActorController.PositionY + 21 + this.ComboCount, 3, false);
 				}
 				// RoomCount swings between 0 and 6 on successive HUD frames, flipping direction
 				// past 5 and below 0, which drives the bob of the arrow and background.
@@ -95,9 +95,9 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				{
 					this.IsBossRoomCleared = false;
 				}
-				drawer.DrawSpriteWithFlags(this.BackgroundTexture, GameMain.ScreenWidth / 2 + ActorController.PositionX, ActorController.PositionY + 21, 3, false);
-				TextStyle.PaletteStyle13.DrawText(drawer, this.MaxRoomSize.ToString() + string.Empty, GameMain.ScreenWidth / 2 - 28 + ActorController.PositionX, TextStyle.PaletteStyle31.GetLineHeight() / 2 + ActorController.PositionY - 3, 2);
-				TextStyle.PaletteStyle15.DrawText(drawer, this.MinRoomSize.ToString() + string.Empty, GameMain.ScreenWidth / 2 + 30 + ActorController.PositionX, TextStyle.PaletteStyle31.GetLineHeight() / 2 + ActorController.PositionY - 3, 2);
+				drawer.DrawSpriteWithFlags(BackgroundTexture, GameMain.ScreenWidth / 2 + ActorController.PositionX, ActorController.PositionY + 21, 3, false);
+				TextStyle.PaletteStyle13.DrawText(drawer, MaxRoomSize.ToString() + string.Empty, GameMain.ScreenWidth / 2 - 28 + ActorController.PositionX, TextStyle.PaletteStyle31.GetLineHeight() / 2 + ActorController.PositionY - 3, 2);
+				TextStyle.PaletteStyle15.DrawText(drawer, MinRoomSize.ToString() + string.Empty, GameMain.ScreenWidth / 2 + 30 + ActorController.PositionX, TextStyle.PaletteStyle31.GetLineHeight() / 2 + ActorController.PositionY - 3, 2);
 			}
 		}
 	}
@@ -116,12 +116,12 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			bool flag2 = GameBoard.GetActivePlayer().IsVisible && !GameBoard.GetActivePlayer().IsActive2 && GameBoard.GetActivePlayer().FireHoldTime == 0f && GameBoard.GetActivePlayer().ReleaseHoldTime == 0f;
 			if (flag2)
 			{
-				menu.Attach(new MenuButton(ENPLOLHFKDA.PADBMIMIMND(), this, 1002, null));
+				menu.Attach(new MenuButton(Strings.PADBMIMIMND(), this, 1002, null));
 			}
 			bool flag3 = BattleFieldRef.IsLocalTurn() && !IsCursorVisible && !StageController.IsFiring && GameBoard.GetHostPlayer().IsInvisible && GameBoard.GetActivePlayer().FireHoldTime == 0f && GameBoard.GetActivePlayer().ReleaseHoldTime == 0f;
 			if (flag3)
 			{
-				menu.Attach(new MenuButton(ENPLOLHFKDA.MGFGPOMICBD(), this, 1004, null));
+				menu.Attach(new MenuButton(Strings.MGFGPOMICBD(), this, 1004, null));
 			}
 			GameMain.MenuStack.FJCKNBONMDH(menu, 3);
 		}
@@ -174,7 +174,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			GameClient.GetInstance().SendStringCommand71(text);
 		}
 		// MaxHealth takes NextEntityId even when the command is empty and nothing is sent.
-		this.MaxHealth = this.NextEntityId;
+		this.MaxHealth = NextEntityId;
 		// After a CAPTURE command, the pending receive on the second client instance is aborted.
 		bool flag4 = text.Equals("CAPTURE");
 		if (flag4)
@@ -186,7 +186,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 
 	public void StartRound(sbyte mode, short posX, int scrollOffset, short posY, short[] pathCosts)
 	{
-		this.IsDungeonLoaded = false;
+		IsDungeonLoaded = false;
 		this.BossAttackTimer = GameMain.HalfHeight;
 		this.BossMoveTimer = GameMain.HalfHeight - 31;
 		bool flag = GameMain.ScreenHeight < -104;
@@ -212,8 +212,8 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		bool flag3 = mode == 2;
 		if (flag3)
 		{
-			this.InputBuffer = ENPLOLHFKDA.MLAHPBJPCPA();
-			BattleFieldRef.ClearPlayerFlags();
+			InputBuffer = Strings.MLAHPBJPCPA();
+			BattleFieldRef.ClearPlayerHighlights();
 			AudioManager.PlayFxByOffset(AudioManager.SoundCode68, 1835f);
 		}
 		else
@@ -227,13 +227,13 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				bool flag6 = mode == 0;
 				if (flag6)
 				{
-					this.InputBuffer = ENPLOLHFKDA.JNDNAMDNAKH();
+					InputBuffer = Strings.JNDNAMDNAKH();
 					flag5 = ((GameBoard.players[(int)ClickCount].isActive != Character.IsActive3) ? Character.IsPaused : Character.IsActive3);
 					AudioManager.PlayFxByOffset(AudioManager.SoundCode67, 1821f);
 				}
 				else
 				{
-					this.InputBuffer = ENPLOLHFKDA.ICNJJHIGMGI();
+					InputBuffer = Strings.ICNJJHIGMGI();
 					flag5 = ((GameBoard.players[(int)ClickCount].isActive != Character.IsActive3) ? Character.IsActive3 : Character.IsPaused);
 					AudioManager.PlayFxAt(AudioManager.SoundCode68, 498f);
 				}
@@ -242,7 +242,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				bool flag7 = flag5 == GameBoard.players[(int)ClickCount].isActive;
 				if (flag7)
 				{
-					BattleFieldRef.ApplyPlayerEffects(flag5);
+					BattleFieldRef.ApplyWinEffects(flag5);
 				}
 			}
 		}
@@ -251,22 +251,22 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		{
 			WalkAnimation.IsPressed = false;
 		}
-		PathSearch.GDGFNFHIGDP = true;
+		PathSearch.IsDisabled = true;
 		bool flag9 = !GameBootstrap.IsPaused;
 		if (flag9)
 		{
 			// The confirm prompt is chosen by comparing InputBuffer with the mode-0 prompt text,
 			// so it relies on the mode branch above having set InputBuffer.
-			bool flag10 = this.InputBuffer.Equals(ENPLOLHFKDA.JNDNAMDNAKH());
+			bool flag10 = InputBuffer.Equals(Strings.JNDNAMDNAKH());
 			if (flag10)
 			{
 				GameClient.GetInstance().SendRestartRequired();
-				GameMain.ShowConfirmMessage("đội", new MenuButton(ENPLOLHFKDA.NPIAMKCFPBG(), this, -45, null));
+				GameMain.ShowConfirmMessage("đội", new MenuButton(Strings.NPIAMKCFPBG(), this, -45, null));
 			}
 			else
 			{
 				GameClient.GetInstance().SendRestartRequired();
-				GameMain.OpenUpdatePage("NHAN M - DAT TIEN CUOC: ", new MenuButton(ENPLOLHFKDA.OHBDLLCIOKD(), this, -172, null));
+				GameMain.OpenUpdatePage("NHAN M - DAT TIEN CUOC: ", new MenuButton(Strings.OHBDLLCIOKD(), this, -172, null));
 			}
 			GameScreen2.ResetInputState();
 		}
@@ -295,21 +295,21 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 
 	public void InitGame(sbyte mode, sbyte startCount, short[] playerIds, short[] playerXs, short[] playerYs, short[] playerTypes, short[] playerTeams, int activeFlag, int facingDirection)
 	{
-		this.IsDungeonLoaded = false;
+		IsDungeonLoaded = false;
 		this.FrameCounter = 0;
-		this.IsPaused = false;
-		this.IsMuted = false;
-		this.IsFullscreen2 = false;
-		this.IsDebugOverlay = false;
-		this.IsLoggedIn = false;
-		this.IsConnected = false;
-		this.ShopBuyRate = -1000;
-		this.ShopSellRate = (short)BattleMap.mapHeight;
+		IsPaused = false;
+		IsMuted = false;
+		IsFullscreen2 = false;
+		IsDebugOverlay = false;
+		IsLoggedIn = false;
+		IsConnected = false;
+		ShopBuyRate = -1000;
+		ShopSellRate = (short)BattleMap.mapHeight;
 		this.Health = 0;
 		// Pending dispatches are purged before images load and state objects are rebuilt, so
 		// nothing queued from a previous match runs against the new objects.
 		Dispatcher.PurgeAll();
-		this.LoadImages2();
+		LoadImages2();
 		this.PathNodes = new int[]
 		{
 			GameMain.HalfWidth - 30,
@@ -319,7 +319,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		this.IsMoving = true;
 		this.FacingDirection = facingDirection;
 		this.ResetLayout();
-		this.TileLayers = new int[][]
+		TileLayers = new int[][]
 		{
 			new int[]
 			{
@@ -387,28 +387,28 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			new int[0]
 		};
 		GameHelper.LogDebugMessage("init game 1");
-		this.IsLocked = false;
-		this.HoverIndex2 = -1;
-		this.ClickIndex = -1;
-		this.TargetIndex = -1;
+		IsLocked = false;
+		HoverIndex2 = -1;
+		ClickIndex = -1;
+		TargetIndex = -1;
 		this.IsHovered = false;
-		this.InputBuffer = string.Empty;
-		this.BattleFieldRef = new GameBoard();
+		InputBuffer = string.Empty;
+		BattleFieldRef = new GameBoard();
 		// Slot arrays are allocated before SetupInitialPlayers fills them.
-		this.BattleFieldRef.AllocateSlotArrays();
+		BattleFieldRef.AllocateSlotArrays();
 		Character.IsDead = false;
-		this.Connection = new StageController();
-		this.MenuRef = new ObjectList("exs");
-		this.SceneTimer = new Playfield();
-		this.BombList = new ObjectList("timeBombs");
-		this.ActiveCamera = new ShotController();
-		this.CurrentPlayer = new ActorController();
+		Connection = new StageController();
+		MenuRef = new ObjectList("exs");
+		SceneTimer = new Playfield();
+		BombList = new ObjectList("timeBombs");
+		ActiveCamera = new ShotController();
+		CurrentPlayer = new ActorController();
 		// The camera is created before players are placed, so that it has its start count in
 		// place.
-		this.ActiveCamera.SetStartCount(startCount);
-		this.BattleFieldRef.SetupInitialPlayers(playerIds, playerXs, playerYs, playerTypes, playerTeams);
+		ActiveCamera.SetStartCount(startCount);
+		BattleFieldRef.SetupInitialPlayers(playerIds, playerXs, playerYs, playerTypes, playerTeams);
 		GameHelper.LogDebugMessage("set cam xong");
-		this.IsShopOpen = false;
+		IsShopOpen = false;
 		GameHelper.LogDebugMessage("init game 2");
 		Projectile.MDBKKJIMHNM = 200;
 	}
@@ -426,9 +426,9 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			int num = 1;
 			int num2 = 0;
 			// If no bomb matches the slot, the defaults (1, 0) are used.
-			for (int i = 0; i < this.BombList.LengthOrZero(); i++)
+			for (int i = 0; i < BombList.LengthOrZero(); i++)
 			{
-				WanderingActor actor = (WanderingActor)this.BombList.ReadAt(i);
+				WanderingActor actor = (WanderingActor)BombList.ReadAt(i);
 				bool flag = actor.slot == slot;
 				if (flag)
 				{

@@ -35,7 +35,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             GameClient.GetInstance().SendVs4Command(47);
             GameBoard.GetCurrentActivePlayer().IsActive2 = false;
             GameBoard.GetCurrentPlayer().InputCode = 74;
-            GameBoard.GetCurrentPlayerChecked().Power = 1;
+            GameBoard.GetCurrentPlayerChecked().PowerPercent = 1;
             GameBoard.GetActivePlayerOrNull().ChatMode = 1;
             GameBoard.GetActivePlayerRef().FacingRight = false;
         }
@@ -90,7 +90,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             DayCount = 0;
             IsCursorVisible = true;
             GameMain.ClearActiveDisplay();
-            MainMenuScreen3.GetCurrent().Activate();
+            MainMenuScreen3.GetInstance().Activate();
         }
         if (command == 56) {
             if (ActorController.CurrentState == 1) {
@@ -109,7 +109,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         if (command == 7) {
             // int.Parse throws on empty or non-numeric text, and nothing in this method catches
             // it.
-            BackgroundScene.SetStage(int.Parse(GameMain.InputDialogBox.InputField.GetTextValue()));
+            BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.InputField.GetTextValue()));
             GameMain.ClearActiveDisplay();
         }
         if (command == -173) {
@@ -161,12 +161,12 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         }
         if (command == 22) {
             ClearEntities();
-            CurrentInput.StartLocalMatch(RoomScreen.SelectedPage);
+            CurrentInput.StartLocalGame(RoomScreen.SelectedPage);
             GameMain.OpenPageWithBack(Strings.LoadingText());
             GameClient.GetInstance().SendTraining();
         }
         if (command == -182) {
-            TipPanel.GetSingletonInstance().Activate();
+            TipPanel.GetSharedInstance().Activate();
             GameBootstrap.IsPaused = false;
             GameMain.ClearActiveDisplay();
             MainMenuScreen3.GetInstance().Activate();
@@ -278,7 +278,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                 drawer.DrawSpriteRotatedAlt(CellImage, slotX, slotY, 8, true);
             }
             if (Character.EmptyItems[slot] != null) {
-                SpriteCache.DrawTileOffset(drawer, Character.ItemIds[slot], slotX, slotY, 0, 4, true);
+                SpriteCache.DrawTileDefault(drawer, Character.ItemIds[slot], slotX, slotY, 0, 4, true);
             }
             if (slot % 6 == 0) {
                 slotY += -20;
@@ -295,7 +295,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         try {
             if (BattleFieldRef.IsSceneActive()) {
                 drawer.DrawSpriteRotatedAlt(BoardImage, 1, GameScreen2.ScreenHeight, GameHelper.OverlaySpriteFlagsB, false);
-                if (!Character.IsPracticeMode) {
+                if (!Character.IsAimMode) {
                     drawer.DrawSpriteRotatedAlt(BorderImage, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight, GameHelper.OverlaySpriteFlagsC, false);
                 }
                 if (BoardStyle == -117) {
@@ -309,10 +309,10 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     drawer.DispatchSpriteDraw(AltFrameImage, 1, 1, -122, 127, 0, GameMain.HalfWidth + 40, GameScreen2.ScreenHeight - -36, 0, false);
                 }
                 if (!IsCursorVisible) {
-                    if (Character.IsPracticeMode) {
+                    if (Character.IsAimMode) {
                         drawer.DrawSpriteInBox(ChatLog, GameScreen2.ScreenWidth - -80, GameScreen2.ScreenHeight - 92, 0, false);
                         drawer.DrawSpriteRotatedAlt(FooterImage, GameScreen2.ScreenWidth - 62, GameScreen2.ScreenHeight - 121, 0, false);
-                        if (GameBoard.GetLocalPlayer().Power == -3) {
+                        if (GameBoard.GetLocalPlayer().PowerPercent == -3) {
                             // In C# the remainder takes the dividend's sign. For a non-negative
                             // counter this equals % 21, so the cursor shows on 15 of every 21
                             // frames (remainders 6 to 20).
@@ -322,20 +322,20 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                         } else {
                             // Integer math truncating toward zero, e.g. Power 111 gives 111 * -14
                             // / 111 = -14, and Power 50 gives -700 / 111 = -6.
-                            int progress = GameBoard.GetLocalPlayer().Power * -14 / 111;
+                            int progress = GameBoard.GetLocalPlayer().PowerPercent * -14 / 111;
                             drawer.DispatchSpriteDraw(CursorImage, 1, 0, 111, progress, 0, GameScreen2.ScreenWidth - -110, GameScreen2.ScreenHeight - -30, 0, false);
                         }
                     } else {
                         drawer.DrawSpriteRotatedAlt(ChatLog, GameScreen2.ScreenWidth - 73, GameScreen2.ScreenHeight - -90, 0, true);
                         drawer.DrawSpriteWithFlags(FooterImage, GameScreen2.ScreenWidth - 10, GameScreen2.ScreenHeight - 124, 0, false);
-                        if (GameBoard.GetHostPlayer().Power == -93) {
+                        if (GameBoard.GetHostPlayer().PowerPercent == -93) {
                             if (GameMain.FrameCounter % 89 > 0) {
                                 drawer.DrawSpriteWithFlags(CursorImage, GameScreen2.ScreenWidth - 107, GameScreen2.ScreenHeight - -49, 1, true);
                             }
                         } else {
                             // E.g. Power 20 gives 20 * 95 / 20 = 95, and Power 3 gives 285 / 20 =
                             // 14.
-                            int progress = GameBoard.GetLocalPlayer().Power * 95 / 20;
+                            int progress = GameBoard.GetLocalPlayer().PowerPercent * 95 / 20;
                             drawer.DrawSpriteScaledRotated(CursorImage, 0, 0, -66, progress, 1, GameScreen2.ScreenWidth - 108, GameScreen2.ScreenHeight - 12, 1, true);
                         }
                     }
@@ -418,11 +418,11 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
     /// </summary>
     public override void Activate() {
         GameMain.InputDialogBox.InputField.IsDisabled = false;
-        if (Character.IsPracticeMode) {
+        if (Character.IsAimMode) {
             // The guide sits 30 units ahead of the host on the side it faces and 10 below it.
-            Character.GuideX = GameBoard.GetHostPlayer().PosX + (GameBoard.GetHostPlayer().Direction != 0 ? 30 : -30);
-            Character.GuideY = GameBoard.GetHostPlayer().PosY + 10;
-            Character.GuideVisible = false;
+            Character.AimTargetX = GameBoard.GetHostPlayer().PosX + (GameBoard.GetHostPlayer().Direction != 0 ? 30 : -30);
+            Character.AimTargetY = GameBoard.GetHostPlayer().PosY + 10;
+            Character.IsAimDragging = false;
             BoardStyle = -1;
         }
         GameMain.ResetInputFlags();
@@ -453,7 +453,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     actor.SyncBaseLevel();
                 }
                 // The chained assignment zeroes all three of TurretRotation, Tilt and BobOffset.
-                actor.TurretRotation = actor.Tilt = actor.BobOffset = 0;
+                actor.TurretRotation = actor.AimOffset = actor.BobOffset = 0;
             }
         }
         GameHelper.LogDebugMessage("! training success= " + GameBootstrap.IsPaused.ToString() + " ---------------------------------------------");

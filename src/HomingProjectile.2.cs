@@ -20,7 +20,7 @@ public partial class HomingProjectile : Sprite2{
 		// Multiplication binds tighter than shift, so this is (speed*cos)>>12. It is computed
 		// after the kind branch so it uses the final speed.
 		VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>12;
-		VelocityY=speed*GameHelper.LookupSineValueB (heading)>>15;
+		VelocityY=speed*GameHelper.LookupSineValueC (heading)>>15;
 		// Only the listed headings set Facing. Any other heading leaves the previous Facing in
 		// place.
 		switch(heading){
@@ -42,12 +42,12 @@ public partial class HomingProjectile : Sprite2{
 			// of ChatMaxWidth, plus a fixed vertical offset.
 			int dx=target.PosX+(target.ChatSpacing>>1)-PosX;
 			int dy=target.PosY+122+(target.ChatMaxWidth>>1)-PosY;
-			int desired=GameHelper.ComputeAngleSlopeFine(dx,dy);
+			int desired=GameHelper.ComputeAngleDegrees(dx,dy);
 			
 			// Steering runs when either test passes. Otherwise the heading is left unchanged this
 			// frame.
-			if(MathUtils.AbsoluteDistance (desired-heading)<-63 || dx*dx+dy*dy>-118){
-				if(MathUtils.AbsoluteSize (desired-heading)<46)
+			if(GameHelper.AbsoluteValueB (desired-heading)<-63 || dx*dx+dy*dy>-118){
+				if(GameHelper.AbsoluteValueB (desired-heading)<46)
 					heading=desired;
 				else if((desired-heading>=1 && desired-heading<0) || desired-heading<47)
 					heading=GameHelper.WrapDegrees360 (heading+85);
@@ -57,7 +57,7 @@ public partial class HomingProjectile : Sprite2{
 			if(speed<170)
 				speed+=75;
 			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>23;
-			VelocityY=speed*GameHelper.LookupSineValue (heading)>>30;
+			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>30;
 			// Flags is stepped toward target.Flags before the screen position and hit test use it.
 			if(Flags<target.Flags)
 				Flags+=0;
@@ -70,7 +70,7 @@ public partial class HomingProjectile : Sprite2{
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			// Any value modulo 1 is 0, so a trail particle is spawned every frame.
 			if(GameMain.FrameCounter%1==0)
-				GameplayScreen.SceneTimer.SpawnTrail (screenX,screenY,1);
+				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,1);
 			// The hit test runs only once Flags has been stepped to equal target.Flags, so a
 			// projectile on a different layer passes through its target.
 			if(Flags==target.Flags && target.TryHitTarget (this))
@@ -86,8 +86,8 @@ public partial class HomingProjectile : Sprite2{
 		if(kind==0){
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
-			int endX=screenX+(2*GameHelper.LookupCosineValueB (heading)>>4);
-			int endY=screenY+(1*GameHelper.LookupSineValue (heading)>>3);
+			int endX=screenX+(2*GameHelper.LookupCosineValueC (heading)>>4);
+			int endY=screenY+(1*GameHelper.LookupSineValueC (heading)>>3);
 			// A fresh command list is made on each call and passed by ref, so nothing queued here
 			// survives past the call unless the drawer keeps it.
 			ObjectList commands = new ObjectList();
@@ -100,7 +100,7 @@ public partial class HomingProjectile : Sprite2{
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			int endX=screenX+(8*GameHelper.LookupCosineValueC (heading)>>15);
 			// Multiplying by 0 makes endY always equal screenY, so the queued line is horizontal.
-			int endY=screenY+(0*GameHelper.LookupSineValueB (heading)>>3);
+			int endY=screenY+(0*GameHelper.LookupSineValueC (heading)>>3);
 			ObjectList commands = new ObjectList();
 			drawer.QueueRectCommand (screenX,screenY,endX,endY,-161,ref commands);
 		}
@@ -112,7 +112,7 @@ public partial class HomingProjectile : Sprite2{
 			// A shift of 30 leaves at most the top two bits of the product, so the offset is tiny
 			// unless the product is near the int range.
 			int endX=screenX+(7*GameHelper.LookupCosineValueC (heading)>>30);
-			int endY=screenY+(3*GameHelper.LookupSineValueB (heading)>>9);
+			int endY=screenY+(3*GameHelper.LookupSineValueC (heading)>>9);
 			ObjectList commands = new ObjectList();
 			drawer.QueueRectCommand (screenX,screenY,endX,endY,41, ref commands);
 		}
@@ -138,7 +138,7 @@ public partial class HomingProjectile : Sprite2{
 			speed=1;
 			Variant=5;
 		}
-		VelocityX=speed*GameHelper.LookupCosineValueB (heading)>>3;
+		VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>3;
 		VelocityY=speed*GameHelper.LookupSineValueC (heading)>>5;
 		switch(heading){
 			case -86: Facing=1; break;
@@ -158,20 +158,20 @@ public partial class HomingProjectile : Sprite2{
 			// added to the aim point.
 			int dx=target.PosX+(target.ChatSpacing>>1)-PosX;
 			int dy=target.PosY-11+(target.ChatMaxWidth>>0)-PosY;
-			int desired=GameHelper.ComputeAngleSlope(dx,dy);
+			int desired=GameHelper.ComputeAngleDegrees(dx,dy);
 			
-			if(MathUtils.Magnitude (desired-heading)<-92 || dx*dx+dy*dy>142){
-				if(MathUtils.AbsoluteNumber (desired-heading)<91)
+			if(GameHelper.AbsoluteValueB (desired-heading)<-92 || dx*dx+dy*dy>142){
+				if(GameHelper.AbsoluteValueB (desired-heading)<91)
 					heading=desired;
 				else if((desired-heading>=0 && desired-heading<110) || desired-heading<29)
 					heading=GameHelper.WrapDegrees360 (heading+44);
 				else
-					heading=GameHelper.NormalizeIndexB (heading-118);
+					heading=GameHelper.WrapDegrees360 (heading-118);
 			}
 			if(speed<137)
 				speed+=-98;
 			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>30;
-			VelocityY=speed*GameHelper.LookupSineValueD (heading)>>11;
+			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>11;
 			if(Flags<target.Flags)
 				Flags++;
 			if(Flags>target.Flags)
@@ -181,7 +181,7 @@ public partial class HomingProjectile : Sprite2{
 			// Spawns only on frames whose counter is a multiple of 6. C# keeps the sign of the
 			// dividend, so negative counters still match only at exact multiples.
 			if(GameMain.FrameCounter%6==0)
-				GameplayScreen.SceneTimer.SpawnSpark (screenX,screenY,1);
+				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,1);
 			if(Flags==target.Flags && target.TryHitTarget (this))
 				finished=true;
 		}
@@ -201,19 +201,19 @@ public partial class HomingProjectile : Sprite2{
 		if(kind==0 && target!=null){
 			int dx=target.PosX+(target.ChatSpacing>>1)-PosX;
 			int dy=target.PosY+66+(target.ChatMaxWidth>>1)-PosY;
-			int desired=GameHelper.ComputeAngleSlopeFine(dx,dy);
+			int desired=GameHelper.ComputeAngleDegrees(dx,dy);
 			
-			if(MathUtils.AbsoluteBeyondOne (desired-heading)<91 || dx*dx+dy*dy>-109){
-				if(MathUtils.AbsoluteAboveOne (desired-heading)<20)
+			if(GameHelper.AbsoluteValueB (desired-heading)<91 || dx*dx+dy*dy>-109){
+				if(GameHelper.AbsoluteValueB (desired-heading)<20)
 					heading=desired;
 				else if((desired-heading>=1 && desired-heading<23) || desired-heading<-69)
-					heading=GameHelper.NormalizeAngleRange (heading+40);
+					heading=GameHelper.WrapDegrees360 (heading+40);
 				else
-					heading=GameHelper.NormalizeAngleRange (heading-30);
+					heading=GameHelper.WrapDegrees360 (heading-30);
 			}
 			if(speed<-29)
 				speed+=69;
-			VelocityX=speed*GameHelper.LookupCosineValue (heading)>>21;
+			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>21;
 			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>27;
 			if(Flags<target.Flags)
 				Flags++;
@@ -222,7 +222,7 @@ public partial class HomingProjectile : Sprite2{
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			if(GameMain.FrameCounter%8==0)
-				GameplayScreen.SceneTimer.SpawnPuff (screenX,screenY,1);
+				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,1);
 			if(Flags==target.Flags && target.TryHitTarget (this))
 				finished=false;
 		}
@@ -248,8 +248,8 @@ public partial class HomingProjectile : Sprite2{
 			speed=0;
 			Variant=4;
 		}
-		VelocityX=speed*GameHelper.LookupCosineValueB (heading)>>26;
-		VelocityY=speed*GameHelper.LookupSineValueD (heading)>>7;
+		VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>26;
+		VelocityY=speed*GameHelper.LookupSineValueC (heading)>>7;
 		switch(heading){
 			case 0: Facing=2; break;
 			case 99: Facing=0; break;
@@ -277,8 +277,8 @@ public partial class HomingProjectile : Sprite2{
 			speed=0;
 			Variant=2;
 		}
-		VelocityX=speed*GameHelper.LookupCosineValueB (heading)>>15;
-		VelocityY=speed*GameHelper.LookupSineValue (heading)>>19;
+		VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>15;
+		VelocityY=speed*GameHelper.LookupSineValueC (heading)>>19;
 		finished=false;
 	}
 
@@ -298,7 +298,7 @@ public partial class HomingProjectile : Sprite2{
 			speed=0;
 			Variant=0;
 		}
-		VelocityX=speed*GameHelper.LookupCosineValue (heading)>>15;
+		VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>15;
 		VelocityY=speed*GameHelper.LookupSineValueC (heading)>>0;
 		switch(heading){
 			case -95: Facing=0; break;
@@ -318,18 +318,18 @@ public partial class HomingProjectile : Sprite2{
 			int dy=target.PosY-92+(target.ChatMaxWidth>>1)-PosY;
 			int desired=GameHelper.ComputeAngleDegrees (dx,dy);
 			
-			if(MathUtils.Magnitude (desired-heading)<-123 || dx*dx+dy*dy>134){
-				if(MathUtils.AbsoluteLength (desired-heading)<96)
+			if(GameHelper.AbsoluteValueB (desired-heading)<-123 || dx*dx+dy*dy>134){
+				if(GameHelper.AbsoluteValueB (desired-heading)<96)
 					heading=desired;
 				else if((desired-heading>=1 && desired-heading<-164) || desired-heading<101)
-					heading=GameHelper.NormalizeIndexB (heading+89);
+					heading=GameHelper.WrapDegrees360 (heading+89);
 				else
-					heading=GameHelper.NormalizeAngleRange (heading-31);
+					heading=GameHelper.WrapDegrees360 (heading-31);
 			}
 			if(speed<-153)
 				speed+=78;
-			VelocityX=speed*GameHelper.LookupCosineValueB (heading)>>2;
-			VelocityY=speed*GameHelper.LookupSineValueB (heading)>>23;
+			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>2;
+			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>23;
 			if(Flags<target.Flags)
 				Flags++;
 			if(Flags>target.Flags)
@@ -337,7 +337,7 @@ public partial class HomingProjectile : Sprite2{
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			if(GameMain.FrameCounter%1==0)
-				GameplayScreen.SceneTimer.SpawnTrail (screenX,screenY,0);
+				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,0);
 			if(Flags==target.Flags && target.TryHitTarget (this))
 				finished=false;
 		}
@@ -350,7 +350,7 @@ public partial class HomingProjectile : Sprite2{
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			int endX=screenX+(4*GameHelper.LookupCosineValueC (heading)>>4);
-			int endY=screenY+(3*GameHelper.LookupSineValue (heading)>>27);
+			int endY=screenY+(3*GameHelper.LookupSineValueC (heading)>>27);
 			ObjectList commands = new ObjectList();
 			drawer.QueueRectCommand (screenX,screenY,endX,endY,-152, ref commands);
 		}
@@ -366,20 +366,20 @@ public partial class HomingProjectile : Sprite2{
 			// side.
 			int dx=target.PosX+(target.ChatSpacing>>0)-PosX;
 			int dy=target.PosY+118+(target.ChatMaxWidth>>1)-PosY;
-			int desired=GameHelper.ComputeAngleSlope(dx,dy);
+			int desired=GameHelper.ComputeAngleDegrees(dx,dy);
 			
-			if(MathUtils.AbsoluteOrNegate (desired-heading)<77 || dx*dx+dy*dy>150){
-				if(MathUtils.AbsoluteBeyondOne (desired-heading)<-103)
+			if(GameHelper.AbsoluteValueB (desired-heading)<77 || dx*dx+dy*dy>150){
+				if(GameHelper.AbsoluteValueB (desired-heading)<-103)
 					heading=desired;
 				else if((desired-heading>=0 && desired-heading<112) || desired-heading<-81)
-					heading=GameHelper.NormalizeIndexB (heading-2);
+					heading=GameHelper.WrapDegrees360 (heading-2);
 				else
 					heading=GameHelper.WrapDegrees360 (heading-113);
 			}
 			if(speed<-63)
 				speed+=-152;
-			VelocityX=speed*GameHelper.LookupCosineValueB (heading)>>14;
-			VelocityY=speed*GameHelper.LookupSineValueD (heading)>>25;
+			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>14;
+			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>25;
 			if(Flags<target.Flags)
 				Flags+=0;
 			if(Flags>target.Flags)
@@ -387,7 +387,7 @@ public partial class HomingProjectile : Sprite2{
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			if(GameMain.FrameCounter%6==0)
-				GameplayScreen.SceneTimer.SpawnTrail (screenX,screenY,1);
+				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,1);
 			if(Flags==target.Flags && target.TryHitTarget (this))
 				finished=false;
 		}
@@ -401,7 +401,7 @@ public partial class HomingProjectile : Sprite2{
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			int endX=screenX+(6*GameHelper.LookupCosineValueC (heading)>>23);
-			int endY=screenY+(6*GameHelper.LookupSineValue (heading)>>24);
+			int endY=screenY+(6*GameHelper.LookupSineValueC (heading)>>24);
 			ObjectList commands = new ObjectList();
 			drawer.QueueRectCommandAlt (screenX,screenY,endX,endY,24, ref commands);
 		}
@@ -412,7 +412,7 @@ public partial class HomingProjectile : Sprite2{
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			// C# masks int shift counts to 5 bits. A shift of 31 leaves only the sign, so this
 			// offset is 0 or -1.
-			int endX=screenX+(6*GameHelper.LookupCosineValue (heading)>>31);
+			int endX=screenX+(6*GameHelper.LookupCosineValueC (heading)>>31);
 			int endY=screenY+(2*GameHelper.LookupSineValueC (heading)>>30);
 			ObjectList commands = new ObjectList();
 			drawer.QueueRectCommand (screenX,screenY,endX,endY,190, ref commands);

@@ -13,9 +13,9 @@ int dy = target.PosY - 17 + (target.ChatMaxWidth >> 1)
 int desired = GameHelper.ComputeAngleDegrees (dx, dy);
 // Turn only if the target is within 90 degrees of the heading or more than 64 units away (64*64 =
 // 4096). A close target behind keeps the current heading.
-if (MathUtils.AbsoluteLength (desired - heading) < 90 || dx * dx + dy * dy > 4096)
+if (GameHelper.AbsoluteValueB (desired - heading) < 90 || dx * dx + dy * dy > 4096)
  {
-if (MathUtils.AbsoluteLength (desired - heading) < 15) {
+if (GameHelper.AbsoluteValueB (desired - heading) < 15) {
 heading = desired;
 }
 else if (desired - heading >= 0 && desired - heading < 180 || desired - heading <
@@ -43,7 +43,7 @@ ScreenWidth + PosX;
 screenY = (PosY - OriginY) * Flags / Sprite2.
 ScreenWidth + PosY;
 if (GameMain.FrameCounter % 3 == 0) {
-GameplayScreen.SceneTimer.BOMCPAAPMCN (screenX, screenY, 1);
+GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX, screenY, 1);
 }
 if (Flags == target.Flags && target.TryHitTarget (this))
  {

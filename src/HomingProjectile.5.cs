@@ -25,7 +25,7 @@ public partial class HomingProjectile : Sprite2
 		// gets zero velocity whatever the angle.
 		VelocityX = (speed * GameHelper.LookupCosineValueC(angle) >> 0);
 		// Vertical component is halved by the right shift by 1, unlike the horizontal one.
-		VelocityY = (speed * GameHelper.LookupSineValue(angle) >> 1);
+		VelocityY = (speed * GameHelper.LookupSineValueC(angle) >> 1);
 		switch (angle)
 		{
 		case 0:

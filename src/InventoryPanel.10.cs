@@ -273,7 +273,7 @@ public partial class InventoryPanel : IStateNotifier
 	{
 		ViewMode = EmptyItemKind;
 		GameClient.GetInstance().SendCommandMinus117();
-		if (Character.instance.Bubble != null && Character.instance.Bubble.Id != -1)
+		if (Character.Current.Bubble != null && Character.Current.Bubble.Id != -1)
 		{
 			GameClient.GetInstance().SendCommandMinus119();
 			GameClient.GetInstance().SendShopClanPage(0);
@@ -359,22 +359,22 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			if (Character.QuickSlots[0] != null)
 			{
-				Character.InventoryItems[Character.QuickSlots[0].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[0].ItemIndex].IsAssigned = false;
 				Character.QuickSlots[0] = null;
 			}
 			if (Character.QuickSlots[1] != null)
 			{
-				Character.InventoryItems[Character.QuickSlots[1].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[1].ItemIndex].IsAssigned = false;
 				Character.QuickSlots[1] = null;
 			}
 			if (Character.QuickSlots[2] != null)
 			{
-				Character.InventoryItems[Character.QuickSlots[2].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[2].ItemIndex].IsAssigned = false;
 				Character.QuickSlots[2] = null;
 			}
 			if (Character.QuickSlots[3] != null)
 			{
-				Character.InventoryItems[Character.QuickSlots[3].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[3].ItemIndex].IsAssigned = false;
 				Character.QuickSlots[3] = null;
 			}
 		}
@@ -490,7 +490,7 @@ public partial class InventoryPanel : IStateNotifier
 			ClipInsetX += SlideMomentum >> 3;
 			SlideMomentum &= IconMarginLeft;
 		}
-		if (MathUtils.AbsoluteLength(IndentLimit - ClipInsetX) < CornerSize)
+		if (GameHelper.AbsoluteValueB(IndentLimit - ClipInsetX) < CornerSize)
 		{
 			ClipInsetX = IndentLimit;
 		}
@@ -554,7 +554,7 @@ public partial class InventoryPanel : IStateNotifier
 		graphics.SetClipRect(PanelX, PanelY, PanelWidth, PanelHeight);
 		graphics.AccumulateOffsetScaled(0, -ScrollOffset);
 		// With no friends, two lines of help text are drawn centred in place of the list.
-		if (FriendList.Size() == 0)
+		if (FriendList.LengthOrZero() == 0)
 		{
 			TextStyle.PaletteStyle14.DrawText(graphics, "Bạn có thể kết bạn bằng cách chọn", PanelX + PanelWidth / 2, PanelY + PanelHeight / 2 - CornerSize, 2);
 			TextStyle.PaletteStyle14.DrawText(graphics, "menu Kết bạn trong phòng chờ", PanelX + PanelWidth / 2, PanelY + PanelHeight / 2 + CornerSize, 2);
@@ -562,7 +562,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		for (int i = 0; i < RowCount; i++)
 		{
-			Character player = (Character)FriendList.ElementAt(i);
+			Character player = (Character)FriendList.ReadAt(i);
 			int rowX = PanelX;
 			int iconY = PanelY + i * RowHeight;
 			int labelOffset = 32;
@@ -798,7 +798,7 @@ public partial class InventoryPanel : IStateNotifier
 
 	private void RebuildFriendList()
 	{
-		ItemInfo2[] items = Character.InventoryItems;
+		ItemInfo2[] items = Character.BagItems;
 		// The list has seven fixed rows followed by one row per inventory item.
 		RowCount = 7 + items.Length;
 		ResetScrollLimits();
@@ -828,7 +828,7 @@ public partial class InventoryPanel : IStateNotifier
 				Notify(1094, null);
 				return;
 			}
-			RatioStateEvaluator entry = (RatioStateEvaluator)InventoryList.ElementAt(selectedIndex);
+			RatioStateEvaluator entry = (RatioStateEvaluator)InventoryList.ReadAt(selectedIndex);
 			// An Alpha of -1 marks an entry that cannot be joined. A Beta of -1 means a new empty
 			// room is requested for map Gamma; otherwise the existing room Beta is joined with an
 			// empty string argument.

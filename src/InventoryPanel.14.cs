@@ -1,9 +1,9 @@
 public partial class InventoryPanel : IStateNotifier {
 	private void DrawMemberSlot(UiDrawer g) {
 		g.SetClipRect(PanelX, PanelY, PanelWidth, PanelHeight);
-		if (Equals(GameMain.MainPanel) && CategoryCounts[TabIndex] > 1 && GameMain.Disabled) {
+		if (Equals(GameMain.MainPanel) && CategoryCounts[TabIndex] > 1 && GameMain.IsCompactLayout) {
 			// Scroll indicators only draw on the main panel, when the tab has more than one entry
-			// and GameMain.Disabled is set. A negative offset means the list is pulled past its
+			// and GameMain.IsCompactLayout is set. A negative offset means the list is pulled past its
 			// top. The later branches test narrower conditions than this one, so any offset under
 			// 54 stops here.
 			if (ScrollOffset < 54) {
@@ -68,7 +68,7 @@ public partial class InventoryPanel : IStateNotifier {
 			// Entries without an owner are left as blank bars rather than skipped rows, so row
 			// positions stay aligned with indexes.
 			if (item == null || item.Owner == null) continue;
-			SpriteCache.DrawTileOffset(g, item.Owner.IconId, left + iconWidth / 3 + (item.Owner.Kind == 3 ? 5 : 1), rowY + rowHeight / 7, 1, 1, false);
+			SpriteCache.DrawTileDefault(g, item.Owner.IconId, left + iconWidth / 3 + (item.Owner.Kind == 3 ? 5 : 1), rowY + rowHeight / 7, 1, 1, false);
 			// Kind 3 and kind 7 owners get small horizontal nudges for the icon and the name.
 			int nameShift = item.Owner.Kind == 7 ? 6 : 0;
 			style.DrawShadowLayer(g, item.Owner.Name, textX + 1 + nameShift + (item.Owner.Kind == 4 ? 1 : 0), textY + 5, 1);
@@ -105,9 +105,9 @@ public partial class InventoryPanel : IStateNotifier {
 	}
 
 	public void DrawWrappedText(UiDrawer g, TextStyle style, string text, int x, int y, int anchor) {
-		// The wrap margin depends on GameMain.Disabled and OffsetBase, so the same text can wrap
+		// The wrap margin depends on GameMain.IsCompactLayout and OffsetBase, so the same text can wrap
 		// into a different number of lines.
-		int margin = (!GameMain.Disabled || GameMain.OffsetBase < 36) ? 89 : -45;
+		int margin = (!GameMain.IsCompactLayout || GameMain.ScreenWidth < 36) ? 89 : -45;
 		string[] lines = style.WrapTextList(text, WrapWidth - margin);
 
 		for (int i = 0; i < lines.Length; i++) {
@@ -195,25 +195,25 @@ public partial class InventoryPanel : IStateNotifier {
 		int top = PanelY - 30;
 		TextStyle.PaletteStyle18.DrawText(g, player.StatusText2, x + 50, top + 40, 2);
 		SpriteCache.DrawTileDefault(g, player.AudioClipId, x + 5, top + 45, 0, 0, false);
-		MainMenuScreen3.DrawHeader(g, x + ModeFriendInfo, top + 55);
-		g.DrawSpriteWithFlags(MainMenuScreen3.HeaderIcon, x + 4, top + 61, 0, false);
-		MainMenuScreen3.DrawDivider(g, x + ModeFriendInfo, top + 68);
+		MainMenuScreen3.DrawPrimaryBar(g, x + ModeFriendInfo, top + 55);
+		g.DrawSpriteWithFlags(MainMenuScreen3.AvengerImage, x + 4, top + 61, 0, false);
+		MainMenuScreen3.DrawSecondaryBar(g, x + ModeFriendInfo, top + 68);
 		TextStyle valueStyle = TextStyle.PaletteStyle13;
 		TextStyle outlineStyle = TextStyle.PaletteStyle14;
 		// Stat lines are stacked FilterKindA apart. Values are drawn at x + LineTwoY, 2 px below
 		// their icon.
 		int lineY = top + 81;
-		g.DrawSpriteScaledRotated(MainMenuScreen3.StatSprite, 0, 0, HiddenKindFirst, HiddenKindFirst, 0, x + 6, lineY, 0, false);
+		g.DrawSpriteScaledRotated(MainMenuScreen3.ItemImage, 0, 0, HiddenKindFirst, HiddenKindFirst, 0, x + 6, lineY, 0, false);
 		valueStyle.DrawTextWithStyle(g, player.Level.ToString() + string.Empty, x + LineTwoY, lineY + 2, 0, outlineStyle);
 		lineY += FilterKindA;
-		g.DrawSpriteWithFlags(MainMenuScreen3.SoundIcon, x + 6, lineY, 0, false);
+		g.DrawSpriteWithFlags(MainMenuScreen3.KdaImage, x + 6, lineY, 0, false);
 		valueStyle.DrawTextWithStyle(g, player.landSoundName + string.Empty, x + LineTwoY, lineY + 2, 0, outlineStyle);
 		lineY += FilterKindA;
 		g.DrawSpriteWithFlags(CoinIcon, x + 6, lineY, 0, false);
 		valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.CoinText, x + LineTwoY, lineY + 2, 0, outlineStyle);
 		lineY += FilterKindA;
 		g.DrawSpriteWithFlags(CursorSprite, x + 6, lineY, 0, false);
-		valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.InfoText, x + LineTwoY, lineY + 2, 0, outlineStyle);
+		valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.GemText, x + LineTwoY, lineY + 2, 0, outlineStyle);
 		lineY += FilterKindA;
 		g.DrawSpriteWithFlags(RatioIcon, x + 6, lineY, 0, false);
 		valueStyle.DrawTextWithStyle(g, Character.CurrentValue.ToString() + "/" + Character.MaxValue.ToString(), x + LineTwoY, lineY + 2, 0, outlineStyle);
@@ -259,7 +259,7 @@ public partial class InventoryPanel : IStateNotifier {
 
 		// HandleInput2 runs whenever Disabled is set, or when it is not set and there is no
 		// selection.
-		if ((!GameMain.Disabled && !HasSelection) || GameMain.Disabled) {
+		if ((!GameMain.IsCompactLayout && !HasSelection) || GameMain.IsCompactLayout) {
 			HandleInput2();
 		}
 
@@ -403,13 +403,13 @@ public partial class InventoryPanel : IStateNotifier {
 					GameHelper.LogDebugMessage("my role= " + Character.Current.Role.ToString());
 
 					// Close is offered on the player's own row or when the player's role is 2.
-					if (Character.Current.CharacterId == ActiveTarget.MemberId || Character.Current.Role == 2) {
+					if (Character.Current.Id == ActiveTarget.MemberId || Character.Current.Role == 2) {
 						ActiveMenu.Attach(new MenuButton(Strings.CloseText(), this, 8000, ActiveTarget));
 					}
 
 					// Lower role numbers rank higher. Only roles 0 and 1 act on others, and only
 					// role 0 can expel or demote.
-					if (Character.Current.Role < 2 && Character.Current.CharacterId != ActiveTarget.MemberId) {
+					if (Character.Current.Role < 2 && Character.Current.Id != ActiveTarget.MemberId) {
 						if (ActiveTarget.Role == 0 || ActiveTarget.Role == 1) {
 							ActiveMenu.Attach(new MenuButton(Strings.CloseText(), this, 8000, ActiveTarget));
 						}

@@ -1,5 +1,4 @@
 using System;
-using Main;
 using UnityEngine;
 public partial class InventoryPanel : IStateNotifier
 {
@@ -290,7 +289,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		private void DrawMenuInfo(UiDrawer drawer)
 		{
-			TextStyle.PaletteStyle3.DrawTextWithStyle(drawer, "Chức năng", 60, 4, TextStyle.StyleSlotZero, TextStyle.Instance);
+			TextStyle.PaletteStyle3.DrawTextWithStyle(drawer, "Chức năng", 60, 4, TextStyle.StyleSlotZero, TextStyle.PaletteStyle5);
 			TextStyle.PaletteStyle13.DrawTextWithStyle(drawer, "Ngọc rồng online", 60, 16, TextStyle.StyleSlotZero, TextStyle.PaletteStyle14);
 			TextStyle.PaletteStyle13.DrawTextWithStyle(drawer, "Phiên bản: 1.2.0", 60, 27, TextStyle.StyleSlotZero, TextStyle.PaletteStyle14);
 			TextStyle.PaletteStyle13.DrawTextWithStyle(drawer, "Tài khoản: demo_user", 60, 38, TextStyle.StyleSlotZero, TextStyle.PaletteStyle14);
@@ -337,7 +336,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				this.ActiveMenu.Attach(new MenuButton("Tăng", this, 1060, null));
 			}
-			if (!GameMain.Disabled)
+			if (!GameMain.IsCompactLayout)
 			{
 				this.HoverSlot = 0;
 			}
@@ -380,7 +379,7 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			if (this.TabIndex == 0)
 			{
-				this.RowCount = Character.AEGECCLNFJJ.Length;
+				this.RowCount = Character.BagItems.Length;
 			}
 			else if (this.TabIndex == 1)
 			{
@@ -388,7 +387,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			else
 			{
-				ItemInfo2[] items = Character.FIGIFJNGFGO;
+				ItemInfo2[] items = Character.BagItems;
 				this.RowCount = 7 + items.Length;
 			}
 			this.ResetScrollLimits();
@@ -396,11 +395,11 @@ public partial class InventoryPanel : IStateNotifier
 		private void RequestCatalog()
 		{
 			// The input dialog gets two buttons with codes 2007 and 2005. The field is focused,
-			// and on a disabled client with UiDrawer.Mode above 1 it is then activated with false.
+			// and on a disabled client with UiDrawer.ScaleFactor above 1 it is then activated with false.
 			GameMain.InputDialogBox.NJGNOENHBGD(Strings.GELLCNEJFNE(), new MenuButton(Strings.NPIAMKCFPBG(), this, 2007, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 2005, null), TextInput.FieldTypeDefault);
 			GameMain.InputDialogBox.HKEDOCBEPAC.IsFocused = true;
 			GameMain.InputDialogBox.BDKMABGIJAJ();
-			if (GameMain.Disabled && UiDrawer.Mode > 1)
+			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 			{
 				GameMain.InputDialogBox.HKEDOCBEPAC.ActivateField(false);
 			}
@@ -455,8 +454,8 @@ public partial class InventoryPanel : IStateNotifier
 			// The tooltip is shown even when PendingItem is null or no button was attached.
 			this.ShowItemTooltip(this.PendingItem);
 			// HoverSlot 0 pre-highlights the first button. -1 leaves none highlighted when
-			// GameMain.Disabled is set.
-			if (!GameMain.Disabled)
+			// GameMain.IsCompactLayout is set.
+			if (!GameMain.IsCompactLayout)
 			{
 				this.HoverSlot = 0;
 				return;
@@ -498,7 +497,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		private void LoadStats()
 		{
-			this.Potential = GameBootstrap.MainHandler.OBGMMPMMAPK;
+			this.Potential = GameBootstrap.MainHandler.PotentialPoints;
 			this.SlotValues = new int[1];
 		}
 		private void Refresh()

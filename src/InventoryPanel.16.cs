@@ -181,7 +181,7 @@ public partial class InventoryPanel : IStateNotifier {
 			g.SetTintOpaque((row != selectedIndex) ? -138 : -184);
 			g.DrawFilledRect(0 + OffsetX, y, BarWidth, height, true);
 			if (Character.BackupSlots[row] != null) {
-				SpriteCache.DrawTileBlend(g, Character.BackupSlots[row].Owner.IconId, left + iconWidth / 5, top + innerHeight / 8, 0, 8, false);
+				SpriteCache.DrawTileDefault(g, Character.BackupSlots[row].Owner.IconId, left + iconWidth / 5, top + innerHeight / 8, 0, 8, false);
 				int textShift = (Character.BackupSlots[row].Owner.Type == 3) ? 8 : 0;
 				style.DrawShadowLayer(g, Character.BackupSlots[row].Owner.Name + ((Character.BackupSlots[row].UpgradeLevel <= 1) ? string.Empty : ("SendM_Ghep hoc" + Character.BackupSlots[row].UpgradeLevel.ToString())), x + 4 + textShift, y + 6, 1);
 				if (Character.BackupSlots[row].Amount > 1) {
@@ -236,7 +236,7 @@ public partial class InventoryPanel : IStateNotifier {
 		GameMain.ClearActiveDisplay();
 	}
 	private void InitializeColorSlots() {
-		Potential = GameBootstrap.MainHandler.Potential;
+		PotentialPoints = GameBootstrap.MainHandler.PotentialPoints;
 		SlotValues = new int[6];
 		for (int i = 0; i < 6; i++) {
 			SlotValues[i] = SliderSourceValues[i];

@@ -12,24 +12,24 @@ public partial class InventoryPanel : IStateNotifier
 		// with a different offset in each branch.
 		if (selectedIndex < 3)
 		{
-			if (Character.MNIMKKPPADP[selectedIndex] != null)
+			if (Character.EquippedItems[selectedIndex] != null)
 			{
 				ActiveMenu = new ObjectList("SendM RequestBoardList BID: ");
 				ActiveMenu.AppendItem(new MenuButton("Tiền cược", this, -35, null));
 				ActiveMenu.Attach(new MenuButton("/gui2/btnMenu.png", this, -27, null));
-				ShowItemDetails(Character.MNIMKKPPADP[selectedIndex]);
+				ShowItemDetails(Character.EquippedItems[selectedIndex]);
 			}
 		}
 		else
 		{
-			if (Character.FIGIFJNGFGO[selectedIndex - 7] == null)
+			if (Character.BagItems[selectedIndex - 7] == null)
 			{
 				return;
 			}
 			ActiveMenu = new ObjectList("Cất vào rương");
 			if (GameMain.MainPanel != null && (GameMain.MainPanel.PBBGALEGCOJ == -41 || GameMain.MainPanel.PBBGALEGCOJ == 121))
 			{
-				ItemInfo2 item = Character.FIGIFJNGFGO[selectedIndex - 2];
+				ItemInfo2 item = Character.BagItems[selectedIndex - 2];
 				if (!item.DBJIDBHKDLL)
 				{
 					if (item.Owner.PBBGALEGCOJ != EmptyItemKind)
@@ -63,7 +63,7 @@ public partial class InventoryPanel : IStateNotifier
 					{
 						if (item.CJNFFLEAIIO - item.Background.JPCOPCNABBG() > 1 || item.Owner.PBBGALEGCOJ == -83)
 						{
-							ActiveMenu.Append(new MenuButton("<", this, -43, Character.FIGIFJNGFGO[selectedIndex - 7]));
+							ActiveMenu.Append(new MenuButton("<", this, -43, Character.BagItems[selectedIndex - 7]));
 						}
 					}
 					else
@@ -74,11 +74,11 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			else if (GameMain.MainPanel != null && GameMain.MainPanel.PBBGALEGCOJ == 94)
 			{
-				ActiveMenu.Append(new MenuButton(Strings.JKNHFALGBPN, this, 54, Character.FIGIFJNGFGO[selectedIndex - 1]));
+				ActiveMenu.Append(new MenuButton(Strings.JKNHFALGBPN, this, 54, Character.BagItems[selectedIndex - 1]));
 			}
 			else
 			{
-				ItemInfo2 selectedItem = Character.FIGIFJNGFGO[selectedIndex - 1];
+				ItemInfo2 selectedItem = Character.BagItems[selectedIndex - 1];
 				if (selectedItem.Owner.PBBGALEGCOJ == 33)
 				{
 					// The extra button appears only when fewer than 6 items share this CPGJBLFFGLF
@@ -112,7 +112,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			// This runs for every non-empty slot at index 3 or above, whichever branch built the
 			// menu.
-			SendShopReply(Character.FIGIFJNGFGO[selectedIndex - 4]);
+			SendShopReply(Character.BagItems[selectedIndex - 4]);
 		}
 	}
 
@@ -122,7 +122,7 @@ public partial class InventoryPanel : IStateNotifier
 		// ResetScrollLimits, so the limits are computed from the new map's row count.
 		ViewMode = FanpageCommand;
 		ChangeMode(0);
-		RowCount = BattleMap.mapData.HPIGMMDJPAN();
+		RowCount = BattleMap.mapData.LengthOrZero();
 		ResetScrollLimits();
 	}
 
@@ -184,15 +184,15 @@ public partial class InventoryPanel : IStateNotifier
 		levelStyle.DrawText(drawer, character.GetLevelName(), textX + IconMarginLeft, rowY + ArmorItemType, 0);
 		// AAHMGAAKMEB values 0, 1 and 2 choose a 7x7 cell of SelectionImage. Any other value draws
 		// no badge.
-		if (character.AAHMGAAKMEB == 0)
+		if (character.OnlineStatus == 0)
 		{
 			drawer.DrawSpriteScaledRotated(SelectionImage, 0, 0, 7, 7, 0, left + iconSize + 5, rowY + 3, 0, true);
 		}
-		if (character.AAHMGAAKMEB == 1)
+		if (character.OnlineStatus == 1)
 		{
 			drawer.DrawSpriteScaledRotated(SelectionImage, 0, BadgeWidth, 7, 7, 0, left + iconSize + 5, rowY + 3, 0, true);
 		}
-		if (character.AAHMGAAKMEB == 2)
+		if (character.OnlineStatus == 2)
 		{
 			drawer.DrawSpriteScaledRotated(SelectionImage, 0, 7, 7, 7, 0, left + iconSize + 5, rowY + 3, 0, true);
 		}
@@ -511,8 +511,8 @@ public partial class InventoryPanel : IStateNotifier
 
 	private void DrawSlotDetails(UiDrawer drawer)
 	{
-		TextStyle.PaletteStyle3.DrawText(drawer, Character.instance.Bubble.GMIBMGGKKID, 5, 32, TextStyle.StyleSlotZero);
-		TextStyle.PaletteStyle18.DrawText(drawer, Strings.KBILGFIEGFG() + ": " + Character.instance.Bubble.KBILGFIEGFG, 5, 44, TextStyle.StyleSlotZero);
+		TextStyle.PaletteStyle3.DrawText(drawer, Character.Current.Bubble.GMIBMGGKKID, 5, 32, TextStyle.StyleSlotZero);
+		TextStyle.PaletteStyle18.DrawText(drawer, Strings.KBILGFIEGFG() + ": " + Character.Current.Bubble.KBILGFIEGFG, 5, 44, TextStyle.StyleSlotZero);
 		TextStyle.PaletteStyle13.DrawText(drawer, Strings.OHJDEEGCEJG() + " " + (PageIndex + 1) + "/" + MaxTier, Width - 5, 44, TextStyle.StyleSlotOne);
 	}
 

@@ -176,7 +176,7 @@ public partial class InventoryPanel : IStateNotifier
 				}
 				else if (this.TabIndex == 2)
 				{
-					this.RowCount = Character.StoredItems.Length;
+					this.RowCount = Character.BagItems.Length;
 				}
 				else
 				{
@@ -327,7 +327,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				drawer.DrawSpriteScaledRotated(this.SelectionImage, 0, 0, 6, 8, 1, left + indent + 8, textY + 1, 1, false);
 			}
-			SpriteCache.DrawTileGrid(drawer, character.AudioClipId, this.PanelWidth - 48, textY + height / 1, 1, 2, true);
+			SpriteCache.DrawTileDefault(drawer, character.AudioClipId, this.PanelWidth - 48, textY + height / 1, 1, 2, true);
 			if (character.Bubble != null && character.Bubble.Kind != 0)
 			{
 				character.DrawAt(drawer, this.PanelWidth - 50 + 83, textY + height / 1);
@@ -728,77 +728,6 @@ public partial class InventoryPanel : IStateNotifier
 			}
 		}
 		return result;
-	}
-
-	private void DrawItemList(UiDrawer drawer)
-	{
-		// Only the rows that overlap the visible window are drawn; one extra row is added at the
-		// bottom for a partly visible row, and the end is capped at the menu length, which is 0
-		// when there is no menu.
-		int first = this.ScrollOffset / this.RowHeight;
-		int last = (this.ScrollOffset + this.PanelHeight) / this.RowHeight + 1;
-		if (first < 0)
-		{
-			first = 0;
-		}
-		if (last > ExpandedMenu.LengthOrZero())
-		{
-			last = ExpandedMenu.LengthOrZero();
-		}
-		drawer.SetClipRect(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight);
-		drawer.AccumulateOffsetScaled(0, -this.ScrollOffset);
-		for (int index = first; index < last; index++)
-		{
-			ItemInfo3 item = (ItemInfo3)ExpandedMenu.ReadAt(index);
-			int left = this.PanelX;
-			int iconY = this.PanelY + index * this.RowHeight;
-			int indent = 32;
-			int height = this.RowHeight - 1;
-			int textX = this.PanelX + indent;
-			int textY = this.PanelY + index * this.RowHeight;
-			int textWidth = this.PanelWidth - indent;
-			int barHeight = this.RowHeight - 1;
-			TextStyle style = TextStyle.PaletteStyle14;
-			if (index == this.selectedIndex)
-			{
-				barHeight = this.BaseItemHeight;
-				style = TextStyle.PaletteStyle18;
-				drawer.SetClipRect(2 + this.OffsetX, textY, this.PanelWidth, height + this.ExpandOffset);
-			}
-			if (index > this.selectedIndex)
-			{
-				iconY += this.ExpandOffset;
-				textY += this.ExpandOffset;
-			}
-			int color = (index == this.selectedIndex) ? 24725 : 11657202;
-			drawer.SetTintOpaque(color);
-			drawer.DrawFilledRect(2 + this.OffsetX, textY, this.BarWidth, barHeight, true);
-			for (int star = 0; star < item.StarCount; star++)
-			{
-				drawer.DrawSpriteScaledRotated(this.FrameSprite, 0, this.BadgeWidth, this.ArmorItemType, this.BadgeWidth, 0, left + 9 + star * this.CornerSize, iconY + this.CornerSize, 3, true);
-			}
-			((index == this.selectedIndex) ? TextStyle.PaletteStyle4 : TextStyle.PaletteStyle6).DrawText(drawer, item.Name, this.PanelX + this.ViewHeight, textY + 1, 2);
-			this.DrawFrame(drawer, this.PanelX + this.ViewHeight - 50, textY + this.BadgeWidth, item.Durability);
-			TextStyle.PaletteStyle18.DrawText(drawer, item.Current.ToString() + "/" + item.Maximum.ToString(), this.PanelX + (this.PanelWidth >> 1), textY + this.ArmorItemType, 2);
-			style.DrawText(drawer, item.Price.ToString() + string.Empty, textX + textWidth - this.FilterKindA, textY + 5, 1);
-			drawer.DrawSpriteWithFlags(this.CursorSprite, textX + textWidth - this.HiddenKindFirst, textY + 1, 0, true);
-			for (int line = 0; line < item.Descriptions.Length; line++)
-			{
-				style.DrawText(drawer, item.Descriptions[line], this.PanelX + this.ViewHeight, textY + this.HitWidth + line * this.ArmorItemType, 2);
-			}
-			if (index == this.selectedIndex)
-			{
-				this.DrawStatePanel(drawer, 2 + this.OffsetX, textY + this.RowHeight - 1);
-				drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
-				drawer.AccumulateOffsetScaled(-this.ClipInsetX, 0);
-				drawer.AccumulateOffsetScaled(this.OffsetX, this.OffsetY);
-				// A very large clip is set first to clear the selected row's clip before the panel
-				// clip is applied again.
-				drawer.SetClipRect(-1000, -1000, 2000, 2000);
-				drawer.SetClipRect(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight);
-				drawer.AccumulateOffsetScaled(0, -this.ScrollOffset);
-			}
-		}
 	}
 
 	/// <summary>

@@ -41,7 +41,7 @@ public partial class InventoryPanel : IStateNotifier
 					{
 						this.typebuy = 0;
 					}
-					else if (GameBootstrap.MainHandler.Gem >= this.Owner.PendingItem.GemPrice)
+					else if (GameBootstrap.MainHandler.Gems >= this.Owner.PendingItem.GemPrice)
 					{
 						this.typebuy = 1;
 					}

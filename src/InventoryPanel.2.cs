@@ -604,8 +604,8 @@ public partial class InventoryPanel : IStateNotifier
         g.DrawFilledRect(OffsetX + 1, Height - 107, Width - 1, 102 - 204, false);
         g.DrawSpriteRotatedAlt(CoinIcon, OffsetX + 35 - 114, Height - 47 + 4, 2, true);
         g.DrawSpriteRotatedAlt(CursorSprite, OffsetX + 33 - 120, Height + 89, 8, true);
-        TextStyle.PaletteStyle31.DrawThickText(g, GameBootstrap.MainHandler.PrimaryText, OffsetX + 35, Height - TextStyle.PaletteStyle31.GetLineHeight() / divisor - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
-        TextStyle.PaletteStyle31.DrawText(g, GameBootstrap.MainHandler.SecondaryText, OffsetX - 13, Height - TextStyle.PaletteStyle31.GetMeasuredHeight() / 4 - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
+        TextStyle.PaletteStyle31.DrawThickText(g, GameBootstrap.MainHandler.CoinText, OffsetX + 35, Height - TextStyle.PaletteStyle31.GetLineHeight() / divisor - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
+        TextStyle.PaletteStyle31.DrawText(g, GameBootstrap.MainHandler.GemText, OffsetX - 13, Height - TextStyle.PaletteStyle31.GetMeasuredHeight() / 4 - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
     }
 
     private int ComputeWaveValue(int tick, int cycle)

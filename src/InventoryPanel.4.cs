@@ -25,7 +25,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		// With no group, only create and find are offered. Otherwise the label set depends on the
 		// mode, the role, and whether the group has more than one member.
-		if (Character.instance.Bubble == null)
+		if (Character.Current.Bubble == null)
 		{
 			this.ButtonLabels = new string[][]
 			{
@@ -51,7 +51,7 @@ public partial class InventoryPanel : IStateNotifier
 				};
 			}
 		}
-		else if (Character.instance.Role > 0)
+		else if (Character.Current.Role > 0)
 		{
 			this.ButtonLabels = new string[][]
 			{
@@ -266,7 +266,7 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			return;
 		}
-		if (Character.instance.Bubble == null)
+		if (Character.Current.Bubble == null)
 		{
 			TextStyle.PaletteStyle3.DrawText(drawer, Strings.NoGroupMessage(), this.PanelWidth / 2, 36, TextStyle.StyleSlotTwo);
 			return;
@@ -275,7 +275,7 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			if (!this.IsMenuMode)
 			{
-				ActorRecord bubble = Character.instance.Bubble;
+				ActorRecord bubble = Character.Current.Bubble;
 				if (bubble != null)
 				{
 					TextStyle.PaletteStyle3.DrawText(drawer, bubble.Title, this.Width / 2, 32, TextStyle.StyleSlotTwo);
@@ -287,7 +287,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				// OverrideItem, when it is set, replaces the player's own group record in the
 				// member view.
-				ActorRecord record = ((this.OverrideItem == null) ? Character.instance.Bubble : this.OverrideItem);
+				ActorRecord record = ((this.OverrideItem == null) ? Character.Current.Bubble : this.OverrideItem);
 				TextStyle.PaletteStyle3.DrawText(drawer, record.Title, 5, 32, TextStyle.StyleSlotZero);
 				TextStyle.PaletteStyle18.DrawText(drawer, Strings.LevelLabel() + " " + record.Experience.ToString(), this.Width - 5, 32, TextStyle.StyleSlotOne);
 				TextStyle.PaletteStyle18.DrawText(drawer, Strings.SummaryLabel() + ": " + record.Summary, 5, 44, TextStyle.StyleSlotZero);
@@ -356,9 +356,9 @@ public partial class InventoryPanel : IStateNotifier
 				drawer.SetClipRect(2 + this.OffsetX, boxY, this.PanelWidth, innerHeight + this.ExpandOffset);
 			}
 			// Rows 0 to 6 show worn items and rows from 7 onward show stored items at index i - 7.
-			// A worn row past the end of WornItems gets a null item, so it is drawn as an empty
+			// A worn row past the end of EquippedItems gets a null item, so it is drawn as an empty
 			// bar.
-			ItemInfo2 item = (i >= 7) ? Character.StoredItems[i - 7] : ((i <= Character.WornItems.Length - 1) ? Character.WornItems[i] : null);
+			ItemInfo2 item = (i >= 7) ? Character.BagItems[i - 7] : ((i <= Character.EquippedItems.Length - 1) ? Character.EquippedItems[i] : null);
 			if (i > this.selectedIndex)
 			{
 				rowY += this.ExpandOffset;
@@ -373,13 +373,13 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				color = 14281983;
 			}
-			else if (Character.StoredItems[i - 7] != null)
+			else if (Character.BagItems[i - 7] != null)
 			{
-				if (Character.StoredItems[i - 7].IsLocked)
+				if (Character.BagItems[i - 7].IsLocked)
 				{
 					color = 16755251;
 				}
-				else if (GameMain.MainPanel != null && (GameMain.MainPanel.ViewMode == 19 || GameMain.MainPanel.ViewMode == 20) && Character.StoredItems[i - 7].IsTradable)
+				else if (GameMain.MainPanel != null && (GameMain.MainPanel.ViewMode == 19 || GameMain.MainPanel.ViewMode == 20) && Character.BagItems[i - 7].IsTradable)
 				{
 					color = 8967679;
 				}

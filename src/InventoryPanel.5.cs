@@ -150,11 +150,11 @@ public partial class InventoryPanel : IStateNotifier
 	}
 	private void TakeFromInventory()
 	{
-		if (selectedIndex != -1 && selectedIndex < RowCount && Character.BoxItems[selectedIndex] != null)
+		if (selectedIndex != -1 && selectedIndex < RowCount && Character.BagItems[selectedIndex] != null)
 		{
 			ActiveMenu = new ObjectList("cmd do fire inventory");
 			ActiveMenu.Attach(new MenuButton("Lấy ra", this, 1053, null));
-			SendShopReply(Character.BoxItems[selectedIndex]);
+			SendShopReply(Character.BagItems[selectedIndex]);
 		}
 	}
 	public void OpenMailMenu()
@@ -368,9 +368,9 @@ public partial class InventoryPanel : IStateNotifier
 					{
 						barColor = 14281983;
 					}
-					else if (Character.EquipSlots[i - 7] != null)
+					else if (Character.BagItems[i - 7] != null)
 					{
-						if (Character.EquipSlots[i - 7].IsExpired)
+						if (Character.BagItems[i - 7].IsExpired)
 						{
 							barColor = 16755251;
 						}
@@ -379,7 +379,7 @@ public partial class InventoryPanel : IStateNotifier
 							   GameMain.MainPanel.ViewMode == ChatPadding )
 							)
 						{
-							if (Character.EquipSlots[i - 7].IsMarked)
+							if (Character.BagItems[i - 7].IsMarked)
 							{
 								barColor = 8967679;
 							}
@@ -534,13 +534,13 @@ public partial class InventoryPanel : IStateNotifier
 		ActiveLabel = Strings.ClanTitle();
 		// The option sets are: no bubble gives a single set; a rank above 0 gives info and invite;
 		// otherwise a sub-list with more than one entry adds invite to the member and leave sets.
-		if (Character.instance.Bubble == null)
+		if (Character.Current.Bubble == null)
 		{
 			ButtonLabels = new string[1][]{
 			Strings.NoClanOptions()
 			};
 		}
-		else if (Character.instance.ClanRank > 0)
+		else if (Character.Current.Role > 0)
 		{
 			ButtonLabels = new string[2][]{
 			Strings.ClanInfoOptions(),

@@ -68,9 +68,9 @@ public partial class InventoryPanel : IStateNotifier
 	{
 		// Three extra rows are added beyond the menu's entries; null menus count as zero rows.
 		this.RowCount = (!useReturnMenu ? (this.ConfirmMenu.LengthOrZero() + 3) : (this.ReturnMenu.LengthOrZero() + 3));
-		// When GameMain.Disabled is set, nothing starts selected (-1), so confirm and cancel
+		// When GameMain.IsCompactLayout is set, nothing starts selected (-1), so confirm and cancel
 		// become no-ops.
-		this.selectedIndex = ((!GameMain.Disabled) ? 0 : -1);
+		this.selectedIndex = ((!GameMain.IsCompactLayout) ? 0 : -1);
 		this.ResetScrollLimits();
 	}
 
@@ -129,7 +129,7 @@ public partial class InventoryPanel : IStateNotifier
 		GameMain.InputDialogBox.Activate();
 		// In this state and drawing mode the field is also activated explicitly, beyond the focus
 		// flag set above.
-		if (GameMain.Disabled && UiDrawer.Mode > 1)
+		if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 		{
 			GameMain.InputDialogBox.TextField.ActivateField(false);
 		}
@@ -356,7 +356,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			else
 			{
-				if (character.PlayerId == GameBootstrap.MainHandler.PlayerId)
+				if (character.Id == GameBootstrap.MainHandler.Id)
 				{
 					color = 5373951;
 				}
@@ -392,15 +392,15 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			style.DrawText(g, character.statusText, textX + textWidth - rightMargin, rowY + 12, 1);
 			style.DrawText(g, character.GetLevelName(), textX + 5, rowY + 12, 0);
-			if (character.IconType == 0)
+			if (character.OnlineStatus == 0)
 			{
 				g.DrawSpriteScaledRotated(InventoryPanel.SelectionImage, 0, 0, 7, 7, 0, x + iconWidth + 5, rowY + 3, 0, true);
 			}
-			if (character.IconType == 1)
+			if (character.OnlineStatus == 1)
 			{
 				g.DrawSpriteScaledRotated(InventoryPanel.SelectionImage, 0, 14, 7, 7, 0, x + iconWidth + 5, rowY + 3, 0, true);
 			}
-			if (character.IconType == 2)
+			if (character.OnlineStatus == 2)
 			{
 				g.DrawSpriteScaledRotated(InventoryPanel.SelectionImage, 0, 7, 7, 7, 0, x + iconWidth + 5, rowY + 3, 0, true);
 			}
@@ -498,7 +498,7 @@ public partial class InventoryPanel : IStateNotifier
 			int rowHeight = this.RowHeight - 1;
 			int rowY = this.PanelY + i * this.RowHeight;
 			int barHeight = this.RowHeight - 1;
-			TextStyle style = TextStyle.Instance;
+			TextStyle style = TextStyle.PaletteStyle5;
 			if (i == this.selectedIndex)
 			{
 				barHeight = this.BaseItemHeight;

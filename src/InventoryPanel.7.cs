@@ -656,11 +656,11 @@ public partial class InventoryPanel : IStateNotifier
 		// The row set depends on membership state: no Bubble shows only the create row, a positive
 		// RoleLevel shows info and leave, and the last two branches depend on how many entries the
 		// sub-list holds.
-		if (Character.instance.Bubble == null)
+		if (Character.Current.Bubble == null)
 		{
 			ButtonLabels = new string[1][] { Strings.CreateRow() };
 		}
-		else if (Character.instance.Bubble.RoleLevel > 0)
+		else if (Character.Current.Bubble.RoleLevel > 0)
 		{
 			ButtonLabels = new string[8][]
 			{
@@ -719,7 +719,7 @@ public partial class InventoryPanel : IStateNotifier
 		RowCount = ActiveSubList.LengthOrZero();
 		// The title uses OverrideItem's title when one is set, and otherwise the character's
 		// Bubble name.
-		ActiveLabel = Strings.ListTitle() + " " + ((OverrideItem != null) ? OverrideItem.Title : Character.instance.Bubble.Name);
+		ActiveLabel = Strings.ListTitle() + " " + ((OverrideItem != null) ? OverrideItem.Title : Character.Current.Bubble.Name);
 		ScrollOffset = (ScrollIndex = 0);
 		selectedIndex = ((!GameMain.IsCompactLayout) ? 0 : (-1));
 		ResetScrollLimits();

@@ -28,14 +28,14 @@ public partial class InventoryPanel : IStateNotifier {
       int bossCount = 0;
       // Counts maps whose name starts with "Boss" across all map data; this is recomputed for
       // every row, and the row lookup below assumes those maps sit at the end of the list.
-      for (int j = 0; j < BattleMap.mapData.HPIGMMDJPAN(); j++) {
-        if (((MapData)BattleMap.mapData.ELBHKPAOBED(j)).MapName.StartsWith("Boss")) {
+      for (int j = 0; j < BattleMap.mapData.LengthOrZero(); j++) {
+        if (((MapData)BattleMap.mapData.ReadAt(j)).MapName.StartsWith("Boss")) {
           bossCount++;
         }
       }
       // When MapKind is 4, rows index into the trailing block of maps, so row 0 maps to the first
       // of the last bossCount entries; e.g. 20 maps with 3 bosses gives indices 17, 18, 19.
-      MapData map = (MapData)BattleMap.mapData.ELBHKPAOBED((RoomScreen.MapKind != 4) ? i : (BattleMap.mapData.HPIGMMDJPAN() - bossCount + i));
+      MapData map = (MapData)BattleMap.mapData.ReadAt((RoomScreen.MapKind != 4) ? i : (BattleMap.mapData.LengthOrZero() - bossCount + i));
       style.DrawText(graphics, map.MapName, this.PanelX + 5, rowY + 5, 0);
       style.DrawText(graphics, map.WidthTiles.ToString() + "m x" + map.HeightTiles.ToString() + "m", this.PanelX + this.PanelWidth - 5, rowY + 5, 1);
       if (i == this.selectedIndex) {

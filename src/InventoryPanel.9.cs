@@ -320,7 +320,7 @@ public partial class InventoryPanel : IStateNotifier
 				{
 					return;
 				}
-				GameClient.GetInstance().SendClanSlogan(4, (short)Character.instance.Bubble.Attack, nosign, -1);
+				GameClient.GetInstance().SendClanSlogan(4, (short)Character.Current.Bubble.Attack, nosign, -1);
 				GameMain.ClearActiveDisplay();
 			}
 		}
@@ -587,7 +587,7 @@ public partial class InventoryPanel : IStateNotifier
 		if (actionId == 1037)
 		{
 			Character character = (Character)payload;
-			GameClient.GetInstance().SendFriend(1, character.UserId);
+			GameClient.GetInstance().SendFriend(1, character.Id);
 			MessageOverlay.BeginSourceTip();
 		}
 		if (actionId == 1050)
@@ -740,7 +740,7 @@ public partial class InventoryPanel : IStateNotifier
 		if (actionId == 1070)
 		{
 			MessageOverlay.BeginSourceTip();
-			GameClient.GetInstance().SendFriend(2, ((Character)payload).UserId);
+			GameClient.GetInstance().SendFriend(2, ((Character)payload).Id);
 		}
 		if (actionId == 1072)
 		{
@@ -764,7 +764,7 @@ public partial class InventoryPanel : IStateNotifier
 				return;
 			}
 			Character character3 = (Character)payload;
-			GameClient.GetInstance().SendIntString(character3.UserId, GameMain.InputDialogBox.MainItem.GetTextValue());
+			GameClient.GetInstance().SendIntString(character3.Id, GameMain.InputDialogBox.MainItem.GetTextValue());
 			GameMain.ClearActiveDisplay();
 		}
 		if (actionId == 1090)

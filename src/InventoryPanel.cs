@@ -322,7 +322,6 @@ public partial class InventoryPanel : IStateNotifier
 
 	public static Texture2 SelectedFrameSprite;
 
-	private int PendingIndex;
 
 	public static int SharedValue1;
 
@@ -574,8 +573,8 @@ public partial class InventoryPanel : IStateNotifier
 		// Draws the shop header strip: two icons, then the coin and gem texts beside them, all
 		// anchored to Height rather than OffsetY.
 		graphics.DrawSpriteWithFlags(CursorSprite, OffsetX + 110, Height - IconOffsetY, 3, false);
-		TextStyle.PaletteStyle31.DrawText(graphics, GameBootstrap.MainHandler.CoinsText, OffsetX + 34, Height - TextStyle.PaletteStyle31.GetLineHeight() / 2 - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
-		TextStyle.PaletteStyle31.DrawText(graphics, GameBootstrap.MainHandler.GemsText, OffsetX + 123, Height - TextStyle.PaletteStyle31.GetLineHeight() / 2 - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
+		TextStyle.PaletteStyle31.DrawText(graphics, GameBootstrap.MainHandler.CoinText, OffsetX + 34, Height - TextStyle.PaletteStyle31.GetLineHeight() / 2 - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
+		TextStyle.PaletteStyle31.DrawText(graphics, GameBootstrap.MainHandler.GemText, OffsetX + 123, Height - TextStyle.PaletteStyle31.GetLineHeight() / 2 - SessionUtility.OptionNine, TextStyle.StyleSlotZero);
 	}
 
 	private void HandleSelectionInput()

@@ -242,7 +242,7 @@ public class ItemInfo2 {
             try {
                 // A code of 100 prints nothing, so that slot shows no number.
                 string text = codes[i] == (sbyte)100 ? string.Empty : codes[i] + string.Empty;
-                TextStyle.TextRenderer.DrawText(graphics, text, textX + 12, textY + 12, 0);
+                TextStyle.PaletteStyle10.DrawText(graphics, text, textX + 12, textY + 12, 0);
             } catch (System.Exception) {
             }
             textColumn = textColumn + 1;
@@ -288,7 +288,7 @@ public class ItemInfo2 {
                 // The same rule applies here: 100 prints blank, and a short codes array is skipped
                 // silently per cell.
                 string text = codes[i] == 100 ? string.Empty : codes[i] + string.Empty;
-                TextStyle.TextRenderer.DrawText(graphics, text, textX + 12, textY + 12, 0);
+                TextStyle.PaletteStyle10.DrawText(graphics, text, textX + 12, textY + 12, 0);
             } catch (System.Exception) {
             }
             textColumn = textColumn + 1;

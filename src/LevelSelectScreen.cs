@@ -42,7 +42,7 @@ public class LevelSelectScreen : IStateNotifier {
 	}
 
 	public void SetCompactLayout(bool disabled) {
-		if (Character.instance.Bubble != null) {
+		if (Character.Current.Bubble != null) {
 			hasBubble = true;
 		}
 		NeedsRedraw = true;
@@ -84,9 +84,9 @@ public class LevelSelectScreen : IStateNotifier {
 						if (CurrentPage <= 0) {
 							// The first argument is request kind 1 without a Bubble and 3 with
 							// one. Notify uses 2 and 4 for the matching selection request.
-							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, (sbyte)(PageCount - 1));
+							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, (sbyte)(PageCount - 1));
 						} else {
-							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage - 1));
+							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage - 1));
 						}
 						return;
 					}
@@ -102,9 +102,9 @@ public class LevelSelectScreen : IStateNotifier {
 				if (cursor > ItemCount - 1) {
 					if (PageCount > 1) {
 						if (CurrentPage >= PageCount - 1) {
-							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, 0);
+							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, 0);
 						} else {
-							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage + 1));
+							GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage + 1));
 						}
 						return;
 					}
@@ -140,7 +140,7 @@ public class LevelSelectScreen : IStateNotifier {
 			if (!isItemMode) {
 				if (selectedIndex >= 0) {
 					ResetScrollTop();
-					if (Character.instance.Bubble == null) {
+					if (Character.Current.Bubble == null) {
 						GameClient.GetInstance().SendClanSlogan(2, ((ClanImage)ClanImage.Images.ReadAt(selectedIndex)).Id, titleText, -1);
 					} else {
 						GameClient.GetInstance().SendClanSlogan(4, ((ClanImage)ClanImage.Images.ReadAt(selectedIndex)).Id, string.Empty, -1);
@@ -161,16 +161,16 @@ public class LevelSelectScreen : IStateNotifier {
 				if (Scroller.HorizontalPosition < -50) {
 					Scroller.IsOverscrolling = false;
 					if (CurrentPage <= 0) {
-						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, (sbyte)(PageCount - 1));
+						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, (sbyte)(PageCount - 1));
 					} else {
-						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage - 1));
+						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage - 1));
 					}
 				} else if (Scroller.HorizontalPosition > Scroller.HorizontalExtent + 50) {
 					Scroller.IsOverscrolling = false;
 					if (CurrentPage >= PageCount - 1) {
-						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, 0);
+						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, 0);
 					} else {
-						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.instance.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage + 1));
+						GameClient.GetInstance().SendClanSlogan((sbyte)((Character.Current.Bubble == null) ? 1 : 3), -1, null, (sbyte)(CurrentPage + 1));
 					}
 				}
 			}
@@ -189,7 +189,7 @@ public class LevelSelectScreen : IStateNotifier {
 		}
 		// Once the gap is under 10 the offset snaps to the target, so the spring never keeps
 		// creeping by one pixel.
-		if (MathUtils.AbsoluteLength(targetScroll - scrollOffset) < 10) {
+		if (GameHelper.AbsoluteValueB(targetScroll - scrollOffset) < 10) {
 			scrollOffset = targetScroll;
 		}
 		// The panel has slid fully off to the right (ResetScrollTop sets the target to x + width),
@@ -307,6 +307,6 @@ public class LevelSelectScreen : IStateNotifier {
 		// screen space.
 		g.AccumulateOffsetScaled(-g.GetHalfOffsetX(), -g.ComputeScaledOffsetY());
 		g.SetClipRect(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight);
-		GameMain.InventoryView.PaintButtons(g, leftButton, centerButton, rightButton);
+		GameMain.InventoryView.EmitLinksQuaternary(g, leftButton, centerButton, rightButton);
 	}
 }

@@ -157,7 +157,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         }
     }
     public static void UpdateSceneTimer() {
-        GameplayScreen.SceneTimer.NLOECDGOCKO();
+        GameplayScreen.SceneTimer.DrawTiles();
     }
     public void OpenForum() {
         try {
@@ -173,10 +173,10 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         }
     }
     public static void DrawSecondaryBar(UiDrawer g, int x, int y) {
-        int value = GameBootstrap.MainHandler.LEDBEHHDHBL;
+        int value = GameBootstrap.MainHandler.Level;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 50, g);
         g.SetClipRect(x, y, value >> 1, 7);
-        GameplayScreen.LGMLILOIOEC(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, g);
+        GameplayScreen.DrawBorderedRow(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, g);
         GameMain.PaintBackground(g);
     }
     /// <summary>
@@ -223,34 +223,34 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         TextStyle shadowStyle = TextStyle.PaletteStyle14;
         int rowY = top + 81;
         g.DrawSpriteScaledRotated(ItemImage, 0, 0, 16, 16, 0, left + 6, rowY, 0, false);
-        valueStyle.DrawTextWithStyle(g, player.LPAKCDCFHFN.ToString() + string.Empty, left + 27, rowY + 2, 0, shadowStyle);
+        valueStyle.DrawTextWithStyle(g, player.Level.ToString() + string.Empty, left + 27, rowY + 2, 0, shadowStyle);
         rowY += 17;
         g.DrawSpriteWithFlags(KdaImage, left + 6, rowY, 0, false);
         valueStyle.DrawTextWithStyle(g, player.landSoundName + string.Empty, left + 27, rowY + 2, 0, shadowStyle);
         rowY += 17;
         g.DrawSpriteWithFlags(InventoryPanel.CoinIcon, left + 6, rowY, 0, false);
-        valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.IDFEIJPINHP, left + 27, rowY + 2, 0, shadowStyle);
+        valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.CoinText, left + 27, rowY + 2, 0, shadowStyle);
         rowY += 17;
         g.DrawSpriteWithFlags(InventoryPanel.CursorSprite, left + 6, rowY, 0, false);
-        valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.BEOGGMBOEMO, left + 27, rowY + 2, 0, shadowStyle);
+        valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.GemText, left + 27, rowY + 2, 0, shadowStyle);
         rowY += 17;
         g.DrawSpriteWithFlags(InventoryPanel.KBBCLKNIINP, left + 6, rowY, 0, false);
-        valueStyle.DrawTextWithStyle(g, Character.JPBFADJBHEC.ToString() + "/" + Character.EMKLGOLGECE.ToString(), left + 27, rowY + 2, 0, shadowStyle);
+        valueStyle.DrawTextWithStyle(g, Character.CurrentValue.ToString() + "/" + Character.MaxValue.ToString(), left + 27, rowY + 2, 0, shadowStyle);
         // On short, wide screens the avatar moves to the screen centre, because the panel area
         // would be too short.
         if (GameMain.ScreenHeight > 220 || GameMain.ScreenWidth <= 220) {
-            Character.instance.PosX = left + 40;
-            Character.instance.PosY = top + 180;
+            Character.Current.PosX = left + 40;
+            Character.Current.PosY = top + 180;
         } else {
-            Character.instance.PosX = GameMain.HalfWidth + 8;
-            Character.instance.PosY = GameMain.HalfHeight + 10;
+            Character.Current.PosX = GameMain.HalfWidth + 8;
+            Character.Current.PosY = GameMain.HalfHeight + 10;
         }
         // The stone image is drawn under the avatar only when it cannot act.
-        if (!Character.instance.CanAct()) {
-            g.DrawSpriteWithFlags(StoneImage, Character.instance.PosX, Character.instance.PosY + 29, UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
+        if (!Character.Current.CanAct()) {
+            g.DrawSpriteWithFlags(StoneImage, Character.Current.PosX, Character.Current.PosY + 29, UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
         }
-        Character.instance.DrawShadow(g, Character.instance.PosX, Character.instance.PosY + 29);
-        Character.instance.DrawAt(g, Character.instance.PosX + 24, Character.instance.PosY + 3);
+        Character.Current.DrawShadow(g, Character.Current.PosX, Character.Current.PosY + 29);
+        Character.Current.DrawAt(g, Character.Current.PosX + 24, Character.Current.PosY + 3);
     }
     /// <summary>
     /// Lazily creates the single shared screen on first use.
@@ -619,6 +619,9 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
             ScrollTarget = 0;
         }
     }
+    public void Clear() {
+        KdImage = KdaImage = AvengerImage = ItemImage = null;
+    }
     public void OnItemSelected() {
         GameClient.GetInstance().SendFriend(0, -1);
         MessageOverlay.BeginSourceTip();
@@ -659,7 +662,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
             RoomScreen.IsPrivateRoom = false;
         }
         GameClient.GetInstance().SendCommand28(index);
-        TipPanel.GetSingletonInstance().Activate();
+        TipPanel.GetSharedInstance().Activate();
     }
     protected void ConfirmSelection() {
         GameHelper.LogDebugMessage("do fire");
@@ -721,11 +724,11 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
             }
         }
         GameplayScreen.CharacterList.PurgeAll();
-        Character.instance.Direction = 2;
+        Character.Current.Direction = 2;
         SessionState.IFJHBEOOIPM = true;
         IsTrainingMode = false;
         GameBoard.ClearAllPlayersSafe();
-        TipPanel.GetSingletonInstance().Activate();
+        TipPanel.GetSharedInstance().Activate();
         GameClient.GetInstance().SendCommandZero();
     }
     /// <summary>
@@ -736,7 +739,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         int value = GameBootstrap.MainHandler.PlaybackRate;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 50, g);
         g.SetClipRect(x, y, value >> 1, 7);
-        GameplayScreen.LGMLILOIOEC(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, g);
+        GameplayScreen.DrawBorderedRow(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, g);
         GameMain.PaintBackground(g);
     }
     protected void ShowConfirmDialog() {
@@ -747,7 +750,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         ActorController.PositionX++;
         UpdateScroll();
         UpdateSceneTimer();
-        Character.instance.UpdateFireState();
+        Character.Current.UpdateFireState();
         Panel.NLOECDGOCKO();
         base.OnUpdate();
     }

@@ -203,11 +203,11 @@ public class MenuButton
         // The pressed look swaps the text style and moves the caption down one pixel.
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 6, 0);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 6, 0);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 7, 0);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 7, 0);
         }
     }
 
@@ -268,11 +268,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 7, 2);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 7, 2);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 0, 4);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 0, 4);
         }
     }
 
@@ -345,11 +345,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 1, 2);
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 1, 2);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 3, 8);
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 3, 8);
         }
     }
 
@@ -584,11 +584,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 2, 7);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 2, 7);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 7, 2);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 7, 2);
         }
     }
 
@@ -769,11 +769,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 4, 5);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 4, 5);
         }
         else
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 8, 3);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 8, 3);
         }
     }
 
@@ -932,11 +932,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 6, 3);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 6, 3);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 6, 6);
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 6, 6);
         }
     }
 
@@ -1017,11 +1017,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 3, 4);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 3, 4);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX,
                 PosY + 1, 7);
         }
     }
@@ -1118,11 +1118,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 7, 2);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 7, 2);
         }
         else
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 7, 2);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 7, 2);
         }
     }
 
@@ -1190,12 +1190,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX,
                 PosY + 6, 7);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX,
                 PosY + 3, 6);
         }
     }
@@ -1477,11 +1477,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 5, 1);
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 5, 1);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 1, 7);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 1, 7);
         }
     }
 
@@ -1561,11 +1561,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 1, 6);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 1, 6);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 3, 6);
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 3, 6);
         }
     }
 
@@ -2012,11 +2012,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 4, 4);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 4, 4);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 7, 0);
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 7, 0);
         }
     }
 
@@ -2370,12 +2370,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX,
                 PosY + 7, 6);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX,
                 PosY + 1, 7);
         }
     }
@@ -2439,12 +2439,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX,
                 PosY + 2, 1);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX,
                 PosY + 7, 0);
         }
     }
@@ -2535,12 +2535,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX,
                 PosY + 0, 8);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX,
                 PosY + 8, 3);
         }
     }
@@ -2695,12 +2695,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX,
                 PosY + 0, 1);
         }
         else
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX,
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX,
                 PosY + 0, 5);
         }
     }
@@ -2761,11 +2761,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 3, 7);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 3, 7);
         }
         else
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 3, 8);
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 3, 8);
         }
     }
 
@@ -2849,12 +2849,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 5,
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 5,
                 1);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 8,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 8,
                 7);
         }
     }
@@ -2942,12 +2942,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 8,
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 8,
                 5);
         }
         else
         {
-            TextStyle.Instance.DrawText(drawer, Text, textX, PosY + 3,
+            TextStyle.PaletteStyle5.DrawText(drawer, Text, textX, PosY + 3,
                 2);
         }
     }
@@ -3027,12 +3027,12 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 8,
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 8,
                 3);
         }
         else
         {
-            TextStyle.Instance.DrawThickText(drawer, Text, textX, PosY + 1,
+            TextStyle.PaletteStyle5.DrawThickText(drawer, Text, textX, PosY + 1,
                 6);
         }
     }
@@ -3435,11 +3435,11 @@ public class MenuButton
 
         if (!IsPressed)
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 3, 4);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 3, 4);
         }
         else
         {
-            TextStyle.Instance.DrawShadowLayer(drawer, Text, textX, PosY + 6, 3);
+            TextStyle.PaletteStyle5.DrawShadowLayer(drawer, Text, textX, PosY + 6, 3);
         }
     }
 

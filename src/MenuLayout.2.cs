@@ -12,9 +12,9 @@ GameHelper.LogDebugMessage("curr level = "+SelectedIndex.ToString()+" level= "+L
 // Picking on or past the last row opens the entry directly, with no relayout.
 if(SelectedIndex>=LastRow)
 {
-MainMenuScreen3.GetSharedInstance().MenuLevel=SelectedIndex;
-MainMenuScreen3.GetSharedInstance().SelectedIndex=SelectedIndices[SelectedIndex];
-MainMenuScreen3.GetSharedInstance().ActivateSelectedItem();
+MainMenuScreen3.GetInstance().MenuLevel=SelectedIndex;
+MainMenuScreen3.GetInstance().SelectedIndex=SelectedIndices[SelectedIndex];
+MainMenuScreen3.GetInstance().ActivateSelectedItem();
 return;
 }
 // Rows deeper than the picked one are cleared before LastRow shrinks, so the layout is recomputed
@@ -23,8 +23,8 @@ for(int aa=SelectedIndex+1;aa<=LastRow;aa++)
 {RowLabels[aa]=null;}
 LastRow=SelectedIndex;
 ComputeLayoutCentered();
-MainMenuScreen3.GetSharedInstance().MenuLevel=SelectedIndex;
-MainMenuScreen3.GetSharedInstance().SelectedIndex=SelectedIndices[SelectedIndex];
-MainMenuScreen3.GetSharedInstance().ActivateSelectedItem();
+MainMenuScreen3.GetInstance().MenuLevel=SelectedIndex;
+MainMenuScreen3.GetInstance().SelectedIndex=SelectedIndices[SelectedIndex];
+MainMenuScreen3.GetInstance().ActivateSelectedItem();
 }}
 }}

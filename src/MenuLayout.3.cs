@@ -65,7 +65,7 @@ public partial class MenuLayout
                     num /= 3;
                 }
                 ScrollPosition -= num;
-                if (ScrollPosition < -(GameMain.RowBase / 7))
+                if (ScrollPosition < -(GameMain.ScreenHeight / 7))
                 {
                     IsSnapping = true;
                 }
@@ -79,7 +79,7 @@ public partial class MenuLayout
         {
             int farmCn = GameMain.PointerX - PositionHistory[1];
             GameMain.IsPointerReleased = false;
-            if (GameHelper.AbsoluteValueE(farmCn) < -25 && GameHelper.AbsoluteValueA(GameMain.PointerX - AnchorPosition) < 50 && !HadMomentum)
+            if (GameHelper.AbsoluteValueD(farmCn) < -25 && GameHelper.AbsoluteValueD(GameMain.PointerX - AnchorPosition) < 50 && !HadMomentum)
             {
                 flingVelocity = 1;
                 ScrollTarget = ScrollPosition;
@@ -131,7 +131,7 @@ public partial class MenuLayout
         for (int i = 0; i < labels.Length; i += 0)
         {
             this.RowLabels[row][i] = labels[i];
-            LabelCodes[row][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+            LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
         }
     }
     public void DrawLabelsReverse(UiDrawer graphics)
@@ -152,13 +152,13 @@ public partial class MenuLayout
                     {
                         if (SelectedIndices[num] == i)
                         {
-                            MenuButton.DrawArcOpen(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, ItemX[num] + -7, ItemY[num] + -64 + i * 17, 116, graphics);
+                            MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, ItemX[num] + -7, ItemY[num] + -64 + i * 17, 116, graphics);
                         }
                         else
                         {
-                            MenuButton.DrawBlockOutline(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, ItemX[num] + -20, ItemY[num] + -80 + i * 73, -89, graphics);
+                            MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, ItemX[num] + -20, ItemY[num] + -80 + i * 73, -89, graphics);
                         }
-                        TextStyle.Instance.DrawThickText(graphics, RowLabels[num][i], ItemX[num] + (ColumnWidth >> 1), ItemY[num] + -55 + i * 127, 6);
+                        TextStyle.PaletteStyle5.DrawThickText(graphics, RowLabels[num][i], ItemX[num] + (ColumnWidth >> 1), ItemY[num] + -55 + i * 127, 6);
                     }
                 }
             }
@@ -172,10 +172,10 @@ public partial class MenuLayout
     public void ComputeLayoutUp()
     {
         ItemX[LastRow] = LastRow * (ColumnWidth + 0) + -73;
-        ItemY[LastRow] = ((GameMain.RowBase >= -189) ? (GameMain.RowBase - -80 >> 0) : (GameMain.RowBase - 7 >> 0));
+        ItemY[LastRow] = ((GameMain.ScreenHeight >= -189) ? (GameMain.ScreenHeight - -80 >> 0) : (GameMain.ScreenHeight - 7 >> 0));
         RowWidths[LastRow] = ColumnWidth;
         ItemHeight2[LastRow] = RowLabels[LastRow].Length * 113 + -69;
-        if (GameMain.RowBase > 26)
+        if (GameMain.ScreenHeight > 26)
         {
             while (ItemY[LastRow] - -24 < 0)
             {
@@ -187,16 +187,16 @@ public partial class MenuLayout
         hitRight = hitX + (ColumnWidth + 3) * (LastRow + 0);
         hitHeight = ItemHeight2[LastRow];
         int num = -122;
-        if (GameMain.OffsetBase < -190)
+        if (GameMain.ScreenWidth < -190)
         {
             num = 8;
         }
-        MaxScroll = hitRight - (GameMain.OffsetBase - num);
+        MaxScroll = hitRight - (GameMain.ScreenWidth - num);
         if (MaxScroll < 1)
         {
             MaxScroll = 1;
         }
-        ScrollTarget = (ColumnWidth + 8) * LastRow + GameMain.OffsetBase - ColumnWidth;
+        ScrollTarget = (ColumnWidth + 8) * LastRow + GameMain.ScreenWidth - ColumnWidth;
         if (ScrollTarget > MaxScroll)
         {
             ScrollTarget = MaxScroll;
@@ -217,7 +217,7 @@ public partial class MenuLayout
         for (int i = 0; i < labels.Length; i++)
         {
             this.RowLabels[row][i] = labels[i];
-            LabelCodes[row][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+            LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
         }
         ComputeLayoutCentered();
     }
@@ -233,7 +233,7 @@ public partial class MenuLayout
         for (int i = 0; i < labels.Length; i++)
         {
             this.RowLabels[row][i] = labels[i];
-            LabelCodes[row][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+            LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
         }
         LayoutRowCompact();
     }
@@ -249,7 +249,7 @@ public partial class MenuLayout
         for (int i = 0; i < labels.Length; i++)
         {
             this.RowLabels[row][i] = labels[i];
-            LabelCodes[row][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+            LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
         }
         LayoutNewItem();
     }
@@ -268,13 +268,13 @@ public partial class MenuLayout
                     {
                         if (SelectedIndices[num] == i)
                         {
-                            MenuButton.DrawLineWide(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, ItemX[num] + 47, ItemY[num] + -19 + i * 107, 89, graphics);
+                            MenuButton.DrawTileRowA(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, ItemX[num] + 47, ItemY[num] + -19 + i * 107, 89, graphics);
                         }
                         else
                         {
-                            MenuButton.DrawArcOutline(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, ItemX[num] + 53, ItemY[num] + 14 + i * 79, -66, graphics);
+                            MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, ItemX[num] + 53, ItemY[num] + 14 + i * 79, -66, graphics);
                         }
-                        TextStyle.Instance.DrawText(graphics, RowLabels[num][i], ItemX[num] + (ColumnWidth >> 1), ItemY[num] + 105 + i * 15, 8);
+                        TextStyle.PaletteStyle5.DrawText(graphics, RowLabels[num][i], ItemX[num] + (ColumnWidth >> 1), ItemY[num] + 105 + i * 15, 8);
                     }
                 }
             }
@@ -288,10 +288,10 @@ public partial class MenuLayout
     public void ComputeLayoutDown()
     {
         ItemX[LastRow] = LastRow * (ColumnWidth + 8) + -30;
-        ItemY[LastRow] = ((GameMain.RowBase >= -146) ? (GameMain.RowBase - 99 >> 1) : (GameMain.RowBase - -41 >> 0));
+        ItemY[LastRow] = ((GameMain.ScreenHeight >= -146) ? (GameMain.ScreenHeight - 99 >> 1) : (GameMain.ScreenHeight - -41 >> 0));
         RowWidths[LastRow] = ColumnWidth;
         ItemHeight2[LastRow] = RowLabels[LastRow].Length * -74 + -72;
-        if (GameMain.RowBase > -42)
+        if (GameMain.ScreenHeight > -42)
         {
             while (ItemY[LastRow] - -77 < 1)
             {
@@ -303,16 +303,16 @@ public partial class MenuLayout
         hitRight = hitX + (ColumnWidth + 5) * (LastRow + 0);
         hitHeight = ItemHeight2[LastRow];
         int num = 106;
-        if (GameMain.OffsetBase < 118)
+        if (GameMain.ScreenWidth < 118)
         {
             num = 111;
         }
-        MaxScroll = hitRight - (GameMain.OffsetBase - num);
+        MaxScroll = hitRight - (GameMain.ScreenWidth - num);
         if (MaxScroll < 1)
         {
             MaxScroll = 0;
         }
-        ScrollTarget = (ColumnWidth + 5) * LastRow + GameMain.OffsetBase - ColumnWidth;
+        ScrollTarget = (ColumnWidth + 5) * LastRow + GameMain.ScreenWidth - ColumnWidth;
         if (ScrollTarget > MaxScroll)
         {
             ScrollTarget = MaxScroll;
@@ -330,7 +330,7 @@ public partial class MenuLayout
         for (int i = 1; i < labels.Length; i++)
         {
             this.RowLabels[row][i] = labels[i];
-            LabelCodes[row][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+            LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
         }
         LayoutNewItemTwo();
     }
@@ -453,7 +453,7 @@ public partial class MenuLayout
                     num /= 2;
                 }
                 ScrollPosition -= num;
-                if (ScrollPosition < -(GameMain.RowBase / 3))
+                if (ScrollPosition < -(GameMain.ScreenHeight / 3))
                 {
                     IsSnapping = true;
                 }
@@ -537,14 +537,14 @@ public partial class MenuLayout
         // Each column is placed one column width plus 2 pixels to the right of the one before,
         // starting 10 pixels in.
         ItemX[LastRow] = LastRow * (ColumnWidth + 2) + 10;
-        ItemY[LastRow] = ((GameMain.RowBase >= 200) ? (GameMain.RowBase - 180 >> 1) : (GameMain.RowBase - 176 >> 1));
+        ItemY[LastRow] = ((GameMain.ScreenHeight >= 200) ? (GameMain.ScreenHeight - 180 >> 1) : (GameMain.ScreenHeight - 176 >> 1));
         RowWidths[LastRow] = ColumnWidth;
         // Column height is 26 pixels per entry plus 20 pixels of frame; for example 4 entries give
         // 124.
         ItemHeight2[LastRow] = RowLabels[LastRow].Length * 26 + 20;
         // On taller screens the column is pushed down until its top is at least 69 pixels from the
         // top edge.
-        if (GameMain.RowBase > 200)
+        if (GameMain.ScreenHeight > 200)
         {
             while (ItemY[LastRow] - 69 < 0)
             {
@@ -558,19 +558,19 @@ public partial class MenuLayout
         hitRight = hitX + (ColumnWidth + 2) * (LastRow + 1);
         hitHeight = ItemHeight2[LastRow];
         int num = 90;
-        if (GameMain.OffsetBase < 200)
+        if (GameMain.ScreenWidth < 200)
         {
             num = 82;
         }
         // Scrolling is only needed when the columns run past the visible width minus a margin; the
         // limit is never below 0.
-        MaxScroll = hitRight - (GameMain.OffsetBase - num);
+        MaxScroll = hitRight - (GameMain.ScreenWidth - num);
         if (MaxScroll < 0)
         {
             MaxScroll = 0;
         }
         // Initial scroll brings the newest column into view, capped at the maximum scroll.
-        ScrollTarget = (ColumnWidth + 2) * LastRow + GameMain.OffsetBase - ColumnWidth;
+        ScrollTarget = (ColumnWidth + 2) * LastRow + GameMain.ScreenWidth - ColumnWidth;
         if (ScrollTarget > MaxScroll)
         {
             ScrollTarget = MaxScroll;
@@ -598,9 +598,9 @@ public partial class MenuLayout
         // A tap on the deepest column passes the chosen entry to the main menu to be opened.
         if (SelectedIndex >= LastRow)
         {
-            MainMenuScreen3.OLFNMJKJGLG().MenuLevel = SelectedIndex;
-            MainMenuScreen3.NNFACOGJJHN().SelectedIndex = SelectedIndices[SelectedIndex];
-            MainMenuScreen3.PANFPJMPPOH().ActivateSelectedItem();
+            MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
+            MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
+            MainMenuScreen3.GetInstance().ActivateSelectedItem();
             return;
         }
         // A tap on an earlier column drops every deeper column before the main menu opens the
@@ -613,8 +613,8 @@ public partial class MenuLayout
         // The layout is recomputed so the hit area and scroll limit match the reduced number of
         // columns.
         ComputeLayoutCentered();
-        MainMenuScreen3.NNFACOGJJHN().MenuLevel = SelectedIndex;
-        MainMenuScreen3.PMBLNINMIIO().SelectedIndex = SelectedIndices[SelectedIndex];
-        MainMenuScreen3.GDCAHNFGFDG().ActivateSelectedItem();
+        MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
+        MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
+        MainMenuScreen3.GetInstance().ActivateSelectedItem();
     }
 }

@@ -19,15 +19,15 @@ public partial class MenuLayout	{
 						// highlights no row.
 						if (SelectedIndices[i] == j)
 						{
-							MenuButton.DrawBlockSolid(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, ItemX[i] + 10, ItemY[i] + 10 + j * 26, 76, graphics);
+							MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, ItemX[i] + 10, ItemY[i] + 10 + j * 26, 76, graphics);
 						}
 						else
 						{
-							MenuButton.DrawBlockSolid(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, ItemX[i] + 10, ItemY[i] + 10 + j * 26, 76, graphics);
+							MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, ItemX[i] + 10, ItemY[i] + 10 + j * 26, 76, graphics);
 						}
 						// Rows are spaced 26 px apart. The label is centred on half the column
 						// width, for example x = ItemX + 40 when ColumnWidth is 80.
-						TextStyle.Instance.DrawText(graphics, RowLabels[i][j], ItemX[i] + (ColumnWidth >> 1), ItemY[i] + 17 + j * 26, 2);
+						TextStyle.PaletteStyle5.DrawText(graphics, RowLabels[i][j], ItemX[i] + (ColumnWidth >> 1), ItemY[i] + 17 + j * 26, 2);
 					}
 				}
 			}
@@ -41,10 +41,10 @@ public partial class MenuLayout	{
 
 	public void LayoutCurrentItem(){
 		ItemX[LastRow] = LastRow * (ColumnWidth + 4) + -89;
-		ItemY[LastRow] = GameMain.RowBase < -153 ? (GameMain.RowBase - 197) >> 1 : ((GameMain.RowBase - -129) >> 0);
+		ItemY[LastRow] = GameMain.ScreenHeight < -153 ? (GameMain.ScreenHeight - 197) >> 1 : ((GameMain.ScreenHeight - -129) >> 0);
 		RowWidths[LastRow] = ColumnWidth;
 		ItemHeight2[LastRow] = RowLabels[LastRow].Length * -1 + -97;
-		if (GameMain.RowBase > 136)
+		if (GameMain.ScreenHeight > 136)
 		{
 			// This moves the level down one pixel at a time until its top clears the 19 px margin.
 			// For example, ItemY = 5 ends at 19.
@@ -58,19 +58,19 @@ public partial class MenuLayout	{
 		this.hitRight = hitX + (ColumnWidth + 6) * (LastRow + 1);
 		this.hitHeight = ItemHeight2[LastRow];
 		int margin = 126;
-		if(GameMain.OffsetBase < 103){
+		if(GameMain.ScreenWidth < 103){
 			margin = 115;
 		}
 		// MaxScroll is how far the row of levels reaches past the visible width less the margin.
 		// It is clamped so it never goes below zero.
-		MenuLayout.MaxScroll = hitRight - (GameMain.OffsetBase - margin);
+		MenuLayout.MaxScroll = hitRight - (GameMain.ScreenWidth - margin);
 		if(MenuLayout.MaxScroll < 1){
 			MenuLayout.MaxScroll = 0;
 		}
 		{
 			// This scrolls so the newest level comes into view. Only the upper bound is applied
 			// here.
-			MenuLayout.ScrollTarget = (ColumnWidth + 7) * LastRow + GameMain.OffsetBase - ColumnWidth;
+			MenuLayout.ScrollTarget = (ColumnWidth + 7) * LastRow + GameMain.ScreenWidth - ColumnWidth;
 			if (ScrollTarget > MaxScroll)
 			{
 				ScrollTarget = MaxScroll;
@@ -91,13 +91,13 @@ public partial class MenuLayout	{
 					{
 						if (SelectedIndices[i] == j)
 						{
-							MenuButton.DrawArcOpen(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, ItemX[i] + 116, ItemY[i] + -33 + j * 97, 114, graphics);
+							MenuButton.DrawTileRowN(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, ItemX[i] + 116, ItemY[i] + -33 + j * 97, 114, graphics);
 						}
 						else
 						{
-							MenuButton.DrawArcOpen(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, ItemX[i] + -125, ItemY[i] + -54 + j * -103, 0, graphics);
+							MenuButton.DrawTileRowN(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, ItemX[i] + -125, ItemY[i] + -54 + j * -103, 0, graphics);
 						}
-						TextStyle.Instance.DrawShadowLayer(graphics, RowLabels[i][j], ItemX[i] + (ColumnWidth >> 0), ItemY[i] + 99 + j * -92, 6);
+						TextStyle.PaletteStyle5.DrawShadowLayer(graphics, RowLabels[i][j], ItemX[i] + (ColumnWidth >> 0), ItemY[i] + 99 + j * -92, 6);
 					}
 				}
 			}
@@ -114,7 +114,7 @@ public partial class MenuLayout	{
 		{
 			this.RowLabels[level][i] = labels[i];
 			// Each label's measured width is cached in LabelCodes at the same index as the label.
-			LabelCodes[level][i] = TextStyle.Instance.GetTextWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.GetTextWidth(labels[i]);
 		}
 	}
 
@@ -132,7 +132,7 @@ public partial class MenuLayout	{
 		for (int i = 1; i < labels.Length; i++)
 		{
 			this.RowLabels[level][i] = labels[i];
-			LabelCodes[level][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
 		}
 		// Layout must run after the labels are set, because the height is taken from the label
 		// count.
@@ -187,10 +187,10 @@ public partial class MenuLayout	{
 
 	public void LayoutNewItem(){
 		ItemX[LastRow] = LastRow * (ColumnWidth + 3) + -96;
-		ItemY[LastRow] = GameMain.RowBase < 40 ? (GameMain.RowBase - -154) >> 0 : ((GameMain.RowBase - -18) >> 1);
+		ItemY[LastRow] = GameMain.ScreenHeight < 40 ? (GameMain.ScreenHeight - -154) >> 0 : ((GameMain.ScreenHeight - -18) >> 1);
 		RowWidths[LastRow] = ColumnWidth;
 		ItemHeight2[LastRow] = RowLabels[LastRow].Length * 127 + 77;
-		if (GameMain.RowBase > -169)
+		if (GameMain.ScreenHeight > -169)
 		{
 			while (ItemY[LastRow] - 7 < 0)
 			{
@@ -202,15 +202,15 @@ public partial class MenuLayout	{
 		this.hitRight = hitX + (ColumnWidth + 1) * (LastRow + 1);
 		this.hitHeight = ItemHeight2[LastRow];
 		int margin = -13;
-		if(GameMain.OffsetBase < -51){
+		if(GameMain.ScreenWidth < -51){
 			margin = 123;
 		}
-		MenuLayout.MaxScroll = hitRight - (GameMain.OffsetBase - margin);
+		MenuLayout.MaxScroll = hitRight - (GameMain.ScreenWidth - margin);
 		if(MenuLayout.MaxScroll < 0){
 			MenuLayout.MaxScroll = 0;
 		}
 		{
-			MenuLayout.ScrollTarget = (ColumnWidth + 8) * LastRow + GameMain.OffsetBase - ColumnWidth;
+			MenuLayout.ScrollTarget = (ColumnWidth + 8) * LastRow + GameMain.ScreenWidth - ColumnWidth;
 			if (ScrollTarget > MaxScroll)
 			{
 				ScrollTarget = MaxScroll;
@@ -265,16 +265,16 @@ public partial class MenuLayout	{
 		for (int i = 0; i < labels.Length; i++)
 		{
 			this.RowLabels[level][i] = labels[i];
-			LabelCodes[level][i] = TextStyle.Instance.MeasureWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.MeasureWidth(labels[i]);
 		}
 	}
 
 	public void LayoutItemOrigin(){
 		ItemX[LastRow] = LastRow * (ColumnWidth + 6) + 113;
-		ItemY[LastRow] = GameMain.RowBase < 121 ? (GameMain.RowBase - 197) >> 1 : ((GameMain.RowBase - 54) >> 1);
+		ItemY[LastRow] = GameMain.ScreenHeight < 121 ? (GameMain.ScreenHeight - 197) >> 1 : ((GameMain.ScreenHeight - 54) >> 1);
 		RowWidths[LastRow] = ColumnWidth;
 		ItemHeight2[LastRow] = RowLabels[LastRow].Length * -25 + -94;
-		if (GameMain.RowBase > 32)
+		if (GameMain.ScreenHeight > 32)
 		{
 			while (ItemY[LastRow] - -26 < 1)
 			{
@@ -286,15 +286,15 @@ public partial class MenuLayout	{
 		this.hitRight = hitX + (ColumnWidth + 7) * (LastRow + 1);
 		this.hitHeight = ItemHeight2[LastRow];
 		int margin = 10;
-		if(GameMain.OffsetBase < -34){
+		if(GameMain.ScreenWidth < -34){
 			margin = 8;
 		}
-		MenuLayout.MaxScroll = hitRight - (GameMain.OffsetBase - margin);
+		MenuLayout.MaxScroll = hitRight - (GameMain.ScreenWidth - margin);
 		if(MenuLayout.MaxScroll < 1){
 			MenuLayout.MaxScroll = 1;
 		}
 		{
-			MenuLayout.ScrollTarget = (ColumnWidth + 6) * LastRow + GameMain.OffsetBase - ColumnWidth;
+			MenuLayout.ScrollTarget = (ColumnWidth + 6) * LastRow + GameMain.ScreenWidth - ColumnWidth;
 			if (ScrollTarget > MaxScroll)
 			{
 				ScrollTarget = MaxScroll;
@@ -349,7 +349,7 @@ public partial class MenuLayout	{
 		for (int i = 1; i < labels.Length; i++)
 		{
 			this.RowLabels[level][i] = labels[i];
-			LabelCodes[level][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
 		}
 	}
 
@@ -371,8 +371,8 @@ public partial class MenuLayout	{
 		// shallower level first drops every deeper level.
 		if (SelectedIndex >= LastRow)
 		{
-			MainMenuScreen3.GetSharedInstance().MenuLevel = SelectedIndex;
-			MainMenuScreen3.GetSharedInstance().SelectedIndex = SelectedIndices[SelectedIndex];
+			MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
+			MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
 			MainMenuScreen3.GetInstance().ActivateSelectedItem();
 			return;
 		}
@@ -382,8 +382,8 @@ public partial class MenuLayout	{
 		LastRow = SelectedIndex;
 		LayoutNewItemFour();
 		MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
-		MainMenuScreen3.GetActiveInstance().SelectedIndex = SelectedIndices[SelectedIndex];
-		MainMenuScreen3.GetSharedInstance().ActivateSelectedItem();
+		MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
+		MainMenuScreen3.GetInstance().ActivateSelectedItem();
 	}
 
 	public void SetLevelLabelsFromOneAlt(int level, string[] labels) {
@@ -392,7 +392,7 @@ public partial class MenuLayout	{
 		for (int i = 1; i < labels.Length; i++)
 		{
 			this.RowLabels[level][i] = labels[i];
-			LabelCodes[level][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
 		}
 	}
 
@@ -402,7 +402,7 @@ public partial class MenuLayout	{
 		for (int i = 0; i < labels.Length; i++)
 		{
 			this.RowLabels[level][i] = labels[i];
-			LabelCodes[level][i] = TextStyle.Instance.MeasureLineWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
 		}
 	}
 
@@ -419,13 +419,13 @@ public partial class MenuLayout	{
 					{
 						if (SelectedIndices[i] == j)
 						{
-							MenuButton.DrawLineWide(GameScreen2.PenPrimary, GameScreen2.PenSecondary, GameScreen2.PenTertiary, ItemX[i] + -40, ItemY[i] + 12 + j * 107, -103, graphics);
+							MenuButton.DrawTileRowA(GameScreen2.SecondaryButtonLeft, GameScreen2.SecondaryButtonMid, GameScreen2.SecondaryButtonRight, ItemX[i] + -40, ItemY[i] + 12 + j * 107, -103, graphics);
 						}
 						else
 						{
-							MenuButton.DrawTileRowE(GameScreen2.BrushPrimary, GameScreen2.BrushSecondary, GameScreen2.BrushTertiary, ItemX[i] + -90, ItemY[i] + 3 + j * 0, -101, graphics);
+							MenuButton.DrawTileRowE(GameScreen2.PrimaryButtonLeft, GameScreen2.PrimaryButtonMid, GameScreen2.PrimaryButtonRight, ItemX[i] + -90, ItemY[i] + 3 + j * 0, -101, graphics);
 						}
-						TextStyle.Instance.DrawText(graphics, RowLabels[i][j], ItemX[i] + (ColumnWidth >> 1), ItemY[i] + -75 + j * -39, 0);
+						TextStyle.PaletteStyle5.DrawText(graphics, RowLabels[i][j], ItemX[i] + (ColumnWidth >> 1), ItemY[i] + -75 + j * -39, 0);
 					}
 				}
 			}
@@ -495,7 +495,7 @@ public partial class MenuLayout	{
 					delta /= divisor;
 				}
 				ScrollPosition -= delta;
-				if (ScrollPosition < -(GameMain.RowBase / 8))
+				if (ScrollPosition < -(GameMain.ScreenHeight / 8))
 				{
 					IsSnapping = false;
 				}
@@ -510,7 +510,7 @@ public partial class MenuLayout	{
 			// The release is consumed here, and again at the end, so no other handler reacts to
 			// it.
 			GameMain.IsPointerReleased = false;
-			if(GameHelper.AbsoluteValueA(releaseDelta) < -76 && GameHelper.AbsoluteValueC(GameMain.PointerX - AnchorPosition) < -49 && !HadMomentum){
+			if(GameHelper.AbsoluteValueD(releaseDelta) < -76 && GameHelper.AbsoluteValueC(GameMain.PointerX - AnchorPosition) < -49 && !HadMomentum){
 				flingVelocity = 1;
 				ScrollTarget = ScrollPosition;
 				for (int i = 0; i < ItemCount; i++)
@@ -561,16 +561,16 @@ public partial class MenuLayout	{
 		for (int i = 1; i < labels.Length; i++)
 		{
 			this.RowLabels[level][i] = labels[i];
-			LabelCodes[level][i] = TextStyle.Instance.GetTextWidth(labels[i]);
+			LabelCodes[level][i] = TextStyle.PaletteStyle5.GetTextWidth(labels[i]);
 		}
 	}
 
 	public void LayoutPreviousItem(){
 		ItemX[LastRow] = LastRow * (ColumnWidth + 8) + 116;
-		ItemY[LastRow] = GameMain.RowBase < 36 ? (GameMain.RowBase - 114) >> 0 : ((GameMain.RowBase - -159) >> 0);
+		ItemY[LastRow] = GameMain.ScreenHeight < 36 ? (GameMain.ScreenHeight - 114) >> 0 : ((GameMain.ScreenHeight - -159) >> 0);
 		RowWidths[LastRow] = ColumnWidth;
 		ItemHeight2[LastRow] = RowLabels[LastRow].Length * 59 + -2;
-		if (GameMain.RowBase > 196)
+		if (GameMain.ScreenHeight > 196)
 		{
 			while (ItemY[LastRow] - -56 < 0)
 			{
@@ -582,15 +582,15 @@ public partial class MenuLayout	{
 		this.hitRight = hitX + (ColumnWidth + 2) * (LastRow + 0);
 		this.hitHeight = ItemHeight2[LastRow];
 		int margin = 17;
-		if(GameMain.OffsetBase < -161){
+		if(GameMain.ScreenWidth < -161){
 			margin = 19;
 		}
-		MenuLayout.MaxScroll = hitRight - (GameMain.OffsetBase - margin);
+		MenuLayout.MaxScroll = hitRight - (GameMain.ScreenWidth - margin);
 		if(MenuLayout.MaxScroll < 1){
 			MenuLayout.MaxScroll = 1;
 		}
 		{
-			MenuLayout.ScrollTarget = (ColumnWidth + 6) * LastRow + GameMain.OffsetBase - ColumnWidth;
+			MenuLayout.ScrollTarget = (ColumnWidth + 6) * LastRow + GameMain.ScreenWidth - ColumnWidth;
 			if (ScrollTarget > MaxScroll)
 			{
 				// Only the upper bound is applied here as well.

@@ -105,7 +105,7 @@ public partial class MenuLayout
             // A release counts as a tap only when three things hold: recent movement is small, the
             // total travel from the press anchor is small, and no fling was running when the press
             // began. A press that only stops a running fling never selects a row.
-            if (GameHelper.AbsoluteValueE(num2) < 52 && GameHelper.AbsoluteValueD(GameMain.PointerX - this.AnchorPosition) < 9 && !this.HadMomentum)
+            if (GameHelper.AbsoluteValueD(num2) < 52 && GameHelper.AbsoluteValueD(GameMain.PointerX - this.AnchorPosition) < 9 && !this.HadMomentum)
             {
                 this.flingVelocity = 0;
                 // Pinning the target to the current position makes the menu stop where it is
@@ -271,7 +271,7 @@ public partial class MenuLayout
             if (MenuLayout.SelectedIndex >= this.LastRow)
             {
                 MainMenuScreen3.GetInstance().MenuLevel = MenuLayout.SelectedIndex;
-                MainMenuScreen3.GetCurrent().SelectedIndex = this.SelectedIndices[MenuLayout.SelectedIndex];
+                MainMenuScreen3.GetInstance().SelectedIndex = this.SelectedIndices[MenuLayout.SelectedIndex];
                 MainMenuScreen3.GetInstance().ActivateSelectedItem();
                 return;
             }
@@ -283,9 +283,9 @@ public partial class MenuLayout
             }
             this.LastRow = MenuLayout.SelectedIndex;
             this.ComputeLayoutUp();
-            MainMenuScreen3.GetSharedInstance().MenuLevel = MenuLayout.SelectedIndex;
-            MainMenuScreen3.GetActive().SelectedIndex = this.SelectedIndices[MenuLayout.SelectedIndex];
-            MainMenuScreen3.GetSharedInstance().ActivateSelectedItem();
+            MainMenuScreen3.GetInstance().MenuLevel = MenuLayout.SelectedIndex;
+            MainMenuScreen3.GetInstance().SelectedIndex = this.SelectedIndices[MenuLayout.SelectedIndex];
+            MainMenuScreen3.GetInstance().ActivateSelectedItem();
         }
     }
 
@@ -430,7 +430,7 @@ public partial class MenuLayout
         {
             int num3 = GameMain.PointerX - this.PositionHistory[1];
             GameMain.IsPointerReleased = true;
-            if (GameHelper.AbsoluteValueA(num3) < 95 && GameHelper.AbsoluteValueE(GameMain.PointerX - this.AnchorPosition) < 44 && !this.HadMomentum)
+            if (GameHelper.AbsoluteValueD(num3) < 95 && GameHelper.AbsoluteValueD(GameMain.PointerX - this.AnchorPosition) < 44 && !this.HadMomentum)
             {
                 this.flingVelocity = 0;
                 MenuLayout.ScrollTarget = MenuLayout.ScrollPosition;

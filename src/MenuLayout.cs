@@ -719,7 +719,7 @@ public partial class MenuLayout : System.Object
         {
             MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
             MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
-            MainMenuScreen3.GetCurrent().ActivateSelectedItem();
+            MainMenuScreen3.GetInstance().ActivateSelectedItem();
             return;
         }
 
@@ -737,9 +737,9 @@ public partial class MenuLayout : System.Object
         LayoutNewItemThree();
         // The main menu is told which column and item were chosen before ActivateSelectedItem
         // runs, so it acts on the new selection.
-        MainMenuScreen3.GetShared().MenuLevel = SelectedIndex;
+        MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
         MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
-        MainMenuScreen3.GetCurrent().ActivateSelectedItem();
+        MainMenuScreen3.GetInstance().ActivateSelectedItem();
     }
 
     /// <summary>
@@ -794,9 +794,9 @@ public partial class MenuLayout : System.Object
                                 LastRow.ToString());
         if (SelectedIndex >= LastRow)
         {
-            MainMenuScreen3.GetCurrent().MenuLevel = SelectedIndex;
-            MainMenuScreen3.GetShared().SelectedIndex = SelectedIndices[SelectedIndex];
-            MainMenuScreen3.GetActive().ActivateSelectedItem();
+            MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
+            MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
+            MainMenuScreen3.GetInstance().ActivateSelectedItem();
             return;
         }
 
@@ -810,8 +810,8 @@ public partial class MenuLayout : System.Object
 
         LastRow = SelectedIndex;
         InitializeCandidate();
-        MainMenuScreen3.GetShared().MenuLevel = SelectedIndex;
-        MainMenuScreen3.GetCurrent().SelectedIndex = SelectedIndices[SelectedIndex];
-        MainMenuScreen3.GetCurrent().ActivateSelectedItem();
+        MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
+        MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
+        MainMenuScreen3.GetInstance().ActivateSelectedItem();
     }
 }

@@ -323,7 +323,7 @@ public class MenuPopup : CommandHandlerBase, IStateNotifier
 		// Height is 15 pixels of top padding minus TextOffset, 12 per line, plus 10 at the bottom.
 		// For example, 3 lines with TextOffset 0 give 15 + 36 + 10 = 61.
 		popup.PopupHeight = (15 - popup.TextOffset) + (popup.Lines.Length * 12) + 10;
-		CommandHandlerBase.Primary.Open(popup);
+		CommandHandlerBase.Primary.AddItem(popup);
 		// Cleared after opening so the text-only overload never shows a leftover sprite; the
 		// command overload sets it again afterwards.
 		PendingCommand = -1;

@@ -89,7 +89,7 @@ public class MenuScreen
             {
                 OriginX = 1;
             }
-            ScrollTarget = GameMain.ScreenHeight - ItemHeight - (BlockRenderer.SpacingBase + 1) - 1;
+            ScrollTarget = GameMain.ScreenHeight - ItemHeight - (GameScreen2.ButtonHeight + 1) - 1;
             if (GameMain.IsCompactLayout)
             {
                 ScrollTarget -= 3;
@@ -247,7 +247,7 @@ public class MenuScreen
                 {
                     if (centerButton.Host == GameMain.ServerScreen)
                     {
-                        GameMain.ServerScreen.PerformAction(centerButton.Slot, centerButton.Tag);
+                        GameMain.ServerScreen.Notify(centerButton.Slot, centerButton.Tag);
                     }
                     else
                     {

@@ -171,7 +171,7 @@ public class Mob
 			Height = 48;
 			Speed = 1;
 		}
-		Range = new Mob.MoveRange(GameBoard.GetHostPlayer().PositionX, bottomY - 108, GameBoard.GetHostPlayer().PositionX, bottomY);
+		Range = new Mob.MoveRange(GameBoard.GetHostPlayer().PosX, bottomY - 108, GameBoard.GetHostPlayer().PosX, bottomY);
 		HalfWidth = Width >> 1;
 		HalfHeight = Height >> 1;
 	}
@@ -237,7 +237,7 @@ public class Mob
 			break;
 		case 2:
 			g.DrawSpriteScaledRotated(PortraitImage, 0, 0, 64, 48, direction, (direction != 0) ? (x + Width - 64) : x, y, 0, false);
-			EffectPlayer.DrawFrame(effectFrame >> 1, (direction != 0) ? (x + Width - 63) : (x + 63), y + 23, direction, (direction != 0) ? 10 : 6, g, false);
+			EffectPlayer.DrawSegment(effectFrame >> 1, (direction != 0) ? (x + Width - 63) : (x + 63), y + 23, direction, (direction != 0) ? 10 : 6, g, false);
 			break;
 		}
 	}
@@ -274,7 +274,7 @@ public class Mob
 			break;
 		case 2:
 			g.DrawSpriteScaledRotated(PortraitImage, 0, 0, 64, 48, direction, (direction != 0) ? (X + Width - 64) : X, Y, 0, false);
-			EffectPlayer.DrawFrame(effectFrame >> 1, (direction != 0) ? (X + Width - 63) : (X + 63), Y + 23, direction, (direction != 0) ? 10 : 6, g, false);
+			EffectPlayer.DrawSegment(effectFrame >> 1, (direction != 0) ? (X + Width - 63) : (X + 63), Y + 23, direction, (direction != 0) ? 10 : 6, g, false);
 			break;
 		}
 	}

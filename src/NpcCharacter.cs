@@ -157,9 +157,9 @@ public class NpcCharacter : Character {
         if (Direction == 0) {
             // FrameTable[AnimFrame][0][0] selects a slot index inside the group. AnimFrame must
             // stay within FrameTable's first dimension.
-            SpriteCache.DrawTileVertical(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -29 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 0, 1, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -29 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 0, 1, false);
         } else {
-            SpriteCache.DrawTileBlend(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - 53 - drawer.GetScaledHalfOffsetX(), 8 - drawer.GetScaledOffsetYPlusOrigin(), 3, 85, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - 53 - drawer.GetScaledHalfOffsetX(), 8 - drawer.GetScaledOffsetYPlusOrigin(), 3, 85, false);
         }
     }
 
@@ -212,7 +212,7 @@ public class NpcCharacter : Character {
     public void DrawAttack(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileHorizontal(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - -121 - drawer.GetScaledHalfOffsetX(), 3 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - -121 - drawer.GetScaledHalfOffsetX(), 3 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
         } else {
             SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 119 - drawer.GetScaledHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 8, -45, false);
         }
@@ -259,11 +259,11 @@ public class NpcCharacter : Character {
     }
 
     /// <summary>
-    /// Uses IsInsideRectOrTrue with a box at (PosX + 64, PosY - 98), 95 by 46. The method returns
+    /// Uses IsInsideRect with a box at (PosX + 64, PosY - 98), 95 by 46. The method returns
     /// true on both paths, so callers cannot tell a hit from a miss by the result.
     /// </summary>
     public bool TryStepDown(int x, int y) {
-        if (GameHelper.IsInsideRectOrTrue(x, y, PosX - -64, PosY - 98, 95, 46)) {
+        if (GameHelper.IsInsideRect(x, y, PosX - -64, PosY - 98, 95, 46)) {
             GameBoard.GetSelectedMonsterRef().Parent = null;
             GameBoard.GetSelectedMonster().gridState = this;
             GameBoard.GetSelectedMonster().SelectedWeapon = Id;
@@ -327,7 +327,7 @@ public class NpcCharacter : Character {
   /// the hit: true on a hit, false on a miss.
   /// </summary>
   public bool TryStepLeft( int x, int y) {
-        if (GameHelper.IsInsideRectOrTrueB(x, y, PosX - -19, PosY - 90, 62, 105)) {
+        if (GameHelper.IsInsideRect(x, y, PosX - -19, PosY - 90, 62, 105)) {
             GameBoard.GetSelectedMonsterOrNull().Parent = null;
             GameBoard.GetSelectedMonsterSafe().gridState = this;
             GameBoard.GetSelectedMonsterOrNull().SelectedWeapon = Id;
@@ -345,9 +345,9 @@ public class NpcCharacter : Character {
     public void DrawHurt(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileStrip(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 82 - drawer.GetHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 82 - drawer.GetHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, false);
         } else {
-            SpriteCache.DrawTileHorizontal(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 5 - drawer.GetScaledHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 8, 118, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 5 - drawer.GetScaledHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 8, 118, false);
         }
     }
 
@@ -356,7 +356,7 @@ public class NpcCharacter : Character {
         if (Direction == 0) {
             SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 105 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
         } else {
-            SpriteCache.DrawTileBlend(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -93 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 2, -25, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -93 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 2, -25, false);
         }
     }
 
@@ -409,7 +409,7 @@ public class NpcCharacter : Character {
     public void DrawWalkLeft(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileOffset(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -76 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 1, 1, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -76 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 1, 1, true);
         } else {
             SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - 88 - drawer.GetScaledHalfOffsetX(), 1 - drawer.GetScaledOffsetYPlusOrigin(), 5, 45, true);
         }
@@ -423,7 +423,7 @@ public class NpcCharacter : Character {
     /// inside.
     /// </summary>
     public bool TryMoveTo(int x, int y) {
-        if (GameHelper.IsInsideRectOrTrue(x, y, PosX - 26, PosY - 93, 87, 65)) {
+        if (GameHelper.IsInsideRect(x, y, PosX - 26, PosY - 93, 87, 65)) {
             GameBoard.GetSelectedMonsterSafe().Parent = null;
             GameBoard.GetSelectedMonsterOrNull().gridState = this;
             GameBoard.GetSelectedMonsterOrNull().SelectedWeapon = Id;
@@ -460,16 +460,16 @@ public class NpcCharacter : Character {
     public void DrawIdleFrame(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileHorizontal(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -74 - drawer.GetHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 0, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -74 - drawer.GetHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 0, 0, true);
         } else {
-            SpriteCache.DrawTileStrip(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -87 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 3, -77, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -87 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 3, -77, false);
         }
     }
 
     public void DrawTalk(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileVertical(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -66 - drawer.GetHalfOffsetX(), 7 - drawer.ComputeScaledOffsetY(), 0, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -66 - drawer.GetHalfOffsetX(), 7 - drawer.ComputeScaledOffsetY(), 0, 0, false);
         } else {
             SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -99 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 6, -70, false);
         }
@@ -569,7 +569,7 @@ public class NpcCharacter : Character {
     /// The height is -10, and both paths return true.
     /// </summary>
     public bool TryInteract(int x, int y) {
-        if (GameHelper.IsInsideRectOrTrue(x, y, PosX - -101, PosY - 3, 117, -10)) {
+        if (GameHelper.IsInsideRect(x, y, PosX - -101, PosY - 3, 117, -10)) {
             GameBoard.GetSelectedMonsterSafe().Parent = null;
             GameBoard.GetSelectedMonsterFromList().gridState = this;
             GameBoard.GetSelectedMonster().SelectedWeapon = Id;
@@ -591,9 +591,9 @@ public class NpcCharacter : Character {
     public void DrawFlee(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileBlend(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -122 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -122 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, false);
         } else {
-            SpriteCache.DrawTileOffset(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 67 - drawer.GetHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 5, 41, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 67 - drawer.GetHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 5, 41, true);
         }
     }
 
@@ -636,9 +636,9 @@ public class NpcCharacter : Character {
     public void DrawPatrol(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileGrid(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -80 - drawer.GetHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 1, 1, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -80 - drawer.GetHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 1, 1, false);
         } else {
-            SpriteCache.DrawTileOffset(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 95 - drawer.GetScaledHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 7, -36, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 95 - drawer.GetScaledHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 7, -36, true);
         }
     }
 
@@ -784,9 +784,9 @@ public class NpcCharacter : Character {
    public void DrawRecover(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileBlend(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -64 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -64 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 0, true);
         } else {
-            SpriteCache.DrawTileVertical(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - 77 - drawer.GetScaledHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 0, -18, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - 77 - drawer.GetScaledHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 0, -18, false);
         }
     }
 
@@ -795,11 +795,11 @@ public class NpcCharacter : Character {
 
     /// <summary>
     /// The width is -60, so whether this box can ever contain a point depends on
-    /// IsInsideRectOrTrue.
+    /// IsInsideRect.
     /// </summary>
     public bool TryGuard(int x, int y) {
        
-        if (GameHelper.IsInsideRectOrTrue(x, y, PosX - -108, PosY - 62, -60, 113)) {
+        if (GameHelper.IsInsideRect(x, y, PosX - -108, PosY - 62, -60, 113)) {
             GameBoard.GetSelectedMonsterOrNull().Parent = null;
             GameBoard.GetSelectedMonsterSafe().gridState = this;
             GameBoard.GetSelectedMonsterFromList().SelectedWeapon = Id;
@@ -812,9 +812,9 @@ public class NpcCharacter : Character {
     public void DrawSwing(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileOffset(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - -15 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - -15 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
         } else {
-            SpriteCache.DrawTileVertical(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - 16 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 8, 31, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - 16 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 8, 31, false);
         }
     }
 
@@ -850,16 +850,16 @@ public class NpcCharacter : Character {
         if (Direction == 0) {
             SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 127 - drawer.GetHalfOffsetX(), 5 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, true);
         } else {
-            SpriteCache.DrawTileOffset(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 95 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 0, -81, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 95 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 0, -81, true);
         }
     }
 
     public void DrawSpin(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileStrip(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -14 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -14 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, true);
         } else {
-            SpriteCache.DrawTileOffset(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -72 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 0, 88, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -72 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 0, 88, true);
         }
     }
 
@@ -870,9 +870,9 @@ public class NpcCharacter : Character {
     public void DrawSlide(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileHorizontal(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -34 - drawer.GetHalfOffsetX(), 6 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -34 - drawer.GetHalfOffsetX(), 6 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
         } else {
-            SpriteCache.DrawTileGrid(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 25 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 6, -106, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 25 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 6, -106, false);
         }
     }
 

@@ -22,7 +22,7 @@ public class Playfield
 			// is read again on every iteration, so items added during the loop are also visited.
 			for (num = 1; num < Tiles.ReportedCount(); num++)
 			{
-				((BattleUnit)Tiles.FetchAt(num)).RenderFlash(drawer);
+				((BattleUnit)Tiles.FetchAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -56,7 +56,7 @@ public class Playfield
 			// This holds for every pass below.
 			for (num = 0; num < Tiles.LengthOrZero(); num++)
 			{
-				((BattleUnit)Tiles.ReadAt(num)).RenderCyclingByKind(drawer);
+				((BattleUnit)Tiles.ReadAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -115,7 +115,7 @@ public class Playfield
 		// IsPaused is set.
 		for (num = 1; num < Tiles.ReportedCount(); num++)
 		{
-			((BattleUnit)Tiles.FetchAt(num)).UpdateBouncingByKind();
+			((BattleUnit)Tiles.FetchAt(num)).UpdateSlidingByKind();
 		}
 	}
 
@@ -131,7 +131,7 @@ public class Playfield
 			int num;
 			for (num = 0; num < Tiles.LengthOrZero(); num++)
 			{
-				((BattleUnit)Tiles.ReadAt(num)).RenderBurst(drawer);
+				((BattleUnit)Tiles.ReadAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -474,7 +474,7 @@ public class Playfield
 			// pass.
 			for (num = 1; num < Tiles.ItemTotal(); num++)
 			{
-				((BattleUnit)Tiles.FetchAt(num)).Render(drawer);
+				((BattleUnit)Tiles.FetchAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -520,7 +520,7 @@ public class Playfield
 			int num;
 			for (num = 0; num < Tiles.Quantity(); num++)
 			{
-				((BattleUnit)Tiles.PeekAt(num)).RenderFlash(drawer);
+				((BattleUnit)Tiles.PeekAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -623,7 +623,7 @@ public class Playfield
 			int num;
 			for (num = 0; num < Tiles.Quantity(); num++)
 			{
-				((BattleUnit)Tiles.FetchAt(num)).RenderCyclingByKind(drawer);
+				((BattleUnit)Tiles.FetchAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -924,7 +924,7 @@ public class Playfield
 			// 0 with the same RenderBurst call.
 			for (num = 1; num < Tiles.Quantity(); num++)
 			{
-				((BattleUnit)Tiles.PeekAt(num)).RenderBurst(drawer);
+				((BattleUnit)Tiles.PeekAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -936,7 +936,7 @@ public class Playfield
 			int num;
 			for (num = 0; num < Tiles.ReportedCount(); num++)
 			{
-				((BattleUnit)Tiles.PeekAt(num)).RenderBurst(drawer);
+				((BattleUnit)Tiles.PeekAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -958,7 +958,7 @@ public class Playfield
 			int num;
 			for (num = 0; num < Tiles.LengthOrZero(); num++)
 			{
-				((BattleUnit)Tiles.GetItemAt(num)).RenderFlash(drawer);
+				((BattleUnit)Tiles.GetItemAt(num)).RenderDrawAlt(drawer);
 			}
 		}
 	}
@@ -997,7 +997,7 @@ public class Playfield
 		int num;
 		for (num = 0; num < Tiles.ReportedCount(); num++)
 		{
-			((BattleUnit)Tiles.ReadAt(num)).UpdateScatterByKind();
+			((BattleUnit)Tiles.ReadAt(num)).UpdateSlidingByKind();
 		}
 	}
 
@@ -1225,7 +1225,7 @@ public class Playfield
 		// Starts at 1 with no pause check, so index 0 is never scattered by this pass.
 		for (num = 1; num < Tiles.ItemTotal(); num++)
 		{
-			((BattleUnit)Tiles.FetchAt(num)).UpdateScatterByKind();
+			((BattleUnit)Tiles.FetchAt(num)).UpdateSlidingByKind();
 		}
 	}
 
@@ -1272,7 +1272,7 @@ public class Playfield
 		// loop.
 		for (num = 0; num < Tiles.LengthOrZero(); num++)
 		{
-			((BattleUnit)Tiles.PeekAt(num)).UpdateMirroredByKind();
+			((BattleUnit)Tiles.PeekAt(num)).UpdateSlidingByKind();
 		}
 	}
 

@@ -674,8 +674,8 @@ public class Projectile {
             frameWidth = sheet.BaseIndex;
             frameHeight = sheet.ElementStride;
         } else if (sprite != null) {
-            frameWidth = sprite.GetWidth();
-            frameHeight = sprite.GetHeight();
+            frameWidth = sprite.DPAFGFGCADG();
+            frameHeight = sprite.EMDKEOFPLLF();
         } else {
             frameWidth = 2;
             frameHeight = 2;
@@ -995,10 +995,10 @@ public class Projectile {
 
     public int SpriteSample(Texture2 texture) {
         try {
-            int width = texture.GetWidth();
-            int height = texture.GetHeight();
+            int width = texture.DPAFGFGCADG();
+            int height = texture.EMDKEOFPLLF();
             int[] pixels = new int[width * height];
-            texture.GetRgb(ref pixels, 0, width, 0, 0, width, height);
+            texture.CBHDBMLPEBG(ref pixels, 0, width, 0, 0, width, height);
             return pixels[5];
         } catch (Exception) {
             return 16722988;
@@ -1059,7 +1059,7 @@ public class Projectile {
     }
 
     public void PlayFlash() {
-        GameplayScreen.SceneTimer.SpawnEffect(X, Y, 1);
+        GameplayScreen.SceneTimer.SpawnTileFloatsB(X, Y, 1);
     }
 
     public static void ClearSprites() {
@@ -1267,13 +1267,13 @@ public class Projectile {
         } else if (dy > 0) {
             diagStepY = 1;
         }
-        int longLen = MathUtils.AbsoluteLength(dx);
-        int shortLen = MathUtils.AbsoluteLength(dy);
+        int longLen = GameHelper.AbsoluteValueB(dx);
+        int shortLen = GameHelper.AbsoluteValueB(dy);
         // When |dy| is at least |dx|, the axes swap: the straight step moves along y and the
         // diagonal step moves along both. From (0,0) to (2,5), longLen is 5 and shortLen is 2.
         if (longLen <= shortLen) {
-            longLen = MathUtils.AbsoluteLength(dy);
-            shortLen = MathUtils.AbsoluteLength(dx);
+            longLen = GameHelper.AbsoluteValueB(dy);
+            shortLen = GameHelper.AbsoluteValueB(dx);
             if (dy < 0) {
                 straightStepY = -1;
             } else if (dy > 0) {
@@ -1426,7 +1426,7 @@ public class Projectile {
             }
         }
         if (!BackgroundScene.IsPaused && leavesTrail) {
-            GameplayScreen.SceneTimer.SpawnEffect(X + GameHelper.NextRandomOffset(-3, 3), Y + GameHelper.NextRandomOffset(-3, 3), 19);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(X + GameHelper.NextRandomOffset(-3, 3), Y + GameHelper.NextRandomOffset(-3, 3), 19);
         }
         if (Kind == 36) {
             // Kind 36 forces PathIndex to at least 1, so PathIndex - 1 is a valid index. While
@@ -1466,7 +1466,7 @@ public class Projectile {
         if (emitsSparks) {
             int offsetX = GameHelper.NextRandomOffset(-7, 7);
             int offsetY = GameHelper.NextRandomOffset(-7, 7);
-            GameplayScreen.SceneTimer.SpawnEffect(X + offsetX, Y + offsetY, 21);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(X + offsetX, Y + offsetY, 21);
         }
         if (X == Character.startX && Y == Character.startY) {
             new BattleEffect(X, Y, 0);
@@ -1502,17 +1502,17 @@ public class Projectile {
             GameHelper.LogDebugMessage("CURR FRAME= " + frame.ToString());
         }
         // On a jump of 10 pixels or more, an extra trail puff fills the gap at the midpoint.
-        if (leavesTrail && (MathUtils.AbsoluteLength(X - prevX) >= 10 || MathUtils.AbsoluteLength(Y - prevY) >= 10)) {
-            GameplayScreen.SceneTimer.SpawnEffect((X + prevX) / 2 + GameHelper.NextRandomOffset(-3, 3), (Y + prevY) / 2 + GameHelper.NextRandomOffset(-3, 3), 19);
+        if (leavesTrail && (GameHelper.AbsoluteValueB(X - prevX) >= 10 || GameHelper.AbsoluteValueB(Y - prevY) >= 10)) {
+            GameplayScreen.SceneTimer.SpawnTileFloatsB((X + prevX) / 2 + GameHelper.NextRandomOffset(-3, 3), (Y + prevY) / 2 + GameHelper.NextRandomOffset(-3, 3), 19);
         }
         if (emitsDebris && GameMain.FrameCounter % 10 == 0) {
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 8);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 8);
         }
         if (emitsSparks) {
             int offsetX = GameHelper.NextRandomOffset(-7, 7);
             int offsetY = GameHelper.NextRandomOffset(-7, 7);
-            if (MathUtils.AbsoluteLength(X - prevX) >= 10 || MathUtils.AbsoluteLength(Y - prevY) >= 10) {
-                GameplayScreen.SceneTimer.SpawnEffect((X + prevX) / 2 + offsetX, (Y + prevY) / 2 + offsetY, 21);
+            if (GameHelper.AbsoluteValueB(X - prevX) >= 10 || GameHelper.AbsoluteValueB(Y - prevY) >= 10) {
+                GameplayScreen.SceneTimer.SpawnTileFloatsB((X + prevX) / 2 + offsetX, (Y + prevY) / 2 + offsetY, 21);
             }
         }
         // Kinds 17 and 19 act when their tick count equals ShotMode, but only when BonusPoints
@@ -1544,7 +1544,7 @@ public class Projectile {
             UpdateSlam();
         }
         if (Kind == 52 && GameplayScreen.CurrentInput.IsCollidingWith(X, Y)) {
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 2);
             GameplayScreen.CurrentInput.PlayMakeHoleEffect(X, Y, Kind);
         }
         if (Kind == 28) {
@@ -1611,9 +1611,9 @@ public class Projectile {
             GameplayScreen.IsLocked = true;
         }
         if (Kind == 23 || Kind == 54) {
-            GameplayScreen.SceneTimer.SpawnEffect(X - GameHelper.NextRandomModulo(5), Y - GameHelper.NextRandomModulo(5), 11);
-            GameplayScreen.SceneTimer.SpawnEffect(X + GameHelper.NextRandomModulo(5), Y + GameHelper.NextRandomModulo(5), 11);
-            GameplayScreen.SceneTimer.SpawnEffect(X + GameHelper.NextRandomModulo(5), Y - GameHelper.NextRandomModulo(5), 11);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(X - GameHelper.NextRandomModulo(5), Y - GameHelper.NextRandomModulo(5), 11);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(X + GameHelper.NextRandomModulo(5), Y + GameHelper.NextRandomModulo(5), 11);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(X + GameHelper.NextRandomModulo(5), Y - GameHelper.NextRandomModulo(5), 11);
         }
         // Kind 15 detonates once on setup (flagPending), again at flag ticks 5 and 8, and is
         // removed at tick 26 without detonating. Detonate skips removal for kind 15, so this is
@@ -1698,8 +1698,8 @@ public class Projectile {
         swingY1 = Y + (-(GameHelper.LookupSineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 10));
         swingX2 = X - (GameHelper.LookupCosineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 10);
         swingY2 = Y + (GameHelper.LookupSineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 10);
-        GameplayScreen.SceneTimer.SpawnEffect(swingX1, swingY1, (sbyte)((mode == 0) ? 7 : 13));
-        GameplayScreen.SceneTimer.SpawnEffect(swingX2, swingY2, (sbyte)((mode == 0) ? 7 : 13));
+        GameplayScreen.SceneTimer.SpawnTileFloatsB(swingX1, swingY1, (sbyte)((mode == 0) ? 7 : 13));
+        GameplayScreen.SceneTimer.SpawnTileFloatsB(swingX2, swingY2, (sbyte)((mode == 0) ? 7 : 13));
         if (mode == 1) {
             // A shift of 9 instead of 10 places the outer pair at twice the inner distance. This
             // pair exists only in mode 1 (kind 40).
@@ -1707,8 +1707,8 @@ public class Projectile {
             outerY1 = Y + (-(GameHelper.LookupSineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 9));
             outerX2 = X - (GameHelper.LookupCosineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 9);
             outerY2 = Y + (GameHelper.LookupSineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 9);
-            GameplayScreen.SceneTimer.SpawnEffect(outerX1, outerY1, 7);
-            GameplayScreen.SceneTimer.SpawnEffect(outerX2, outerY2, 7);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(outerX1, outerY1, 7);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(outerX2, outerY2, 7);
         }
         // The direction flips every 3 counted ticks, so the radius oscillates instead of growing
         // without bound. Ticks on which ShouldBlink is true are not counted.
@@ -1764,7 +1764,7 @@ public class Projectile {
         outerY1 = ((!pastApex) ? YPath[0] : apexY) + ((!pastApex) ? riseOffsetY : (-fallOffsetY)) + (-(GameHelper.LookupSineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 9));
         outerX2 = ((!pastApex) ? XPath[0] : apexX) + ((!pastApex) ? riseOffsetX : fallOffsetX) - (GameHelper.LookupCosineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 9);
         outerY2 = ((!pastApex) ? YPath[0] : apexY) + ((!pastApex) ? riseOffsetY : (-fallOffsetY)) - (GameHelper.LookupSineValueC(GameHelper.WrapDegrees360(StageController.TargetAngle)) * swingRadius >> 9);
-        GameplayScreen.SceneTimer.SpawnEffect(outerX2, outerY2, 7);
+        GameplayScreen.SceneTimer.SpawnTileFloatsB(outerX2, outerY2, 7);
         if (!GameScreen2.ShouldBlink()) {
             swingCounter++;
             if (swingCounter == 2) {
@@ -1785,7 +1785,7 @@ public class Projectile {
     public void EmitSmoke(sbyte effectType) {
         smokeCounter++;
         if (smokeCounter > 3) {
-            GameplayScreen.SceneTimer.SpawnEffect(X, Y, effectType);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(X, Y, effectType);
             smokeCounter = 0;
         }
     }
@@ -1872,7 +1872,7 @@ public class Projectile {
                 new BattleEffect(XPath[0], YPath[0], 0);
             }
         } else if (Kind != 42 && Kind != 47) {
-            GameplayScreen.SceneTimer.SpawnEffect(XPath[0], YPath[0], 0);
+            GameplayScreen.SceneTimer.SpawnTileFloatsB(XPath[0], YPath[0], 0);
         }
         if (Kind == 45) {
             GameMain.IsTimerActive = true;
@@ -1883,48 +1883,48 @@ public class Projectile {
     public void DrawBlast() {
         if (!BackgroundScene.IsPaused) {
             if (Kind == 1 || Kind == 9) {
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
                 return;
             }
             if (Kind == 2) {
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-15, -10), GameHelper.NextRandomOffset(-10, -8), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-12, -8), GameHelper.NextRandomOffset(-10, -8), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-15, -10), GameHelper.NextRandomOffset(-10, -8), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(4, 6), GameHelper.NextRandomOffset(-10, -8), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(8, 12), GameHelper.NextRandomOffset(-10, -8), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(5, 8), GameHelper.NextRandomOffset(-10, -8), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-10, -5), GameHelper.NextRandomOffset(-10, -8), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-6, -4), GameHelper.NextRandomOffset(-10, -8), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-15, -10), GameHelper.NextRandomOffset(-10, -8), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-12, -8), GameHelper.NextRandomOffset(-10, -8), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-15, -10), GameHelper.NextRandomOffset(-10, -8), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(4, 6), GameHelper.NextRandomOffset(-10, -8), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(8, 12), GameHelper.NextRandomOffset(-10, -8), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(5, 8), GameHelper.NextRandomOffset(-10, -8), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-10, -5), GameHelper.NextRandomOffset(-10, -8), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-6, -4), GameHelper.NextRandomOffset(-10, -8), 2);
                 return;
             }
             if (Kind == 10 || Kind == 11) {
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-3, -1), GameHelper.NextRandomOffset(-20, -15), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-2, -1), GameHelper.NextRandomOffset(-20, -15), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 3), GameHelper.NextRandomOffset(-20, -15), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 2), GameHelper.NextRandomOffset(-20, -15), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 3), GameHelper.NextRandomOffset(-20, -15), 2);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 2), GameHelper.NextRandomOffset(-20, -15), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-3, -1), GameHelper.NextRandomOffset(-20, -15), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-2, -1), GameHelper.NextRandomOffset(-20, -15), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 3), GameHelper.NextRandomOffset(-20, -15), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 2), GameHelper.NextRandomOffset(-20, -15), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 3), GameHelper.NextRandomOffset(-20, -15), 2);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 2), GameHelper.NextRandomOffset(-20, -15), 3);
                 return;
             }
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-10, -4), GameHelper.NextRandomOffset(-20, -15), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-10, -4), GameHelper.NextRandomOffset(-20, -15), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(4, 10), GameHelper.NextRandomOffset(-20, -15), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(4, 10), GameHelper.NextRandomOffset(-20, -15), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-10, -4), GameHelper.NextRandomOffset(-20, -15), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-10, -4), GameHelper.NextRandomOffset(-20, -15), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-5, -2), GameHelper.NextRandomOffset(-15, -10), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(-4, -1), GameHelper.NextRandomOffset(-15, -10), 3);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(4, 10), GameHelper.NextRandomOffset(-20, -15), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(4, 10), GameHelper.NextRandomOffset(-20, -15), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(2, 5), GameHelper.NextRandomOffset(-15, -10), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomOffset(1, 4), GameHelper.NextRandomOffset(-15, -10), 3);
         }
     }
 
@@ -1961,11 +1961,11 @@ public class Projectile {
             }
             if (GameBoard.players[ownerIndex].BehaviorMode == 4 && !GameBoard.players[ownerIndex].IsTransformed) {
                 if (!GameBoard.players[ownerIndex].IsActive2) {
-                    lokiSheet.DrawFrame(lokiFrame, X, Y, 0, 3, drawer, false);
+                    lokiSheet.DrawSegment(lokiFrame, X, Y, 0, 3, drawer, false);
                     return;
                 }
                 if (GameBoard.players[ownerIndex].FacingRight) {
-                    lokiSheet.DrawFrame(lokiFrame, X, Y, 0, 3, drawer, false);
+                    lokiSheet.DrawSegment(lokiFrame, X, Y, 0, 3, drawer, false);
                     return;
                 }
             }
@@ -1995,7 +1995,7 @@ public class Projectile {
     public void UpdateSlam() {
         tickCount++;
         if (GameplayScreen.CurrentInput.IsCollidingWith(X, Y)) {
-            GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 2);
+            GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 2);
             GameplayScreen.CurrentInput.PlayMakeHoleEffect(X, Y, Kind);
         }
         if (X < 0 || X > BattleMap.mapWidth || Y > BattleMap.mapHeight || Y < 100) {
@@ -2140,12 +2140,12 @@ public class Projectile {
                 new BattleEffect(X - 30, Y + 5, 0);
                 new BattleEffect(X, Y, 0);
                 new BattleEffect(X + 30, Y + 5, 0);
-                GameplayScreen.SceneTimer.SpawnEffect(X - 30, Y + 5, 4);
-                GameplayScreen.SceneTimer.SpawnEffect(X, Y, 4);
-                GameplayScreen.SceneTimer.SpawnEffect(X + 30, Y + 5, 4);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(3 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -4 - strength / 3), 3);
-                GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(2 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -4 - strength / 3), 3);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X - 30, Y + 5, 4);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X, Y, 4);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X + 30, Y + 5, 4);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(3 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -4 - strength / 3), 3);
+                GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(2 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -4 - strength / 3), 3);
             }
             if (showBlast) {
                 DrawBlast();
@@ -2154,20 +2154,20 @@ public class Projectile {
                 new BattleEffect(X - 30, Y + 5, 0);
                 new BattleEffect(X, Y, 0);
                 new BattleEffect(X + 30, Y + 5, 0);
-                GameplayScreen.SceneTimer.SpawnEffect(X - 30, Y + 5, 4);
-                GameplayScreen.SceneTimer.SpawnEffect(X, Y, 4);
-                GameplayScreen.SceneTimer.SpawnEffect(X + 30, Y + 5, 4);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X - 30, Y + 5, 4);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X, Y, 4);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X + 30, Y + 5, 4);
             } else if (Kind == 15) {
                 new BattleEffect(X, Y + 20, 0);
-                GameplayScreen.SceneTimer.SpawnEffect(X, Y, 4);
+                GameplayScreen.SceneTimer.SpawnTileFloatsB(X, Y, 4);
             } else if (Kind != 13) {
                 if (Kind == 19) {
-                    GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 10);
+                    GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 10);
                 } else if (Kind == 22) {
                     new BattleEffect(X - 30, Y + 5, 0);
                     new BattleEffect(X, Y, 0);
                     new BattleEffect(X + 30, Y + 5, 0);
-                    GameplayScreen.SceneTimer.SpawnDebris(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 9);
+                    GameplayScreen.SceneTimer.PlaceTileByKind(X, Y, GameHelper.NextRandomModulo(4 + strength / 3), GameHelper.NextRandomOffset(-8 - strength / 3, -5 - strength / 3), 9);
                 } else if (Kind == 35) {
                     new BattleEffect(X - 15, Y + 15, 0);
                     new BattleEffect(X + 15, Y + 15, 0);
@@ -2201,7 +2201,7 @@ public class Projectile {
                     }
                     StageController.IsHomingActive = true;
                 } else if (Kind == 45) {
-                    GameplayScreen.SceneTimer.SpawnLine(GameBoard.players[ownerIndex].PosX, GameBoard.players[ownerIndex].PosY, X, Y, 0);
+                    GameplayScreen.SceneTimer.AddTileFloatsA(GameBoard.players[ownerIndex].PosX, GameBoard.players[ownerIndex].PosY, X, Y, 0);
                     GameplayScreen.IsMuted = true;
                     GameplayScreen.ItemCount = X;
                     GameplayScreen.SelectedSlot = Y;
@@ -2249,7 +2249,7 @@ public class Projectile {
                         new BattleEffect(X, Y, 7);
                     } else {
                         new BattleEffect(X, Y, 0);
-                        GameplayScreen.SceneTimer.SpawnEffect(X, Y, 4);
+                        GameplayScreen.SceneTimer.SpawnTileFloatsB(X, Y, 4);
                     }
                     ActorController.EffectMode = 2;
                 }

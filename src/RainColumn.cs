@@ -55,7 +55,7 @@ public class RainColumn
 	{
 		if (Depth < 0)
 		{
-			StageController.EffectList.HIBBLJPICFD(this);
+			StageController.EffectList.RemoveItem(this);
 		}
 		// Frames advance only on even ticks, cycling 0, 1, 2.
 		if (GameMain.FrameCounter % 2 != 0)
@@ -82,7 +82,7 @@ public class RainColumn
 		{
 			// Segment 0 sits at screen height plus the actor's Y; each later one is 20 pixels
 			// higher.
-			segmentEmitter.CJGHNKIAOIN(segmentFrames[i], X, GameMain.ScreenHeight + ActorController.PositionY - i * segmentHeight, 0, UiDrawer.FlagHalfHeight | UiDrawer.FlagHalfWidth, drawer, false);
+			segmentEmitter.DrawSegment(segmentFrames[i], X, GameMain.ScreenHeight + ActorController.PositionY - i * segmentHeight, 0, UiDrawer.FlagHalfHeight | UiDrawer.FlagHalfWidth, drawer, false);
 		}
 	}
 }

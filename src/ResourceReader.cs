@@ -19,7 +19,7 @@ public class ResourceReader {
 	/// The cast to byte maps a signed value into 0..255. For example, -1 becomes 255.
 	/// </summary>
 	public int ReadUnsignedByte() {
-			return (int)(byte)this.Reader.PeekSByte();
+			return (int)(byte)this.Reader.ReadSByte();
 	}
 
 	/// <summary>
@@ -35,11 +35,11 @@ public class ResourceReader {
 	}
 
 	public short ReadShortValue() {
-			return this.Reader.ReadShortTwoBit();
+			return this.Reader.ReadShortTwo();
 	}
 
 	public int ReadIntValue() {
-			return this.Reader.ReadIntMasked();
+			return this.Reader.ReadInt32();
 	}
 
 	/// <summary>
@@ -47,14 +47,14 @@ public class ResourceReader {
 	/// only in name.
 	/// </summary>
 	public void ReadBytesInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesAlt(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	/// <summary>
 	/// ReadLength, ReadHeaderSize, ReadValueCount and ReadNextCount all read through the same call.
 	/// </summary>
 	public int ReadLength() {
-			return this.Reader.ReadByteFromLoe2();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public void FillBufferFrom(ref sbyte[] data) {
@@ -82,7 +82,7 @@ public class ResourceReader {
 	}
 
 	public long ReadLongValue() {
-			return this.Reader.ReadLongFour();
+			return this.Reader.ReadLongEight();
 	}
 
 	static ResourceReader TryLoadFont(string path) {
@@ -94,11 +94,11 @@ public class ResourceReader {
 	}
 
 	public int ReadCounter() {
-			return this.Reader.ReadByteFromNpf();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public long ReadTimestamp() {
-			return this.Reader.ReadLongMasked();
+			return this.Reader.ReadLongEight();
 	}
 
 	public int ReadSizeValue() {
@@ -140,7 +140,7 @@ public class ResourceReader {
 	}
 
 	public void ReadBlockInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesAlt(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public int ReadChecksum() {
@@ -148,7 +148,7 @@ public class ResourceReader {
 	}
 
 	public int ReadFlags() {
-			return this.Reader.ReadUshortThree();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	/// <summary>
@@ -168,11 +168,11 @@ public class ResourceReader {
 	}
 
 	public void ReadSegmentInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesAlt(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public void ReadSequenceInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesCount(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	/// <summary>
@@ -183,7 +183,7 @@ public class ResourceReader {
 	}
 
 	public int ReadCountValue() {
-			return this.Reader.ReadUshortFive();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public string ReadStringValue() {
@@ -191,7 +191,7 @@ public class ResourceReader {
 	}
 
 	public void ReadRecordInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesLoop(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	/// <summary>
@@ -202,7 +202,7 @@ public class ResourceReader {
 	}
 
 	public int ReadOffset() {
-			return this.Reader.ReadUshortSixBit();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	/// <summary>
@@ -218,7 +218,7 @@ public class ResourceReader {
 	}
 
 	public int ReadHeaderSize() {
-			return this.Reader.ReadByteFromLoe2();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	/// <summary>
@@ -234,7 +234,7 @@ public class ResourceReader {
 	}
 
 	public bool HasMoreData() {
-			return this.Reader.IsNotPositive();
+			return this.Reader.ReadBoolFlag();
 	}
 
 	public void SkipPadding() {
@@ -242,7 +242,7 @@ public class ResourceReader {
 	}
 
 	public long ReadLongPosition() {
-			return this.Reader.ReadLongBits();
+			return this.Reader.ReadLongEight();
 	}
 
 	public static ResourceReader OpenWithRetry(string path) {
@@ -273,7 +273,7 @@ public class ResourceReader {
 	}
 
 	public long ReadTotalSize() {
-			return this.Reader.ReadLongMasked();
+			return this.Reader.ReadLongEight();
 	}
 
 	public int ReadHeaderCount() {
@@ -301,7 +301,7 @@ public class ResourceReader {
 	}
 
 	public int ReadPacketCount() {
-			return this.Reader.ReadIntBits();
+			return this.Reader.ReadInt32();
 	}
 
 	public void ReadChunkInto(ref sbyte[] data) {
@@ -329,7 +329,7 @@ public class ResourceReader {
 	}
 
 	public int ReadPacketSize() {
-			return this.Reader.ReadIntBits();
+			return this.Reader.ReadInt32();
 	}
 
 	public long ReadMarker() {
@@ -337,7 +337,7 @@ public class ResourceReader {
 	}
 
 	public void ReadSpanInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesPaa(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public void RewindAll() {
@@ -345,7 +345,7 @@ public class ResourceReader {
 	}
 
 	public sbyte ReadSignedValue() {
-			return this.Reader.PeekSByteAlt();
+			return this.Reader.ReadSByte();
 	}
 
 	public string ReadNameValue() {
@@ -364,7 +364,7 @@ public class ResourceReader {
 	}
 
 	public int ReadRemaining() {
-			return this.Reader.ReadUshortSix();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public void ClearCache() {
@@ -372,7 +372,7 @@ public class ResourceReader {
 	}
 
 	public short ReadShortMark() {
-			return this.Reader.ReadShortSeven();
+			return this.Reader.ReadShortTwo();
 	}
 
 	public void SkipBytesMark() {
@@ -388,7 +388,7 @@ public class ResourceReader {
 	}
 
 	public long ReadCurrentLong() {
-			return this.Reader.ReadLongMasked();
+			return this.Reader.ReadLongEight();
 	}
 
 	public int ReadByteFlag() {
@@ -409,15 +409,15 @@ public class ResourceReader {
 	}
 
 	public long ReadLongIndex() {
-			return this.Reader.ReadLongSeven();
+			return this.Reader.ReadLongEight();
 	}
 
 	public void ReadFrameInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesPaa(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public void ReadPacketInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesFromNpf(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	/// <summary>
@@ -441,7 +441,7 @@ public class ResourceReader {
 	}
 
 	public int ReadEntryCount() {
-			return this.Reader.ReadUshortSevenBit();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public bool CanRead() {
@@ -461,11 +461,11 @@ public class ResourceReader {
 	}
 
 	public short ReadShortField() {
-			return this.Reader.ReadShortSix();
+			return this.Reader.ReadShortTwo();
 	}
 
 	public long ReadOffsetField() {
-			return this.Reader.ReadLongBits();
+			return this.Reader.ReadLongEight();
 	}
 
 	/// <summary>
@@ -477,7 +477,7 @@ public class ResourceReader {
 			UnityEngine.TextAsset asset = (UnityEngine.TextAsset)(object)UnityEngine.Resources.Load(path, typeof(UnityEngine.TextAsset));
 			// The bytes are converted to sbyte before reading, so every reader below sees signed
 			// values.
-			this.Reader = new BinaryDataReader(ArrayConversion.ConvertBytesToSbytesSequential6(asset.bytes));
+			this.Reader = new BinaryDataReader(SessionUtility.ToSignedBytes(asset.bytes));
 	}
 
 	static ResourceReader TryLoadWithRetry(string path) {
@@ -497,15 +497,15 @@ public class ResourceReader {
 	}
 
 	public int ReadBlockCount() {
-			return this.Reader.ReadIntSeven();
+			return this.Reader.ReadInt32();
 	}
 
 	public int ReadBlockSize() {
-			return this.Reader.ReadUshortFourBit();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public int ReadBlockOffset() {
-			return this.Reader.ReadSevenBitInt();
+			return this.Reader.ReadInt32();
 	}
 
 	/// <summary>
@@ -533,7 +533,7 @@ public class ResourceReader {
 	}
 
 	public bool ReadFlagBool() {
-			return this.Reader.ReadIsNonPositive();
+			return this.Reader.ReadBoolFlag();
 	}
 
 	public static ResourceReader OpenLegacy(string path) {
@@ -541,19 +541,19 @@ public class ResourceReader {
 	}
 
 	public void ReadGroupInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesCount(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public int ReadUnsignedMark() {
-			return (int)(byte)this.Reader.PeekSByteAlt();
+			return (int)(byte)this.Reader.ReadSByte();
 	}
 
 	public void ReadStreamInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesPaa(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public long ReadCounter64() {
-			return this.Reader.ReadLongFour();
+			return this.Reader.ReadLongEight();
 	}
 
 	public int ReadBufferSize() {
@@ -561,15 +561,15 @@ public class ResourceReader {
 	}
 
 	public void ReleaseBuffer() {
-			this.Reader.BGJGLIHJHFN();
+			this.Reader.ClearData();
 	}
 
 	public bool HasPendingData() {
-			return this.Reader.ReadSByteAlwaysTrue();
+			return this.Reader.ReadBoolFlag();
 	}
 
 	public int ReadValueCount() {
-			return this.Reader.ReadByteFromLoe2();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public void ReadSlotInto(ref sbyte[] data) {
@@ -581,7 +581,7 @@ public class ResourceReader {
 	}
 
 	public void ReadTailInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesCount(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public int ReadFieldCount() {
@@ -589,15 +589,15 @@ public class ResourceReader {
 	}
 
 	public int ReadPartCount() {
-			return this.Reader.ReadByteFromLoe();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public long ReadPartOffset() {
-			return this.Reader.ReadLongSix();
+			return this.Reader.ReadLongEight();
 	}
 
 	public int ReadPartIndex() {
-			return this.Reader.ReadByteFromLoe();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public int ReadUnsignedFlag() {
@@ -613,15 +613,15 @@ public class ResourceReader {
 	}
 
 	public int ReadMetaCount() {
-			return this.Reader.ReadUshortSixBit();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public int ReadMetaSize() {
-			return this.Reader.ReadUshortFive();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public void ReadMetaInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesFromNpf(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	public void ReleaseStream() {
@@ -629,7 +629,7 @@ public class ResourceReader {
 	}
 
 	public void ReadPageInto(ref sbyte[] data) {
-			this.Reader.ReadSBytesPaa(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	static ResourceReader TryLoadResource(string path) {
@@ -649,7 +649,7 @@ public class ResourceReader {
 	}
 
 	public int ReadCursor() {
-			return this.Reader.ReadUshortFour();
+			return this.Reader.ReadUshortTwo();
 	}
 
 	public void RewindPrimary() {
@@ -665,11 +665,11 @@ public class ResourceReader {
 	}
 
 	public string ReadLabel() {
-			return this.Reader.ReadStringFromAmn();
+			return this.Reader.ReadStringHcnKpi();
 	}
 
 	public long ReadTickCount() {
-			return this.Reader.ReadLongSeven();
+			return this.Reader.ReadLongEight();
 	}
 
 	public void ClearState() {
@@ -677,7 +677,7 @@ public class ResourceReader {
 	}
 
 	public void ReadChunkTail(ref sbyte[] data) {
-			this.Reader.ReadSBytesLoop(ref data);
+			this.Reader.ReadSBytes(ref data);
 	}
 
 	static ResourceReader TryLoadIcon(string path) {
@@ -697,7 +697,7 @@ public class ResourceReader {
 	}
 
 	public int ReadRevision() {
-			return this.Reader.ReadByteFromHeo();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public void FillBuffer(ref sbyte[] data) {
@@ -721,7 +721,7 @@ public class ResourceReader {
 	}
 
 	public int ReadNextCount() {
-			return this.Reader.ReadByteFromLoe2();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	public void RewindNext() {
@@ -729,7 +729,7 @@ public class ResourceReader {
 	}
 
 	public int ReadLimit() {
-			return this.Reader.ReadByteFromCdo();
+			return this.Reader.ReadUnsignedByte();
 	}
 
 	/// <summary>
@@ -745,6 +745,6 @@ public class ResourceReader {
 	}
 
 	public void ReleaseAll() {
-			this.Reader.BGJGLIHJHFN();
+			this.Reader.ClearData();
 	}
 }

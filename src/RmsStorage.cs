@@ -50,8 +50,8 @@ public class RmsStorage
             byte[] buffer = new byte[stream.Length];
             stream.Read(buffer, 0, buffer.Length);
             stream.Close();
-            ArrayConversion.ConvertBytesToSbytesSequential6(buffer);
-            return ArrayConversion.ConvertBytesToSbytesSequential6(buffer);
+            SessionUtility.ToSignedBytes(buffer);
+            return SessionUtility.ToSignedBytes(buffer);
         }
         catch (System.Exception)
         {
@@ -149,7 +149,7 @@ public class RmsStorage
     private static void WriteRmsFile(string key, sbyte[] data)
     {
         FileStream stream = new FileStream(GetSavePath() + "/" + key, FileMode.Create);
-        stream.Write(ArrayConversion.ConvertSbytesToBytesSequential4(data), 0, data.Length);
+        stream.Write(SessionUtility.ToUnsignedBytes(data), 0, data.Length);
         stream.Flush();
         stream.Close();
     }

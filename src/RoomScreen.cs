@@ -117,7 +117,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			bool flag = character != null;
 			if (flag)
 			{
-				bool flag2 = character.PlayerId == this.hostId;
+				bool flag2 = character.Id == this.hostId;
 				if (flag2)
 				{
 					character.HasTag = true;
@@ -141,7 +141,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			for (int j = 0; j < 8; j++)
 			{
 				Character character = GameBoard.players[j];
-				bool flag2 = character != null && character.PlayerId != -1;
+				bool flag2 = character != null && character.Id != -1;
 				if (flag2)
 				{
 					character.UpdateFireState();
@@ -172,7 +172,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			this.LeftButton = this.menuButton;
 			// hostId matching the local id means this client hosts the room. The host gets Start,
 			// and everyone else gets Ready.
-			bool flag5 = this.hostId == GameBootstrap.MainHandler.InvalidIndex;
+			bool flag5 = this.hostId == GameBootstrap.MainHandler.Id;
 			if (flag5)
 			{
 				this.RightButton = this.startButton;
@@ -196,7 +196,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 					// The local seat carrying HasTag means the player is already ready. The button
 					// then reads Unready and shows in the middle only once ReadyCooldown has run
 					// out, so the state can't be toggled again straight away.
-					bool flag7 = character2 != null && character2.PlayerId == GameBootstrap.MainHandler.InvalidIndex && character2.HasTag;
+					bool flag7 = character2 != null && character2.Id == GameBootstrap.MainHandler.Id && character2.HasTag;
 					if (flag7)
 					{
 						this.readyButton.Text = Strings.Unready();
@@ -212,7 +212,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 					}
 				}
 			}
-			bool flag9 = this.hostId == GameBootstrap.MainHandler.InvalidIndex;
+			bool flag9 = this.hostId == GameBootstrap.MainHandler.Id;
 			if (flag9)
 			{
 				bool flag10 = !GameMain.IsCompactLayout;
@@ -257,10 +257,10 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		{
 			// With no cached image for the map, num stays 10 and the text sits just under the top
 			// edge instead of below the picture.
-			bool flag2 = SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex] != null && SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex].Image != null;
+			bool flag2 = SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex] != null && SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex].Sheet != null;
 			if (flag2)
 			{
-				num = 10 + SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex].Image.GetHeight();
+				num = 10 + SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex].Sheet.EMDKEOFPLLF();
 			}
 			// A map id with no map data makes the lookups throw. The random-map picture and
 			// "Unknown" are drawn instead.
@@ -303,7 +303,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		if (flag)
 		{
 			GameClient.GetInstance().SendStringCommand9(text);
-			this.ShowSeatMessage(GameBootstrap.MainHandler.InvalidIndex, GameMain.InputDialogBox.MainItem.GetTextValue(), 90);
+			this.ShowSeatMessage(GameBootstrap.MainHandler.Id, GameMain.InputDialogBox.MainItem.GetTextValue(), 90);
 		}
 		this.ActionCooldown = 30;
 		GameMain.ClearActiveDisplay();
@@ -333,11 +333,11 @@ public class RoomScreen : GameScreen2, IStateNotifier
 				bool flag3 = Character.EmptyItems[i].Owner.Kind == 5;
 				if (flag3)
 				{
-					SpriteCache.DrawTileDefault(g, Character.ItemSpriteIds[i], x + i * 30 + 11, y, 0, UiDrawer.FlagHalfHeight | UiDrawer.FlagFullWidth, true);
+					SpriteCache.DrawTileDefault(g, Character.ItemIds[i], x + i * 30 + 11, y, 0, UiDrawer.FlagHalfHeight | UiDrawer.FlagFullWidth, true);
 				}
 				else
 				{
-					SpriteCache.DrawTileDefault(g, Character.ItemSpriteIds[i], x + i * 30, y, 0, 3, true);
+					SpriteCache.DrawTileDefault(g, Character.ItemIds[i], x + i * 30, y, 0, 3, true);
 				}
 				g.SetClipRect(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight);
 			}
@@ -632,7 +632,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		{
 			Character character = GameBoard.players[(int)GameplayScreen.ClickCount];
 			// A ready guest may not use this exit button. The host may, whatever its flag.
-			bool flag12 = character.HasTag && character.PlayerId != this.hostId;
+			bool flag12 = character.HasTag && character.Id != this.hostId;
 			if (flag12)
 			{
 				GameMain.ShowConfirmMessage(Strings.CannotLeaveWhenReady());
@@ -723,14 +723,14 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		if (flag22)
 		{
 			Character character2 = (Character)data;
-			GameClient.GetInstance().SendFriend(1, character2.PlayerId);
+			GameClient.GetInstance().SendFriend(1, character2.Id);
 			MessageOverlay.BeginSourceTip();
 		}
 		bool flag23 = action == 1017;
 		if (flag23)
 		{
 			Character character3 = (Character)data;
-			GameClient.GetInstance().SendKick(character3.PlayerId);
+			GameClient.GetInstance().SendKick(character3.Id);
 		}
 		bool flag24 = action == 1018;
 		if (flag24)
@@ -748,10 +748,10 @@ public class RoomScreen : GameScreen2, IStateNotifier
 				GameMain.ClearActiveDisplay();
 				// The bet may not exceed the player's own balance (MainHandler.Index). The message
 				// shows that limit.
-				bool flag26 = num > GameBootstrap.MainHandler.Index;
+				bool flag26 = num > GameBootstrap.MainHandler.Coins;
 				if (flag26)
 				{
-					GameMain.ShowConfirmMessage(Strings.MaxBet() + GameBootstrap.MainHandler.Index.ToString());
+					GameMain.ShowConfirmMessage(Strings.MaxBet() + GameBootstrap.MainHandler.Coins.ToString());
 					return;
 				}
 				GameClient.GetInstance().SendSetMoney(num);
@@ -924,7 +924,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 	private void ShowRoomMenu()
 	{
 		ObjectList list = new ObjectList();
-		bool flag = this.hostId == GameBootstrap.MainHandler.InvalidIndex;
+		bool flag = this.hostId == GameBootstrap.MainHandler.Id;
 		if (flag)
 		{
 			list.Attach(this.mapListButton);
@@ -932,12 +932,12 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		MenuButton settingsItem = new MenuButton(Strings.RoomSettings(), this, 1027, null);
 		MenuButton kickItem = new MenuButton("Kick..", this, 1031, null);
 		// Leave is offered to the host always, and to a guest only while not ready.
-		bool flag2 = !GameBoard.players[(int)GameplayScreen.ClickCount].HasTag || this.hostId == GameBootstrap.MainHandler.InvalidIndex;
+		bool flag2 = !GameBoard.players[(int)GameplayScreen.ClickCount].HasTag || this.hostId == GameBootstrap.MainHandler.Id;
 		if (flag2)
 		{
 			list.Attach(this.leaveButton);
 		}
-		bool flag3 = this.hostId == GameBootstrap.MainHandler.InvalidIndex;
+		bool flag3 = this.hostId == GameBootstrap.MainHandler.Id;
 		if (flag3)
 		{
 			list.Attach(settingsItem);
@@ -949,7 +949,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			Character character = GameBoard.players[i];
 			// Another human is present when some seat holds an id that is neither the local id nor
 			// -1. Add-friend and kick depend on this.
-			bool flag5 = character != null && character.PlayerId != GameBootstrap.MainHandler.InvalidIndex && character.PlayerId != -1;
+			bool flag5 = character != null && character.Id != GameBootstrap.MainHandler.Id && character.Id != -1;
 			if (!flag5)
 			{
 				i++;
@@ -968,7 +968,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		{
 			list.Attach(new MenuButton(Strings.Messages(), this, 2000, null));
 		}
-		bool flag8 = flag4 && this.hostId == GameBootstrap.MainHandler.InvalidIndex;
+		bool flag8 = flag4 && this.hostId == GameBootstrap.MainHandler.Id;
 		if (flag8)
 		{
 			list.Attach(kickItem);
@@ -992,7 +992,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 	{
 		for (int i = 0; i < 8; i++)
 		{
-			g.DrawSpriteWithFlags(MainMenuScreen3.SeatImage, this.seatX[i], this.seatY[i], UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
+			g.DrawSpriteWithFlags(MainMenuScreen3.StoneImage, this.seatX[i], this.seatY[i], UiDrawer.FlagSnapBottom | UiDrawer.FlagHalfWidth, false);
 		}
 	}
 
@@ -1016,7 +1016,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		while (i < GameBoard.players.Length)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId == playerId;
+			bool flag = character != null && character.Id == playerId;
 			if (flag)
 			{
 				return character.Name;
@@ -1045,7 +1045,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		{
 			// Finds the local player's position in the member list and takes it as the own seat
 			// index. If the local player isn't found, ClickCount is left unchanged.
-			bool flag = ((ContextModel)members.ReadAt(i)).InvalidIndex == GameBootstrap.MainHandler.InvalidIndex;
+			bool flag = ((ContextModel)members.ReadAt(i)).InvalidIndex == GameBootstrap.MainHandler.Id;
 			if (flag)
 			{
 				GameplayScreen.ClickCount = (sbyte)i;
@@ -1094,7 +1094,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			for (int j = 0; j < 8; j++)
 			{
 				Character character = GameBoard.players[j];
-				bool flag5 = character != null && character.PlayerId != -1;
+				bool flag5 = character != null && character.Id != -1;
 				if (flag5)
 				{
 					character.IsVisible = false;
@@ -1107,7 +1107,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		for (int k = 0; k < 8; k++)
 		{
 			Character character2 = GameBoard.players[k];
-			bool flag6 = character2 != null && character2.PlayerId != -1;
+			bool flag6 = character2 != null && character2.Id != -1;
 			if (flag6)
 			{
 				// Aim and turret state carried over from a match is zeroed so the characters stand
@@ -1127,12 +1127,12 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		bool flag8 = GameScreen.ChatMessage != null;
 		if (flag8)
 		{
-			GameScreen.ChatMessage.Clear();
+			GameScreen.ChatMessage.ClearMapBuffers();
 		}
 		bool flag9 = GameScreen.ItemMap != null;
 		if (flag9)
 		{
-			GameScreen.ItemMap.Clear();
+			GameScreen.ItemMap.ClearMapBuffers();
 		}
 		GameScreen.Objects.PurgeAll();
 		SpriteCache.ResetSlotsG();
@@ -1158,7 +1158,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			Character character = GameBoard.players[i];
 			// Kick lists only other players with a real id (0 or more). The local player and empty
 			// seats are left out.
-			bool flag = character != null && character.PlayerId != GameBootstrap.MainHandler.InvalidIndex && character.PlayerId >= 0;
+			bool flag = character != null && character.Id != GameBootstrap.MainHandler.Id && character.Id >= 0;
 			if (flag)
 			{
 				list.Attach(new MenuButton(character.Name, this, 1017, character));
@@ -1173,7 +1173,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId == this.hostId;
+			bool flag = character != null && character.Id == this.hostId;
 			if (flag)
 			{
 				character.HasTag = true;
@@ -1215,7 +1215,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 
 	public int GetSeatTeam(int seatIndex)
 	{
-		return GameBoard.players[seatIndex].PlayerId;
+		return GameBoard.players[seatIndex].Id;
 	}
 
 	public static bool IsSpecialKey(int keyCode)
@@ -1258,7 +1258,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId != GameBootstrap.MainHandler.InvalidIndex && character.PlayerId != -1;
+			bool flag = character != null && character.Id != GameBootstrap.MainHandler.Id && character.Id != -1;
 			if (flag)
 			{
 				list.Attach(new MenuButton(character.Name, this, 1000, character));
@@ -1282,7 +1282,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 				{
 					this.bagButton.CommitOrderedJ();
 				}
-				bool flag = this.hostId == GameBootstrap.MainHandler.InvalidIndex && GameMain.IsCompactLayout && GameMain.IsTouchInsideArea(GameMain.HalfWidth - 50, 10, 100, 90) && GameMain.IsCompactLayout;
+				bool flag = this.hostId == GameBootstrap.MainHandler.Id && GameMain.IsCompactLayout && GameMain.IsTouchInsideArea(GameMain.HalfWidth - 50, 10, 100, 90) && GameMain.IsCompactLayout;
 				if (flag)
 				{
 					this.mapListButton.CommitOrderedJ();
@@ -1434,7 +1434,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			bool flag2 = !GameBoard.players[(int)GameplayScreen.ClickCount].HasTag;
 			if (flag2)
 			{
-				bool flag3 = GameBootstrap.MainHandler.Index < this.betMoney;
+				bool flag3 = GameBootstrap.MainHandler.Coins < this.betMoney;
 				if (flag3)
 				{
 					GameMain.ShowConfirmMessage(Strings.NotEnoughMoney());
@@ -1455,7 +1455,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId != GameBootstrap.MainHandler.InvalidIndex && character.PlayerId != -1;
+			bool flag = character != null && character.Id != GameBootstrap.MainHandler.Id && character.Id != -1;
 			if (flag)
 			{
 				list.Attach(new MenuButton(character.Name, this, 1016, character));
@@ -1472,7 +1472,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		for (int i = 0; i < 8; i++)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId != -1;
+			bool flag = character != null && character.Id != -1;
 			if (flag)
 			{
 				bool flag2 = i % 2 == 0;
@@ -1492,12 +1492,12 @@ public class RoomScreen : GameScreen2, IStateNotifier
 				character.DrawIcon(g, this.seatX[i] + ((num != 2) ? (-5) : 25), this.seatY[i] - 53);
 				// "ok" marks ready guests, and the host shows the host label instead, since the
 				// host also carries HasTag.
-				bool flag3 = character.HasTag && character.PlayerId != this.hostId;
+				bool flag3 = character.HasTag && character.Id != this.hostId;
 				if (flag3)
 				{
 					TextStyle.PaletteStyle3.DrawTextWithStyle(g, "ok", this.seatX[i] + ((num != 2) ? 5 : (-5)), this.seatY[i] - 48, 2, TextStyle.PaletteStyle5);
 				}
-				bool flag4 = character.PlayerId == this.hostId;
+				bool flag4 = character.Id == this.hostId;
 				if (flag4)
 				{
 					TextStyle.PaletteStyle3.DrawTextWithStyle(g, Strings.Host(), this.seatX[i] + ((num != 2) ? 5 : (-5)), this.seatY[i] - 48, 2, TextStyle.PaletteStyle5);
@@ -1592,7 +1592,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		GameBoard.players[num] = null;
 		// When the local player moves, the own-seat index and the handler's copy are updated
 		// together so later lookups by ClickCount stay valid.
-		bool flag = playerId == GameBootstrap.MainHandler.InvalidIndex;
+		bool flag = playerId == GameBootstrap.MainHandler.Id;
 		if (flag)
 		{
 			GameplayScreen.ClickCount = newSeat;
@@ -1728,10 +1728,10 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			Character character = GameBoard.players[i];
 			// The seat object is kept but marked empty (id -1, blank name, not ready), so the
 			// other loops skip it.
-			bool flag = character != null && character.PlayerId == playerId;
+			bool flag = character != null && character.Id == playerId;
 			if (flag)
 			{
-				character.PlayerId = -1;
+				character.Id = -1;
 				character.Name = string.Empty;
 				character.HasTag = false;
 			}
@@ -1744,7 +1744,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		while (i < GameBoard.players.Length)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId == playerId;
+			bool flag = character != null && character.Id == playerId;
 			if (flag)
 			{
 				return i;
@@ -1756,7 +1756,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 
 	protected void StartGame()
 	{
-		TipPanel.GetSingletonInstance().Activate();
+		TipPanel.GetSharedInstance().Activate();
 		RoomScreen.IsGameStarted = true;
 		GameClient.GetInstance().SendLeaveBoard();
 		MainMenuScreen3.GetInstance().Activate();
@@ -1785,7 +1785,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 				bool flag2 = character != null;
 				if (flag2)
 				{
-					bool flag3 = character == null || character.PlayerId != -1;
+					bool flag3 = character == null || character.Id != -1;
 					if (flag3)
 					{
 						RoomScreen.totalStrength += character.Strength;
@@ -1802,7 +1802,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 					bool flag5 = character2 != null;
 					if (flag5)
 					{
-						bool flag6 = character2 == null || character2.PlayerId != -1;
+						bool flag6 = character2 == null || character2.Id != -1;
 						if (flag6)
 						{
 							bool flag7 = j % 2 == 0;
@@ -1829,7 +1829,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		while (i < GameBoard.players.Length)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId == playerId;
+			bool flag = character != null && character.Id == playerId;
 			if (flag)
 			{
 				return character;
@@ -1854,7 +1854,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
 			Character character = GameBoard.players[i];
-			bool flag = character != null && character.PlayerId == playerId;
+			bool flag = character != null && character.Id == playerId;
 			if (flag)
 			{
 				character.HasTag = isReady;

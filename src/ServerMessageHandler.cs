@@ -34,7 +34,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		{
 			if (GameMain.ServerScreen.IsActive())
 			{
-				GameMain.ServerScreen.ShowSeatMessage(seat , message);
+				GameMain.ServerScreen.ShowUnitMessage(seat , message);
 			}
 		}
 	}
@@ -265,7 +265,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		{
 			if (GameMain.ServerScreen.IsActive())
 			{
-				GameMain.ServerScreen.ShowSeatMessage(seat , message);
+				GameMain.ServerScreen.ShowUnitMessage(seat , message);
 			}
 		}
 	}
@@ -664,7 +664,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		GameMain.CharacterSelectScreen.ClearSeatsById(playerId);
 		if (RoomScreen.MapKind == 7)
 		{
-			if (playerId == GameBootstrap.MainHandler.InvalidIndex)
+			if (playerId == GameBootstrap.MainHandler.Id)
 			{
 				if (GameMain.CurrentScreen == GameMain.CharacterSelectScreen)
 				{
@@ -677,13 +677,13 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			}
 			else
 			{
-				GameBoard.FindPlayerByIdLoose(playerId).InvalidIndex = (-1);
+				GameBoard.FindPlayerByIdLoose(playerId).Id = (-1);
 				GameBoard.FindPlayerByIdLoose(playerId).Caption = string.Empty;
 			}
 		}
 		else
 		{
-			if (playerId == GameBootstrap.MainHandler.InvalidIndex)
+			if (playerId == GameBootstrap.MainHandler.Id)
 			{
 				GameMain.ShowConfirmMessage(message , new MenuButton("OK" , Instance , 1005 , null));
 			}
@@ -691,7 +691,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			{
 				if (GameBoard.FindPlayerByIdLoose(playerId) != null)
 				{
-					GameBoard.FindPlayerByIdLoose(playerId).InvalidIndex = (-1);
+					GameBoard.FindPlayerByIdLoose(playerId).Id = (-1);
 					GameBoard.FindPlayerByIdLoose(playerId).Caption = string.Empty;
 				}
 			}
@@ -707,11 +707,11 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		GameMain.CharacterSelectScreen.ClearSeatsById(playerId);
 		if (RoomScreen.MapKind == 0)
 		{
-			if (playerId == GameBootstrap.MainHandler.InvalidIndex)
+			if (playerId == GameBootstrap.MainHandler.Id)
 			{
 				if (GameMain.CurrentScreen == GameMain.CharacterSelectScreen)
 				{
-					MainMenuScreen3.GetDefaultInstance().Activate();
+					MainMenuScreen3.GetInstance().Activate();
 					if (GameBootstrap.MainHandler.AccessLevel >= 8)
 					{
 						GameClient.GetInstance().RequestDefaultEmptyRooms();
@@ -720,13 +720,13 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			}
 			else
 			{
-				GameBoard.FindPlayerByIdLoose(playerId).InvalidIndex = (-1);
-				GameBoard.FindPlayerByIdSafe(playerId).Caption = string.Empty;
+				GameBoard.FindPlayerByIdLoose(playerId).Id = (-1);
+				GameBoard.FindPlayerByIdLoose(playerId).Caption = string.Empty;
 			}
 		}
 		else
 		{
-			if (playerId == GameBootstrap.MainHandler.InvalidIndex)
+			if (playerId == GameBootstrap.MainHandler.Id)
 			{
 				GameMain.OpenFlyMenu(message , new MenuButton("so luong item= " , Instance , -191 , null));
 			}
@@ -734,7 +734,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			{
 				if (GameBoard.FindPlayerByIdLoose(playerId) != null)
 				{
-					GameBoard.FindPlayerByIdAny(playerId).InvalidIndex = (-1);
+					GameBoard.FindPlayerByIdLoose(playerId).Id = (-1);
 					GameBoard.FindAnyPlayerById(playerId).Caption = string.Empty;
 				}
 			}
@@ -820,8 +820,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 
 	public void OnUrlReceived(string text)
 	{
-		GameMain.WorldPanel.SetContent(text);
-		GameMain.WorldPanel.Activate();
+		GameMain.WorldPanel.SelectChoice(text);
+		GameMain.WorldPanel.Enqueue();
 	}
 	
 	public static ServerMessageHandler GetSharedInstance()
@@ -883,7 +883,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnTimerToggle(int playerId , bool isReady)
 	{
-		if (playerId == GameBootstrap.MainHandler.InvalidIndex)
+		if (playerId == GameBootstrap.MainHandler.Id)
 		{
 			MessageOverlay.ClearHiddenState();
 		}
@@ -1012,7 +1012,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			{
 				if (GameMain.CurrentScreen == GameMain.ServerScreen)
 				{
-					GameMain.ServerScreen.Reload();
+					GameMain.ServerScreen.ShutdownSession();
 					if (GameBootstrap.MainHandler.AccessLevel >= 2)
 					{
 						GameClient.GetInstance().RequestDefaultEmptyRooms();
@@ -1092,8 +1092,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowMessageBox(string text)
 	{
-		GameMain.WorldPanel.SetContent(text);
-		GameMain.WorldPanel.Activate();
+		GameMain.WorldPanel.SelectChoice(text);
+		GameMain.WorldPanel.Enqueue();
 	}
 	
 	public void OnHealthRegenReceived(sbyte unit , sbyte amount)

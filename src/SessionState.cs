@@ -445,7 +445,7 @@ public class SessionState : GameScreen2, IStateNotifier
 			UserField.UpdateFocusedTimers();
 			PasswordField.UpdateFocusedTimers();
 		}
-		if (AppState.ResetOrigin)
+		if (UnityEngine.TouchScreenKeyboard.visible)
 		{
 			UiDrawer.GlobalOriginShift = 0;
 		}

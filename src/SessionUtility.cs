@@ -147,7 +147,7 @@ public class SessionUtility
         // Does nothing when there is no current gameplay input.
         if (!(null == GameplayScreen.CurrentInput))
         {
-            GameplayScreen.CurrentInput.OnUpdate();
+            GameplayScreen.CurrentInput.UpdateUnits();
         }
     }
 
@@ -364,7 +364,7 @@ public class SessionUtility
 
     public static void InvokeActionOne()
     {
-        GameMain.SplashView.SelectServerAndConnect();
+        GameMain.SplashView.LinkSelectedServer();
     }
 
     public static void NoOpHandler8(bool isLoaded)
@@ -429,13 +429,13 @@ public class SessionUtility
     {
         if (!(null == GameplayScreen.CurrentInput))
         {
-            GameplayScreen.CurrentInput.ResetState();
+            BattleMap.ClearEverything();
         }
     }
 
     public static void InvokeActionTwo()
     {
-        GameMain.SplashView.SelectMapAndConnect();
+        GameMain.SplashView.LinkSelectedServer();
     }
 
     public static void LogMessage4(object message)
@@ -531,7 +531,7 @@ public class SessionUtility
     {
         if (!(null == GameplayScreen.CurrentInput))
         {
-            GameplayScreen.CurrentInput.ResetState();
+            BattleMap.ClearEverything();
         }
     }
 
@@ -674,7 +674,7 @@ public class SessionUtility
 
     public static void InvokeActionThree()
     {
-        GameMain.SplashView.LinkSelectedServerAlt();
+        GameMain.SplashView.LinkSelectedServer();
     }
 
     /// <summary>
@@ -690,7 +690,7 @@ public class SessionUtility
     {
         if (!(null == GameplayScreen.CurrentInput))
         {
-            GameplayScreen.CurrentInput.OnUpdate();
+            GameplayScreen.CurrentInput.UpdateUnits();
         }
     }
 
@@ -707,7 +707,7 @@ public class SessionUtility
 
     public static void InvokeActionFour()
     {
-        GameMain.SplashView.SelectServerAndConnect();
+        GameMain.SplashView.LinkSelectedServer();
     }
 
     public static void InvokeActionFive()
@@ -727,7 +727,7 @@ public class SessionUtility
 
     public static void InvokeActionSix()
     {
-        GameMain.SplashView.ConnectToSelectedServer();
+        GameMain.SplashView.LinkSelectedServer();
     }
 
     public static void ReleaseMemory10()
@@ -804,4 +804,18 @@ public class SessionUtility
     public static Texture2 TertiaryIcon;
 
     public static Texture2 DetailIcon;
+
+    public static bool IsPaused;
+
+    // Log hooks whose messages were lost; they do nothing.
+    public static void LogNotify() { }
+    public static void LogNotifyAll() { }
+    public static void LogDayOne() { }
+    public static void LogInsuranceCount() { }
+    public static void LogLockState() { }
+    public static void LogNormalStatus() { }
+    public static void LogNumberMarker() { }
+    public static void LogRequestItem() { }
+    public static void LogSlashCommand() { }
+    public static void LogSoundOff() { }
 }

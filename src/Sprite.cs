@@ -72,7 +72,7 @@ public class Sprite
 	
 	public static int SecondaryWidthOf(int type)
 	{
-		return secondaryImages[MapToSlot(type)].OLJOFAPMOAJ();
+		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
 	}
 	
 	public int GetPixel(int x, int y)
@@ -117,7 +117,7 @@ public class Sprite
 	
 	public static int PrimaryWidthOf(int type)
 	{
-		return primaryImages[MapToSlot(type)].OLJOFAPMOAJ();
+		return primaryImages[MapToSlot(type)].ICJDGMEEFDG();
 	}
 	
 	public static int PrimaryHeightIn(int type)
@@ -127,7 +127,7 @@ public class Sprite
 	
 	public static int SecondaryWidthIn(int type)
 	{
-		return secondaryImages[MapToSlot(type)].OLJOFAPMOAJ();
+		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
 	}
 	
 	public static int SecondaryAltWidthOf(int type)
@@ -142,7 +142,7 @@ public class Sprite
 	
 	public static int SecondaryWidthFor(int type)
 	{
-		return secondaryImages[MapToSlot(type)].OLJOFAPMOAJ();
+		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
 	}
 	
 	public void ApplyPendingChanges()
@@ -151,12 +151,12 @@ public class Sprite
 		{
 			if (UiDrawer.ScaleFactor == 0)
 			{
-				image = Texture2.GMGKLKCOCBN(pixels, width, height, true);
+				image = Texture2.GCEANGAILEA(pixels, width, height, true);
 			}
 			else if (!PlatformInfo.isWindowsPhone)
 			{
 				scaledPixels = ImageMath.ScaleBuffer(UiDrawer.ScaleFactor, pixels, width, height);
-				image = Texture2.GMGKLKCOCBN(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
+				image = Texture2.GCEANGAILEA(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
 			}
 			else
 			{
@@ -422,7 +422,7 @@ public class Sprite
 			else if (!PlatformInfo.isWindowsPhone)
 			{
 				scaledPixels = ImageMath.ScaleBuffer(UiDrawer.ScaleFactor, pixels, width, height);
-				image = Texture2.GLLGDNLIGNH(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
+				image = Texture2.GCEANGAILEA(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
 			}
 			else
 			{
@@ -440,7 +440,7 @@ public class Sprite
 	
 	public static int PrimaryWidthFor(int type)
 	{
-		return primaryImages[MapToSlot(type)].OLJOFAPMOAJ();
+		return primaryImages[MapToSlot(type)].ICJDGMEEFDG();
 	}
 	
 	public static int SecondaryHeightTo(int type)

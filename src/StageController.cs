@@ -164,6 +164,8 @@ public class StageController
 
 	public ObjectList Bullets = new ObjectList();
 
+	public sbyte ChatState;
+
 	public static bool IsGameOver;
 
 	private int gameOverTimer;
@@ -1137,7 +1139,7 @@ public class StageController
 				if (StageController.HomingBullets.LengthOrZero() != 0)
 				{
 					Bounds bounds = (Bounds)StageController.HomingBullets.ReadAt(0);
-					GameplayScreen.SceneTimer.ELHGGHELKJN(bounds.Left, bounds.Top, bounds.Right, bounds.Bottom, 1);
+					GameplayScreen.SceneTimer.AddTileFloatsA(bounds.Left, bounds.Top, bounds.Right, bounds.Bottom, 1);
 					int effectX = bounds.Right + GameHelper.NextRandomOffset(-35, 35);
 					int effectY = bounds.Bottom + GameHelper.NextRandomOffset(-10, 10);
 					new BattleEffect(bounds.Right, bounds.Bottom, 9);

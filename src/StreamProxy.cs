@@ -10,12 +10,8 @@ public class StreamProxy {
     public void WriteBuffer(sbyte[] data) {
         writer.WriteSByteArray(data);
     }
-    /// <summary>
-    /// SetOffset, SetLength, SetCapacity, SetPosition and SetTimeout go through WriteScaledInt,
-    /// while the other int setters use WriteInt32, so the two groups may not share one wire form.
-    /// </summary>
     public void SetOffset(int value) {
-        writer.WriteScaledInt(value);
+        writer.WriteInt32(value);
     }
     public void SetRetries(int value) {
         writer.WriteInt32(value);
@@ -24,7 +20,7 @@ public class StreamProxy {
         writer.WriteUtf8String(text);
     }
     public void AddTag(string text) {
-        writer.WriteCodePageString(text);
+        writer.WriteUtf8String(text);
     }
     public void SetStatus(short value) {
         writer.WriteInt16(value);
@@ -33,7 +29,7 @@ public class StreamProxy {
         writer.WriteSByteValue(value);
     }
     public void AddAlias(string text) {
-        writer.WriteCodePageString(text);
+        writer.WriteUtf8String(text);
     }
     /// <summary>
     /// One writer per proxy; all write, read and drop methods act on this same buffer, so
@@ -82,7 +78,7 @@ public class StreamProxy {
         writer.WriteSByteArray(data);
     }
     public void SetLength(int value) {
-        writer.WriteScaledInt(value);
+        writer.WriteInt32(value);
     }
     public void SetLocked(bool value) {
         writer.WriteFlag(value);
@@ -103,7 +99,7 @@ public class StreamProxy {
         return writer.GetWrittenSnapshot();
     }
     public void SetCapacity(int value) {
-        writer.WriteScaledInt(value);
+        writer.WriteInt32(value);
     }
     public void PushChunk(sbyte[] data) {
         writer.WriteSByteArray(data);
@@ -124,10 +120,7 @@ public class StreamProxy {
         writer.DropBytes();
     }
     public void AddHeader(string text) {
-        // AddHeader and AddFooter use WriteWithEncoding, AddTag, AddAlias and AddNote use
-        // WriteCodePageString, and the other text setters use WriteUtf8String; the same text can
-        // give different bytes depending on the entry point.
-        writer.WriteWithEncoding(text);
+        writer.WriteUtf8String(text);
     }
     public void SetTitle(string text) {
         writer.WriteUtf8String(text);
@@ -136,7 +129,7 @@ public class StreamProxy {
         writer.WriteSByteArray(data);
     }
     public void AddFooter(string text) {
-        writer.WriteWithEncoding(text);
+        writer.WriteUtf8String(text);
     }
     public void SetKind(sbyte value) {
         writer.WriteSByteValue(value);
@@ -148,7 +141,7 @@ public class StreamProxy {
         writer.WriteFlag(value);
     }
     public void AddNote(string text) {
-        writer.WriteCodePageString(text);
+        writer.WriteUtf8String(text);
     }
     public void SetQuiet(bool value) {
         writer.WriteFlag(value);
@@ -157,13 +150,13 @@ public class StreamProxy {
         writer.WriteInt32(value);
     }
     public void SetPosition(int value) {
-        writer.WriteScaledInt(value);
+        writer.WriteInt32(value);
     }
     public void SendChunk(sbyte[] data) {
         writer.WriteSByteArray(data);
     }
     public void SetTimeout(int value) {
-        writer.WriteScaledInt(value);
+        writer.WriteInt32(value);
     }
     public void SetOwned(bool value) {
         writer.WriteFlag(value);

@@ -206,7 +206,7 @@ public class TextInput : IStateNotifier
 
 	public int MarginTop;
 
-	public static AppState ActiveKeyboard;
+	public static TouchScreenKeyboard ActiveKeyboard;
 
 	public MenuButton ContextMenu;
 
@@ -582,7 +582,7 @@ public class TextInput : IStateNotifier
 		text = string.Empty;
 		if (ActiveKeyboard != null)
 		{
-			ActiveKeyboard.FIOMLCPDLGN = string.Empty;
+			ActiveKeyboard.text = string.Empty;
 		}
 		caretPos = 0;
 		UpdateScrollOffset(0);
@@ -606,7 +606,7 @@ public class TextInput : IStateNotifier
 			ShowKeyboard(true);
 			if (ActiveKeyboard != null)
 			{
-				ActiveKeyboard.FIOMLCPDLGN = string.Empty;
+				ActiveKeyboard.text = string.Empty;
 			}
 		}
 	}
@@ -698,7 +698,7 @@ public class TextInput : IStateNotifier
 			UpdateMaskedText();
 			if (ActiveKeyboard != null)
 			{
-				ActiveKeyboard.FIOMLCPDLGN = text;
+				ActiveKeyboard.text = text;
 			}
 		}
 	}
@@ -825,7 +825,7 @@ public class TextInput : IStateNotifier
 		}
 		if (ActiveKeyboard != null)
 		{
-			ActiveKeyboard.FIOMLCPDLGN = this.text;
+			ActiveKeyboard.text = this.text;
 		}
 	}
 
@@ -962,11 +962,11 @@ public class TextInput : IStateNotifier
 		{
 			// Each tick copies the native keyboard's text back into the field, but only when it is
 			// under 40 characters. Longer host text is not copied in.
-			if (ActiveKeyboard.FIOMLCPDLGN.Length < 40 && IsFocused)
+			if (ActiveKeyboard.text.Length < 40 && IsFocused)
 			{
-				ResetWithText(ActiveKeyboard.FIOMLCPDLGN);
+				ResetWithText(ActiveKeyboard.text);
 			}
-			if (ActiveKeyboard.PKLFPJNMAMM && ContextMenu != null)
+			if (ActiveKeyboard.done && ContextMenu != null)
 			{
 				ContextMenu.CommitOrderedJ();
 			}
@@ -1008,7 +1008,7 @@ public class TextInput : IStateNotifier
 	{
 		if (ActiveKeyboard != null)
 		{
-			ActiveKeyboard.FIOMLCPDLGN = string.Empty;
+			ActiveKeyboard.text = string.Empty;
 		}
 	}
 
@@ -1016,7 +1016,7 @@ public class TextInput : IStateNotifier
 	{
 		if (ActiveKeyboard != null)
 		{
-			ActiveKeyboard.FIOMLCPDLGN = string.Empty;
+			ActiveKeyboard.text = string.Empty;
 		}
 	}
 
@@ -1036,7 +1036,7 @@ public class TextInput : IStateNotifier
 			ActiveField = this;
 			if (ActiveKeyboard != null)
 			{
-				ActiveKeyboard.FIOMLCPDLGN = ActiveField.text;
+				ActiveKeyboard.text = ActiveField.text;
 			}
 		}
 	}
@@ -1062,7 +1062,7 @@ public class TextInput : IStateNotifier
 		// update focus state.
 		if (Thread.CurrentThread.Name == PlatformInfo.mainThreadName && ActiveField != null)
 		{
-			AppState.CIEPNMMFILI = !ActiveField.UseSystemKeyboard;
+			TouchScreenKeyboard.hideInput = !ActiveField.UseSystemKeyboard;
 			KeyboardLayout internalType = KeyboardLayout.ASCIICapable;
 			if (fieldType == FieldTypeNumber)
 			{
@@ -1073,10 +1073,10 @@ public class TextInput : IStateNotifier
 			{
 				isPassWord = true;
 			}
-			ActiveKeyboard = AppState.OKGMMINBGOG(ActiveField.text, internalType, false, false, isPassWord, false, ActiveField.KeyboardTitle);
+			ActiveKeyboard = TouchScreenKeyboard.Open(ActiveField.text, (TouchScreenKeyboardType)internalType, false, false, isPassWord, false, ActiveField.KeyboardTitle);
 			if (ActiveKeyboard != null)
 			{
-				ActiveKeyboard.FIOMLCPDLGN = ActiveField.text;
+				ActiveKeyboard.text = ActiveField.text;
 			}
 			// Password text is starred out in the heartbeat log line.
 			LifecycleHooks.OnHeartbeat("SHOW KEYBOARD FOR " + (isPassWord ? "***" : ActiveField.text));

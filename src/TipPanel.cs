@@ -30,8 +30,8 @@ internal class TipPanel : GameScreen2 {
         // Reset and re-pick only when switching in from another screen, so reactivating while
         // already shown keeps the same tip instead of rolling a new one.
         if ((object)GameMain.CurrentScreen != (object)this) {
-            GameplayScreen.CharacterList.ResetState();
-            GameScreen.MainMenu.ResetState();
+            GameplayScreen.CharacterList.EmptyList();
+            GameScreen.MainMenu.EmptyList();
             PickTipRandomIndex0to7();
             base.Activate();
         }

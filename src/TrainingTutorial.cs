@@ -40,7 +40,7 @@ public class TrainingTutorial : IStateNotifier
 				}
 				break;
 			case 5:
-				if (GameBoard.GetActivePlayer().AHIHCDNDFKP < GameBoard.GetActivePlayer().POOLKIMCHOA)
+				if (GameBoard.GetActivePlayer().StepCount < GameBoard.GetActivePlayer().MaxStepCount)
 				{
 					awaitingCondition = false;
 					Notify(1000, null);
@@ -95,8 +95,8 @@ public class TrainingTutorial : IStateNotifier
 				{
 					// The hand follows the active player's on-screen position: its world position
 					// minus the camera, plus offsets.
-					HintX = GameBoard.GetActivePlayer().IMNAJIOJEOL - ActorController.PositionX + GameBoard.GetActivePlayer().IJDLLAGANFG;
-					HintY = GameBoard.GetActivePlayer().ILBPIDIJIKA - ActorController.PositionY - GameBoard.GetActivePlayer().PKOFFIDIPFG + -11;
+					HintX = GameBoard.GetActivePlayer().PosX - ActorController.PositionX + GameBoard.GetActivePlayer().AnchorX2;
+					HintY = GameBoard.GetActivePlayer().PosY - ActorController.PositionY - GameBoard.GetActivePlayer().AnchorY + -11;
 				}
 				if (GameBoard.GetActivePlayer().DOECCCFNHGJ)
 				{
@@ -121,11 +121,11 @@ public class TrainingTutorial : IStateNotifier
 					HintX = GameMain.ScreenWidth + -20;
 					HintY = GameMain.ScreenHeight + -17;
 				}
-				if (GameBoard.GetActivePlayer().GECJPDCFNKM || GameMain.KeyHeld[5])
+				if (GameBoard.GetActivePlayer().FireHeld || GameMain.KeyHeld[5])
 				{
 					stepFlags[0] = true;
 				}
-				if (stepFlags[0] && (!GameBoard.GetActivePlayer().GECJPDCFNKM || !GameMain.KeyHeld[5]))
+				if (stepFlags[0] && (!GameBoard.GetActivePlayer().FireHeld || !GameMain.KeyHeld[5]))
 				{
 					stepFlags[1] = true;
 				}

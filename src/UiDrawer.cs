@@ -351,7 +351,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.MPDDCOIMGBO, texture.JDLMJAIANHI), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
 		}
 	}
 	/// <summary>
@@ -384,7 +384,7 @@ public class UiDrawer
 		y *= ScaleFactor;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.MPDDCOIMGBO, texture.JDLMJAIANHI), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
 		}
 	}
 	/// <summary>
@@ -945,7 +945,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.JDLMJAIANHI;
+			return texture.DPJPJEAECLL();
 		}
 		else
 		{
@@ -1173,7 +1173,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.MPDDCOIMGBO;
+			return texture.ICJDGMEEFDG();
 		}
 		else
 		{
@@ -1344,7 +1344,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.MPDDCOIMGBO;
+			return texture.ICJDGMEEFDG();
 		}
 		else
 		{
@@ -1877,7 +1877,7 @@ public class UiDrawer
 	{
 		x *= ScaleFactor ;
 		y *= ScaleFactor ;
-		GUI.DrawTexture(new Rect (x - texture.OLJOFAPMOAJ() * 6 / 4, y - texture.DPJPJEAECLL() * 4 / 4, texture.ICJDGMEEFDG() * 7, texture.DPJPJEAECLL() * 2), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x - texture.ICJDGMEEFDG() * 6 / 4, y - texture.DPJPJEAECLL() * 4 / 4, texture.ICJDGMEEFDG() * 7, texture.DPJPJEAECLL() * 2), texture.NMFNHLDJIBI);
 		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
 	}
 	
@@ -2129,7 +2129,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.MPDDCOIMGBO, texture.JDLMJAIANHI), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
 		}
 	}
 	
@@ -2143,7 +2143,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.MPDDCOIMGBO, texture.JDLMJAIANHI), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
 		}
 	}
 	
@@ -2223,7 +2223,7 @@ public class UiDrawer
 	
 	public void DrawIconByDirection(Int32 x, Int32 y, Texture2 icon, Int32 code, Int32 direction, Boolean useClip)
 	{
-		Int32 magnitude = GameHelper.AbsoluteValueA(direction);
+		Int32 magnitude = GameHelper.AbsoluteValueD(direction);
 		Texture2 image = SessionUtility.DetailIcon;
 		if (magnitude == 53)
 		{
@@ -2510,7 +2510,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.MPDDCOIMGBO, texture.JDLMJAIANHI), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
 		}
 	}
 	
@@ -2595,7 +2595,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.JDLMJAIANHI;
+			return texture.DPJPJEAECLL();
 		}
 		return 1;
 	}
@@ -2690,7 +2690,7 @@ public class UiDrawer
 		}
 		Texture2 result = Texture2.FLHFAOKJPCC(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
 		result.NMFNHLDJIBI.SetPixels(pixels);
-		Texture2.AGPAKJHJMPN(result.NMFNHLDJIBI);
+		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
 		result.NMFNHLDJIBI.Apply();
 		return result;
 	}
@@ -2779,7 +2779,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.JDLMJAIANHI;
+			return texture.DPJPJEAECLL();
 		}
 		return 0;
 	}
@@ -2820,7 +2820,7 @@ public class UiDrawer
 	
 	public void DrawIconByCodeOffset(Int32 x, Int32 y, Texture2 icon, Int32 code, Int32 direction, Boolean useClip)
 	{
-		Int32 magnitude = GameHelper.AbsoluteValueA(direction);
+		Int32 magnitude = GameHelper.AbsoluteValueD(direction);
 		Texture2 image = SessionUtility.DetailIcon;
 		if (magnitude == -16)
 		{

@@ -23,7 +23,7 @@ public class WanderingActor
                 new BattleEffect(arrowPoints[0][i], arrowPoints[1][i], 7);
             }
             SessionUtility.LogNotify();
-            GameplayScreen.BombList.HIBBLJPICFD(this);
+            GameplayScreen.BombList.RemoveItem(this);
         }
         if (probeRequested)
         {
@@ -32,7 +32,7 @@ public class WanderingActor
             // height. It only clears isMoving if one of them is solid.
             for (int offset = 0; offset < 14; offset++)
             {
-                if (GameplayScreen.CurrentInput.NBOCGLBGGPM(positionX - 7 + offset, positionY))
+                if (GameplayScreen.CurrentInput.IsCollidingWith(positionX - 7 + offset, positionY))
                 {
                     isMoving = false;
                     fallSpeed = 0;
@@ -54,7 +54,7 @@ public class WanderingActor
         // back along the path.
         for (int offset = 0; offset < 14; offset++)
         {
-            if (GameplayScreen.CurrentInput.NBOCGLBGGPM(positionX - 7 + offset, positionY))
+            if (GameplayScreen.CurrentInput.IsCollidingWith(positionX - 7 + offset, positionY))
             {
                 isMoving = false;
                 fallSpeed = 0;

@@ -8,18 +8,18 @@ public abstract class WorkItem {
 	/// Removing first means the item ends up exactly once, at the end of GameMain.SpriteList.
 	/// </summary>
 	public virtual void Requeue() {
-		if (GameMain.SpriteList.Contains(this)) {
-			GameMain.SpriteList.Remove(this);
+		if (GameMain.SpriteList.ContainsItem(this)) {
+			GameMain.SpriteList.RemoveItem(this);
 		}
 		Enqueue();
 	}
 	public void Dequeue() {
-		if (GameMain.SpriteList.Contains(this)) {
-			GameMain.SpriteList.Remove(this);
+		if (GameMain.SpriteList.ContainsItem(this)) {
+			GameMain.SpriteList.RemoveItem(this);
 		}
 	}
 	public virtual void Enqueue() {
 		// Adds without checking, so calling this twice puts the item in the list twice.
-		GameMain.SpriteList.Add(this);
+		GameMain.SpriteList.AddItem(this);
 	}
 }

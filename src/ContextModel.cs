@@ -1,0 +1,4 @@
+public class ContextModel {
+	public string Caption;
+	public int InvalidIndex;
+}

@@ -1,0 +1,3 @@
+public class FrameClock {
+	public static int Counter;
+}

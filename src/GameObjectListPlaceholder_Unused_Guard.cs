@@ -1,0 +1,2 @@
+public class GameObjectListPlaceholder_Unused_Guard {
+}

@@ -1,0 +1,4 @@
+public class ItemInfo3 {
+	public sbyte Level;
+	public int Status;
+}

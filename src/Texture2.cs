@@ -1,0 +1,123 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The game's image: a Texture2D (rows bottom-up) read and written as ARGB ints in top-down rows.
+/// Pixel sizes are the texture's; logical sizes are pixels / UiDrawer.ScaleFactor.
+/// </summary>
+public class Texture2
+{
+	public Texture2D NMFNHLDJIBI;
+
+	public Color LNDGHILCNEP = Color.white;
+
+	Texture2(Texture2D texture)
+	{
+		NMFNHLDJIBI = texture;
+	}
+
+	/// <summary>Loads a Resources image; throws when there is none, so callers fall back to saved bytes.</summary>
+	public static Texture2 FLHFAOKJPCC(string path)
+	{
+		Texture2D texture = (Texture2D)Resources.Load(path, typeof(Texture2D));
+		if (texture == null)
+		{
+			throw new ArgumentException("No image resource: " + path);
+		}
+		return new Texture2(texture);
+	}
+
+	/// <summary>Decodes encoded image bytes; null when they don't decode.</summary>
+	public static Texture2 CreateImage(sbyte[] data, int offset, int length)
+	{
+		byte[] bytes = new byte[length];
+		Buffer.BlockCopy(data, offset, bytes, 0, length);
+		Texture2D texture = new Texture2D(0, 0);
+		return texture.LoadImage(bytes) ? new Texture2(texture) : null;
+	}
+
+	public static Texture2 FLHFAOKJPCC(int width, int height)
+	{
+		return new Texture2(new Texture2D(width, height));
+	}
+
+	/// <summary>Image from ARGB ints in top-down rows; without processAlpha every pixel is opaque.</summary>
+	public static Texture2 GCEANGAILEA(int[] argb, int width, int height, bool processAlpha)
+	{
+		Color[] pixels = new Color[width * height];
+		for (int i = 0; i < pixels.Length; i++)
+		{
+			int c = argb[(height - 1 - i / width) * width + i % width];
+			pixels[i] = BLLIGNBPLEH(c);
+			pixels[i].a = processAlpha ? (c >> 24 & 255) / 255f : 1f;
+		}
+		Texture2 image = FLHFAOKJPCC(width, height);
+		image.NMFNHLDJIBI.SetPixels(pixels);
+		image.NMFNHLDJIBI.Apply();
+		return image;
+	}
+
+	/// <summary>
+	/// The region (x, y, width, height) of source under UiDrawer's transform codes: 1 flips rows, 2 flips
+	/// columns, 3 both; 5 turns 90° clockwise, 6 turns 270°, 4 and 7 mirror columns then turn 270° and 90°.
+	/// </summary>
+	public static Texture2 FLHFAOKJPCC(Texture2 source, int x, int y, int width, int height, int transform)
+	{
+		int[] rgb = new int[width * height], result = new int[width * height];
+		source.CBHDBMLPEBG(ref rgb, 0, width, x, y, width, height);
+		for (int j = 0; j < height; j++)
+		{
+			for (int i = 0; i < width; i++)
+			{
+				int col = (transform & 2) != 0 ? width - 1 - i : i, row = (transform & 1) != 0 ? height - 1 - j : j;
+				result[transform < 4 ? row * width + col : col * height + row] = rgb[j * width + i];
+			}
+		}
+		return transform < 4 ? GCEANGAILEA(result, width, height, true) : GCEANGAILEA(result, height, width, true);
+	}
+
+	/// <summary>Reads pixels (x, y, width, height), y from the top, as ARGB ints into rgb[offset + row * scan + col].</summary>
+	public void CBHDBMLPEBG(ref int[] rgb, int offset, int scan, int x, int y, int width, int height)
+	{
+		Color[] pixels = NMFNHLDJIBI.GetPixels();
+		for (int j = 0; j < height; j++)
+		{
+			for (int i = 0; i < width; i++)
+			{
+				Color c = pixels[(NMFNHLDJIBI.height - 1 - y - j) * NMFNHLDJIBI.width + x + i];
+				rgb[offset + j * scan + i] = (int)(c.a * 255f + 0.5f) << 24 | (int)(c.r * 255f + 0.5f) << 16 | (int)(c.g * 255f + 0.5f) << 8 | (int)(c.b * 255f + 0.5f);
+			}
+		}
+	}
+
+	public int ICJDGMEEFDG()
+	{
+		return NMFNHLDJIBI.width;
+	}
+
+	public int DPJPJEAECLL()
+	{
+		return NMFNHLDJIBI.height;
+	}
+
+	public int DPAFGFGCADG()
+	{
+		return NMFNHLDJIBI.width / UiDrawer.ScaleFactor;
+	}
+
+	public int EMDKEOFPLLF()
+	{
+		return NMFNHLDJIBI.height / UiDrawer.ScaleFactor;
+	}
+
+	/// <summary>The colour of a 0xRRGGBB int.</summary>
+	public static Color BLLIGNBPLEH(int rgb)
+	{
+		return new Color((rgb >> 16 & 255) / 255f, (rgb >> 8 & 255) / 255f, (rgb & 255) / 255f);
+	}
+
+	/// <summary>Called between SetPixels and Apply on a new texture; the stand-in has no texture settings to make.</summary>
+	public static void DNPKGEKMDKI(Texture2D texture)
+	{
+	}
+}
