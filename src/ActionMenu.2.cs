@@ -9,7 +9,7 @@ public partial class ActionMenu : ActorBase
 	public void ShowUseItemMenu(string message, MenuButton mainButton, MenuButton backButton)
 	{
 		MainItem.KeyboardTitle = "Sử dụng";
-		MainItem.SetTextWithPlaceholder(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "readByteArray cres ";
@@ -64,7 +64,7 @@ public partial class ActionMenu : ActorBase
 	public void ShowArmyPassMenu(string message, MenuButton mainButton, MenuButton backButton)
 	{
 		MainItem.KeyboardTitle = "armyPass";
-		MainItem.SetTextFromSource(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "currMenu= ";
@@ -104,7 +104,7 @@ public partial class ActionMenu : ActorBase
 	public void ShowBossShootMenu(string message, MenuButton mainButton, MenuButton backButton)
 	{
 		MainItem.KeyboardTitle = " index chang =";
-		MainItem.SetTextNumberMode(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = " (";
@@ -179,7 +179,7 @@ public partial class ActionMenu : ActorBase
 		// left over from an earlier dialog.
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextDefault(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		// The caller picks the field type, unlike the two-field dialogs, which always use the
 		// number type.
 		MainItem.SetFieldType(fieldType);
@@ -287,7 +287,7 @@ public partial class ActionMenu : ActorBase
 	public void ShowFireTargetMenu(string message, MenuButton mainButton, MenuButton backButton)
 	{
 		MainItem.KeyboardTitle = "TYPE SHOOT= ";
-		MainItem.SetTextWithPlaceholder(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "cmd do fire player info";
@@ -325,8 +325,6 @@ public partial class ActionMenu : ActorBase
 
 	public void ShowConfirmMenu(string message, MenuButton mainButton, MenuButton backButton, int fieldType)
 	{
-		// The confirm dialog clears its text with ResetWithText, not with the setter the other
-		// dialogs use.
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
 		MainItem.ResetWithText(string.Empty);
@@ -352,7 +350,7 @@ public partial class ActionMenu : ActorBase
 	public void ShowItemQualityMenu(string message, MenuButton mainButton, MenuButton backButton)
 	{
 		MainItem.KeyboardTitle = "item quaitly= ";
-		MainItem.SetTextNumberMode(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = " ----------------------------------------------";
@@ -394,7 +392,7 @@ public partial class ActionMenu : ActorBase
 		MainItem.KeyboardTitle = string.Empty;
 		// The try dialog uses SetTextAndSync to clear the field. This is the only dialog that uses
 		// it.
-		MainItem.SetTextAndSync(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (backButton.Text.Equals(string.Empty))
 		{
@@ -442,7 +440,7 @@ public partial class ActionMenu : ActorBase
 		int num = 0;
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextDefault(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (backButton.Text.Equals(string.Empty))
 		{

@@ -9,7 +9,7 @@ public partial class ActionMenu : ActorBase {
     public void ShowMessageWithIcon(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
         SecondaryButton = null;
         MainItem.KeyboardTitle = string.Empty;
-        MainItem.SetTextAsync(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(fieldType);
         // Only an empty label is replaced with the default close label; a caller-supplied label is
         // kept.
@@ -87,7 +87,7 @@ public partial class ActionMenu : ActorBase {
 
     public void ShowRewardSummary(string message, MenuButton okButton, MenuButton cancelButton) {
         MainItem.KeyboardTitle = "Camera";
-        MainItem.SetText(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
         // A new TextInput is created on every call, so any text typed into the previous second
         // field is discarded.
@@ -157,7 +157,7 @@ public partial class ActionMenu : ActorBase {
 
     public void ShowGunSelectMenu(string message, MenuButton okButton, MenuButton cancelButton) {
         MainItem.KeyboardTitle = "nItem template= ";
-        MainItem.SetTextAsync(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
         SecondaryButton = new TextInput();
         SecondaryButton.KeyboardTitle = "Create Image from byte array fail";
@@ -197,7 +197,7 @@ public partial class ActionMenu : ActorBase {
     public void ShowShopEquipRequest(string message, MenuButton okButton, MenuButton cancelButton) {
         int divisor = 0;
         MainItem.KeyboardTitle = "request shop equip";
-        MainItem.SetTextWithPlaceholder(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
         SecondaryButton = new TextInput();
         SecondaryButton.KeyboardTitle = "dis";
@@ -235,7 +235,7 @@ public partial class ActionMenu : ActorBase {
 
     public void ShowBattleMapSelect(string message, MenuButton okButton, MenuButton cancelButton) {
         MainItem.KeyboardTitle = " balo ";
-        MainItem.SetTextAsync(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
         SecondaryButton = new TextInput();
         SecondaryButton.KeyboardTitle = "nITEM BUY= ";
@@ -301,7 +301,7 @@ public partial class ActionMenu : ActorBase {
 
     public void ShowNamedOkPrompt(string message, MenuButton okButton, MenuButton cancelButton) {
         MainItem.KeyboardTitle = "show ok";
-        MainItem.SetTextWithPlaceholder(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
         SecondaryButton = new TextInput();
         SecondaryButton.KeyboardTitle = "/";
@@ -340,7 +340,7 @@ public partial class ActionMenu : ActorBase {
 
     public void ShowTeamWinMenu(string message, MenuButton okButton, MenuButton cancelButton) {
         MainItem.KeyboardTitle = "/kda.png";
-        MainItem.SetTextNumeric(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
         SecondaryButton = new TextInput();
         SecondaryButton.KeyboardTitle = "<< team Win ";
@@ -409,7 +409,7 @@ public partial class ActionMenu : ActorBase {
         SecondaryButton = null;
         MainItem.KeyboardTitle = string.Empty;
         // The field is emptied before its type is set.
-        MainItem.SetTextFromSource(string.Empty);
+        MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(fieldType);
         if (cancelButton.Text.Equals(string.Empty)) {
             cancelButton.Text = Strings.GetCloseLabel();

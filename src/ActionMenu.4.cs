@@ -7,7 +7,7 @@ public partial class ActionMenu : ActorBase {
 	/// </summary>
 	public void SendSaveRequest(string message, MenuButton okButton, MenuButton cancelButton) {
 		MainItem.KeyboardTitle = "tName= ";
-		MainItem.SetText(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "PLATFORM REQUEST: ";
@@ -56,7 +56,7 @@ public partial class ActionMenu : ActorBase {
 
 	public void SendSetClothesRequest(string message, MenuButton okButton, MenuButton cancelButton) {
 		MainItem.KeyboardTitle = "set clothes ";
-		MainItem.SetTextWithPlaceholder(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "/data";
@@ -100,7 +100,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendNumberedRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextNumberMode(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();
@@ -120,7 +120,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendTimedRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextNumberMode(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();
@@ -139,7 +139,7 @@ public partial class ActionMenu : ActorBase {
 
 	public void SendLuckyGiftRequest(string message, MenuButton okButton, MenuButton cancelButton) {
 		MainItem.KeyboardTitle = "4.0.1000.237.-1.70.3";
-		MainItem.SetTextWithPlaceholder(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "|||||||||||||||| send move";
@@ -182,7 +182,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendDocumentRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextFromSource(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();
@@ -216,7 +216,7 @@ public partial class ActionMenu : ActorBase {
 
 	public void SendPingRequest(string message, MenuButton okButton, MenuButton cancelButton) {
 		MainItem.KeyboardTitle = "SEND PING ";
-		MainItem.SetTextNumeric(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "Hủy đính";
@@ -258,7 +258,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendFixedAmountRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextDefault(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();
@@ -277,7 +277,7 @@ public partial class ActionMenu : ActorBase {
 
 	public void SendBombRequest(string message, MenuButton okButton, MenuButton cancelButton) {
 		MainItem.KeyboardTitle = "eff";
-		MainItem.SetText(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		SecondaryButton = new TextInput();
 		SecondaryButton.KeyboardTitle = "/item/khien.png";
@@ -316,7 +316,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendSyncRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextFromSource(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();
@@ -336,7 +336,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendFileRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextNumberMode(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();
@@ -400,7 +400,7 @@ public partial class ActionMenu : ActorBase {
 	public void SendIconRequest(string message, MenuButton okButton, MenuButton cancelButton, int fieldType) {
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
-		MainItem.SetTextNumeric(string.Empty);
+		MainItem.ResetWithText(string.Empty);
 		MainItem.SetFieldType(fieldType);
 		if (cancelButton.Text.Equals(string.Empty)) {
 			cancelButton.Text = Strings.GetCloseText();

@@ -9,7 +9,7 @@ public partial class ActionMenu : ActorBase
 		public void ShowExitPrompt(string text, MenuButton okButton, MenuButton backButton)
 		{
 			this.MainItem.KeyboardTitle = "Thoát";
-			this.MainItem.SetText(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 			// A fresh TextInput replaces any second field left by an earlier popup, so no typed
 			// text carries over.
@@ -112,7 +112,7 @@ public partial class ActionMenu : ActorBase
 			// null sees only one field.
 			this.SecondaryButton = null;
 			this.MainItem.KeyboardTitle = string.Empty;
-			this.MainItem.SetTextAsync(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(fieldType);
 			bool backTextEmpty = backButton.Text.Equals(string.Empty);
 			if (backTextEmpty)
@@ -139,7 +139,7 @@ public partial class ActionMenu : ActorBase
 		{
 			this.SecondaryButton = null;
 			this.MainItem.KeyboardTitle = string.Empty;
-			this.MainItem.SetTextWithPlaceholder(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(fieldType);
 			bool backTextEmpty = backButton.Text.Equals(string.Empty);
 			if (backTextEmpty)
@@ -164,7 +164,7 @@ public partial class ActionMenu : ActorBase
 		public void ShowWeaponPopup(string text, MenuButton okButton, MenuButton backButton)
 		{
 			this.MainItem.KeyboardTitle = " 1 ..... sv nhan duoc ";
-			this.MainItem.SetTextWithPlaceholder(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 			this.SecondaryButton = new TextInput();
 			this.SecondaryButton.KeyboardTitle = "REALESAS";
@@ -308,7 +308,7 @@ public partial class ActionMenu : ActorBase
 		public void ShowCloseMenuDialog(string text, MenuButton okButton, MenuButton backButton)
 		{
 			this.MainItem.KeyboardTitle = "Đóng";
-			this.MainItem.SetTextNumberMode(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 			this.SecondaryButton = new TextInput();
 			this.SecondaryButton.KeyboardTitle = "/iconmenu.png";
@@ -379,7 +379,7 @@ public partial class ActionMenu : ActorBase
 		public void ShowSkillPopup(string text, MenuButton okButton, MenuButton backButton)
 		{
 			this.MainItem.KeyboardTitle = " (";
-			this.MainItem.SetTextDefault(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 			this.SecondaryButton = new TextInput();
 			this.SecondaryButton.KeyboardTitle = "/circle_90.png";
@@ -473,7 +473,7 @@ public partial class ActionMenu : ActorBase
 			// The second field is cleared, so only MainItem is laid out and shown.
 			this.SecondaryButton = null;
 			this.MainItem.KeyboardTitle = string.Empty;
-			this.MainItem.SetTextNumberMode(string.Empty);
+			this.MainItem.ResetWithText(string.Empty);
 			this.MainItem.SetFieldType(fieldType);
 			bool backTextEmpty = backButton.Text.Equals(string.Empty);
 			if (backTextEmpty)

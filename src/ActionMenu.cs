@@ -11,7 +11,7 @@ public partial class ActionMenu : ActorBase
 	public void BuildFireCommandMenu(string text, MenuButton mainButton, MenuButton activeSlot)
 	{
 		this.MainItem.KeyboardTitle = "/Big1.png";
-		this.MainItem.SetTextDefault(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		// A new TextInput is made on every call, so nothing typed into an earlier second field
 		// carries over.
@@ -61,8 +61,8 @@ public partial class ActionMenu : ActorBase
 		this.activeSlot = activeSlot;
 		// MainPart is static on ActorBase, so every dialog shares it. The most recent Build call
 		// decides its button and label.
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "/Big4.png";
+		MainPart = mainButton;
+		MainPart.Text = "/Big4.png";
 	}
 
 	/// <summary>
@@ -72,7 +72,7 @@ public partial class ActionMenu : ActorBase
 	public void BuildGunStatusMenu(string text, MenuButton mainButton, MenuButton activeSlot)
 	{
 		this.MainItem.KeyboardTitle = " done in ";
-		this.MainItem.SetTextNumberMode(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		this.SecondaryButton = new TextInput();
 		this.SecondaryButton.KeyboardTitle = " gun= ";
@@ -104,8 +104,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "NEXT TURN";
+		MainPart = mainButton;
+		MainPart.Text = "NEXT TURN";
 	}
 
 	/// <summary>
@@ -148,7 +148,7 @@ public partial class ActionMenu : ActorBase
 	public void BuildVersionMenu(string text, MenuButton mainButton, MenuButton activeSlot)
 	{
 		this.MainItem.KeyboardTitle = "Phiên bản: 1.2.0";
-		this.MainItem.SetTextWithPlaceholder(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		this.SecondaryButton = new TextInput();
 		this.SecondaryButton.KeyboardTitle = "đội";
@@ -180,8 +180,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "/item/khoang.png";
+		MainPart = mainButton;
+		MainPart.Text = "/item/khoang.png";
 	}
 
 	/// <summary>
@@ -190,7 +190,7 @@ public partial class ActionMenu : ActorBase
 	public void BuildDataMenu(string text, MenuButton mainButton, MenuButton activeSlot)
 	{
 		this.MainItem.KeyboardTitle = "dataPart";
-		this.MainItem.SetTextWithPlaceholder(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		this.SecondaryButton = new TextInput();
 		this.SecondaryButton.KeyboardTitle = ")";
@@ -222,8 +222,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "menu rpg";
+		MainPart = mainButton;
+		MainPart.Text = "menu rpg";
 	}
 
 	/// <summary>
@@ -236,7 +236,7 @@ public partial class ActionMenu : ActorBase
 		this.SecondaryButton = null;
 		this.MainItem.KeyboardTitle = string.Empty;
 		// Existing text is reset to empty before the field type changes.
-		this.MainItem.SetTextNumberMode(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(fieldType);
 		if (activeSlot.Text.Equals(string.Empty))
 		{
@@ -251,8 +251,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "+";
+		MainPart = mainButton;
+		MainPart.Text = "+";
 	}
 
 	/// <summary>
@@ -290,7 +290,7 @@ public partial class ActionMenu : ActorBase
 		int divisor = 0;
 		this.SecondaryButton = null;
 		this.MainItem.KeyboardTitle = string.Empty;
-		this.MainItem.SetTextNumberMode(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(fieldType);
 		if (activeSlot.Text.Equals(string.Empty))
 		{
@@ -305,8 +305,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = ".png";
+		MainPart = mainButton;
+		MainPart.Text = ".png";
 	}
 
 	/// <summary>
@@ -366,7 +366,7 @@ public partial class ActionMenu : ActorBase
 	public void BuildAreaSearchMenu(string text, MenuButton mainButton, MenuButton activeSlot)
 	{
 		this.MainItem.KeyboardTitle = "/";
-		this.MainItem.SetText(string.Empty);
+		this.MainItem.ResetWithText(string.Empty);
 		this.MainItem.SetFieldType(TextInput.FieldTypeNumber);
 		this.SecondaryButton = new TextInput();
 		this.SecondaryButton.KeyboardTitle = "Tìm khu vực";
@@ -398,8 +398,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "invite action = ";
+		MainPart = mainButton;
+		MainPart.Text = "invite action = ";
 	}
 
 	/// <summary>
@@ -441,8 +441,8 @@ public partial class ActionMenu : ActorBase
 			activeSlot.PosY = mainButton.PosY;
 		}
 		this.activeSlot = activeSlot;
-		ActorBase.MainPart = mainButton;
-		ActorBase.MainPart.Text = "Thành tích";
+		MainPart = mainButton;
+		MainPart.Text = "Thành tích";
 	}
 
 	/// <summary>

@@ -107,7 +107,7 @@ public class ActorController
 		case 1:
 			if (GameBoard.players[FollowIndex] != null)
 			{
-				if (Character.IsLocked)
+				if (GameBoard.players[FollowIndex].IsLocked)
 				{
 					return;
 				}
@@ -257,7 +257,7 @@ public class ActorController
 		case 1:
 			if (GameBoard.players[FollowIndex] != null)
 			{
-				if (Character.IsLocked)
+				if (GameBoard.players[FollowIndex].IsLocked)
 				{
 					return;
 				}
@@ -411,7 +411,7 @@ public class ActorController
 			{
 				// A locked character freezes the view for the whole frame. The effects and the
 				// clamp are skipped as well, not only the follow.
-				if (Character.IsLocked)
+				if (GameBoard.players[FollowIndex].IsLocked)
 				{
 					return;
 				}
@@ -580,7 +580,7 @@ public class ActorController
 		case 1:
 			if (GameBoard.players[FollowIndex] != null)
 			{
-				if (Character.IsLocked)
+				if (GameBoard.players[FollowIndex].IsLocked)
 				{
 					return;
 				}
@@ -800,7 +800,7 @@ public class ActorController
 		case 1:
 			if (GameBoard.players[FollowIndex] != null)
 			{
-				if (Character.IsLocked)
+				if (GameBoard.players[FollowIndex].IsLocked)
 				{
 					return;
 				}

@@ -36,4 +36,6 @@ public class ActorRecord
 	/// Morale starts at 50 unless a caller sets it.
 	/// </summary>
 	public int Morale = 50;
+
+	public int Count, RoleLevel;
 }

@@ -134,8 +134,8 @@ public class AnimatedTextPanel : ActorBase {
     public override void Update() {
         // Each update hides the menu stack and claims the active display again, so the panel stays
         // on top.
-        if (GameMain.MenuStack != null && GameMain.MenuStack.IsVisible) {
-            GameMain.MenuStack.IsVisible = false;
+        if (GameMain.MenuStack != null && GameMain.MenuStack.IsActive) {
+            GameMain.MenuStack.IsActive = false;
         }
         GameMain.ActiveDisplay = this;
     }

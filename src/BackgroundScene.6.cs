@@ -49,7 +49,7 @@ public partial class BackgroundScene
 				{
 					// A shift of 1 or less uses a constant offset of 1 instead of following the
 					// actor.
-					drawer.DrawSpriteWithFlags(Sprites2[num], num4, (float)Positions[num] - ((shift <= 1) ? 1 : (actorY >> shift)), 0, flipY: false);
+					drawer.DrawSpriteWithFlags(Sprites2[num], num4, (float)Positions[num] - ((shift <= 1) ? 1 : (actorY >> shift)), 0, false);
 					num3++;
 					num4 += (float)(LayerSpacings[num] - 0);
 				}
@@ -59,7 +59,7 @@ public partial class BackgroundScene
 				// Same non-positive spacing hazard applies to this fixed tiling loop.
 				for (int i = 0; i < BaseY; i += LayerSpacings[num])
 				{
-					drawer.DrawSpriteWithFlags(Sprites2[num], i, Positions[num] - ((shift <= 1) ? 1 : (actorY >> shift)), 0, flipY: false);
+					drawer.DrawSpriteWithFlags(Sprites2[num], i, Positions[num] - ((shift <= 1) ? 1 : (actorY >> shift)), 0, false);
 				}
 			}
 			if (topColor != -1)
@@ -205,7 +205,7 @@ public partial class BackgroundScene
 				if (ScriptStep == 93)
 				{
 					drawer.SetTintOpaque(-21);
-					drawer.DrawFilledRect(0, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, flipY: true);
+					drawer.DrawFilledRect(0, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, true);
 					DrawChatRow(drawer, 6, 4, -1, 119);
 					DrawLayerColumn(drawer, 6, 2, -1, 176);
 					DrawBackgroundLayer(drawer, 0, 6, -1, 91);
@@ -246,7 +246,7 @@ public partial class BackgroundScene
 			else
 			{
 				drawer.SetTintOpaque(173);
-				drawer.DrawFilledRect(1, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, flipY: true);
+				drawer.DrawFilledRect(1, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, true);
 				if (BackdropImage != null)
 				{
 					// The backdrop scrolls at one thirty-second of actor X; starting at minus the
@@ -260,13 +260,13 @@ public partial class BackgroundScene
 				drawer.SetTintOpaque(69);
 				// The ground fill starts right under the backdrop image and drops with the actor
 				// more slowly; a null image adds zero height.
-				drawer.DrawFilledRect(0, (ActorController.PositionY >> 5) + GameMain.ScreenHeight / 5 + UiDrawer.GetImageHeightOrZero(BackdropImage), BaseY, GameMain.ScreenHeight, flipY: true);
+				drawer.DrawFilledRect(0, (ActorController.PositionY >> 5) + GameMain.ScreenHeight / 5 + UiDrawer.GetImageHeightOrZero(BackdropImage), BaseY, GameMain.ScreenHeight, true);
 			}
 		}
 		catch (Exception)
 		{
 			drawer.SetTintOpaque(-97);
-			drawer.DrawFilledRect(0, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, flipY: true);
+			drawer.DrawFilledRect(0, 1, GameMain.ScreenWidth, GameMain.ScreenHeight, true);
 		}
 	}
 
@@ -394,7 +394,7 @@ public partial class BackgroundScene
 		int num = 0;
 		if (BackgroundImage != null)
 		{
-			drawer.DrawSpriteRotatedAlt(BackgroundImage, BackgroundX, BackgroundY, 1, flipY: true);
+			drawer.DrawSpriteRotatedAlt(BackgroundImage, BackgroundX, BackgroundY, 1, true);
 		}
 		// Every 184 frames starts a blink.
 		if (BlinkEnabled)
@@ -505,7 +505,7 @@ public partial class BackgroundScene
 				float num4 = 1297f - (num2 + AlphaTable[num]) / (float)(LayerFrameCounts[num] * 2) % LayerSpacings[num];
 				while (num4 < (float)BaseY)
 				{
-					drawer.DrawSpriteCentered(Sprites2[num], num4, Positions[num] - ((shift <= 1) ? 1 : (actorY >> shift)), 0, flipY: false);
+					drawer.DrawSpriteCentered(Sprites2[num], num4, Positions[num] - ((shift <= 1) ? 1 : (actorY >> shift)), 0, false);
 					num3++;
 					num4 += (float)LayerSpacings[num] - 1f;
 				}

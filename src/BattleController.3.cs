@@ -20,7 +20,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				}
 				else
 				{
-					this.inputField.ActivateField(false);
+					this.inputField.SetFocusedFlag(false);
 				}
 				GameMain.IsTapPending = false;
 			}

@@ -424,6 +424,10 @@ public class BattleEffect {
         FallbackSprite = null;
     }
 
+    public static void LoadScratchDongBang() {
+        ScratchImage = GameMain.LoadImageAsset("/eff/dongbang.png");
+    }
+
     /// <summary>
     /// Loads a kind's sheet once and keeps it in a static field for all later effects of that kind.
     /// Kinds with no case load nothing.

@@ -235,7 +235,7 @@ public class BossEnemy : Character
 				// n(n+1)/2 px, e.g. 55 px after 10 frames.
 				dropSpeed++;
 				dropY += dropSpeed;
-				GameplayScreen.CurrentPlayer.ABODFBOFMJA(PosX, dropY);
+				GameplayScreen.CurrentPlayer.RequestHoldAt(PosX, dropY);
 				// Overshoot is clamped back to PosY so the box rests exactly on the unit's
 				// position; the camera value and timer are set once, when landing.
 				if (dropY > PosY)
@@ -269,7 +269,7 @@ public class BossEnemy : Character
 				// The balloon starts 30 px below the map bottom and rises 9 px per frame until it
 				// passes PosY.
 				riseY -= 9;
-				GameplayScreen.CurrentPlayer.ABODFBOFMJA(PosX, riseY);
+				GameplayScreen.CurrentPlayer.RequestHoldAt(PosX, riseY);
 				if (riseY < PosY)
 				{
 					riseLanded = true;
@@ -447,7 +447,7 @@ public class BossEnemy : Character
 					// ComboBonus grows 2 per frame while returning with Direction2 43, pushing the
 					// followed point further down.
 					ComboBonus += 2;
-					GameplayScreen.CurrentPlayer.ABODFBOFMJA(PosX, PosY + ComboBonus);
+					GameplayScreen.CurrentPlayer.RequestHoldAt(PosX, PosY + ComboBonus);
 				}
 			}
 			else

@@ -130,7 +130,7 @@ public partial class Character
 
 	public void RefreshCurrentSkin()
 	{
-		Damage = EquippedItems[2].Template.Id;
+		Damage = EquippedItems[2].Owner.Id;
 	}
 
 	public void UpdateSideAim()

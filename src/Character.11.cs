@@ -548,7 +548,7 @@ public partial class Character
 
 	public void SyncBaseLevel()
 	{
-		Damage = EquippedItems[5].Definition.DamageValue;
+		Damage = EquippedItems[5].Owner.Id;
 	}
 
 	/// <summary>

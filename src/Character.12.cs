@@ -13,12 +13,12 @@ public partial class Character {
         // With a back limb, only the back-limb frame is drawn. Group 59 and the secondary overlay
         // are drawn only when there is a secondary sprite and no back limb.
         if (this.BackLimbIndex != -1) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].ImageId, x, y, 0, 3, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId, x, y, 0, 3, true);
         }
         if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1) {
             group = GameMain.SpriteGroups[59];
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].ImageId, x, y, 0, 3, true);
-            SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].ImageId, x, y, 0, 3, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId, x, y, 0, 3, true);
+            SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[Character.FrameTable[(int)this.AnimFrame][4][0]].SpriteId, x, y, 0, 3, true);
         }
     }
     public void TurnRight() {

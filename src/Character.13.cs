@@ -167,13 +167,13 @@ public partial class Character
 		{
 			if (spawnedBullet != null)
 			{
-				if (spawnedBullet.PosX < PosX)
+				if (spawnedBullet.X < PosX)
 				{
 					canFire = true;
 				}
 				// The bullet is removed once it is 100 pixels to the left of the actor's X. The
 				// camera then returns to following the active player.
-				if (spawnedBullet.PosX < (ActorController.PositionX - 100))
+				if (spawnedBullet.X < (ActorController.PositionX - 100))
 				{
 					GameMain.ServerScreen.Dispatcher.RemoveItem(spawnedBullet);
 					spawnedBullet = null;

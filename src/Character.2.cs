@@ -227,7 +227,7 @@ public partial class Character
 		}
 		if (GameBoard.GetSelectedMonster().gridState == null)
 		{
-			if (GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon] != null && !GameMain.MenuStack.IsShowing && !GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon].UseAltFont)
+			if (GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon] != null && !GameMain.MenuStack.IsActive && !GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon].UseAltFont)
 			{
 				MenuPopup.Current = null;
 				ObjectList playerMenu = new ObjectList("menu rpg");
@@ -235,7 +235,7 @@ public partial class Character
 				playerMenu.Attach(new MenuButton("Thách đấu", GameMain.AnimationTimer, 7, GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon]));
 				playerMenu.Attach(new MenuButton("Xem thông tin", GameMain.AnimationTimer, 9, GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon]));
 				playerMenu.Attach(new MenuButton("Kết bạn", GameMain.AnimationTimer, 10, GameBoard.monsters[GameBoard.GetSelectedMonster().SelectedWeapon]));
-				GameMain.MenuStack.Show(playerMenu, 0);
+				GameMain.MenuStack.OpenList(playerMenu, 0);
 				return;
 			}
 		}
@@ -253,35 +253,35 @@ public partial class Character
 				GameBoard.GetSelectedMonster().gridState.Direction = 2;
 				GameBoard.GetSelectedMonster().Direction = (GameBoard.GetSelectedMonster().Offset = 0);
 			}
-			if (GameBoard.GetSelectedMonster().gridState.NpcId == 0)
+			if (GameBoard.GetSelectedMonster().gridState.Id == 0)
 			{
 				ObjectList shopMenu = new ObjectList("menu");
 				shopMenu.Attach(new MenuButton("Quân dụng", GameMain.AnimationTimer, 11, null));
 				shopMenu.Attach(new MenuButton("Quân trang", GameMain.AnimationTimer, 12, null));
 				shopMenu.Attach(new MenuButton("Nâng cấp", GameMain.AnimationTimer, 21, null));
 				shopMenu.Attach(new MenuButton("Ghép ngọc", GameMain.AnimationTimer, 22, null));
-				if (!GameMain.MenuStack.IsShowing)
+				if (!GameMain.MenuStack.IsActive)
 				{
-					GameMain.MenuStack.Show(shopMenu, 0);
-					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.Avatar, "Đồng chí cần gì không?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
+					GameMain.MenuStack.OpenList(shopMenu, 0);
+					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.AvatarId, "Đồng chí cần gì không?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
 					return;
 				}
 			}
-			else if (GameBoard.GetSelectedMonster().gridState.NpcId == 1)
+			else if (GameBoard.GetSelectedMonster().gridState.Id == 1)
 			{
 				ObjectList infoMenu = new ObjectList("menu");
 				infoMenu.Attach(new MenuButton("Biệt đội", GameMain.AnimationTimer, 15, null));
 				infoMenu.Attach(new MenuButton("Bạn bè", GameMain.AnimationTimer, 16, null));
 				infoMenu.Attach(new MenuButton("Xếp hạng", GameMain.AnimationTimer, 17, null));
 				infoMenu.Attach(new MenuButton("Thành tích", GameMain.AnimationTimer, 18, null));
-				if (!GameMain.MenuStack.IsShowing)
+				if (!GameMain.MenuStack.IsActive)
 				{
-					GameMain.MenuStack.Show(infoMenu, 0);
-					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.Avatar, "Đồng chí cần tìm thông tin gì?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
+					GameMain.MenuStack.OpenList(infoMenu, 0);
+					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.AvatarId, "Đồng chí cần tìm thông tin gì?", 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
 					return;
 				}
 			}
-			else if (GameBoard.GetSelectedMonster().gridState.NpcId == 2)
+			else if (GameBoard.GetSelectedMonster().gridState.Id == 2)
 			{
 				string greeting = GameScreen.DownloadText("http://mod-updates.example/api/api.php?version=" + GameBootstrap.AppVersion);
 				string latestVersion = GameScreen.DownloadText("http://mod-updates.example/api/api.php?version");
@@ -351,17 +351,17 @@ public partial class Character
 					mainMenu.Attach(new MenuButton("Nạp vàng", GameMain.AnimationTimer, 13, null));
 					mainMenu.Attach(new MenuButton("Nạp ngọc", GameMain.AnimationTimer, 14, null));
 				}
-				if (!GameMain.MenuStack.IsShowing)
+				if (!GameMain.MenuStack.IsActive)
 				{
-					GameMain.MenuStack.Show(mainMenu, 0);
-					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.Avatar, greeting, 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
+					GameMain.MenuStack.OpenList(mainMenu, 0);
+					MenuPopup.Show(GameBoard.GetSelectedMonster().gridState.AvatarId, greeting, 100000, GameBoard.GetSelectedMonster().gridState.PosX, GameBoard.GetSelectedMonster().gridState.PosY - 50);
 					return;
 				}
 			}
 			else
 			{
 				// NPC ids above 2 have no local menu and are handled by the server.
-				GameClient.GetInstance().SendNpcId(GameBoard.GetSelectedMonster().gridState.NpcId);
+				GameClient.GetInstance().SendNpcId(GameBoard.GetSelectedMonster().gridState.Id);
 			}
 		}
 	}

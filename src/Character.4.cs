@@ -230,7 +230,7 @@ public partial class Character
 		if (GameMain.KeyPressed[5])
 		{
 			ShowInteractionMenu();
-			GameMain.MenuStack.EEEJFCDCOPF = 0;
+			GameMain.MenuStack.SelectedIndex = 0;
 			IsExploding = true;
 		}
 		// Everything below applies only to the compact (touch) layout.

@@ -482,31 +482,31 @@ public partial class Character
 			this.AnimFrame = i;
 			if (this.Damage != -1)
 			{
-				SpriteCache.EnsureSlotE(damageGroup.Slots[Character.FrameTable[this.AnimFrame][3][0]].StyleId);
+				SpriteCache.EnsureSlotE(damageGroup.Slots[Character.FrameTable[this.AnimFrame][3][0]].SpriteId);
 			}
 			if (this.AccessoryPartId != -1)
 			{
-				SpriteCache.EnsureSlotE(accessoryGroup.Slots[Character.FrameTable[this.AnimFrame][5][0]].StyleId);
+				SpriteCache.EnsureSlotE(accessoryGroup.Slots[Character.FrameTable[this.AnimFrame][5][0]].SpriteId);
 			}
 			if (this.BackLimbIndex != -1)
 			{
-				SpriteCache.EnsureSlotE(backLimbGroup.Slots[Character.FrameTable[this.AnimFrame][0][0]].StyleId);
+				SpriteCache.EnsureSlotE(backLimbGroup.Slots[Character.FrameTable[this.AnimFrame][0][0]].SpriteId);
 			}
 			// With a secondary sprite but no back limb, group 59 stands in as the back limb. This
 			// also replaces backLimbGroup for later frames.
 			if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1)
 			{
 				backLimbGroup = GameMain.SpriteGroups[59];
-				SpriteCache.EnsureSlotE(backLimbGroup.Slots[Character.FrameTable[this.AnimFrame][0][0]].StyleId);
-				SpriteCache.EnsureSlotE(secondaryGroup.Slots[Character.FrameTable[this.AnimFrame][4][0]].StyleId);
+				SpriteCache.EnsureSlotE(backLimbGroup.Slots[Character.FrameTable[this.AnimFrame][0][0]].SpriteId);
+				SpriteCache.EnsureSlotE(secondaryGroup.Slots[Character.FrameTable[this.AnimFrame][4][0]].SpriteId);
 			}
 			if (this.BackLimbId != -1)
 			{
-				SpriteCache.EnsureSlotE(backLimbIdGroup.Slots[Character.FrameTable[this.AnimFrame][1][0]].StyleId);
+				SpriteCache.EnsureSlotE(backLimbIdGroup.Slots[Character.FrameTable[this.AnimFrame][1][0]].SpriteId);
 			}
 			if (this.BodyPartId != -1)
 			{
-				SpriteCache.EnsureSlotE(bodyGroup.Slots[Character.FrameTable[this.AnimFrame][2][0]].StyleId);
+				SpriteCache.EnsureSlotE(bodyGroup.Slots[Character.FrameTable[this.AnimFrame][2][0]].SpriteId);
 			}
 		}
 	}

@@ -138,7 +138,7 @@ public partial class Character
 		if (GameMain.CurrentScreen == GameMain.ServerScreen && this == GameBoard.GetHostPlayer())
 		{
 			GameMain.ServerScreen.Gold = 0;
-			GameplayScreen.CurrentPlayer.SelectPlayer(GameBoard.activePlayerIndex);
+			GameplayScreen.CurrentPlayer.SelectFollowIndex(GameBoard.activePlayerIndex);
 		}
 		// Any move call sets the turn timer to zero.
 		GameplayScreen.BattleFieldRef.turnTimeLeft = 0;

@@ -202,7 +202,7 @@ public partial class Character
 	{
 		if (!BackgroundScene.IsPaused && this.ShowHalo)
 		{
-			Character.cellRenderer.Emit(this.HaloSize >> 1, this.HaloX, this.HaloY, 0, 3, g, false);
+			Character.cellRenderer.DrawSegment(this.HaloSize >> 1, this.HaloX, this.HaloY, 0, 3, g, false);
 		}
 	}
 
@@ -553,20 +553,20 @@ public partial class Character
 		// A negative ColorCode indexes RowColors by its magnitude and draws a 14 by 8 border
 		// around a 12 by 6 swatch. The border is white when the row colour is 0, otherwise black,
 		// so the swatch is visible.
-		if (this.Bubble.ColorCode < 0)
+		if (this.Bubble.Attack < 0)
 		{
 			g.SetTintOpaque(0);
-			if (LevelSelectScreen.RowColors[-this.Bubble.ColorCode] == 0)
+			if (LevelSelectScreen.RowColors[-this.Bubble.Attack] == 0)
 			{
 				g.SetTintOpaque(16777215);
 			}
 			g.DrawFilledRect(x - 1 - 6, y - 1 - 3, 14, 8, true);
-			g.SetTintOpaque(LevelSelectScreen.RowColors[-this.Bubble.ColorCode]);
+			g.SetTintOpaque(LevelSelectScreen.RowColors[-this.Bubble.Attack]);
 			g.DrawFilledRect(x - 6, y - 3, 12, 6, true);
 			return;
 		}
 		// A ColorCode of 0 or more is drawn as a tile id.
-		SpriteCache.DrawTileDefault(g, this.Bubble.ColorCode, x, y, 0, flags, true);
+		SpriteCache.DrawTileDefault(g, this.Bubble.Attack, x, y, 0, flags, true);
 	}
 
 	public void ClampAngle4()

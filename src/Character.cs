@@ -931,7 +931,7 @@ public partial class Character
         {
             if (playerIndex == GameBoard.GetHostPlayer().PlayerIndex)
             {
-                GameplayScreen.CurrentPlayer.OnTurnUsed(Kind);
+                GameplayScreen.CurrentPlayer.SelectIdleIndexC(Kind);
             }
             if (GameBoard.players[(int)playerIndex].CanAct())
             {

@@ -3,7 +3,7 @@
 /// null or 0.
 /// </summary>
 public class CharacterProfile {
-    public short Level;
+    public short Id;
     public sbyte Stars;
     public sbyte Tier;
     public string Name;
@@ -16,13 +16,14 @@ public class CharacterProfile {
     public int Gold;
     public int Experience;
     public int Health;
+    public int Kind, IconId, RequiredLevel, BonusValue;
 
     /// <summary>
-    /// Level comes from the lowercase parameter. Every other argument maps to the field of the same
-    /// name.
+    /// Id comes from level and IsLocked from stopallLong. Every other argument maps to the field
+    /// of the same name.
     /// </summary>
-    public CharacterProfile(short level, sbyte Stars, sbyte Tier, string Name, string Description, sbyte Rarity, int Health, short Cost, short Power, bool IsLocked) {
-        Level = level;
+    public CharacterProfile(short level, sbyte Stars, sbyte Tier, string Name, string Description, sbyte Rarity, int Health, short Cost, short Power, bool stopallLong) {
+        Id = level;
         this.Stars = Stars;
         this.Tier = Tier;
         this.Name = Name;
@@ -31,6 +32,6 @@ public class CharacterProfile {
         this.Health = Health;
         this.Cost = Cost;
         this.Power = Power;
-        this.IsLocked = IsLocked;
+        this.IsLocked = stopallLong;
     }
 }

@@ -8,10 +8,10 @@ public class EntryRegistry {
   /// The key is the profile's level turned into text, so two profiles with the same level map to
   /// the same key.
   /// </summary>
-  public static void SaveItem(CharacterProfile profile) { Provider.RegisterEntry(profile.Level + "", profile); }
-  public static void UpdateItem(CharacterProfile profile) { Provider.RecordEntry(profile.Level + "", profile); }
-  public static void AppendItem(CharacterProfile profile) { Provider.SetMapping(profile.Level + "", profile); }
-  public static void RefreshItem(CharacterProfile profile) { Provider.WriteEntry(profile.Level + "", profile); }
+  public static void SaveItem(CharacterProfile profile) { Provider.RegisterEntry(profile.Id + "", profile); }
+  public static void UpdateItem(CharacterProfile profile) { Provider.RecordEntry(profile.Id + "", profile); }
+  public static void AppendItem(CharacterProfile profile) { Provider.SetMapping(profile.Id + "", profile); }
+  public static void RefreshItem(CharacterProfile profile) { Provider.WriteEntry(profile.Id + "", profile); }
   /// <summary>
   /// Lookups cast whatever the store returns to CharacterProfile, so a value of another type under
   /// this key throws InvalidCastException.
@@ -36,11 +36,11 @@ public class EntryRegistry {
   /// GetPrimaryEntry.
   /// </summary>
   public static CharacterProfile ResolvePrimaryEntry(string key) { return (CharacterProfile)Provider.AccessValue(key); }
-  public static void ReplaceItem(CharacterProfile profile) { Provider.AssignPair(profile.Level + "", profile); }
+  public static void ReplaceItem(CharacterProfile profile) { Provider.AssignPair(profile.Id + "", profile); }
   public static CharacterProfile GetNamedEntry(string key) { return (CharacterProfile)Provider.ReadEntryValue(key); }
   public static CharacterProfile GetCachedEntry(string key) { return (CharacterProfile)Provider.LoadValue(key); }
   public static short GetReadPrimaryValue(string key) { return ReadEntry(key).Cost; }
-  public static void ArchiveItem(CharacterProfile profile) { Provider.StoreEntry(profile.Level + "", profile); }
+  public static void ArchiveItem(CharacterProfile profile) { Provider.StoreEntry(profile.Id + "", profile); }
   public static CharacterProfile GetIndexedEntry(string key) { return (CharacterProfile)Provider.GetStoredValue(key); }
   public static short GetRecordPrimaryValue(string key) { return GetRecordEntry(key).Cost; }
   public static short GetKeyedSecondaryValue(string key) { return GetKeyedEntry(key).Power; }
@@ -54,7 +54,7 @@ public class EntryRegistry {
   /// Despite the name, this passes the profile itself to SetEntryValue under its level key rather
   /// than leaving the key empty.
   /// </summary>
-  public static void RemoveItem(CharacterProfile profile) { Provider.SetEntryValue(profile.Level + "", profile); }
+  public static void RemoveItem(CharacterProfile profile) { Provider.SetEntryValue(profile.Id + "", profile); }
   public static short GetTertiaryPrimaryValue(string key) { return GetTertiaryEntry(key).Cost; }
   public static CharacterProfile GetKeyedEntry(string key) { return (CharacterProfile)Provider.ReadValue(key); }
   public static short GetStagedSecondaryValue(string key) { return GetStagedEntry(key).Power; }
@@ -69,7 +69,7 @@ public class EntryRegistry {
   /// <summary>
   /// ClearItem also passes the full profile to the store under its level key.
   /// </summary>
-  public static void ClearItem(CharacterProfile profile) { Provider.SetPair(profile.Level + "", profile); }
+  public static void ClearItem(CharacterProfile profile) { Provider.SetPair(profile.Id + "", profile); }
   public static short GetLoadedPrimaryCode(string key) { return GetLoadedEntry(key).Cost; }
   public static CharacterProfile ReadEntry(string key) { return (CharacterProfile)Provider.AccessValue(key); }
   public static short GetRankedPrimaryValue(string key) { return GetRankedEntry(key).Cost; }
@@ -79,7 +79,7 @@ public class EntryRegistry {
   /// <summary>
   /// StoreItem makes the same RegisterEntry call as SaveItem.
   /// </summary>
-  public static void StoreItem(CharacterProfile profile) { Provider.RegisterEntry(profile.Level + "", profile); }
+  public static void StoreItem(CharacterProfile profile) { Provider.RegisterEntry(profile.Id + "", profile); }
   public static CharacterProfile GetRecordEntry(string key) { return (CharacterProfile)Provider.PeekValue(key); }
   public static short GetBoundPrimaryValue(string key) { return GetBoundEntry(key).Cost; }
   public static short GetSelectedPrimaryValue(string key) { return GetSelectedEntry(key).Cost; }
@@ -89,7 +89,7 @@ public class EntryRegistry {
   /// DiscardItem makes the same call as RemoveItem and EraseItem, so all three have the same
   /// effect.
   /// </summary>
-  public static void DiscardItem(CharacterProfile profile) { Provider.SetEntryValue(profile.Level + "", profile); }
+  public static void DiscardItem(CharacterProfile profile) { Provider.SetEntryValue(profile.Id + "", profile); }
   public static CharacterProfile GetLoadedEntry(string key) { return (CharacterProfile)Provider.AccessValue(key); }
   /// <summary>
   /// The name says level, but this returns the profile's Power.
@@ -98,7 +98,7 @@ public class EntryRegistry {
   public static short GetReadPrimaryCode(string key) { return ReadEntry(key).Cost; }
   public static short GetIdentifiedPrimaryValue(string key) { return GetIdentifiedEntry(key).Cost; }
   public static short GetKeyedPrimaryValue(string key) { return GetKeyedEntry(key).Cost; }
-  public static void EraseItem(CharacterProfile profile) { Provider.SetEntryValue(profile.Level + "", profile); }
+  public static void EraseItem(CharacterProfile profile) { Provider.SetEntryValue(profile.Id + "", profile); }
   public static CharacterProfile GetLabeledEntry(string key) { return (CharacterProfile)Provider.PeekValue(key); }
   public static CharacterProfile GetOrderedEntry(string key) { return (CharacterProfile)Provider.FindValue(key); }
   public static CharacterProfile GetSortedEntry(string key) { return (CharacterProfile)Provider.ReadEntryValue(key); }
@@ -110,7 +110,7 @@ public class EntryRegistry {
   /// <summary>
   /// LockItem and DetachItem both call CommitEntry, so they write the same pair.
   /// </summary>
-  public static void LockItem(CharacterProfile profile) { Provider.CommitEntry(profile.Level + "", profile); }
+  public static void LockItem(CharacterProfile profile) { Provider.CommitEntry(profile.Id + "", profile); }
   public static short GetLabeledSecondaryValue(string key) { return GetLabeledEntry(key).Power; }
   public static CharacterProfile GetListedEntry(string key) { return (CharacterProfile)Provider.ExtractValue(key); }
   public static short GetDefaultPrimaryValue(string key) { return GetDefaultEntry(key).Cost; }
@@ -122,14 +122,14 @@ public class EntryRegistry {
   /// <summary>
   /// UnlockItem and ReleaseItem both call PlaceEntry with the same key and profile.
   /// </summary>
-  public static void UnlockItem(CharacterProfile profile) { Provider.PlaceEntry(profile.Level + "", profile); }
-  public static void FlushItem(CharacterProfile profile) { Provider.ChangeEntry(profile.Level + "", profile); }
+  public static void UnlockItem(CharacterProfile profile) { Provider.PlaceEntry(profile.Id + "", profile); }
+  public static void FlushItem(CharacterProfile profile) { Provider.ChangeEntry(profile.Id + "", profile); }
   public static short GetSortedPrimaryValue(string key) { return GetSortedEntry(key).Cost; }
   public static short GetPendingSecondaryCode(string key) { return GetPendingEntry(key).Power; }
   public static CharacterProfile GetPendingEntry(string key) { return (CharacterProfile)Provider.ObtainValue(key); }
-  public static void CommitItem(CharacterProfile profile) { Provider.InsertEntry(profile.Level + "", profile); }
+  public static void CommitItem(CharacterProfile profile) { Provider.InsertEntry(profile.Id + "", profile); }
   public static CharacterProfile GetCurrentEntry(string key) { return (CharacterProfile)Provider.ReadEntryValue(key); }
-  public static void ReleaseItem(CharacterProfile profile) { Provider.PlaceEntry(profile.Level + "", profile); }
+  public static void ReleaseItem(CharacterProfile profile) { Provider.PlaceEntry(profile.Id + "", profile); }
   public static short GetOrderedPrimaryValue(string key) { return GetOrderedEntry(key).Cost; }
   public static CharacterProfile GetStagedEntry(string key) { return (CharacterProfile)Provider.GetEntryValue(key); }
   public static short GetRankedSecondaryCode(string key) { return GetRankedEntry(key).Power; }
@@ -138,5 +138,5 @@ public class EntryRegistry {
   /// Lookups need a key in the same form these writers build, the level as text, or they will not
   /// find the saved profile.
   /// </summary>
-  public static void DetachItem(CharacterProfile profile) { Provider.CommitEntry(profile.Level + "", profile); }
+  public static void DetachItem(CharacterProfile profile) { Provider.CommitEntry(profile.Id + "", profile); }
 }

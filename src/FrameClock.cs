@@ -1,3 +1,7 @@
 public class FrameClock {
 	public static int Counter;
+
+	public int GetTick() {
+		return Counter;
+	}
 }

@@ -294,9 +294,9 @@ public class GameBoard
 			GameplayScreen.IsDungeonLoaded = false;
 		}
 		GameHelper.LogDebugMessage("Next Player");
-		if (GameMain.MenuStack.IsVisible)
+		if (GameMain.MenuStack.IsActive)
 		{
-			GameMain.MenuStack.IsVisible = false;
+			GameMain.MenuStack.IsActive = false;
 		}
 	}
 

@@ -138,7 +138,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 	public void ResetReceiveState()
 	{
 		GameClient2.MainThreadQueue.ClearAll();
-		this.CloseConnectionAndResetKeys();
+		CloseConnectionAndResetKeys();
 	}
 
 	public static GameClient2 GetSharedInstance()
@@ -329,13 +329,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 	public void AbortPendingReceive()
 	{
 		GameClient2.MainThreadQueue.PurgeAll();
-		this.CloseConnectionAndResetKeys();
+		CloseConnectionAndResetKeys();
 	}
 
 	public void ResetReceiveAndDispatch()
 	{
 		GameClient2.MainThreadQueue.ClearAll();
-		this.ResetConnectionState();
+		ResetConnectionState();
 	}
 
 	public static void DispatchPendingPackets()

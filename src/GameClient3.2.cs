@@ -75,8 +75,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			RecordData record = (RecordData)data;
 			RoomScreen.ReserveCode = record.FirstByte;
-			InventoryPanel.SetSelection(record.SecondByte, record.Label);
-			GameClient.GetInstance().SendStringCommand3Alt2(record.FirstByte, record.SecondByte, string.Empty);
+			InventoryPanel.SetStatus(record.SecondByte, record.Label);
+			GameClient.GetInstance().SendClanMemberAction(record.FirstByte, record.SecondByte, string.Empty);
 		}
 		if (eventId == 105)
 		{
@@ -85,7 +85,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (eventId == 122)
 		{
-			GameClient.GetInstance().SendRoomPassword((sbyte)((ItemInfo2)data).Id);
+			GameClient.GetInstance().SendMenuCommunicate((sbyte)((ItemInfo2)data).Value);
 			MenuPopup.Current = null;
 		}
 		if (eventId == -128)
@@ -94,7 +94,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (eventId == -52)
 		{
-			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetText().Trim());
+			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.MainItem.GetText().Trim());
 			GameMain.ClearActiveDisplay();
 			GameMain.ShowConfirmMessage(Strings.GetDoneMessage());
 		}

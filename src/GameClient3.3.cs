@@ -12,7 +12,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			// InvalidCastException.
 			RecordData record = (RecordData)data;
 			RoomScreen.ReserveCode = record.FirstByte;
-			InventoryPanel.SetPendingAction(record.SecondByte, record.Label);
+			InventoryPanel.SetStatus(record.SecondByte, record.Label);
 			GameClient.GetInstance().SendClanMemberAction(record.FirstByte, record.SecondByte, string.Empty);
 		}
 		if (eventId == 1003)
@@ -23,7 +23,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (eventId == 1004)
 		{
-			GameClient.GetInstance().SendMenuCommunicate((sbyte)((ItemInfo2)data).Id);
+			GameClient.GetInstance().SendMenuCommunicate((sbyte)((ItemInfo2)data).Value);
 			MenuPopup.Current = null;
 		}
 		if (eventId == 1005)
@@ -32,7 +32,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (eventId == 1006)
 		{
-			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetText().Trim());
+			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.MainItem.GetText().Trim());
 			GameMain.ClearActiveDisplay();
 			GameMain.ShowConfirmMessage(Strings.RequestSent());
 		}

@@ -29,7 +29,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			// The constructor arguments are evaluated left to right, so the reads must stay in
 			// this order to match the packet layout. Reordering them would shift every field that
 			// follows.
-			EntryRegistry.DiscardItem(new CharacterProfile((short)j, reader.PeekCdo(), reader.ReadSByte(), reader.ReadStringHcnKpi(), reader.ReadStringFromDdk(), reader.PeekPbf(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), stopallLong: false));
+			EntryRegistry.DiscardItem(new CharacterProfile((short)j, reader.PeekCdo(), reader.ReadSByte(), reader.ReadStringHcnKpi(), reader.ReadStringFromDdk(), reader.PeekPbf(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), false));
 		}
 	}
 
@@ -49,7 +49,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			RecordData record = (RecordData)data;
 			RoomScreen.ReserveCode = record.FirstByte;
 			InventoryPanel.SetStatus(record.SecondByte, record.Label);
-			GameClient.GetInstance().SendStringCommand3Alt2(record.FirstByte, record.SecondByte, string.Empty);
+			GameClient.GetInstance().SendClanMemberAction(record.FirstByte, record.SecondByte, string.Empty);
 		}
 		if (commandId == -100)
 		{
@@ -60,7 +60,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (commandId == 172)
 		{
-			GameClient.GetInstance().SendRoomPassword((sbyte)((ItemInfo2)data).Value);
+			GameClient.GetInstance().SendMenuCommunicate((sbyte)((ItemInfo2)data).Value);
 			MenuPopup.Current = null;
 		}
 		if (commandId == -185)
@@ -71,7 +71,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			// The name is trimmed before it is sent, so leading and trailing spaces never reach
 			// the server.
-			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetText().Trim());
+			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.MainItem.GetText().Trim());
 			GameMain.ClearActiveDisplay();
 			GameMain.ShowConfirmMessage(Strings.RequestSentText());
 		}
@@ -246,7 +246,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			// The constructor arguments are evaluated left to right, so the reads must stay in
 			// this order to match the packet layout.
-			EntryRegistry.EraseItem(new CharacterProfile((short)j, reader.PeekCdo3(), reader.ReadSByte(), reader.ReadStringFromHcn(), reader.ReadStringHcnKpi(), reader.PeekKhn(), reader.PeekCdo(), reader.ReadShortTwo(), reader.ReadShortTwo(), stopallLong: false));
+			EntryRegistry.EraseItem(new CharacterProfile((short)j, reader.PeekCdo3(), reader.ReadSByte(), reader.ReadStringFromHcn(), reader.ReadStringHcnKpi(), reader.PeekKhn(), reader.PeekCdo(), reader.ReadShortTwo(), reader.ReadShortTwo(), false));
 		}
 	}
 
@@ -278,7 +278,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			// The constructor arguments are evaluated left to right, so the reads must stay in
 			// this order to match the packet layout.
-			EntryRegistry.UnlockItem(new CharacterProfile((short)j, reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadStringFromDdk(), reader.ReadStringDefaultAlt(), reader.PeekCdo3(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), stopallLong: true));
+			EntryRegistry.UnlockItem(new CharacterProfile((short)j, reader.PeekPbf(), reader.ReadSByteDirect(), reader.ReadStringFromDdk(), reader.ReadStringDefaultAlt(), reader.PeekCdo3(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), true));
 		}
 	}
 
@@ -361,8 +361,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			RecordData record = (RecordData)data;
 			RoomScreen.ReserveCode = record.FirstByte;
-			InventoryPanel.ShowStatus(record.SecondByte, record.Label);
-			GameClient.GetInstance().SendStringCommand4(record.FirstByte, record.SecondByte, string.Empty);
+			InventoryPanel.SetStatus(record.SecondByte, record.Label);
+			GameClient.GetInstance().SendClanMemberAction(record.FirstByte, record.SecondByte, string.Empty);
 		}
 		if (commandId == 92)
 		{
@@ -382,7 +382,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (commandId == -82)
 		{
-			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetInputText().Trim());
+			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.MainItem.GetText().Trim());
 			GameMain.ClearActiveDisplay();
 			GameMain.ShowConfirmMessage(Strings.RequestSentText());
 		}
@@ -436,8 +436,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			RecordData record = (RecordData)data;
 			RoomScreen.ReserveCode = record.FirstByte;
-			InventoryPanel.ShowStatus(record.SecondByte, record.Label);
-			GameClient.GetInstance().SendStringCommand4(record.FirstByte, record.SecondByte, string.Empty);
+			InventoryPanel.SetStatus(record.SecondByte, record.Label);
+			GameClient.GetInstance().SendClanMemberAction(record.FirstByte, record.SecondByte, string.Empty);
 		}
 		if (commandId == 102)
 		{
@@ -446,7 +446,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (commandId == -123)
 		{
-			GameClient.GetInstance().SendRoomPassword((sbyte)((ItemInfo2)data).Value);
+			GameClient.GetInstance().SendMenuCommunicate((sbyte)((ItemInfo2)data).Value);
 			MenuPopup.Current = null;
 		}
 		if (commandId == -47)
@@ -455,7 +455,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		if (commandId == 109)
 		{
-			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetInputText().Trim());
+			GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.MainItem.GetText().Trim());
 			GameMain.ClearActiveDisplay();
 			GameMain.ShowConfirmMessage(Strings.RequestSentText());
 		}

@@ -186,7 +186,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             RecordData rank = (RecordData)payload;
             RoomScreen.ReserveCode = rank.FirstByte;
             InventoryPanel.SetStatus(rank.SecondByte, rank.Label);
-            GameClient.GetInstance().SendCommand4Str(rank.FirstByte, rank.SecondByte, string.Empty);
+            GameClient.GetInstance().SendClanMemberAction(rank.FirstByte, rank.SecondByte, string.Empty);
         }
         if (commandId == 134) {
             // The payload must be a numeric string. Otherwise int.Parse throws FormatException, or
@@ -196,7 +196,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         }
         if (commandId == -138) {
             // The payload value is cast to sbyte, so values outside -128 to 127 wrap.
-            GameClient.GetInstance().SendRoomPassword((sbyte)((ItemInfo2)payload).Value);
+            GameClient.GetInstance().SendMenuCommunicate((sbyte)((ItemInfo2)payload).Value);
             MenuPopup.Current = null;
         }
         if (commandId == 65) {
@@ -205,7 +205,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         if (commandId == 135) {
             // The input text is trimmed before sending, and the dialog is cleared before the
             // confirmation appears.
-            GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.TextField.GetText().Trim());
+            GameClient.GetInstance().SendNameWithCommand3(GameMain.InputDialogBox.MainItem.GetText().Trim());
             GameMain.ClearActiveDisplay();
             GameMain.ShowConfirmMessage(Strings.GetRequestSentMessage());
         }

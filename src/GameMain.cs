@@ -208,7 +208,7 @@ public class GameMain : IStateNotifier
             OpenPageInternal(text);
             return;
         }
-        MessageBox.HideTextFlash(text, null, button, null);
+        MessageBox.ShowTextCompact(text, null, button, null);
         ActiveDisplay = MessageBox;
         AudioManager.PlayFxNear(AudioManager.SoundCode62, 1138f);
     }
@@ -257,7 +257,7 @@ public class GameMain : IStateNotifier
                 for (int j = 0; j < SpriteGroups[i].Slots.Length; j++)
                 {
                     SpriteGroups[i].Slots[j] = new SensorReading();
-                    SpriteGroups[i].Slots[j].Sequence = reader.ReadShortTail();
+                    SpriteGroups[i].Slots[j].SpriteId = reader.ReadShortTail();
                     SpriteGroups[i].Slots[j].OffsetX = reader.ReadSignedByte();
                     SpriteGroups[i].Slots[j].OffsetY = reader.ReadSignedByte();
                 }
@@ -393,7 +393,7 @@ public class GameMain : IStateNotifier
     public static void ShowSystemDialog(string text, MenuButton leftButton, MenuButton rightButton)
     {
         MenuPopup.Current = null;
-        MessageBox.ShowTextDrop(text, leftButton, null, rightButton);
+        MessageBox.ShowTextCompact(text, leftButton, null, rightButton);
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {
@@ -561,7 +561,7 @@ public class GameMain : IStateNotifier
             return;
         }
         button.Text = "FLY  x= ";
-        MessageBox.ShowTextSpin(text, null, button, null);
+        MessageBox.ShowTextCompact(text, null, button, null);
         ActiveDisplay = MessageBox;
         AudioManager.PlayFxNear(AudioManager.SoundCode62, 677f);
     }
@@ -881,7 +881,7 @@ public class GameMain : IStateNotifier
     public static void ShowPersistentDialog(string text, MenuButton leftButton, MenuButton rightButton)
     {
         MenuPopup.Current = null;
-        MessageBox.ShowTextSlideLeft(text, leftButton, null, rightButton);
+        MessageBox.ShowTextCompact(text, leftButton, null, rightButton);
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {
@@ -952,7 +952,7 @@ public class GameMain : IStateNotifier
     public static void ShowBlockDialog(string text, MenuButton leftButton, MenuButton rightButton)
     {
         MenuPopup.Current = null;
-        MessageBox.HideTextRise(text, leftButton, null, rightButton);
+        MessageBox.ShowTextCompact(text, leftButton, null, rightButton);
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {
@@ -964,7 +964,7 @@ public class GameMain : IStateNotifier
     public static void ShowPopupDialog(string text, MenuButton leftButton, MenuButton rightButton)
     {
         MenuPopup.Current = null;
-        MessageBox.ShowTextFlash(text, leftButton, null, rightButton);
+        MessageBox.ShowTextCompact(text, leftButton, null, rightButton);
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {
@@ -992,7 +992,7 @@ public class GameMain : IStateNotifier
     {
         UiDrawer.GlobalOriginShift = 1;
         IdleCounter = 0;
-        PlatformInfo.LEBLJGJEEPH();
+        PlatformInfo.closeKeyBoard();
     }
 
     public static void LoadLevelData(sbyte[] data)
@@ -1111,7 +1111,7 @@ public class GameMain : IStateNotifier
     public static void ShowBannerDialog(string text, int leftCommand, object leftParam, int rightCommand, object rightParam)
     {
         MenuPopup.Current = null;
-        MessageBox.ShowTextBlink(text, new MenuButton(Strings.ECNHHMKNMGP(), Instance, leftCommand, leftParam), new MenuButton(string.Empty, Instance, leftCommand, leftParam), new MenuButton(Strings.GOELHOLLALC(), Instance, rightCommand, rightParam));
+        MessageBox.ShowTextCompact(text, new MenuButton(Strings.ECNHHMKNMGP(), Instance, leftCommand, leftParam), new MenuButton(string.Empty, Instance, leftCommand, leftParam), new MenuButton(Strings.GOELHOLLALC(), Instance, rightCommand, rightParam));
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {
@@ -1266,14 +1266,14 @@ public class GameMain : IStateNotifier
             else
             {
                 MenuPopup.Show(string.Empty, 100000, 35, 1);
-                GameClient.GetInstance().SendCommand12(GameBoard.GetSelectedMonster().gridState.Owner.HLKHNKNPDPP, selected, 0);
+                GameClient.GetInstance().SendCommand12(GameBoard.GetSelectedMonster().gridState.Id, selected, 0);
             }
         }
         if (commandId == 88821)
         {
             int value = (int)param;
             MenuPopup.Show(string.Empty, 100000, 35, 1);
-            GameClient.GetInstance().SendCommand12(GameBoard.GetSelectedMonster().gridState.Owner.HLKHNKNPDPP, value, MenuStack.SelectedIndex);
+            GameClient.GetInstance().SendCommand12(GameBoard.GetSelectedMonster().gridState.Id, value, MenuStack.SelectedIndex);
         }
     }
 
@@ -1382,7 +1382,7 @@ public class GameMain : IStateNotifier
     public static void ShowInfoDialog(string text, MenuButton leftButton, MenuButton rightButton)
     {
         MenuPopup.Current = null;
-        MessageBox.ShowTextWide(text, leftButton, null, rightButton);
+        MessageBox.ShowTextCompact(text, leftButton, null, rightButton);
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {
@@ -1445,7 +1445,7 @@ public class GameMain : IStateNotifier
         list.AddItem(new MenuButton("Bạn có thể kết bạn bằng cách chọn", Instance, -90, null));
         list.Append(new MenuButton("/Big4.png", Instance, 97, null));
         list.AppendItem(new MenuButton(Strings.FJDJEAIOFCI(), Instance, 80, null));
-        MenuStack.OpenSecondaryList(list, 0);
+        MenuStack.OpenList(list, 0);
         if (MessageOverlay.IsVisible)
         {
             MessageOverlay.ResetVisibleFrame();
@@ -1505,7 +1505,7 @@ public class GameMain : IStateNotifier
 
     public static void ShowConfirmMessage(string text)
     {
-        if (!InventoryPanel.OFDPJLFGPJB)
+        if (!InventoryPanel.IsBulkBuying)
         {
             MenuPopup.Current = null;
             MessageBox.ShowTextCompact(text, null, new MenuButton("OK", Instance, 1000, null), null);
@@ -1524,7 +1524,7 @@ public class GameMain : IStateNotifier
     {
         MenuPopup.Current = null;
         SavedFrame = FrameCounter;
-        MessageBox.ShowTextBlink(text, null, null, null);
+        MessageBox.ShowTextCompact(text, null, null, null);
         MessageBox.IsSelected = true;
         ActiveDisplay = MessageBox;
     }
@@ -1704,7 +1704,7 @@ public class GameMain : IStateNotifier
         MenuStack = new MenuScreen();
         MainPanel = new InventoryPanel();
         Sprite.InitializeHoleImages();
-        Sprite.ReservedHookC();
+        GameHelper.ReservedHookC();
         GameScreen2.LoadImages();
         GameplayScreen.LoadImages();
         BackgroundScene.IsPaused = RmsStorage.PeekFirstByte("graphic") == 1;
@@ -1871,7 +1871,7 @@ public class GameMain : IStateNotifier
     {
         MenuPopup.Current = null;
         SavedFrame = FrameCounter;
-        MessageBox.HideTextBlink(text, null, null, null);
+        MessageBox.ShowTextCompact(text, null, null, null);
         MessageBox.IsSelected = false;
         ActiveDisplay = MessageBox;
     }
@@ -1903,7 +1903,7 @@ public class GameMain : IStateNotifier
             return;
         }
         button.Text = "Cập nhập\nMod";
-        MessageBox.ShowTextEcho(text, null, button, null);
+        MessageBox.ShowTextCompact(text, null, button, null);
         ActiveDisplay = MessageBox;
         AudioManager.PlayFxNear(AudioManager.SoundCode62, 608f);
     }
@@ -1957,7 +1957,7 @@ public class GameMain : IStateNotifier
         list.Append(new MenuButton("/item/bomb.png", Instance, 94, null));
         list.AddItem(new MenuButton("/gui2/dan.png", Instance, -116, null));
         list.AppendItem(new MenuButton(Strings.FJDJEAIOFCI(), Instance, -7, null));
-        MenuStack.OpenVariantList(list, 1);
+        MenuStack.OpenList(list, 1);
         if (MessageOverlay.IsVisible)
         {
             MessageOverlay.ClearHeldState();
@@ -2122,7 +2122,7 @@ public class GameMain : IStateNotifier
     public static void ShowBannerInfoDialog(string text, int leftCommand, object leftParam, int rightCommand, object rightParam)
     {
         MenuPopup.Current = null;
-        MessageBox.ShowTextWipe(text, new MenuButton(Strings.ECNHHMKNMGP(), Instance, leftCommand, leftParam), new MenuButton(string.Empty, Instance, leftCommand, leftParam), new MenuButton(Strings.GOELHOLLALC(), Instance, rightCommand, rightParam));
+        MessageBox.ShowTextCompact(text, new MenuButton(Strings.ECNHHMKNMGP(), Instance, leftCommand, leftParam), new MenuButton(string.Empty, Instance, leftCommand, leftParam), new MenuButton(Strings.GOELHOLLALC(), Instance, rightCommand, rightParam));
         ActiveDisplay = MessageBox;
         if (MenuStack.IsActive)
         {

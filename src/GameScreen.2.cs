@@ -255,7 +255,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			GameClient.GetInstance().SendInviteAction2(1, invited.Id, -1, -1);
 		}
 		if (commandId == 3) {
-			GameClient.GetInstance().SendConfirmMenu((sbyte)(GameMain.MenuStack.EEEJFCDCOPF - 1));
+			GameClient.GetInstance().SendConfirmMenu((sbyte)(GameMain.MenuStack.SelectedIndex - 1));
 			MenuPopup.Current = null;
 		}
 		if (commandId == 49) {
@@ -317,7 +317,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			menu.AddItem(new MenuButton(", name=", (IStateNotifier)this, 26, (object)null));
 			menu.AppendItem(new MenuButton("Tin nhắn", (IStateNotifier)this, -123, (object)null));
 			menu.AppendItem(new MenuButton("IDDB= ", (IStateNotifier)this, 90, (object)null));
-			GameMain.MenuStack.NCBILIDPKKI(menu, 0);
+			GameMain.MenuStack.OpenList(menu, 0);
 		}
 		if (commandId == -85) {
 			MenuPopup.Current = null;
@@ -354,7 +354,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			} else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1) {
 				GameMain.ShowConfirmMessage(":");
 			} else {
-				int selection = GameMain.MenuStack.EEEJFCDCOPF;
+				int selection = GameMain.MenuStack.SelectedIndex;
 				if (selection == 0) {
 					BattleMap.imageEntries.ClearAll();
 					GameClient.GetInstance().SendViewInfo(0, -1, null);
@@ -386,7 +386,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			GameMain.ShowConfirmMessage("FLY  x= ", new MenuButton(Strings.NPIAMKCFPBG(), (IStateNotifier)this, 9, (object)null));
 		}
 		if (commandId == 63) {
-			PlatformInfo.AHHJCGJMIGO();
+			PlatformInfo.RequestQuit();
 		}
 		if (commandId == 10) {
 			MenuPopup.Current = null;
@@ -480,11 +480,11 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		for (int i = 1; i < Objects.Quantity(); i++) {
 			NpcCharacter npc = (NpcCharacter)Objects.PeekAt(i);
-			if (npc != null && GameHelper.IsInsideRect(cursorX, cursorY, npc.IMNAJIOJEOL - -81, npc.ILBPIDIJIKA - 87, -118, -46)) {
+			if (npc != null && GameHelper.IsInsideRect(cursorX, cursorY, npc.PosX - -81, npc.PosY - 87, -118, -46)) {
 				GameBoard.GetSelectedMonster().Parent = null;
 				GameBoard.GetSelectedMonsterFromList().gridState = npc;
 				GameBoard.GetSelectedMonsterOrNull().SelectedWeapon = npc.Id;
-				npc.FCEODMJOICB();
+				npc.ShowInteractionMenu();
 			}
 		}
 	}

@@ -21,7 +21,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			GameMain.ClearActiveDisplay ();
 		}
 		if (action == 5) {
-			GameMain.MainPanel.Hide ();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay ();
 		}
 		if (action == 7) {
@@ -91,8 +91,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (action == -108) {
 			MenuPopup.Current = null;
-			GameMain.MainPanel.Reset ();
-			GameMain.MainPanel.Activate ();
+			GameMain.MainPanel.EnterScreen();
+			GameMain.MainPanel.ResetLayout();
 		}
 		if (action == 110) {
 			MenuPopup.Current = null;
@@ -115,7 +115,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			menu.Attach (new MenuButton ("HERE 6", this, 51, null));
 			menu.AddItem (new MenuButton ("num box = ", this, 81, null));
 			menu.Append (new MenuButton ("REQUEST BACK GROUND", this, 115, null));
-			GameMain.MenuStack.Show (menu, 0);
+			GameMain.MenuStack.OpenList (menu, 0);
 		}
 		if (action == -106) {
 			MenuPopup.Current = null;
@@ -144,7 +144,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			MainMenuScreen3.GetInstance ().OnFightSelected ();
 		}
 		if (action == 0) {
-			GameMain.MainPanel.Hide ();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay ();
 			MenuPopup.Current = null;
 			if (AnyUnitDead ()) {
@@ -222,7 +222,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			Character unit = GameBoard.SafeFindNpc (unitId);
 			if (unit != null) {
 				FloatingText text = new FloatingText ();
-				text.ShowMessage (63, unit, message);
+				text.EnqueueAbove(63, unit, message);
 			}
 		}
 		if (cooldownTicks == 0) {
@@ -318,7 +318,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			Character unit = GameBoard.SafeGetNpc (unitId);
 			if (unit != null) {
 				FloatingText text = new FloatingText ();
-				text.ShowEffect (6, unit, message);
+				text.EnqueueAbove(6, unit, message);
 			}
 		}
 		if (cooldownTicks == 0) {

@@ -116,7 +116,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public void OnChatSubmit()
 	{
-		string text = GameMain.InputDialogBox.TextField.GetText();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		// Empty input is not sent to the server, but the dialog is still closed below.
 		if (!text.Equals(string.Empty))
 		{
@@ -138,17 +138,17 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	{
 		// The chat prompt opens only when no menu, expanded panel or active display is present,
 		// and only for keys other than 68 and the navigation keys.
-		if (!GameMain.MenuStack.IsOpen && !GameMain.MainPanel.IsExpanded && keyCode != 68 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
+		if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != 68 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
 		{
-			GameMain.InputDialogBox.TextField.IsFocused = false;
-			GameMain.InputDialogBox.Setup("levelScreenKN", new MenuButton(Strings.Accept(), this, 1, null), new MenuButton(Strings.Cancel(), this, 4, null), TextInput.FieldTypeDefault);
-			GameMain.InputDialogBox.Show();
+			GameMain.InputDialogBox.MainItem.IsFocused = false;
+			GameMain.InputDialogBox.ShowConfirmMenu("levelScreenKN", new MenuButton(Strings.Accept(), this, 1, null), new MenuButton(Strings.Cancel(), this, 4, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.Update();
 			// The key that opened the prompt is forwarded so its character becomes the first one
 			// typed.
-			GameMain.InputDialogBox.PassKey(keyCode);
+			GameMain.InputDialogBox.ApplyCommand(keyCode);
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 			{
-				GameMain.InputDialogBox.TextField.DeactivateField(false);
+				GameMain.InputDialogBox.MainItem.DeactivateField(false);
 			}
 		}
 		base.OnKeyUp(keyCode);
@@ -298,7 +298,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public void OnSoundToggle()
 	{
-		string text = GameMain.InputDialogBox.TextField.GetTextValue();
+		string text = GameMain.InputDialogBox.MainItem.GetTextValue();
 		if (!text.Equals(string.Empty))
 		{
 			GameClient.GetInstance().SendStringCommand3Alt(text);
@@ -389,7 +389,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				FloatingText floatingText = new FloatingText();
 				// The floating text needs a resolvable character. An id of -1 or an empty slot
 				// skips it, but the cooldown below is still armed.
-				floatingText.Start(108, character, message);
+				floatingText.EnqueueAbove(108, character, message);
 			}
 		}
 		// The cooldown is armed only when it is idle, so repeated messages do not extend it.
@@ -492,7 +492,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			}
 		}
 		effects[slot] = new HomingProjectile();
-		effects[slot].ConfigureFade(type, GameBoard.GetSelectedMonsterOrNull().PosX, GameBoard.GetSelectedMonster().PosY, 1, GameBoard.monsters[targetIndex]);
+		effects[slot].InitStatic(type, GameBoard.GetSelectedMonsterOrNull().PosX, GameBoard.GetSelectedMonster().PosY, 1, GameBoard.monsters[targetIndex]);
 	}
 
 	public int CountOccupiedSlots()

@@ -33,7 +33,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (command == 7)
 		{
-			GameMain.MainPanel.ClearHiddenState();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 		}
 		if (command == 8)
@@ -126,8 +126,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == -34)
 		{
 			MenuPopup.Current = null;
-			GameMain.MainPanel.Reset();
-			GameMain.MainPanel.Activate();
+			GameMain.MainPanel.EnterScreen();
+			GameMain.MainPanel.ResetLayout();
 		}
 		if (command == 36)
 		{
@@ -154,7 +154,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			menu.AppendItem(new MenuButton(">> Gui menu giao tiep", this, -3, null));
 			menu.Append(new MenuButton("action 1027", this, 2, null));
 			menu.AddItem(new MenuButton("11.0.300.137.-1.1", this, -66, null));
-			GameMain.MenuStack.PushMenu(menu, 1);
+			GameMain.MenuStack.OpenList(menu, 1);
 		}
 		if (command == -10)
 		{
@@ -194,7 +194,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (command == -93)
 		{
-			GameMain.MainPanel.ClearHiddenState();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 			MenuPopup.Current = null;
 			if (CheckUnitsAlive())
@@ -296,15 +296,15 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	public void HandleKeyDown(int keyCode)
 	{
 		// The same gating as the command-key handler applies, with -4 as the excluded key.
-		if (!GameMain.MenuStack.IsShowing && !GameMain.MainPanel.IsVisible && keyCode != -4 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
+		if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != -4 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
 		{
-			GameMain.InputDialogBox.InputField.IsFocused = false;
-			GameMain.InputDialogBox.Setup("lock", new MenuButton(Strings.Ok(), this, 1, null), new MenuButton(Strings.Close(), this, 7, null), TextInput.FieldTypeDefault);
-			GameMain.InputDialogBox.Activate();
-			GameMain.InputDialogBox.ForwardKey(keyCode);
+			GameMain.InputDialogBox.MainItem.IsFocused = false;
+			GameMain.InputDialogBox.ShowConfirmMenu("lock", new MenuButton(Strings.Ok(), this, 1, null), new MenuButton(Strings.Close(), this, 7, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.Update();
+			GameMain.InputDialogBox.ApplyCommand(keyCode);
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 0)
 			{
-				GameMain.InputDialogBox.InputField.DeactivateField(true);
+				GameMain.InputDialogBox.MainItem.DeactivateField(true);
 			}
 		}
 		base.OnKeyUp(keyCode);
@@ -380,7 +380,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (command == 5)
 		{
-			GameMain.MainPanel.ClearHiddenState();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 		}
 		if (command == 6)
@@ -475,8 +475,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == 15)
 		{
 			MenuPopup.Current = null;
-			GameMain.MainPanel.Reset();
-			GameMain.MainPanel.Activate();
+			GameMain.MainPanel.EnterScreen();
+			GameMain.MainPanel.ResetLayout();
 		}
 		if (command == 16)
 		{
@@ -505,7 +505,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			menu.Attach(new MenuButton("2 VS 2", this, 23, null));
 			menu.Attach(new MenuButton("3 VS 3", this, 23, null));
 			menu.Attach(new MenuButton("4 VS 4", this, 23, null));
-			GameMain.MenuStack.OpenMenu(menu, 0);
+			GameMain.MenuStack.OpenList(menu, 0);
 		}
 		// Dead units are checked before energy, so the equipment message takes priority. The
 		// energy check applies only when the selected monster's BehaviorMode is non-zero, and it
@@ -548,7 +548,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (command == 23)
 		{
-			GameMain.MainPanel.ClearHiddenState();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 			MenuPopup.Current = null;
 			if (AnyUnitDead())
@@ -664,17 +664,17 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	/// </summary>
 	public void HandleCommandKey(int keyCode)
 	{
-		if (!GameMain.MenuStack.IsShowing && !GameMain.MainPanel.IsVisible && keyCode != -124 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
+		if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != -124 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
 		{
-			GameMain.InputDialogBox.InputField.IsFocused = false;
-			GameMain.InputDialogBox.Setup("------nhan cmd: ", new MenuButton(Strings.Ok(), this, 0, null), new MenuButton(Strings.Close(), this, 8, null), TextInput.FieldTypeDefault);
-			GameMain.InputDialogBox.Activate();
+			GameMain.InputDialogBox.MainItem.IsFocused = false;
+			GameMain.InputDialogBox.ShowConfirmMenu("------nhan cmd: ", new MenuButton(Strings.Ok(), this, 0, null), new MenuButton(Strings.Close(), this, 8, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.Update();
 			// The pressing key is forwarded so its character becomes the first input in the field
 			// rather than being lost.
-			GameMain.InputDialogBox.ForwardKey(keyCode);
+			GameMain.InputDialogBox.ApplyCommand(keyCode);
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 0)
 			{
-				GameMain.InputDialogBox.InputField.ActivateField(true);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(true);
 			}
 		}
 		// The base handler runs for every key, whether or not the prompt opened.

@@ -8,7 +8,7 @@ public partial class GameScreen : GameScreen2 , IStateNotifier {
             Character character = GameBoard.SafeFindNpc(charId);
             if (character != null) {
                 FloatingText floatingText = new FloatingText();
-                floatingText.Attach(-10,character,message);
+                floatingText.EnqueueAbove(-10,character,message);
             }
         }
         // Only a cooldown that has fully run out restarts, so a stream of messages cannot extend
@@ -24,7 +24,7 @@ public partial class GameScreen : GameScreen2 , IStateNotifier {
             Character character = GameBoard.SafeGetNpcSlot(charId);
             if (character != null) {
                 FloatingText floatingText = new FloatingText();
-                floatingText.AttachNotice(-110,character,message);
+                floatingText.EnqueueAbove(-110,character,message);
             }
         }
         if (cooldownTicks == 0) {
@@ -172,13 +172,13 @@ public partial class GameScreen : GameScreen2 , IStateNotifier {
     {
         // Any key that no menu, panel, display or navigation handler claims opens the chat box,
         // which gets that key as its first character.
-        if (!GameMain.MenuStack.IsShowing && !GameMain.MainPanel.IsVisible && keyCode != 10 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode)) {
-            GameMain.InputDialogBox.TextField.IsFocused = true;
-            GameMain.InputDialogBox.Setup("Chat",new MenuButton(Strings.SendLabel(),this,1,null),new MenuButton(Strings.CloseLabel(),this,2,null),TextInput.FieldTypeDefault);
-            GameMain.InputDialogBox.Activate();
-            GameMain.InputDialogBox.SetInitialKey(keyCode);
+        if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != 10 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode)) {
+            GameMain.InputDialogBox.MainItem.IsFocused = true;
+            GameMain.InputDialogBox.ShowConfirmMenu("Chat",new MenuButton(Strings.SendLabel(),this,1,null),new MenuButton(Strings.CloseLabel(),this,2,null),TextInput.FieldTypeDefault);
+            GameMain.InputDialogBox.Update();
+            GameMain.InputDialogBox.ApplyCommand(keyCode);
             if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1) {
-                GameMain.InputDialogBox.TextField.ActivateField(false);
+                GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
             }
         }
         base.OnKeyUp(keyCode);

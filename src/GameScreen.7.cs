@@ -59,7 +59,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
           GameMain.InputDialogBox.Update();
           if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
           {
-            GameMain.InputDialogBox.MainItem.ActivateField(false);
+            GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
           }
           if (PlatformInfo.isWindowsPhone)
           {
@@ -194,16 +194,16 @@ public partial class GameScreen : GameScreen2, IStateNotifier
         {
           offset = 0;
         }
-        Renderer.EmitIntSegmentOffset(TileSpriteIds[cellTimers[index]], startX + offset, startY + i * cellSize, 1, 0, graphics, true);
+        Renderer.DrawSegment(TileSpriteIds[cellTimers[index]], startX + offset, startY + i * cellSize, 1, 0, graphics, true);
         if (cellStates[index] == 8)
         {
           ItemInfo2 slot = itemSlots[index];
           if (slot != null)
           {
-            SpriteCache.DrawTileDefault(graphics, slot.Owner.BPAHEOFMHHM, startX + -68, startY + i * cellSize + -26, 1, 5, true);
-            if (itemSlots[index].BKAGINGHMOP > 1)
+            SpriteCache.DrawTileDefault(graphics, slot.Owner.IconId, startX + -68, startY + i * cellSize + -26, 1, 5, true);
+            if (itemSlots[index].Quantity > 1)
             {
-              TextStyle.PaletteStyle31.DrawStyledText(graphics, itemSlots[index].BKAGINGHMOP + string.Empty, startX + 17, startY + i * cellSize + 37, 8, TextStyle.PaletteStyle10);
+              TextStyle.PaletteStyle31.DrawStyledText(graphics, itemSlots[index].Quantity + string.Empty, startX + 17, startY + i * cellSize + 37, 8, TextStyle.PaletteStyle10);
             }
           }
         }
@@ -235,16 +235,16 @@ public partial class GameScreen : GameScreen2, IStateNotifier
         {
           offset = 1;
         }
-        Renderer.EmitIntSegmentTable(TileSpriteIds[cellTimers[index]], startX + offset, startY + i * cellSize, 1, 1, graphics, true);
+        Renderer.DrawSegment(TileSpriteIds[cellTimers[index]], startX + offset, startY + i * cellSize, 1, 1, graphics, true);
         if (cellStates[index] == 0)
         {
           ItemInfo2 slot = itemSlots[index];
           if (slot != null)
           {
-            SpriteCache.DrawTileDefault(graphics, slot.Owner.BPAHEOFMHHM, startX + -125, startY + i * cellSize + -60, 1, 5, true);
-            if (itemSlots[index].BKAGINGHMOP > 0)
+            SpriteCache.DrawTileDefault(graphics, slot.Owner.IconId, startX + -125, startY + i * cellSize + -60, 1, 5, true);
+            if (itemSlots[index].Quantity > 0)
             {
-              TextStyle.PaletteStyle31.DrawStyledText(graphics, itemSlots[index].BKAGINGHMOP + string.Empty, startX + -99, startY + i * cellSize + 59, 4, TextStyle.PaletteStyle10);
+              TextStyle.PaletteStyle31.DrawStyledText(graphics, itemSlots[index].Quantity + string.Empty, startX + -99, startY + i * cellSize + 59, 4, TextStyle.PaletteStyle10);
             }
           }
         }
@@ -422,15 +422,15 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
   public void HandleActionPressed(int keyCode)
   {
-    if (!GameMain.MenuStack.EJBEDBOLIDL && !GameMain.MainPanel.IsExpanded && keyCode != -53 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
+    if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != -53 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
     {
       GameMain.InputDialogBox.MainItem.IsFocused = false;
-      GameMain.InputDialogBox.ShowBackgroundTile("cmd do fire shop", new MenuButton(Strings.OHBDLLCIOKD(), this, 1, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 5, null), TextInput.FieldTypeDefault);
+      GameMain.InputDialogBox.ShowConfirmMenu("cmd do fire shop", new MenuButton(Strings.OHBDLLCIOKD(), this, 1, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 5, null), TextInput.FieldTypeDefault);
       GameMain.InputDialogBox.Update();
       GameMain.InputDialogBox.ApplyCommand(keyCode);
       if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 0)
       {
-        GameMain.InputDialogBox.MainItem.ActivateFieldNoSound(true);
+        GameMain.InputDialogBox.MainItem.DeactivateField(true);
       }
     }
     base.OnKeyUp(keyCode);

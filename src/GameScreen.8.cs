@@ -25,7 +25,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					// makes empty or selected cells bob.
 					num8 = ((GameMain.FrameCounter % 3 != 0) ? ((GameMain.FrameCounter % 6 == 1) ? 1 : (-1)) : 0);
 				}
-				Renderer.EmitIntSegmentOffset(TileSpriteIds[cellTimers[num7]], num4 + num8, num5 + i * num3, 0, 1, drawer, false);
+				Renderer.DrawSegment(TileSpriteIds[cellTimers[num7]], num4 + num8, num5 + i * num3, 0, 1, drawer, false);
 				if (num7 == SelectedIndex && GameMain.FrameCounter % 8 > 8)
 				{
 					drawer.DrawSpriteRotatedAlt(GameplayScreen.CursorTexture, num4 + 1 + 53, num5 + i * num3 + 1 + 46, 6, true);
@@ -36,9 +36,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					if (itemInfo != null)
 					{
 						SpriteCache.DrawTileDefault(drawer, itemInfo.Owner.IconId, num4 - 128, num5 + i * num3 + 90, 1, 5, true);
-						if (itemSlots[num7].Count > 0)
+						if (itemSlots[num7].Quantity > 0)
 						{
-							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num7].Count.ToString() + string.Empty, num4 + 101, num5 + i * num3 - 25, 4, TextStyle.PaletteStyle10);
+							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num7].Quantity.ToString() + string.Empty, num4 + 101, num5 + i * num3 - 25, 4, TextStyle.PaletteStyle10);
 						}
 					}
 				}
@@ -81,7 +81,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				{
 					num9 = ((GameMain.FrameCounter % 8 != 0) ? ((GameMain.FrameCounter % num == 0) ? 1 : (-1)) : 1);
 				}
-				Renderer.EmitIntSegmentOffset(TileSpriteIds[cellTimers[num8]], num5 + num9, num6 + i * num4, 1, 0, drawer, false);
+				Renderer.DrawSegment(TileSpriteIds[cellTimers[num8]], num5 + num9, num6 + i * num4, 1, 0, drawer, false);
 				if (num8 == SelectedIndex && GameMain.FrameCounter % 1 > 0)
 				{
 					drawer.DrawSpriteInBox(GameplayScreen.CursorTexture, num5 + 1 + 119, num6 + i * num4 + 0 - 36, 5, true);
@@ -92,9 +92,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					if (itemInfo != null)
 					{
 						SpriteCache.DrawTileDefault(drawer, itemInfo.Owner.IconId, num5 + 62, num6 + i * num4 + 76, 1, 1, false);
-						if (itemSlots[num8].Count > 0)
+						if (itemSlots[num8].Quantity > 0)
 						{
-							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num8].Count.ToString() + string.Empty, num5 - 91, num6 + i * num4 + 2, 8, TextStyle.PaletteStyle10);
+							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num8].Quantity.ToString() + string.Empty, num5 - 91, num6 + i * num4 + 2, 8, TextStyle.PaletteStyle10);
 						}
 					}
 				}
@@ -251,7 +251,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (character != null)
 			{
 				FloatingText floatingText = new FloatingText();
-				floatingText.Show(90, character, message);
+				floatingText.EnqueueAbove(90, character, message);
 			}
 		}
 		// The cooldown is set only when it has run out, so a request made during a cooldown does
@@ -328,7 +328,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (character != null)
 			{
 				FloatingText floatingText = new FloatingText();
-				floatingText.Display(68, character, message);
+				floatingText.EnqueueAbove(68, character, message);
 			}
 		}
 		if (cooldownTicks == 0)
@@ -425,7 +425,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				{
 					num9 = ((GameMain.FrameCounter % 3 != 0) ? ((GameMain.FrameCounter % 1 == 1) ? 1 : (-1)) : 0);
 				}
-				Renderer.EmitIntSegmentSwitch(TileSpriteIds[cellTimers[num8]], num5 + num9, num6 + i * num4, 0, 1, drawer, true);
+				Renderer.DrawSegment(TileSpriteIds[cellTimers[num8]], num5 + num9, num6 + i * num4, 0, 1, drawer, true);
 				if (num8 == SelectedIndex && GameMain.FrameCounter % num > 7)
 				{
 					drawer.DrawSpriteWithFlags(GameplayScreen.CursorTexture, num5 + 1 - 55, num6 + i * num4 + 0 + 22, 0, true);
@@ -436,9 +436,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 					if (itemInfo != null)
 					{
 						SpriteCache.DrawTileDefault(drawer, itemInfo.Owner.IconId, num5 + 87, num6 + i * num4 - 103, 1, 4, false);
-						if (itemSlots[num8].Count > 1)
+						if (itemSlots[num8].Quantity > 1)
 						{
-							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num8].Count.ToString() + string.Empty, num5 + 42, num6 + i * num4 - 122, 2, TextStyle.PaletteStyle10);
+							TextStyle.PaletteStyle31.DrawStyledText(drawer, itemSlots[num8].Quantity.ToString() + string.Empty, num5 + 42, num6 + i * num4 - 122, 2, TextStyle.PaletteStyle10);
 						}
 					}
 				}
@@ -566,7 +566,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	/// </summary>
 	public void ProcessRequestMessage()
 	{
-		string text = GameMain.InputDialogBox.TextField.GetText();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
 			GameClient.GetInstance().SendStringCommand60(text);
@@ -624,7 +624,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	/// </summary>
 	public void HandleBagUseMessage()
 	{
-		string text = GameMain.InputDialogBox.TextField.GetText();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
 			GameClient.GetInstance().SendStringCommand60(text);
@@ -726,7 +726,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	/// </summary>
 	public void HandleToggleMessage()
 	{
-		string text = GameMain.InputDialogBox.TextField.GetText();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
 			GameClient.GetInstance().SendStringCommand60(text);

@@ -232,12 +232,12 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		this.effects[num] = new HomingProjectile();
 		// The projectile starts at the selected monster's position. The x and y parameters are not
 		// used.
-		this.effects[num].InitHover(kind, GameBoard.GetSelectedMonsterSafe().PosX, GameBoard.GetSelectedMonsterOrNull().PosY, 1, GameBoard.monsters[targetIndex]);
+		this.effects[num].InitStatic(kind, GameBoard.GetSelectedMonsterSafe().PosX, GameBoard.GetSelectedMonsterOrNull().PosY, 1, GameBoard.monsters[targetIndex]);
 	}
 
 	public void HandleNotice()
 	{
-		string text = GameMain.InputDialogBox.TextInput.GetText();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		// Empty input is not sent. One specific text also shuts down the second client after it is
 		// sent.
 		if (!text.Equals(string.Empty))
@@ -316,7 +316,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (actionId == 7)
 		{
-			GameMain.MainPanel.ClearHiddenState();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 		}
 		if (actionId == 7)
@@ -406,8 +406,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == 91)
 		{
 			MenuPopup.Current = null;
-			GameMain.MainPanel.ResetPanel();
-			GameMain.MainPanel.ShowPanel();
+			GameMain.MainPanel.EnterScreen();
+			GameMain.MainPanel.ResetLayout();
 		}
 		if (actionId == -37)
 		{
@@ -434,7 +434,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			menu.Attach(new MenuButton("<< BonusMoney ID ", this, 115, null));
 			menu.AppendItem(new MenuButton("\n|0|0|", this, 103, null));
 			menu.Attach(new MenuButton(" +", this, -5, null));
-			GameMain.MenuStack.ShowList(menu, 0);
+			GameMain.MenuStack.OpenList(menu, 0);
 		}
 		if (actionId == -110)
 		{
@@ -472,7 +472,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (actionId == 100)
 		{
-			GameMain.MainPanel.ClearHiddenState();
+			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 			MenuPopup.Current = null;
 			if (CheckUnitsAlive())
@@ -640,8 +640,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	}
 
 	/// <summary>
-	/// Same slot search as SpawnAttackEffect. It passes 0 instead of 1 and uses ConfigureDrift
-	/// instead of InitHover.
+	/// Same slot search as SpawnAttackEffect. It passes 0 instead of 1.
 	/// </summary>
 	public void SpawnHitEffect(sbyte kind, int x, int y, int targetIndex)
 	{
@@ -659,7 +658,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			}
 		}
 		this.effects[num] = new HomingProjectile();
-		this.effects[num].ConfigureDrift(kind, GameBoard.GetSelectedMonsterOrNull().PosX, GameBoard.GetSelectedMonsterOrNull().PosY, 0, GameBoard.monsters[targetIndex]);
+		this.effects[num].InitStatic(kind, GameBoard.GetSelectedMonsterOrNull().PosX, GameBoard.GetSelectedMonsterOrNull().PosY, 0, GameBoard.monsters[targetIndex]);
 	}
 
 	/// <summary>
@@ -682,7 +681,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	{
 		// Empty input is not sent. One specific text also aborts the second client's pending
 		// receive after it is sent.
-		string text = GameMain.InputDialogBox.TextInput.GetValue();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
 			GameClient.GetInstance().SendStringCommand60(text);

@@ -126,7 +126,7 @@ public abstract class GameScreen2
         g.SetClipRect(0, 0, ScreenWidth, ScreenHeight);
         // The soft buttons are drawn only when no overlay display or menu stack is showing.
         // Otherwise they would draw under or beside the overlay's own buttons.
-        if (GameMain.ActiveDisplay == null && !GameMain.MenuStack.IsVisible)
+        if (GameMain.ActiveDisplay == null && !GameMain.MenuStack.IsActive)
         {
             GameMain.InventoryView.EmitLinksQuaternary(g, LeftButton, MiddleButton, RightButton);
         }
@@ -524,27 +524,27 @@ public abstract class GameScreen2
         // when the button being tested is not the one under the pointer.
         if (GameMain.ActiveDisplay != null)
         {
-            if (GameMain.ActiveDisplay.MiddleButton != null && GameMain.IsPointerInArea(GameMain.ScreenWidth - GameScreen2.ButtonWidth >> 1, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 5, GameScreen2.ButtonWidth, GameScreen2.ButtonHeight + 10))
+            if (GameMain.ActiveDisplay.MainPart != null && GameMain.IsPointerInArea(GameMain.ScreenWidth - GameScreen2.ButtonWidth >> 1, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 5, GameScreen2.ButtonWidth, GameScreen2.ButtonHeight + 10))
             {
                 GameScreen2.HoveredButtonIndex = 1;
                 // A press counts only on the release of a pending tap, not on touch-down.
-                if (object.ReferenceEquals(button, GameMain.ActiveDisplay.MiddleButton) && GameMain.IsTapPending && GameMain.IsPointerReleased)
+                if (object.ReferenceEquals(button, GameMain.ActiveDisplay.MainPart) && GameMain.IsTapPending && GameMain.IsPointerReleased)
                 {
                     return true;
                 }
             }
-            if (GameMain.ActiveDisplay.LeftButton != null && GameMain.IsPointerInArea(0, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 5, GameScreen2.ButtonWidth, GameScreen2.ButtonHeight + 10))
+            if (GameMain.ActiveDisplay.UpperPart != null && GameMain.IsPointerInArea(0, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 5, GameScreen2.ButtonWidth, GameScreen2.ButtonHeight + 10))
             {
                 GameScreen2.HoveredButtonIndex = 0;
-                if (object.ReferenceEquals(button, GameMain.ActiveDisplay.LeftButton) && GameMain.IsTapPending && GameMain.IsPointerReleased)
+                if (object.ReferenceEquals(button, GameMain.ActiveDisplay.UpperPart) && GameMain.IsTapPending && GameMain.IsPointerReleased)
                 {
                     return true;
                 }
             }
-            if (GameMain.ActiveDisplay.RightButton != null && GameMain.IsPointerInArea(GameMain.ScreenWidth - GameScreen2.ButtonWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 5, GameScreen2.ButtonWidth, GameScreen2.ButtonHeight + 10))
+            if (GameMain.ActiveDisplay.LowerPart != null && GameMain.IsPointerInArea(GameMain.ScreenWidth - GameScreen2.ButtonWidth, GameMain.ScreenHeight - GameScreen2.ButtonHeight - 5, GameScreen2.ButtonWidth, GameScreen2.ButtonHeight + 10))
             {
                 GameScreen2.HoveredButtonIndex = 2;
-                if (object.ReferenceEquals(button, GameMain.ActiveDisplay.RightButton) && GameMain.IsTapPending && GameMain.IsPointerReleased)
+                if (object.ReferenceEquals(button, GameMain.ActiveDisplay.LowerPart) && GameMain.IsTapPending && GameMain.IsPointerReleased)
                 {
                     return true;
                 }

@@ -465,7 +465,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 					// appears.
 					CharacterList.Attach(sender.Name + "Chat thế giới" + message);
 					FloatingText bubble = new FloatingText();
-					bubble.Show(50, sender, message);
+					bubble.EnqueueAbove(50, sender, message);
 				}
 			} else {
 				CharacterList.Attach(BattleFieldRef.GetPlayerNameSafe(playerId) + " " + message);

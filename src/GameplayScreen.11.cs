@@ -42,7 +42,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             Gun.GunPool.PurgeAll();
         }
         Projectile.ClearSprites();
-        BattleUnit.ClearItemImages();
+        BattleUnit.ClearItemImagesThree();
         BattleEffect.ReleaseSpriteCacheOne();
         SessionUtility.ReleaseMemory3();
     }

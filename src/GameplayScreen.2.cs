@@ -21,9 +21,9 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			if (PrimaryLink != null)
 			{
-				PrimaryLink.Draw(drawer);
+				PrimaryLink.Dispatch(drawer);
 			}
-			if (!GameMain.MainPanel.IsVisible)
+			if (!GameMain.MainPanel.IsExpanded)
 			{
 				GameMain.PaintFirstSprite(drawer);
 			}
@@ -135,7 +135,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			if (DungeonData != null)
 			{
-				DungeonData.Draw(drawer);
+				DungeonData.Dispatch(drawer);
 				// The clip rectangle and camera offset are restored after DungeonData draws,
 				// because later layers rely on them.
 				drawer.SetClipRect(0, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);
@@ -272,7 +272,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				}
 			}
 			DrawMapCells(drawer);
-			if (!GameMain.MenuStack.IsOpen && GameBoard.GetHostPlayer() != null && GameBoard.GetHostPlayer().CanAct() && BattleFieldRef.IsLocalTurn() && !GameMain.IsCompactLayout)
+			if (!GameMain.MenuStack.IsActive && GameBoard.GetHostPlayer() != null && GameBoard.GetHostPlayer().CanAct() && BattleFieldRef.IsLocalTurn() && !GameMain.IsCompactLayout)
 			{
 				if (GameBoard.GetHostPlayer().IsFlipped)
 				{
@@ -294,7 +294,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			DrawHud(drawer);
 			BattleFieldRef.DrawHoverMarkers(drawer);
-			if (!GameMain.MenuStack.IsOpen && GameMain.ActiveDisplay == null && !IsPaused2)
+			if (!GameMain.MenuStack.IsActive && GameMain.ActiveDisplay == null && !IsPaused2)
 			{
 				DrawHint(drawer);
 			}
@@ -302,7 +302,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			// InputBuffer.
 			if (InputBuffer == null || InputBuffer.Equals(string.Empty))
 			{
-				if (ActorController.CurrentState != 0 && !GameMain.MenuStack.IsOpen)
+				if (ActorController.CurrentState != 0 && !GameMain.MenuStack.IsActive)
 				{
 					if (BattleFieldRef.IsLocalTurn() && GameBoard.GetActivePlayer() != null)
 					{
@@ -433,12 +433,12 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			drawer.SetClipRect(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight);
 			if (ActorController.CurrentState == 0)
 			{
-				ProcessInput(drawer);
+				ValidatePacket(drawer);
 			}
 			if (GameMain.ShowAgeNotice)
 			{
 				// The age advisory is hidden only while MainPanel exists and is visible.
-				if (GameMain.MainPanel == null || (GameMain.MainPanel != null && !GameMain.MainPanel.IsVisible))
+				if (GameMain.MainPanel == null || (GameMain.MainPanel != null && !GameMain.MainPanel.IsExpanded))
 				{
 					drawer.DrawSpriteWithFlags(GameMain.AgeBadgeImage, 2, GameScreen2.ScreenHeight - 70, 0, false);
 					TextStyle.PaletteStyle18.DrawText(drawer, "Dành cho người chơi trên 12 tuổi.", 23, GameScreen2.ScreenHeight - 70, 0);
@@ -538,7 +538,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			}
 			drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
 			drawer.SetClipRect(0, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);
-			if (ActorController.CurrentState == 0 && GameMain.ActiveDisplay == null && !GameMain.MenuStack.IsOpen)
+			if (ActorController.CurrentState == 0 && GameMain.ActiveDisplay == null && !GameMain.MenuStack.IsActive)
 			{
 				// The command buttons are drawn last, on top of everything else, and only when no
 				// menu or display is open.

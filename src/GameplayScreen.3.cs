@@ -113,7 +113,7 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 
 				// On compact layouts with scaling above 1 the text field is activated right away.
 				if(GameMain.IsCompactLayout && UiDrawer.ScaleFactor>1)
-					GameMain.InputDialogBox.MainItem.ActivateField(false);
+					GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 				BoardStyle=1;
 			}
 			GameMain.KeyPressed[10]=false;
@@ -311,7 +311,7 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 		if(GameMain.IsPointerReleased)
 		{
 			// Top-left 26x66 strip opens the battle menu unless the main panel is busy.
-			if(GameMain.IsTouchInsideArea(0,0,26,66)&& ! GameMain.MainPanel.IsBusy)
+			if(GameMain.IsTouchInsideArea(0,0,26,66)&& ! GameMain.MainPanel.IsExpanded)
 			{
 				ResetBattleHandlers();
 				BoardStyle=3;
@@ -326,7 +326,7 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 					GameMain.InputDialogBox=new ActionMenu();
 					GameMain.InputDialogBox.ShowConfirmMenu("Chat",new MenuButton(Strings.GetSendText(),this,1,null),new MenuButton(Strings.GetCancelText(),this,2,null),TextInput.FieldTypeDefault);
 					GameMain.InputDialogBox.Update();
-					GameMain.InputDialogBox.MainItem.ActivateField(false);
+					GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 					if(PlatformInfo.isWindowsPhone)
 					{
 						GameMain.InputDialogBox.MainItem.ShowKeyboard(true);

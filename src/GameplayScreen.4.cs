@@ -129,14 +129,14 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		if (id == 1017)
 		{
-			GameMain.InputDialogBox.Setup("Background id", new MenuButton(string.Empty, this, 1018, null), new MenuButton(string.Empty, this, 1019, null), TextInput.FieldTypeDefault);
-			GameMain.InputDialogBox.Activate();
-			GameMain.InputDialogBox.TextField.ActivateField(false);
+			GameMain.InputDialogBox.ShowConfirmMenu("Background id", new MenuButton(string.Empty, this, 1018, null), new MenuButton(string.Empty, this, 1019, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.Update();
+			GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 		}
 		if (id == 1018)
 		{
 			// int.Parse throws if the entered text is not a whole number.
-			BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.TextField.GetTextValue()));
+			BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.MainItem.GetTextValue()));
 			GameMain.ClearActiveDisplay();
 		}
 		if (id == 1019)
@@ -233,7 +233,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 					targets.Attach(new MenuButton(GameBoard.players[i].Name, GameMain.ServerScreen, 15001, GameBoard.players[i]));
 				}
 			}
-			GameMain.MenuStack.ShowList(targets, 0);
+			GameMain.MenuStack.OpenList(targets, 0);
 		}
 		if (id == 15001)
 		{
@@ -255,7 +255,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 					targets2.Attach(new MenuButton(GameBoard.players[j].Name, GameMain.ServerScreen, 15003, GameBoard.players[j]));
 				}
 			}
-			GameMain.MenuStack.ShowList(targets2, 0);
+			GameMain.MenuStack.OpenList(targets2, 0);
 		}
 		if (id == 15003)
 		{
@@ -469,18 +469,18 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			// slots on a 320 px screen, (320 - 80) >> 1 = 120, so the slots sit at 120, 150 and
 			// 180.
 			int left = (GameMain.ScreenWidth - (DamageTableSize * 20 + (DamageTableSize - 1) * 10) >> 1) + i * 30;
-			if (Character.EmptyItems[DamageTable[i]].ItemInfo.ItemType == 5)
+			if (Character.EmptyItems[DamageTable[i]].Owner.Kind == 5)
 			{
 				drawer.SetClipRect(left, GameMain.ScreenHeight - 70, 20, 20);
 				drawer.DrawSpriteWithFlags(CursorSprite, left, GameMain.ScreenHeight - 70, 0, false);
-				SpriteCache.DrawTileDefault(drawer, Character.EmptyItems[DamageTable[i]].ItemInfo.IconId, left + 20, GameMain.ScreenHeight - 70 + 10, 0, UiDrawer.FlagHalfHeight | UiDrawer.FlagFullWidth, true);
+				SpriteCache.DrawTileDefault(drawer, Character.EmptyItems[DamageTable[i]].Owner.IconId, left + 20, GameMain.ScreenHeight - 70 + 10, 0, UiDrawer.FlagHalfHeight | UiDrawer.FlagFullWidth, true);
 				// The clip is set back to the full screen, so later drawing is not cut to this
 				// icon's box.
 				drawer.SetClipRect(0, 0, ScreenWidth, ScreenHeight);
 			}
 			else
 			{
-				SpriteCache.DrawTileDefault(drawer, Character.EmptyItems[DamageTable[i]].ItemInfo.IconId, left, GameMain.ScreenHeight - 70, 0, 0, true);
+				SpriteCache.DrawTileDefault(drawer, Character.EmptyItems[DamageTable[i]].Owner.IconId, left, GameMain.ScreenHeight - 70, 0, 0, true);
 			}
 			// The key label under each icon is left out in compact layout.
 			if (!GameMain.IsCompactLayout)

@@ -388,10 +388,10 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		}
 		UpdateSpin();
 		if (PrimaryLink != null) {
-			PrimaryLink.Update();
+			PrimaryLink.Execute();
 		}
 		if (DungeonData != null) {
-			DungeonData.Update();
+			DungeonData.Execute();
 		}
 		if (Dispatcher != null && Dispatcher.LengthOrZero() > 0) {
 			for (int i = 0; i < Dispatcher.LengthOrZero(); i++) {
@@ -409,7 +409,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 					}
 					GameBoard.GetHostPlayer().LastY = GameBoard.GetHostPlayer().PosY;
 					GameBoard.GetHostPlayer().TargetY = GameBoard.GetHostPlayer().PosY;
-					CurrentPlayer.Update();
+					CurrentPlayer.TickHover();
 					return;
 				}
 				if (mob.X < ActorController.PositionX - 100) {
@@ -436,7 +436,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 			MaxHealth--;
 		}
 		TickCooldown();
-		CurrentPlayer.Update();
+		CurrentPlayer.TickHover();
 		Connection.TickLevel();
 		SessionUtility.DisconnectSocketAlt();
 		if (!IsMoving) {
@@ -484,7 +484,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 				MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
 				MainMenuScreen3.GetInstance().Activate();
 			} else {
-				GameMain.CharacterSelectScreen.Reload();
+				GameMain.CharacterSelectScreen.RefreshLayout();
 				GameMain.CharacterSelectScreen.Activate();
 			}
 			SessionUtility.LogNotify();
@@ -527,7 +527,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 					)
 				);
 			}
-			GameMain.MenuStack.ShowMenu(
+			GameMain.MenuStack.OpenList(
 				menu,
 				5
 			);
@@ -664,7 +664,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		for (int a = 1; a < DamageTableSize; a++) {
 			if (DamageTable[a] != -1) {
 				int startX = GameMain.ScreenWidth - (DamageTableSize * 99 + (DamageTableSize - 1) * 119) >> 0;
-				if (Character.EmptyItems[DamageTable[a]].Template.Kind == 7) {
+				if (Character.EmptyItems[DamageTable[a]].Owner.Kind == 7) {
 					g.SetClipRect(
 						startX + a * 69,
 						GameMain.ScreenHeight + 93,
@@ -680,7 +680,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 					);
 					SpriteCache.DrawTileDefault(
 						g,
-						Character.EmptyItems[DamageTable[a]].Template.IconId,
+						Character.EmptyItems[DamageTable[a]].Owner.IconId,
 						startX + a * 110 - 95,
 						GameMain.ScreenHeight + 92 - 59,
 						0,
@@ -695,7 +695,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 					);
 				} else SpriteCache.DrawTileDefault(
 					g,
-					Character.EmptyItems[DamageTable[a]].Template.IconId,
+					Character.EmptyItems[DamageTable[a]].Owner.IconId,
 					startX + a * 112,
 					GameMain.ScreenHeight - 80,
 					0,

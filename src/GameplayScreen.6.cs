@@ -67,7 +67,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             Gun.GunPool.Wipe();
         }
         Projectile.ClearSprites();
-        BattleUnit.ClearItemImagesAlt();
+        BattleUnit.ClearItemImagesThree();
         BattleEffect.ReleaseSpriteCacheThree();
         SessionUtility.ReleaseMemory7();
     }
@@ -286,14 +286,14 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             }
         }
         if (id == 167) {
-            GameMain.InputDialogBox.Setup("layerid= ", new MenuButton(string.Empty, (IStateNotifier)this, -63, null), new MenuButton(string.Empty, (IStateNotifier)this, -81, null), TextInput.FieldTypeDefault);
-            GameMain.InputDialogBox.Activate();
-            GameMain.InputDialogBox.Field.ActivateFieldNoSound(true);
+            GameMain.InputDialogBox.ShowConfirmMenu("layerid= ", new MenuButton(string.Empty, (IStateNotifier)this, -63, null), new MenuButton(string.Empty, (IStateNotifier)this, -81, null), TextInput.FieldTypeDefault);
+            GameMain.InputDialogBox.Update();
+            GameMain.InputDialogBox.MainItem.DeactivateField(true);
         }
         if (id == -64) {
             // int.Parse throws on empty or non-numeric text, and the dialog stays open in that
             // case.
-            BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.Field.GetTextValue()));
+            BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.MainItem.GetTextValue()));
             GameMain.ClearActiveDisplay();
         }
         if (id == -8) {
@@ -376,7 +376,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     }
                 }
             }
-            GameMain.MenuStack.ShowList(inviteList, 1);
+            GameMain.MenuStack.OpenList(inviteList, 1);
         }
         if (id == 171) {
             int playerIndex = GameBoard.IndexOfPlayerById(((Character)data).Id);
@@ -395,7 +395,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     }
                 }
             }
-            GameMain.MenuStack.ShowTargetList(targetList, 1);
+            GameMain.MenuStack.OpenList(targetList, 1);
         }
         if (id == 128) {
             int playerIndex = GameBoard.IndexOfPlayerById(((Character)data).Id);

@@ -134,7 +134,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				if (character != null)
 				{
 					CharacterList.AddItem(character.Name + ": " + message);
-					new FloatingText().Show(90, character, message);
+					new FloatingText().EnqueueAbove(90, character, message);
 				}
 			}
 			else
@@ -167,7 +167,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 
 	public void HandleCommand()
 	{
-		string text = GameMain.InputDialogBox.TextField.GetText();
+		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
 			GameClient.GetInstance().SendStringCommand9(text);

@@ -52,7 +52,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			gunPool.Wipe();
 		}
 		Projectile.ClearSprites();
-		BattleUnit.ClearItemImagesAlt();
+		BattleUnit.ClearItemImagesThree();
 		BattleEffect.ReleaseSpriteCacheSix();
 		SessionUtility.ReleaseMemory8();
 	}
@@ -123,7 +123,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			{
 				menu.Attach(new MenuButton(Strings.MGFGPOMICBD(), this, 1004, null));
 			}
-			GameMain.MenuStack.FJCKNBONMDH(menu, 3);
+			GameMain.MenuStack.OpenList(menu, 3);
 		}
 		else
 		{
@@ -166,7 +166,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 
 	public void ProcessCommand()
 	{
-		string text = GameMain.InputDialogBox.HKEDOCBEPAC.PBOKLGODKCA();
+		string text = GameMain.InputDialogBox.MainItem.GetTextValue();
 		// An empty command is not sent to the server, but the dialog is still cleared afterwards.
 		bool flag = !text.Equals(string.Empty);
 		if (flag)
@@ -410,7 +410,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		GameHelper.LogDebugMessage("set cam xong");
 		IsShopOpen = false;
 		GameHelper.LogDebugMessage("init game 2");
-		Projectile.MDBKKJIMHNM = 200;
+		Projectile.NextSpriteId = 200;
 	}
 
 	public void PlaySound(int slot)

@@ -102,14 +102,14 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             }
         }
         if (command == -182) {
-            GameMain.InputDialogBox.Open("/gui2/popup17.png", new MenuButton(string.Empty, this, -6), new MenuButton(string.Empty, this, 24), TextInput.FieldTypeDefault);
-            GameMain.InputDialogBox.Activate();
-            GameMain.InputDialogBox.InputField.DeactivateField(true);
+            GameMain.InputDialogBox.ShowConfirmMenu("/gui2/popup17.png", new MenuButton(string.Empty, this, -6), new MenuButton(string.Empty, this, 24), TextInput.FieldTypeDefault);
+            GameMain.InputDialogBox.Update();
+            GameMain.InputDialogBox.MainItem.DeactivateField(true);
         }
         if (command == 7) {
             // int.Parse throws on empty or non-numeric text, and nothing in this method catches
             // it.
-            BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.InputField.GetTextValue()));
+            BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.MainItem.GetTextValue()));
             GameMain.ClearActiveDisplay();
         }
         if (command == -173) {
@@ -188,7 +188,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     }
                 }
             }
-            GameMain.MenuStack.ShowMenu(options, 0);
+            GameMain.MenuStack.OpenList(options, 0);
         }
         if (command == -180) {
             int index = GameBoard.IndexOfPlayerById(((Character)data).Id);
@@ -207,7 +207,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
                     }
                 }
             }
-            GameMain.MenuStack.ShowPopup(options, 0);
+            GameMain.MenuStack.OpenList(options, 0);
         }
         if (command == 68) {
             // Nothing is sent when the id is not on the board (-1), but the alert overlay still
@@ -417,7 +417,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
     /// and re-posed, and only then does base.Activate run.
     /// </summary>
     public override void Activate() {
-        GameMain.InputDialogBox.InputField.IsDisabled = false;
+        GameMain.InputDialogBox.MainItem.IsDisabled = false;
         if (Character.IsAimMode) {
             // The guide sits 30 units ahead of the host on the side it faces and 10 below it.
             Character.AimTargetX = GameBoard.GetHostPlayer().PosX + (GameBoard.GetHostPlayer().Direction != 0 ? 30 : -30);

@@ -26,6 +26,8 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 	/// </summary>
 	public static GameplayScreen Instance;
 
+	public static FrameClock Clock = new FrameClock();
+
 	/// <summary>
 	/// A const is copied into every use at build time, so changing it means rebuilding whatever
 	/// reads it.

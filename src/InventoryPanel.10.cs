@@ -359,22 +359,22 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			if (Character.QuickSlots[0] != null)
 			{
-				Character.BagItems[Character.QuickSlots[0].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[0].SourceIndex].IsSelected = false;
 				Character.QuickSlots[0] = null;
 			}
 			if (Character.QuickSlots[1] != null)
 			{
-				Character.BagItems[Character.QuickSlots[1].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[1].SourceIndex].IsSelected = false;
 				Character.QuickSlots[1] = null;
 			}
 			if (Character.QuickSlots[2] != null)
 			{
-				Character.BagItems[Character.QuickSlots[2].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[2].SourceIndex].IsSelected = false;
 				Character.QuickSlots[2] = null;
 			}
 			if (Character.QuickSlots[3] != null)
 			{
-				Character.BagItems[Character.QuickSlots[3].ItemIndex].IsAssigned = false;
+				Character.BagItems[Character.QuickSlots[3].SourceIndex].IsSelected = false;
 				Character.QuickSlots[3] = null;
 			}
 		}
@@ -391,7 +391,7 @@ public partial class InventoryPanel : IStateNotifier
 			// argument of false.
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 	}

@@ -198,9 +198,9 @@ public partial class InventoryPanel : IStateNotifier {
             int i;
             for (i = 0; i < buildContext.Slots.Length; ++i) {
                 // Slots whose StyleId matches any of these three values get no tooltip line.
-                bool suppressLabel = buildContext.Slots[i].Payload.StyleId == IconMarginLeft
-                                  || buildContext.Slots[i].Payload.StyleId == HiddenKindFirst
-                                  || buildContext.Slots[i].Payload.StyleId == FilterKindA;
+                bool suppressLabel = buildContext.Slots[i].Payload.Code == IconMarginLeft
+                                  || buildContext.Slots[i].Payload.Code == HiddenKindFirst
+                                  || buildContext.Slots[i].Payload.Code == FilterKindA;
                 if (suppressLabel) { continue; }
                 if (!branchGuardFlag) {
                     leftOptText = buildContext.Slots[i].FormatHashSign();

@@ -134,10 +134,10 @@ public partial class InventoryPanel : IStateNotifier
 				TextLookup entry = (TextLookup)(ActiveSubList == null ? BackpackInventory.ReadAt(row - 2) : ActiveSubList.ReadAt(row - 2));
 				SlotGroup group = GameMain.SpriteGroups[59];
 				var slot = group.Slots[Character.FrameTable[0][0][0]];
-				SpriteCache.DrawTileDefault(drawer, slot.ImageId, cellX + slot.AnchorX, cellY + 3 + slot.AnchorY, 0, 0, true);
+				SpriteCache.DrawTileDefault(drawer, slot.SpriteId, cellX + slot.OffsetX, cellY + 3 + slot.OffsetY, 0, 0, true);
 				group = GameMain.SpriteGroups[(int)entry.Width];
 				slot = group.Slots[Character.FrameTable[0][0][0]];
-				SpriteCache.DrawTileDefault(drawer, slot.ImageId, cellX + slot.AnchorX, cellY + 3 + slot.AnchorY, 0, 0, true);
+				SpriteCache.DrawTileDefault(drawer, slot.SpriteId, cellX + slot.OffsetX, cellY + 3 + slot.OffsetY, 0, 0, true);
 				TextStyle titleStyle = TextStyle.PaletteStyle5;
 				if (entry.Category == 0)
 				{
@@ -491,10 +491,10 @@ public partial class InventoryPanel : IStateNotifier
 			drawer.DrawFilledRect(2 + OffsetX, rowY, BarWidth, barHeight, true);
 			if (Character.BackupSlots[i] != null)
 			{
-				SpriteCache.DrawTileDefault(drawer, Character.BackupSlots[i].Item.IconId, iconX + iconWidth / 2, iconY + iconHeight / 2, 0, 3, true);
+				SpriteCache.DrawTileDefault(drawer, Character.BackupSlots[i].Owner.IconId, iconX + iconWidth / 2, iconY + iconHeight / 2, 0, 3, true);
 				// Items of Kind 5 have their title pushed 7 units right.
-				int kindShift = (Character.BackupSlots[i].Item.Kind == 5) ? 7 : 0;
-				textStyle.DrawText(drawer, Character.BackupSlots[i].Item.Title + ((Character.BackupSlots[i].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.BackupSlots[i].UpgradeLevel.ToString())), textX + 5 + kindShift, rowY + 5, 0);
+				int kindShift = (Character.BackupSlots[i].Owner.Kind == 5) ? 7 : 0;
+				textStyle.DrawText(drawer, Character.BackupSlots[i].Owner.Name + ((Character.BackupSlots[i].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.BackupSlots[i].UpgradeLevel.ToString())), textX + 5 + kindShift, rowY + 5, 0);
 				if (Character.BackupSlots[i].Quantity > 1)
 				{
 					TextStyle.PaletteStyle13.DrawTextWithStyle(drawer, Character.BackupSlots[i].Quantity.ToString() + string.Empty, iconX + EmptyItemKind, iconY + CornerSize, 0, TextStyle.PaletteStyle14);

@@ -287,9 +287,9 @@ public partial class InventoryPanel : IStateNotifier
 					// the backpack inventory.
 					TextLookup entry = (this.ActiveSubList == null) ? ((TextLookup)this.BackpackInventory.ReadAt(i)) : ((TextLookup)this.ActiveSubList.ReadAt(i));
 					SlotGroup group = GameMain.SpriteGroups[59];
-					SpriteCache.DrawTileDefault(g, group.Slots[(int)Character.FrameTable[0][0][0]].Id, x + group.Slots[(int)Character.FrameTable[0][0][0]].AnchorX2, num + 3 + group.Slots[(int)Character.FrameTable[0][0][0]].AnchorY, 0, 0, true);
+					SpriteCache.DrawTileDefault(g, group.Slots[(int)Character.FrameTable[0][0][0]].SpriteId, x + group.Slots[(int)Character.FrameTable[0][0][0]].OffsetX, num + 3 + group.Slots[(int)Character.FrameTable[0][0][0]].OffsetY, 0, 0, true);
 					group = GameMain.SpriteGroups[(int)entry.Width];
-					SpriteCache.DrawTileDefault(g, group.Slots[(int)Character.FrameTable[0][0][0]].Id, x + group.Slots[(int)Character.FrameTable[0][0][0]].AnchorX2, num + 3 + group.Slots[(int)Character.FrameTable[0][0][0]].AnchorY, 0, 0, true);
+					SpriteCache.DrawTileDefault(g, group.Slots[(int)Character.FrameTable[0][0][0]].SpriteId, x + group.Slots[(int)Character.FrameTable[0][0][0]].OffsetX, num + 3 + group.Slots[(int)Character.FrameTable[0][0][0]].OffsetY, 0, 0, true);
 					TextStyle nameStyle = TextStyle.PaletteStyle5;
 					if (entry.Category == 0)
 					{
@@ -336,7 +336,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				if (current[i] != null && previous[j] != null && current[i].Payload != null && previous[j].Payload != null)
 				{
-					if (current[i].Payload.Id == previous[j].Payload.Id)
+					if (current[i].Payload.Code == previous[j].Payload.Code)
 					{
 						current[i].Extra = current[i].Position - previous[j].Position;
 						break;
@@ -359,7 +359,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				if (current[l] != null && previous[k] != null && current[l].Payload != null && previous[k].Payload != null)
 				{
-					if (previous[k].Payload.Id == current[l].Payload.Id)
+					if (previous[k].Payload.Code == current[l].Payload.Code)
 					{
 						break;
 					}

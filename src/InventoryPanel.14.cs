@@ -73,8 +73,8 @@ public partial class InventoryPanel : IStateNotifier {
 			int nameShift = item.Owner.Kind == 7 ? 6 : 0;
 			style.DrawShadowLayer(g, item.Owner.Name, textX + 1 + nameShift + (item.Owner.Kind == 4 ? 1 : 0), textY + 5, 1);
 
-			if (item.Count > 0) {
-				TextStyle.PaletteStyle13.DrawTextWithStyle(g, item.Count.ToString() + string.Empty, left + -80, rowY + 30, 0, TextStyle.PaletteStyle14);
+			if (item.Quantity > 0) {
+				TextStyle.PaletteStyle13.DrawTextWithStyle(g, item.Quantity.ToString() + string.Empty, left + -80, rowY + 30, 0, TextStyle.PaletteStyle14);
 			}
 
 			if (item.PrimaryValue > 0) {
@@ -226,8 +226,8 @@ public partial class InventoryPanel : IStateNotifier {
 		}
 		// A child panel that is open takes all input. Key states are cleared so this panel does
 		// not also react to the same press.
-		if (ExpandedPanel != null && ExpandedPanel.IsExpanded) {
-			ExpandedPanel.UpdatePanel();
+		if (ExpandedPanel != null && ExpandedPanel.NeedsRedraw) {
+			ExpandedPanel.UpdateListCursor();
 			GameMain.ClearKeyStates();
 			GameMain.ClearKeyDown();
 			return;
@@ -235,7 +235,7 @@ public partial class InventoryPanel : IStateNotifier {
 
 		// Back first cancels a running expand animation and only closes the menu when nothing is
 		// animating.
-		if (GameMain.KeyPressed[BackKey]) {
+		if (GameMain.KeyPressed[Mode13]) {
 			if (IsAnimating) {
 				ResetScrollState();
 			} else {

@@ -80,7 +80,7 @@ public partial class InventoryPanel : IStateNotifier
 				}
 				if (this.TabIndex == 1)
 				{
-					TextStyle.PaletteStyle18.DrawText(drawer, Strings.CFKPGLGBHGJ() + " " + GameMain.CharacterSelectScreen.LCBBGIBOPBF + "-" + GameMain.CharacterSelectScreen.JPHOBIPCOEN, this.OffsetX + (this.Width >> 1), 38, 2);
+					TextStyle.PaletteStyle18.DrawText(drawer, Strings.CFKPGLGBHGJ() + " " + GameMain.CharacterSelectScreen.LevelValue + "-" + GameMain.CharacterSelectScreen.RankValue, this.OffsetX + (this.Width >> 1), 38, 2);
 				}
 				break;
 			case 17:
@@ -366,7 +366,7 @@ public partial class InventoryPanel : IStateNotifier
 				this.ActiveMenu = new ObjectList("cmd do  fire item");
 				this.ActiveMenu.Attach(new MenuButton(Strings.NIICMNMJEHC(), this, 1001, null));
 				this.SetMessage(string.Empty, null);
-				GameMain.CharacterSelectScreen.PIBHLNODJCH = false;
+				GameMain.CharacterSelectScreen.isPickingItem = false;
 				this.Notify(1000, null);
 			}
 		}
@@ -396,12 +396,12 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			// The input dialog gets two buttons with codes 2007 and 2005. The field is focused,
 			// and on a disabled client with UiDrawer.ScaleFactor above 1 it is then activated with false.
-			GameMain.InputDialogBox.NJGNOENHBGD(Strings.GELLCNEJFNE(), new MenuButton(Strings.NPIAMKCFPBG(), this, 2007, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 2005, null), TextInput.FieldTypeDefault);
-			GameMain.InputDialogBox.HKEDOCBEPAC.IsFocused = true;
-			GameMain.InputDialogBox.BDKMABGIJAJ();
+			GameMain.InputDialogBox.ShowConfirmMenu(Strings.GELLCNEJFNE(), new MenuButton(Strings.NPIAMKCFPBG(), this, 2007, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 2005, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.MainItem.IsFocused = true;
+			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 			{
-				GameMain.InputDialogBox.HKEDOCBEPAC.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		/// <summary>

@@ -31,18 +31,18 @@ public partial class InventoryPanel : IStateNotifier {
 			g.SetTintOpaque((row != selectedIndex) ? 11657202 : 24725);
 			g.DrawFilledRect(2 + OffsetX, y, BarWidth, height, true);
 			if (Character.EquippedItems[row] != null) {
-				// Icon x starts at the cell centre (left + 16) and moves 5 right for Owner.Type 5,
+				// Icon x starts at the cell centre (left + 16) and moves 5 right for Owner.Kind 5,
 				// or 5 left when Type equals CornerSize or ArmorItemType.
-				int iconX = left + iconWidth / 2 + ((Character.EquippedItems[row].Owner.Type == 5) ? 5 : 0) + ((Character.EquippedItems[row].Owner.Type == CornerSize || Character.EquippedItems[row].Owner.Type == ArmorItemType) ? -5 : 0);
+				int iconX = left + iconWidth / 2 + ((Character.EquippedItems[row].Owner.Kind == 5) ? 5 : 0) + ((Character.EquippedItems[row].Owner.Kind == CornerSize || Character.EquippedItems[row].Owner.Kind == ArmorItemType) ? -5 : 0);
 				int iconY = top + innerHeight / 2;
 				SpriteCache.DrawTileDefault(g, Character.EquippedItems[row].Owner.IconId, iconX, iconY, 0, 3, true);
-				int textShift = (Character.EquippedItems[row].Owner.Type == 5) ? 7 : 0;
+				int textShift = (Character.EquippedItems[row].Owner.Kind == 5) ? 7 : 0;
 				// The " +n" suffix shows only when UpgradeLevel is above zero, so level 3 reads
 				// "Name +3".
-				style.DrawText(g, Character.EquippedItems[row].Owner.Name + ((Character.EquippedItems[row].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.EquippedItems[row].UpgradeLevel.ToString())), x + 5 + textShift + ((Character.EquippedItems[row].Owner.Type == 5) ? 5 : 0), y + 5, 0);
+				style.DrawText(g, Character.EquippedItems[row].Owner.Name + ((Character.EquippedItems[row].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.EquippedItems[row].UpgradeLevel.ToString())), x + 5 + textShift + ((Character.EquippedItems[row].Owner.Kind == 5) ? 5 : 0), y + 5, 0);
 				// The count badge draws only for stacks of more than one item.
-				if (Character.EquippedItems[row].Amount > 1) {
-					TextStyle.PaletteStyle13.DrawTextWithStyle(g, Character.EquippedItems[row].Amount.ToString() + string.Empty, left + BadgeOffsetX, top + CornerSize, 0, TextStyle.PaletteStyle14);
+				if (Character.EquippedItems[row].Quantity > 1) {
+					TextStyle.PaletteStyle13.DrawTextWithStyle(g, Character.EquippedItems[row].Quantity.ToString() + string.Empty, left + BadgeOffsetX, top + CornerSize, 0, TextStyle.PaletteStyle14);
 				}
 			}
 			// Details draw last, after the bar and icon, so they sit on top of the row.
@@ -182,10 +182,10 @@ public partial class InventoryPanel : IStateNotifier {
 			g.DrawFilledRect(0 + OffsetX, y, BarWidth, height, true);
 			if (Character.BackupSlots[row] != null) {
 				SpriteCache.DrawTileDefault(g, Character.BackupSlots[row].Owner.IconId, left + iconWidth / 5, top + innerHeight / 8, 0, 8, false);
-				int textShift = (Character.BackupSlots[row].Owner.Type == 3) ? 8 : 0;
+				int textShift = (Character.BackupSlots[row].Owner.Kind == 3) ? 8 : 0;
 				style.DrawShadowLayer(g, Character.BackupSlots[row].Owner.Name + ((Character.BackupSlots[row].UpgradeLevel <= 1) ? string.Empty : ("SendM_Ghep hoc" + Character.BackupSlots[row].UpgradeLevel.ToString())), x + 4 + textShift, y + 6, 1);
-				if (Character.BackupSlots[row].Amount > 1) {
-					TextStyle.PaletteStyle13.DrawBorderedText(g, Character.BackupSlots[row].Amount.ToString() + string.Empty, left + 62, top + 89, 1, TextStyle.PaletteStyle14);
+				if (Character.BackupSlots[row].Quantity > 1) {
+					TextStyle.PaletteStyle13.DrawBorderedText(g, Character.BackupSlots[row].Quantity.ToString() + string.Empty, left + 62, top + 89, 1, TextStyle.PaletteStyle14);
 				}
 			}
 			if (row == selectedIndex) {
@@ -236,7 +236,7 @@ public partial class InventoryPanel : IStateNotifier {
 		GameMain.ClearActiveDisplay();
 	}
 	private void InitializeColorSlots() {
-		PotentialPoints = GameBootstrap.MainHandler.PotentialPoints;
+		Potential = GameBootstrap.MainHandler.PotentialPoints;
 		SlotValues = new int[6];
 		for (int i = 0; i < 6; i++) {
 			SlotValues[i] = SliderSourceValues[i];
@@ -432,7 +432,7 @@ public partial class InventoryPanel : IStateNotifier {
 		string summary = string.Empty;
 		if (item.Slots != null) {
 			for (int i = 0; i < item.Slots.Length; i++) {
-				if (item.Slots[i].Payload.Id != -117 && item.Slots[i].Payload.Id != 38 && item.Slots[i].Payload.Id != -5) {
+				if (item.Slots[i].Payload.Code != -117 && item.Slots[i].Payload.Code != 38 && item.Slots[i].Payload.Code != -5) {
 					text = item.Slots[i].FormatPipeOneOne();
 					if (!text.Equals(string.Empty)) {
 						summary = ((i != 0) ? (summary + ".000" + text) : (summary + "/eff/khoidoc.png" + text));

@@ -27,16 +27,16 @@ public partial class InventoryPanel : IStateNotifier
 				return;
 			}
 			ActiveMenu = new ObjectList("Cất vào rương");
-			if (GameMain.MainPanel != null && (GameMain.MainPanel.PBBGALEGCOJ == -41 || GameMain.MainPanel.PBBGALEGCOJ == 121))
+			if (GameMain.MainPanel != null && (GameMain.MainPanel.ViewMode == -41 || GameMain.MainPanel.ViewMode == 121))
 			{
 				ItemInfo2 item = Character.BagItems[selectedIndex - 2];
-				if (!item.DBJIDBHKDLL)
+				if (!item.IsLocked)
 				{
-					if (item.Owner.PBBGALEGCOJ != EmptyItemKind)
+					if (item.Owner.Kind != EmptyItemKind)
 					{
 						ActiveMenu.AppendItem(new MenuButton("14.0.240.360.-1.70.3", this, 146, null));
 					}
-					if (item.Owner.PBBGALEGCOJ == -89 || item.Owner.PBBGALEGCOJ == 38 || item.Owner.PBBGALEGCOJ == 124)
+					if (item.Owner.Kind == -89 || item.Owner.Kind == 38 || item.Owner.Kind == 124)
 					{
 						ActiveMenu.Attach(new MenuButton("curr Member= ", this, -62, item));
 					}
@@ -57,11 +57,11 @@ public partial class InventoryPanel : IStateNotifier
 				{
 					ActiveMenu.AppendItem(new MenuButton(" leg ", this, 183, item));
 				}
-				else if (!item.GDENPLDMMKD && item.Owner.PBBGALEGCOJ != FilterKindA)
+				else if (!item.IsBound && item.Owner.Kind != FilterKindA)
 				{
-					if (!item.DBJIDBHKDLL)
+					if (!item.IsLocked)
 					{
-						if (item.CJNFFLEAIIO - item.Background.JPCOPCNABBG() > 1 || item.Owner.PBBGALEGCOJ == -83)
+						if (item.SocketCount - item.Background.LengthOrZero() > 1 || item.Owner.Kind == -83)
 						{
 							ActiveMenu.Append(new MenuButton("<", this, -43, Character.BagItems[selectedIndex - 7]));
 						}
@@ -72,26 +72,26 @@ public partial class InventoryPanel : IStateNotifier
 					}
 				}
 			}
-			else if (GameMain.MainPanel != null && GameMain.MainPanel.PBBGALEGCOJ == 94)
+			else if (GameMain.MainPanel != null && GameMain.MainPanel.ViewMode == 94)
 			{
 				ActiveMenu.Append(new MenuButton(Strings.JKNHFALGBPN, this, 54, Character.BagItems[selectedIndex - 1]));
 			}
 			else
 			{
 				ItemInfo2 selectedItem = Character.BagItems[selectedIndex - 1];
-				if (selectedItem.Owner.PBBGALEGCOJ == 33)
+				if (selectedItem.Owner.Kind == 33)
 				{
-					// The extra button appears only when fewer than 6 items share this CPGJBLFFGLF
+					// The extra button appears only when fewer than 6 items share this Owner.Id
 					// kind.
-					if ((!selectedItem.BPAIIKJAOIJ || selectedItem.Owner.CPGJBLFFGLF == -94 || selectedItem.Owner.CPGJBLFFGLF == -73) && CountItemsByKind(selectedItem.Owner.CPGJBLFFGLF) < 6)
+					if ((!selectedItem.IsTimed || selectedItem.Owner.Id == -94 || selectedItem.Owner.Id == -73) && CountItemsByKind(selectedItem.Owner.Id) < 6)
 					{
 						ActiveMenu.Append(new MenuButton("JOINT BOARD SUCCESS", this, -64, null));
 					}
 				}
-				else if (selectedItem.Owner.PBBGALEGCOJ == 7)
+				else if (selectedItem.Owner.Kind == 7)
 				{
 					ActiveMenu.AddItem(new MenuButton("/gui2/zoom2.png", this, 169, null));
-					if ((!selectedItem.BPAIIKJAOIJ || selectedItem.Owner.CPGJBLFFGLF == 161 || selectedItem.Owner.CPGJBLFFGLF == 154) && CountItemsByKind(selectedItem.Owner.CPGJBLFFGLF) < 6)
+					if ((!selectedItem.IsTimed || selectedItem.Owner.Id == 161 || selectedItem.Owner.Id == 154) && CountItemsByKind(selectedItem.Owner.Id) < 6)
 					{
 						ActiveMenu.AppendItem(new MenuButton("+++++++++++++++++++++++++++++++++++++++++++++++++++++", this, 92, null));
 					}
@@ -101,7 +101,7 @@ public partial class InventoryPanel : IStateNotifier
 					ActiveMenu.AppendItem(new MenuButton(", name=", this, 32, null));
 				}
 				ActiveMenu.AddItem(new MenuButton(" ", this, -119, null));
-				if (GameMain.MainPanel.PBBGALEGCOJ == 0 || GameMain.MainPanel.PBBGALEGCOJ == 0)
+				if (GameMain.MainPanel.ViewMode == 0 || GameMain.MainPanel.ViewMode == 0)
 				{
 					ActiveMenu.AddItem(new MenuButton("armyPass", this, EmptyItemKind, null));
 				}
@@ -198,7 +198,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		SpriteCache.DrawTileDefault(drawer, character.AudioClipId, PanelWidth - CornerSize, rowY + rowSpan / 2, 0, 3, true);
 		// The bubble is drawn only when it exists and its MFCJEMGIPDP is non-zero.
-		if (character.Bubble != null && character.Bubble.MFCJEMGIPDP != 0)
+		if (character.Bubble != null && character.Bubble.Count != 0)
 		{
 			character.DrawAt(drawer, PanelWidth - BottomMargin, rowY + rowSpan / 2);
 		}
@@ -345,7 +345,7 @@ public partial class InventoryPanel : IStateNotifier
 			ActiveMenu.Append(new MenuButton("Lấy ra", this, -46, null));
 		}
 		entry.IsVisible = true;
-		KKPEIIJKOEB(entry);
+		ShowEntryDescription(entry);
 	}
 
 	private void LayoutPanels()
@@ -511,8 +511,8 @@ public partial class InventoryPanel : IStateNotifier
 
 	private void DrawSlotDetails(UiDrawer drawer)
 	{
-		TextStyle.PaletteStyle3.DrawText(drawer, Character.Current.Bubble.GMIBMGGKKID, 5, 32, TextStyle.StyleSlotZero);
-		TextStyle.PaletteStyle18.DrawText(drawer, Strings.KBILGFIEGFG() + ": " + Character.Current.Bubble.KBILGFIEGFG, 5, 44, TextStyle.StyleSlotZero);
+		TextStyle.PaletteStyle3.DrawText(drawer, Character.Current.Bubble.Title, 5, 32, TextStyle.StyleSlotZero);
+		TextStyle.PaletteStyle18.DrawText(drawer, Strings.KBILGFIEGFG() + ": " + Character.Current.Bubble.Summary, 5, 44, TextStyle.StyleSlotZero);
 		TextStyle.PaletteStyle13.DrawText(drawer, Strings.OHJDEEGCEJG() + " " + (PageIndex + 1) + "/" + MaxTier, Width - 5, 44, TextStyle.StyleSlotOne);
 	}
 

@@ -66,7 +66,7 @@ public partial class InventoryPanel : IStateNotifier
 				// Each tab's hit area starts after a cumulative TabWidth gap plus tab *
 				// ColumnWidth, which matches how the tabs are laid out when drawn.
 				offset += this.TabWidth;
-				if (GameMain.IsTouchInsideArea(tab * this.ColumnWidth + offset, 2, this.ColumnWidth, this.ModeFriendInfo))
+				if (GameMain.IsTouchInsideArea(tab * this.ColumnWidth + offset, 2, this.ColumnWidth, ModeFriendInfo))
 				{
 					this.TabIndex = tab;
 					SelectedIndices[this.ViewMode] = tab;
@@ -286,7 +286,7 @@ public partial class InventoryPanel : IStateNotifier
 			// handler, then rows above index 7, then all the rest.
 			int color = (index != this.selectedIndex) ? ((GameBootstrap.MainHandler.Id != character.Id) ? ((index < 7) ? -100 : -136) : 162) : -117;
 			drawer.SetTintOpaque(color);
-			drawer.DrawFilledRect(7 + this.OffsetX, textY, this.BarWidth, barHeight, false);
+			drawer.DrawFilledRect(7 + this.OffsetX, textY, BarWidth, barHeight, false);
 			if (index != this.selectedIndex)
 			{
 				character.DrawSprites(drawer, left + -78, spriteY + 106);
@@ -298,7 +298,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			else
 			{
-				character.DrawSprites(drawer, left + this.HitWidth, spriteY + -117);
+				character.DrawSprites(drawer, left + HitWidth, spriteY + -117);
 			}
 			if (index == this.selectedIndex)
 			{
@@ -309,7 +309,7 @@ public partial class InventoryPanel : IStateNotifier
 				TextStyle.PaletteStyle6.DrawShadowLayer(drawer, character.Level.ToString() + ", exp=" + character.Name, textX + 112, textY + 1, 0);
 			}
 			int statusMargin = -8;
-			if (character.Bubble != null && character.Bubble.Kind != 0)
+			if (character.Bubble != null && character.Bubble.Count != 0)
 			{
 				statusMargin = -35;
 			}
@@ -317,18 +317,18 @@ public partial class InventoryPanel : IStateNotifier
 			style.DrawShadowLayer(drawer, character.GetLevelName(), textX + 7, textY + 63, 0);
 			if (character.Status == 0)
 			{
-				drawer.DrawSpriteScaledRotated(this.SelectionImage, 0, 1, 2, 8, 0, left + indent + 8, textY + 5, 0, false);
+				drawer.DrawSpriteScaledRotated(SelectionImage, 0, 1, 2, 8, 0, left + indent + 8, textY + 5, 0, false);
 			}
 			if (character.Status == 0)
 			{
-				drawer.DispatchSpriteDraw(this.SelectionImage, 0, -21, 2, 6, 0, left + indent + 7, textY + 3, 1, true);
+				drawer.DispatchSpriteDraw(SelectionImage, 0, -21, 2, 6, 0, left + indent + 7, textY + 3, 1, true);
 			}
 			if (character.Status == 0)
 			{
-				drawer.DrawSpriteScaledRotated(this.SelectionImage, 0, 0, 6, 8, 1, left + indent + 8, textY + 1, 1, false);
+				drawer.DrawSpriteScaledRotated(SelectionImage, 0, 0, 6, 8, 1, left + indent + 8, textY + 1, 1, false);
 			}
 			SpriteCache.DrawTileDefault(drawer, character.AudioClipId, this.PanelWidth - 48, textY + height / 1, 1, 2, true);
-			if (character.Bubble != null && character.Bubble.Kind != 0)
+			if (character.Bubble != null && character.Bubble.Count != 0)
 			{
 				character.DrawAt(drawer, this.PanelWidth - 50 + 83, textY + height / 1);
 			}
@@ -355,14 +355,14 @@ public partial class InventoryPanel : IStateNotifier
 
 	private void RegisterNetworkHandlers()
 	{
-		GameMain.InputDialogBox.Open(Strings.InputPrompt(), new MenuButton(Strings.ConfirmLabel(), this, 2006, GameMain.InputDialogBox.TextField.GetTextValue()), new MenuButton(Strings.CloseLabel(), this, 2005, null), TextInput.FieldTypeDefault);
-		GameMain.InputDialogBox.TextField.IsFocused = true;
-		GameMain.InputDialogBox.Activate();
+		GameMain.InputDialogBox.ShowConfirmMenu(Strings.InputPrompt(), new MenuButton(Strings.ConfirmLabel(), this, 2006, GameMain.InputDialogBox.MainItem.GetTextValue()), new MenuButton(Strings.CloseLabel(), this, 2005, null), TextInput.FieldTypeDefault);
+		GameMain.InputDialogBox.MainItem.IsFocused = true;
+		GameMain.InputDialogBox.Update();
 		// On a compact layout with a scale factor above 1, the text field is activated straight
 		// away.
 		if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 		{
-			GameMain.InputDialogBox.TextField.ActivateField(false);
+			GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 		}
 	}
 
@@ -377,14 +377,14 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			// Eases ExpandOffset toward AnimOffsetX in fixed point: the gap is scaled by 4,
 			// accumulated, and the whole part (sum >> 4) applied, so each frame moves about a
-			// quarter of the gap. For a gap of 40, SlideStep is 160 and ExpandOffset grows by 10
+			// quarter of the gap. For a gap of 40, SlideDelta is 160 and ExpandOffset grows by 10
 			// on the first frame.
-			this.SlideStep = this.AnimOffsetX - this.ExpandOffset << 2;
-			this.SlideRemainder += this.SlideStep;
-			this.ExpandOffset += this.SlideRemainder >> 4;
+			this.SlideDelta = this.AnimOffsetX - this.ExpandOffset << 2;
+			this.SlideMomentum += this.SlideDelta;
+			this.ExpandOffset += this.SlideMomentum >> 4;
 			// Keeps only the fractional bits left after the shift so they carry into the next
 			// frame; this relies on IconMarginLeft being the mask for the low four bits.
-			this.SlideRemainder &= this.IconMarginLeft;
+			this.SlideMomentum &= IconMarginLeft;
 		}
 		if (GameMain.IsCompactLayout)
 		{
@@ -400,7 +400,7 @@ public partial class InventoryPanel : IStateNotifier
 		this.UpdateScrolling();
 		// When ViewMode matches BottomMargin the panel stays animated with the first row selected,
 		// and no input or action is processed that frame.
-		if (this.ViewMode == this.BottomMargin)
+		if (this.ViewMode == BottomMargin)
 		{
 			this.IsAnimating = true;
 			this.selectedIndex = 0;
@@ -410,9 +410,9 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			return;
 		}
-		if (this.ExpandedPanel != null && this.ExpandedPanel.IsExpanded)
+		if (this.ExpandedPanel != null && this.ExpandedPanel.NeedsRedraw)
 		{
-			this.ExpandedPanel.UpdateFrame();
+			this.ExpandedPanel.UpdateItemScroll();
 			return;
 		}
 		// The chosen row's action runs only on the frame this countdown reaches zero, so a
@@ -728,6 +728,71 @@ public partial class InventoryPanel : IStateNotifier
 			}
 		}
 		return result;
+	}
+
+	// Mode 22 (missions): the ExpandedMenu rows, drawn as .18's DrawItemList was in the first commit.
+	private void DrawSummaryView(UiDrawer drawer)
+	{
+		int first = this.ScrollOffset / this.RowHeight;
+		int last = (this.ScrollOffset + this.PanelHeight) / this.RowHeight + 1;
+		if (first < 0)
+		{
+			first = 0;
+		}
+		if (last > ExpandedMenu.LengthOrZero())
+		{
+			last = ExpandedMenu.LengthOrZero();
+		}
+		drawer.SetClipRect(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight);
+		drawer.AccumulateOffsetScaled(0, -this.ScrollOffset);
+		for (int index = first; index < last; index++)
+		{
+			ItemInfo3 item = (ItemInfo3)ExpandedMenu.ReadAt(index);
+			int left = this.PanelX;
+			int iconY = this.PanelY + index * this.RowHeight;
+			int height = this.RowHeight - 1;
+			int textX = this.PanelX + 32;
+			int textY = this.PanelY + index * this.RowHeight;
+			int textWidth = this.PanelWidth - 32;
+			int barHeight = this.RowHeight - 1;
+			TextStyle style = TextStyle.PaletteStyle14;
+			if (index == this.selectedIndex)
+			{
+				barHeight = this.BaseItemHeight;
+				style = TextStyle.PaletteStyle18;
+				drawer.SetClipRect(2 + this.OffsetX, textY, this.PanelWidth, height + this.ExpandOffset);
+			}
+			if (index > this.selectedIndex)
+			{
+				iconY += this.ExpandOffset;
+				textY += this.ExpandOffset;
+			}
+			drawer.SetTintOpaque((index == this.selectedIndex) ? 24725 : 11657202);
+			drawer.DrawFilledRect(2 + this.OffsetX, textY, BarWidth, barHeight, true);
+			for (int star = 0; star < item.StarCount; star++)
+			{
+				drawer.DrawSpriteScaledRotated(FrameSprite, 0, BadgeWidth, ArmorItemType, BadgeWidth, 0, left + 9 + star * CornerSize, iconY + CornerSize, 3, true);
+			}
+			((index == this.selectedIndex) ? TextStyle.PaletteStyle4 : TextStyle.PaletteStyle6).DrawText(drawer, item.Name, this.PanelX + ViewHeight, textY + 1, 2);
+			this.DrawFrame(drawer, this.PanelX + ViewHeight - 50, textY + BadgeWidth, item.Durability);
+			TextStyle.PaletteStyle18.DrawText(drawer, item.Current.ToString() + "/" + item.Maximum.ToString(), this.PanelX + (this.PanelWidth >> 1), textY + ArmorItemType, 2);
+			style.DrawText(drawer, item.Price.ToString() + string.Empty, textX + textWidth - FilterKindA, textY + 5, 1);
+			drawer.DrawSpriteWithFlags(CursorSprite, textX + textWidth - HiddenKindFirst, textY + 1, 0, true);
+			for (int line = 0; line < item.Descriptions.Length; line++)
+			{
+				style.DrawText(drawer, item.Descriptions[line], this.PanelX + ViewHeight, textY + HitWidth + line * ArmorItemType, 2);
+			}
+			if (index == this.selectedIndex)
+			{
+				this.DrawStatePanel(drawer, 2 + this.OffsetX, textY + this.RowHeight - 1);
+				drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
+				drawer.AccumulateOffsetScaled(-this.ClipInsetX, 0);
+				drawer.AccumulateOffsetScaled(this.OffsetX, this.OffsetY);
+				drawer.SetClipRect(-1000, -1000, 2000, 2000);
+				drawer.SetClipRect(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight);
+				drawer.AccumulateOffsetScaled(0, -this.ScrollOffset);
+			}
+		}
 	}
 
 	/// <summary>

@@ -35,30 +35,30 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				// With both prices set, gold is preferred when affordable. If neither is
 				// affordable, typebuy keeps its previous value.
-				if (this.Owner.PendingItem.GemPrice > 0 && this.Owner.PendingItem.GoldPrice > 0)
+				if (this.Owner.PendingItem.SecondaryValue > 0 && this.Owner.PendingItem.PrimaryValue > 0)
 				{
-					if (GameBootstrap.MainHandler.Gold >= this.Owner.PendingItem.GoldPrice)
+					if (GameBootstrap.MainHandler.Gold >= this.Owner.PendingItem.PrimaryValue)
 					{
 						this.typebuy = 0;
 					}
-					else if (GameBootstrap.MainHandler.Gems >= this.Owner.PendingItem.GemPrice)
+					else if (GameBootstrap.MainHandler.Gems >= this.Owner.PendingItem.SecondaryValue)
 					{
 						this.typebuy = 1;
 					}
 				}
 				else
 				{
-					if (this.Owner.PendingItem.GoldPrice > 0)
+					if (this.Owner.PendingItem.PrimaryValue > 0)
 					{
 						this.typebuy = 0;
 					}
-					if (this.Owner.PendingItem.GemPrice > 0)
+					if (this.Owner.PendingItem.SecondaryValue > 0)
 					{
 						this.typebuy = 1;
 					}
 				}
 				// Each request buys exactly one unit, repeated soluong times.
-				GameClient.GetInstance().SendBuyItem(this.typebuy, this.Owner.PendingItem.Template.Id, 1);
+				GameClient.GetInstance().SendBuyItem(this.typebuy, this.Owner.PendingItem.Owner.Id, 1);
 				Thread.Sleep((int)this.timesleep);
 			}
 		}

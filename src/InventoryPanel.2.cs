@@ -381,7 +381,7 @@ public partial class InventoryPanel : IStateNotifier
                 int nameShift = (Character.EmptyItems[j].Owner.Kind == 5) ? 7 : 0;
                 // The upgrade suffix " +n" appears only when Upgrade is above 0.
                 style.DrawText(g, Character.EmptyItems[j].Owner.Name
-                                                          + ((Character.EmptyItems[j].Upgrade <= 0) ? string.Empty : (" +" + Character.EmptyItems[j].Upgrade)), textX + 5 + nameShift + ((Character.EmptyItems[j].Owner.Kind == 5) ? 5 : 0), rectY + 5, 0);
+                                                          + ((Character.EmptyItems[j].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.EmptyItems[j].UpgradeLevel)), textX + 5 + nameShift + ((Character.EmptyItems[j].Owner.Kind == 5) ? 5 : 0), rectY + 5, 0);
 
                 // A quantity badge appears only for stacks larger than one.
                 if (Character.EmptyItems[j].Quantity > 1)

@@ -454,10 +454,10 @@ public partial class InventoryPanel : IStateNotifier
             // Empty quick slots keep only their background bar.
             if (Character.QuickSlots[i] != null)
             {
-                SpriteCache.DrawTileDefault(graphics, Character.QuickSlots[i].Template.IconId, iconX + iconWidth / 2, iconY + iconHeight / 2, 0, 3, true);
+                SpriteCache.DrawTileDefault(graphics, Character.QuickSlots[i].Owner.IconId, iconX + iconWidth / 2, iconY + iconHeight / 2, 0, 3, true);
                 // Items of Kind 5 get their names nudged 7 pixels to the right.
-                int kindOffset = (Character.QuickSlots[i].Template.Kind == 5) ? 7 : 0;
-                style.DrawText(graphics, Character.QuickSlots[i].Template.Name + ((Character.QuickSlots[i].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.QuickSlots[i].UpgradeLevel.ToString())), textX + 5 + kindOffset, rowY + 5, 0);
+                int kindOffset = (Character.QuickSlots[i].Owner.Kind == 5) ? 7 : 0;
+                style.DrawText(graphics, Character.QuickSlots[i].Owner.Name + ((Character.QuickSlots[i].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.QuickSlots[i].UpgradeLevel.ToString())), textX + 5 + kindOffset, rowY + 5, 0);
             }
             if (i == this.selectedIndex)
             {

@@ -149,14 +149,14 @@ public partial class InventoryPanel : IStateNotifier
 
 	private void RegisterPurchaseCallbacks()
 	{
-		GameMain.InputDialogBox.Setup(Strings.EnterNamePrompt(), new MenuButton(Strings.ConfirmLabel(), this, 2004, null), new MenuButton(Strings.CancelLabel(), this, 2005, null), TextInput.FieldTypeDefault);
-		GameMain.InputDialogBox.Field.IsFocused = true;
-		GameMain.InputDialogBox.Show();
+		GameMain.InputDialogBox.ShowConfirmMenu(Strings.EnterNamePrompt(), new MenuButton(Strings.ConfirmLabel(), this, 2004, null), new MenuButton(Strings.CancelLabel(), this, 2005, null), TextInput.FieldTypeDefault);
+		GameMain.InputDialogBox.MainItem.IsFocused = true;
+		GameMain.InputDialogBox.Update();
 		// The text field is activated with false only on the compact layout above scale 1. Every
 		// other case leaves it as it is after focusing.
 		if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 		{
-			GameMain.InputDialogBox.Field.ActivateField(false);
+			GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 		}
 	}
 
@@ -393,7 +393,7 @@ public partial class InventoryPanel : IStateNotifier
 				int iconX = rowX + iconWidth / 2 + ((item.Owner.Kind == 5) ? 5 : 0) + ((item.Owner.Kind == 10 || item.Owner.Kind == 12) ? (-5) : 0);
 				int iconY = rowY + innerHeight / 2;
 				SpriteCache.DrawTileDefault(drawer, item.Owner.IconId, iconX, iconY, 0, 3, true);
-				this.DrawPlaceholder(iconX, iconY, 20, 20, item.Level, drawer);
+				this.DrawPlaceholder(iconX, iconY, 20, 20, item.UpgradeLevel, drawer);
 				if (item.IsForSale)
 				{
 					this.DrawHole(drawer, this.OffsetX + this.PanelWidth - 13, rowY + 2);
@@ -402,18 +402,18 @@ public partial class InventoryPanel : IStateNotifier
 						// A price shows the gem part with the suffix "n" and the gold part with
 						// "g", and a part of 0 or less is omitted. For example, 5 gems and 200
 						// gold show "5n200g".
-						TextStyle.PaletteStyle18.DrawText(drawer, ((item.GemPrice <= 0) ? string.Empty : (item.GemPrice.ToString() + "n")) + ((item.GoldPrice <= 0) ? string.Empty : (item.GoldPrice.ToString() + "g")), this.OffsetX + this.PanelWidth - 24, boxY + 5, 1);
+						TextStyle.PaletteStyle18.DrawText(drawer, ((item.SecondaryValue <= 0) ? string.Empty : (item.SecondaryValue.ToString() + "n")) + ((item.PrimaryValue <= 0) ? string.Empty : (item.PrimaryValue.ToString() + "g")), this.OffsetX + this.PanelWidth - 24, boxY + 5, 1);
 					}
 					else
 					{
-						TextStyle.PaletteStyle14.DrawText(drawer, ((item.GemPrice <= 0) ? string.Empty : (item.GemPrice.ToString() + "n")) + ((item.GoldPrice <= 0) ? string.Empty : (item.GoldPrice.ToString() + "g")), this.OffsetX + this.PanelWidth - 24, boxY + 5, 1);
+						TextStyle.PaletteStyle14.DrawText(drawer, ((item.SecondaryValue <= 0) ? string.Empty : (item.SecondaryValue.ToString() + "n")) + ((item.PrimaryValue <= 0) ? string.Empty : (item.PrimaryValue.ToString() + "g")), this.OffsetX + this.PanelWidth - 24, boxY + 5, 1);
 					}
 				}
 			}
 			if (item != null && item.Owner != null)
 			{
 				int nameShift = (item.Owner.Kind == 5) ? 7 : 0;
-				style.DrawText(drawer, item.Owner.Name + ((item.Level <= 0) ? string.Empty : (" +" + item.Level.ToString())), textX + 5 + nameShift + ((item.Owner.Kind == 5) ? 5 : 0), boxY + 5, 0);
+				style.DrawText(drawer, item.Owner.Name + ((item.UpgradeLevel <= 0) ? string.Empty : (" +" + item.UpgradeLevel.ToString())), textX + 5 + nameShift + ((item.Owner.Kind == 5) ? 5 : 0), boxY + 5, 0);
 				if (item.Quantity > 1)
 				{
 					TextStyle.PaletteStyle13.DrawTextWithStyle(drawer, item.Quantity.ToString() + string.Empty, rowX + 23, rowY + 10, 0, TextStyle.PaletteStyle14);

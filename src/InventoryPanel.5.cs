@@ -183,7 +183,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		// The entry is marked visible as soon as its menu is opened.
 		entry.IsVisible = true;
-		ShowMailEntry(entry);
+		ShowEntryDescription(entry);
 	}
 	public void ShowFriendsMode()
 	{
@@ -370,7 +370,7 @@ public partial class InventoryPanel : IStateNotifier
 					}
 					else if (Character.BagItems[i - 7] != null)
 					{
-						if (Character.BagItems[i - 7].IsExpired)
+						if (Character.BagItems[i - 7].IsLocked)
 						{
 							barColor = 16755251;
 						}
@@ -379,7 +379,7 @@ public partial class InventoryPanel : IStateNotifier
 							   GameMain.MainPanel.ViewMode == ChatPadding )
 							)
 						{
-							if (Character.BagItems[i - 7].IsMarked)
+							if (Character.BagItems[i - 7].IsTradable)
 							{
 								barColor = 8967679;
 							}
@@ -403,24 +403,24 @@ public partial class InventoryPanel : IStateNotifier
 		
 						if( item.IsForSale )
 						{
-							DrawHole( g, OffsetX + PanelWidth - HoleInset, iconY + 2 );
+							DrawHole( g, OffsetX + PanelWidth - Mode13, iconY + 2 );
 							if (i == selectedIndex)
 							{
 								// The price text joins a gem part with "n" and a gold part with
 								// "g", and each part is left out when it is 0 or below. For
 								// example, 10 gems and 500 gold gives "10n500g", and zero for both
 								// gives an empty string.
-								TextStyle.PaletteStyle18.DrawText(g, (item.GemPrice <= 0 ? string.Empty :
-							item.GemPrice.ToString() + "n") +
-							(item.GoldPrice <= 0 ? string.Empty :
-								item.GoldPrice.ToString() + "g"), OffsetX + PanelWidth - HitWidth, rowY + 5, 1);
+								TextStyle.PaletteStyle18.DrawText(g, (item.SecondaryValue <= 0 ? string.Empty :
+							item.SecondaryValue.ToString() + "n") +
+							(item.PrimaryValue <= 0 ? string.Empty :
+								item.PrimaryValue.ToString() + "g"), OffsetX + PanelWidth - HitWidth, rowY + 5, 1);
 							}
 							else
 							{
-								TextStyle.PaletteStyle14.DrawText(g, (item.GemPrice <= 0 ? string.Empty :
-							item.GemPrice.ToString() + "n") +
-							(item.GoldPrice <= 0 ? string.Empty :
-								item.GoldPrice.ToString() + "g"), OffsetX + PanelWidth - HitWidth, rowY + 5, 1);
+								TextStyle.PaletteStyle14.DrawText(g, (item.SecondaryValue <= 0 ? string.Empty :
+							item.SecondaryValue.ToString() + "n") +
+							(item.PrimaryValue <= 0 ? string.Empty :
+								item.PrimaryValue.ToString() + "g"), OffsetX + PanelWidth - HitWidth, rowY + 5, 1);
 							}
 						}
 					}
@@ -472,9 +472,9 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				// Slots whose payload id is one of the three excluded ids are left out, and so are
 				// slots that format to an empty string.
-				if (item.Slots[i].Payload.Id != IconMarginLeft &&
-					item.Slots[i].Payload.Id != HiddenKindFirst &&
-					item.Slots[i].Payload.Id != FilterKindA
+				if (item.Slots[i].Payload.Code != IconMarginLeft &&
+					item.Slots[i].Payload.Code != HiddenKindFirst &&
+					item.Slots[i].Payload.Code != FilterKindA
 					)
 				{
 					slotText = item.Slots[i].FormatHashSign();

@@ -14,7 +14,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				if (current[i] != null && previous[j] != null && current[i].Payload != null && previous[j].Payload != null)
 				{
-					if (current[i].Payload.Id == previous[j].Payload.Id)
+					if (current[i].Payload.Code == previous[j].Payload.Code)
 					{
 						// A stat present in both lists gets Extra = new minus old position, e.g.
 						// 12 now and 9 before gives +3; break stops further matching for this
@@ -41,7 +41,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				if (current[j] != null && previous[i] != null && current[j].Payload != null && previous[i].Payload != null)
 				{
-					if (previous[i].Payload.Id == current[j].Payload.Id)
+					if (previous[i].Payload.Code == current[j].Payload.Code)
 					{
 						break;
 					}
@@ -124,14 +124,14 @@ public partial class InventoryPanel : IStateNotifier
 
 	public void OpenDialog()
 	{
-		GameMain.InputDialogBox.Show(Strings.InputPrompt, new MenuButton(Strings.GetAcceptLabel(), this, 7004, null), new MenuButton(Strings.GetCloseLabel(), this, 7005, null), TextInput.FieldTypeNumber);
-		GameMain.InputDialogBox.TextField.IsFocused = true;
-		GameMain.InputDialogBox.Activate();
+		GameMain.InputDialogBox.ShowConfirmMenu(Strings.InputPrompt(), new MenuButton(Strings.GetAcceptLabel(), this, 7004, null), new MenuButton(Strings.GetCloseLabel(), this, 7005, null), TextInput.FieldTypeNumber);
+		GameMain.InputDialogBox.MainItem.IsFocused = true;
+		GameMain.InputDialogBox.Update();
 		// In this state and drawing mode the field is also activated explicitly, beyond the focus
 		// flag set above.
 		if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 		{
-			GameMain.InputDialogBox.TextField.ActivateField(false);
+			GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 		}
 	}
 
@@ -443,9 +443,9 @@ public partial class InventoryPanel : IStateNotifier
 		int x = this.OffsetX + 45;
 		if (this.IsAnimating)
 		{
-			if (item != null && item.SlotCount > 0)
+			if (item != null && item.SocketCount > 0)
 			{
-				for (int i = 0; i < item.SlotCount; i++)
+				for (int i = 0; i < item.SocketCount; i++)
 				{
 					if (i < item.Background.LengthOrZero())
 					{
@@ -536,7 +536,7 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				// Synthetic entries (IsReady) are dropped, except ids 15–17, before merging, so
 				// repeated replies do not accumulate them.
-				if (item.Slots[i].Payload.Id != 15 && item.Slots[i].Payload.Id != 16 && item.Slots[i].Payload.Id != 17 && item.Slots[i].IsReady)
+				if (item.Slots[i].Payload.Code != 15 && item.Slots[i].Payload.Code != 16 && item.Slots[i].Payload.Code != 17 && item.Slots[i].IsReady)
 				{
 					entries = this.RemoveEntry2(entries, item.Slots[i]);
 				}
@@ -547,7 +547,7 @@ public partial class InventoryPanel : IStateNotifier
 			for (int i = 0; i < item.Slots.Length; i++)
 			{
 				// Ids 15, 16 and 17 never appear in the stat text.
-				if (item.Slots[i].Payload.Id != 15 && item.Slots[i].Payload.Id != 16 && item.Slots[i].Payload.Id != 17)
+				if (item.Slots[i].Payload.Code != 15 && item.Slots[i].Payload.Code != 16 && item.Slots[i].Payload.Code != 17)
 				{
 					if (!merged)
 					{

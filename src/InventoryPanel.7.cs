@@ -372,11 +372,11 @@ public partial class InventoryPanel : IStateNotifier
 			GameClient.GetInstance().SendCommand7();
 			break;
 		case 5:
-			GameMain.InputDialogBox.StartInput("Chat thế giới", new MenuButton(string.Empty, this, 1036), new MenuButton(Strings.CloseText(), this, 1026), TextInput.FieldTypeDefault);
-			GameMain.InputDialogBox.Activate();
+			GameMain.InputDialogBox.ShowConfirmMenu("Chat thế giới", new MenuButton(string.Empty, this, 1036), new MenuButton(Strings.CloseText(), this, 1026), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout)
 			{
-				GameMain.InputDialogBox.InputField.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 			break;
 		case 6:
@@ -392,7 +392,7 @@ public partial class InventoryPanel : IStateNotifier
 				menu.Attach(new MenuButton((!SessionUtility.IsMuted) ? "Bật âm thanh" : "Tắt âm thanh", GameMain.AnimationTimer, LineTwoY));
 			}
 			menu.Attach(new MenuButton("Fanpage Game", GameMain.AnimationTimer, FanpageCommand));
-			GameMain.MenuStack.Push(menu, 0);
+			GameMain.MenuStack.OpenList(menu, 0);
 			ResetScrollState();
 			break;
 		}
@@ -611,7 +611,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			if (TabIndex == 1)
 			{
-				DrawRows(graphics, ispetfull: true);
+				DrawRows(graphics, true);
 			}
 			if (TabIndex == 2)
 			{

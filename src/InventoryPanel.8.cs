@@ -111,7 +111,7 @@ public partial class InventoryPanel : IStateNotifier {
     if (this.ExpandedPanel == null) {
       this.ExpandedPanel = new LevelSelectScreen();
     }
-    this.ExpandedPanel.titleText = GameMain.InputDialogBox.HKEDOCBEPAC.PBOKLGODKCA();
+    this.ExpandedPanel.titleText = GameMain.InputDialogBox.MainItem.GetTextValue();
     this.ExpandedPanel.SetCompactLayout(false);
   }
 }

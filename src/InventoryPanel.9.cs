@@ -23,7 +23,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		if (actionId == 204001)
@@ -199,7 +199,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		if (actionId == 6003)
@@ -210,12 +210,12 @@ public partial class InventoryPanel : IStateNotifier
 		if (actionId == 6000)
 		{
 			// Buy mode 0 and mode 1 differ only in the first argument. Each buys exactly one item.
-			GameClient.GetInstance().SendBuyItem(0, this.PendingItem.Owner.Level, 1);
+			GameClient.GetInstance().SendBuyItem(0, this.PendingItem.Owner.Id, 1);
 			this.ResetScrollState();
 		}
 		if (actionId == 6001)
 		{
-			GameClient.GetInstance().SendBuyItem(1, this.PendingItem.Owner.Level, 1);
+			GameClient.GetInstance().SendBuyItem(1, this.PendingItem.Owner.Id, 1);
 			this.ResetScrollState();
 		}
 		if (actionId == 8000)
@@ -347,12 +347,12 @@ public partial class InventoryPanel : IStateNotifier
 			{
 				return;
 			}
-			// Only the first bag item whose Owner.Level matches is deselected, because the loop
+			// Only the first bag item whose Owner.Id matches is deselected, because the loop
 			// breaks on the first hit. A duplicate of the same level stays marked.
 			for (int num = 0; num < Character.BagItems.Length; num++)
 			{
 				ItemInfo2 bagEntry = Character.BagItems[num];
-				if (bagEntry != null && bagEntry.Owner.Level == Character.BackupSlots[this.selectedIndex].Owner.Level)
+				if (bagEntry != null && bagEntry.Owner.Id == Character.BackupSlots[this.selectedIndex].Owner.Id)
 				{
 					bagEntry.IsSelected = false;
 					break;
@@ -452,7 +452,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		if (actionId == 1021)
 		{
-			this.RepeatCount = this.CornerSize;
+			this.RepeatCount = CornerSize;
 			this.Notify(1028, payload);
 		}
 		if (actionId == 1022)
@@ -490,11 +490,11 @@ public partial class InventoryPanel : IStateNotifier
 			// RepeatCount is cast to sbyte, so counts above 127 wrap.
 			if (text.Equals(string.Empty))
 			{
-				GameClient.GetInstance().SendBuyItem(0, shopItem.Owner.Level, (sbyte)this.RepeatCount);
+				GameClient.GetInstance().SendBuyItem(0, shopItem.Owner.Id, (sbyte)this.RepeatCount);
 			}
 			else
 			{
-				string arg = (this.RepeatCount > 1) ? (this.RepeatCount.ToString() + " vật phẩm " + shopItem.Owner.Title) : ("vật phẩm " + shopItem.Owner.Title);
+				string arg = (this.RepeatCount > 1) ? (this.RepeatCount.ToString() + " vật phẩm " + shopItem.Owner.Name) : ("vật phẩm " + shopItem.Owner.Name);
 				GameMain.ShowConfirmDialog(Strings.BuyConfirmPrefix() + arg + Strings.BuyConfirmMiddle() + text + Strings.BuyConfirmSuffix(), new MenuButton(Strings.Yes(), this, 1029, payload), new MenuButton(Strings.No(), this, 1026, null));
 			}
 		}
@@ -502,13 +502,13 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			GameMain.ClearActiveDisplay();
 			ItemInfo2 shopItem2 = (ItemInfo2)payload;
-			GameClient.GetInstance().SendBuyItem(0, shopItem2.Owner.Level, 1);
+			GameClient.GetInstance().SendBuyItem(0, shopItem2.Owner.Id, 1);
 		}
 		if (actionId == 1102)
 		{
 			GameMain.ClearActiveDisplay();
 			ItemInfo2 shopItem3 = (ItemInfo2)payload;
-			GameClient.GetInstance().SendBuyItem(1, shopItem3.Owner.Level, 1);
+			GameClient.GetInstance().SendBuyItem(1, shopItem3.Owner.Id, 1);
 		}
 		if (actionId == 1029)
 		{
@@ -545,7 +545,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		if (actionId == 1033)
@@ -571,7 +571,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		if (actionId == 1036)
@@ -753,7 +753,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		if (actionId == 1074)
@@ -813,7 +813,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(true);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(true);
 			}
 		}
 		if (actionId == 1095)
@@ -832,7 +832,7 @@ public partial class InventoryPanel : IStateNotifier
 			GameMain.InputDialogBox.Update();
 			if (GameMain.IsCompactLayout)
 			{
-				GameMain.InputDialogBox.MainItem.ActivateField(false);
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			}
 		}
 		if (actionId == 1096)
@@ -871,7 +871,7 @@ public partial class InventoryPanel : IStateNotifier
 			// Socketing uses four quick slots. Slot 0 holds the item with sockets, and slots 1..3
 			// hold gems of ArmorItemType. When the gem slots are full, slot 3 is replaced and the
 			// old gem is released through 1988 first.
-			if (socketItem.Owner.Kind == this.ArmorItemType)
+			if (socketItem.Owner.Kind == ArmorItemType)
 			{
 				if (Character.QuickSlots[1] == null)
 				{
@@ -905,12 +905,12 @@ public partial class InventoryPanel : IStateNotifier
 				this.TabIndex = 0;
 				this.SelectedIndices[this.ViewMode] = 0;
 				this.selectedIndex = this.SavedRowIndices[this.TabIndex];
-				if (this.ViewMode == this.CoinIconOffset)
+				if (this.ViewMode == CoinIconOffset)
 				{
 					this.RowCount = Character.QuickSlots.Length;
 					this.ResetScrollLimits();
 				}
-				else if (this.ViewMode == this.ChatPadding)
+				else if (this.ViewMode == ChatPadding)
 				{
 					if (this.TabIndex == 0)
 					{
@@ -981,7 +981,7 @@ public partial class InventoryPanel : IStateNotifier
 		if (actionId == 1100)
 		{
 			((ItemInfo2)payload).IsSelected = false;
-			if (((ItemInfo2)payload).Owner.Kind == this.ArmorItemType)
+			if (((ItemInfo2)payload).Owner.Kind == ArmorItemType)
 			{
 				for (int l = 0; l < Character.QuickSlots.Length; l++)
 				{

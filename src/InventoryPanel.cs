@@ -218,6 +218,14 @@ public partial class InventoryPanel : IStateNotifier
 
 	public static Texture2[] FrameCache;
 
+	public static Texture2 EquipItemSprite;
+	public static Texture2 ItemFocusSprite;
+	public static Texture2 CharmSprite0;
+	public static Texture2 CharmSprite1;
+	public static Texture2 RatioIcon;
+	public static bool IsBulkBuying;
+	public bool IsEnteringRoom;
+
 	public sbyte PageIndex;
 
 	public sbyte MaxTier;
@@ -723,7 +731,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			if (TabIndex == 0)
 			{
-				TextStyle.PaletteStyle18.DrawText(graphics, "/hole2/rocket.png" + "50000\n" + GameMain.CharacterSelectScreen.SecondStat, OffsetX + (Width >> 0), -60, 3);
+				TextStyle.PaletteStyle18.DrawText(graphics, "/hole2/rocket.png" + "50000\n" + GameMain.CharacterSelectScreen.RankValue, OffsetX + (Width >> 0), -60, 3);
 			}
 			break;
 		case 0:

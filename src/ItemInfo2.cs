@@ -120,6 +120,20 @@ public class ItemInfo2 {
     public sbyte Extra1;
     public sbyte Extra2;
     public bool Flag7;
+    public static int SelectedIndex;
+    public bool IsLocked;
+    public bool IsBound;
+    public bool IsTimed;
+    public bool IsTradable;
+    public bool IsForSale;
+    public bool IsInTrade;
+    public bool IsSelected;
+    public int SocketCount;
+    public int SourceIndex;
+    public int TradeIndex;
+    public int UpgradeLevel;
+    public int BadgeValue;
+    public int Value;
     public ItemInfo2() {
     }
     public ItemInfo2(sbyte kind, sbyte code, int quantity, int price) {
@@ -189,7 +203,7 @@ public class ItemInfo2 {
         return 16;
     }
     public void RefreshScore() {
-        this.Score = GameMain.MainPanel.INCJBIPKJLL(this);
+        this.Score = GameMain.MainPanel.GetGemCost(this);
     }
     public static void LoadItemSprite() {
         ItemInfo2.ItemSheet = GameMain.LoadImageAsset("/gui2/item.png");
@@ -365,7 +379,7 @@ public class ItemInfo2 {
     public bool HasSlotOption(int optionId) {
         for (int i = 0; i < this.Slots.Length; i++) {
             MessageFormatter slot = this.Slots[i];
-            if (slot != null && slot.Payload.CPGJBLFFGLF == optionId) {
+            if (slot != null && slot.Payload.Code == optionId) {
                 return true;
             }
         }

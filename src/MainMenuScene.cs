@@ -62,7 +62,7 @@ public class MainMenuScene : WorkItem {
         if (GameMain.CurrentScreen == GameMain.ServerScreen) {
             top = 20;
         }
-        if (GameMain.MainPanel.JNCOEGBKIOC || GameMain.CurrentScreen == GameMain.CharacterSelectScreen) {
+        if (GameMain.MainPanel.IsExpanded || GameMain.CurrentScreen == GameMain.CharacterSelectScreen) {
             top = 27;
         }
         string message = (string) Options.ReadAt(0);

@@ -190,7 +190,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
             {
                 serverMenu.Attach(new MenuButton(ServerNames[i], this, 6, null));
             }
-            GameMain.MenuStack.ShowMenu(serverMenu, 0);
+            GameMain.MenuStack.OpenList(serverMenu, 0);
         }
         if (actionId == 6)
         {
@@ -217,7 +217,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
             ObjectList graphicsMenu = new ObjectList("cau hinh");
             graphicsMenu.Attach(new MenuButton("Hình ảnh thấp", this, 9, null));
             graphicsMenu.Attach(new MenuButton("Hình ảnh cao", this, 10, null));
-            GameMain.MenuStack.ShowMenu(graphicsMenu, 0);
+            GameMain.MenuStack.OpenList(graphicsMenu, 0);
             if (lowGraphics)
             {
                 GameMain.MenuStack.SelectedIndex = 0;

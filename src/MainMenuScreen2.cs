@@ -66,6 +66,8 @@ public class MainMenuScreen2 : GameScreen2
 		logoImage = GameMain.LoadImageAsset("/gui/lg.png");
 	}
 
+	public void Refresh() => GameMain.SplashView.Activate();
+
 	public override void Activate()
 	{
 		TipPanel.PickTipRandomIndex0to7();

@@ -39,7 +39,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         GameMain.InputDialogBox = new ActionMenu();
         GameMain.InputDialogBox.ShowConfirmMenu(dialogTitles[0], new MenuButton(string.Empty, this, 1007, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 1012, null), TextInput.FieldTypePassword);
         GameMain.InputDialogBox.Update();
-        GameMain.InputDialogBox.MainItem.ActivateField(true);
+        GameMain.InputDialogBox.MainItem.SetFocusedFlag(true);
     }
     /// <summary>
     /// All command ids are checked in sequence, not with else. The password ids 1007, 1008 and 1011
@@ -88,7 +88,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
             GameMain.InputDialogBox = new ActionMenu();
             GameMain.InputDialogBox.ShowConfirmMenu(dialogTitles[2], new MenuButton(string.Empty, this, 1011, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 1012, null), TextInput.FieldTypePassword);
             GameMain.InputDialogBox.Update();
-            GameMain.InputDialogBox.MainItem.ActivateField(false);
+            GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
         }
         if (commandId == 1009) {
             GameMain.ClearActiveDisplay();
@@ -113,7 +113,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
             GameMain.InputDialogBox = new ActionMenu();
             GameMain.InputDialogBox.ShowConfirmMenu(dialogTitles[1], new MenuButton(string.Empty, this, 1008, null), new MenuButton(Strings.FJDJEAIOFCI(), this, 1009, null), TextInput.FieldTypePassword);
             GameMain.InputDialogBox.Update();
-            GameMain.InputDialogBox.MainItem.ActivateField(true);
+            GameMain.InputDialogBox.MainItem.SetFocusedFlag(true);
         }
         // Last step: the repeat in slot 2 must equal slot 1. Only then is the pair (old, new)
         // sent. On a mismatch the dialog stays open behind the error message.
@@ -234,7 +234,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         g.DrawSpriteWithFlags(InventoryPanel.CursorSprite, left + 6, rowY, 0, false);
         valueStyle.DrawTextWithStyle(g, GameBootstrap.MainHandler.GemText, left + 27, rowY + 2, 0, shadowStyle);
         rowY += 17;
-        g.DrawSpriteWithFlags(InventoryPanel.KBBCLKNIINP, left + 6, rowY, 0, false);
+        g.DrawSpriteWithFlags(InventoryPanel.RatioIcon, left + 6, rowY, 0, false);
         valueStyle.DrawTextWithStyle(g, Character.CurrentValue.ToString() + "/" + Character.MaxValue.ToString(), left + 27, rowY + 2, 0, shadowStyle);
         // On short, wide screens the avatar moves to the screen centre, because the panel area
         // would be too short.
@@ -743,15 +743,15 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         GameMain.PaintBackground(g);
     }
     protected void ShowConfirmDialog() {
-        GameMain.MessageBox.NJGNOENHBGD(Strings.GHCGNDHGCEH(), new MenuButton(Strings.ECNHHMKNMGP(), this, 1003, null), new MenuButton(string.Empty, this, 1003, null), new MenuButton(Strings.GOELHOLLALC(), this, 1004, null));
-        GameMain.MessageBox.BDKMABGIJAJ();
+        GameMain.MessageBox.ShowTextCompact(Strings.GHCGNDHGCEH(), new MenuButton(Strings.ECNHHMKNMGP(), this, 1003, null), new MenuButton(string.Empty, this, 1003, null), new MenuButton(Strings.GOELHOLLALC(), this, 1004, null));
+        GameMain.MessageBox.Update();
     }
     public override void OnUpdate() {
         ActorController.PositionX++;
         UpdateScroll();
         UpdateSceneTimer();
         Character.Current.UpdateFireState();
-        Panel.NLOECDGOCKO();
+        Panel.OnUpdate();
         base.OnUpdate();
     }
     public override void HandleButtonInput() {

@@ -72,7 +72,7 @@ public class MenuButton
     /// Constructors set only the fields they take. Everything else keeps its field default, so Icon
     /// stays null and Draw methods render the text path.
     /// </summary>
-    public MenuButton(string text, IStateNotifier host, int slot, object tag)
+    public MenuButton(string text, IStateNotifier host, int slot, object tag = null)
     {
         this.Text = text;
         this.Slot = slot;

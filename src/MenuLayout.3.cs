@@ -10,7 +10,7 @@ public partial class MenuLayout
             {
                 RowLabels[a] = null;
             }
-            SetTokens(0, MainMenuScreen3.CurrentItems);
+            SetItemLabels(0, MainMenuScreen3.CurrentItems);
             FrameCounter = (AnchorPosition = 0);
             IsDragging = true;
             GameMain.ResetInputFlags();
@@ -332,7 +332,7 @@ public partial class MenuLayout
             this.RowLabels[row][i] = labels[i];
             LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
         }
-        LayoutNewItemTwo();
+        LayoutNewItem();
     }
     public void AnimateScroll()
     {
@@ -582,7 +582,7 @@ public partial class MenuLayout
     /// </summary>
     public void TickQuestCompletion()
     {
-        StepScrollPhysicsA();
+        ApplyScrollPhysicsDamped();
         if (DelayTimer <= 0)
         {
             return;

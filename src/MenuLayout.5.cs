@@ -354,7 +354,7 @@ public partial class MenuLayout	{
 	}
 
 	public void CommitSelection(){
-		UpdateScrollAnimation();
+		ApplyScrollPhysicsDamped();
 		// DelayTimer counts down once per call. The action fires only on the call where it reaches
 		// exactly zero, and only if a row is selected rather than set to -1.
 		if (DelayTimer <= 0)
@@ -380,7 +380,7 @@ public partial class MenuLayout	{
 		// deeper levels.
 		for (int i = SelectedIndex + 1; i <= LastRow; RowLabels[i] = null, i++);
 		LastRow = SelectedIndex;
-		LayoutNewItemFour();
+		ComputeLayoutCentered();
 		MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
 		MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
 		MainMenuScreen3.GetInstance().ActivateSelectedItem();
@@ -442,7 +442,7 @@ public partial class MenuLayout	{
 		if(GameMain.IsPointerReleased && !GameMain.IsPointerOutsideArea(hitX, hitY, hitRight, hitHeight) && !IsDragging){
 			for(int i = 0; i < ItemCount; RowLabels[i] = null, i++){
 			}
-			SetTokens(0, MainMenuScreen3.CurrentItems);
+			SetItemLabels(0, MainMenuScreen3.CurrentItems);
 			FrameCounter = AnchorPosition = 0;
 			IsDragging = false;
 			GameMain.LockInput();

@@ -250,7 +250,7 @@ public partial class MenuLayout
     /// </summary>
     public void TickSelectionEffect()
     {
-        this.StepScrollPhysicsC();
+        this.ApplyScrollPhysicsDamped();
         if (this.DelayTimer <= 0)
         {
             return;

@@ -47,6 +47,10 @@ public partial class MenuLayout : System.Object
 
     private bool IsHovered;
 
+    public const int ItemCount = 3;
+
+    public static int[] CurrentOffsets = new int[ItemCount], TargetOffsets = new int[ItemCount], OffsetDeltas = new int[ItemCount], OffsetVelocities = new int[ItemCount];
+
     /// <summary>
     /// Draws every column with labels, shifted left by the current scroll. An exception is logged
     /// with its stack trace instead of ending the frame.
@@ -734,7 +738,7 @@ public partial class MenuLayout : System.Object
         }
 
         LastRow = SelectedIndex;
-        LayoutNewItemThree();
+        ComputeLayoutCentered();
         // The main menu is told which column and item were chosen before ActivateSelectedItem
         // runs, so it acts on the new selection.
         MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
@@ -809,7 +813,7 @@ public partial class MenuLayout : System.Object
         }
 
         LastRow = SelectedIndex;
-        InitializeCandidate();
+        ComputeLayoutCentered();
         MainMenuScreen3.GetInstance().MenuLevel = SelectedIndex;
         MainMenuScreen3.GetInstance().SelectedIndex = SelectedIndices[SelectedIndex];
         MainMenuScreen3.GetInstance().ActivateSelectedItem();

@@ -59,13 +59,13 @@ public class MenuPopup : CommandHandlerBase, IStateNotifier
 		{
 			ActiveState.ApplyMomentumSlow();
 		}
-		else if (GameMain.MenuStack.IsShowing)
+		else if (GameMain.MenuStack.IsActive)
 		{
 			ScrollY = 0;
 			// Centres the box horizontally, one pixel left of centre, and stacks it directly above
 			// the open menu.
 			ContentX = (GameMain.ScreenWidth / 2) - (PopupWidth / 2) - 1;
-			ContentY = GameMain.MenuStack.PositionY - PopupHeight;
+			ContentY = GameMain.MenuStack.ScrollTarget - PopupHeight;
 		}
 		else
 		{
@@ -302,7 +302,7 @@ public class MenuPopup : CommandHandlerBase, IStateNotifier
 	{
 		MenuPopup popup = Current = new MenuPopup();
 		ActiveState = null;
-		popup.PopupWidth = ((GameMain.ScreenWidth - 30) - (GameMain.MenuStack.IsShowing ? GameMain.MenuStack.Width : 0));
+		popup.PopupWidth = ((GameMain.ScreenWidth - 30) - (GameMain.MenuStack.IsActive ? GameMain.MenuStack.ScrollLimit : 0));
 		if (popup.PopupWidth > 320)
 		{
 			popup.PopupWidth = 320;

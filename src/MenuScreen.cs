@@ -449,10 +449,10 @@ public class MenuScreen
     {
         isClosing = false;
         IsActive = false;
-        GameMain.MainPanel.Popup = null;
-        if (GameMain.SubPanel != null && GameMain.SubPanel.Popup != null)
+        GameMain.MainPanel.MessageLog = null;
+        if (GameMain.SubPanel != null && GameMain.SubPanel.MessageLog != null)
         {
-            GameMain.SubPanel.Popup = null;
+            GameMain.SubPanel.MessageLog = null;
         }
         // The deferred action runs only when the user did not dismiss the menu and a valid item
         // was chosen.

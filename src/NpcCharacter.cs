@@ -157,9 +157,9 @@ public class NpcCharacter : Character {
         if (Direction == 0) {
             // FrameTable[AnimFrame][0][0] selects a slot index inside the group. AnimFrame must
             // stay within FrameTable's first dimension.
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -29 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 0, 1, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - -29 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 0, 1, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - 53 - drawer.GetScaledHalfOffsetX(), 8 - drawer.GetScaledOffsetYPlusOrigin(), 3, 85, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].SpriteId, GameMain.ScreenWidth - 53 - drawer.GetScaledHalfOffsetX(), 8 - drawer.GetScaledOffsetYPlusOrigin(), 3, 85, false);
         }
     }
 
@@ -212,9 +212,9 @@ public class NpcCharacter : Character {
     public void DrawAttack(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - -121 - drawer.GetScaledHalfOffsetX(), 3 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].SpriteId, GameMain.ScreenWidth - -121 - drawer.GetScaledHalfOffsetX(), 3 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 119 - drawer.GetScaledHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 8, -45, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 119 - drawer.GetScaledHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 8, -45, false);
         }
     }
 
@@ -345,18 +345,18 @@ public class NpcCharacter : Character {
     public void DrawHurt(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 82 - drawer.GetHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - 82 - drawer.GetHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 5 - drawer.GetScaledHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 8, 118, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 5 - drawer.GetScaledHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 8, 118, false);
         }
     }
 
     public void DrawDie(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 105 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - 105 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -93 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 2, -25, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - -93 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 2, -25, false);
         }
     }
 
@@ -409,9 +409,9 @@ public class NpcCharacter : Character {
     public void DrawWalkLeft(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -76 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 1, 1, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].SpriteId, GameMain.ScreenWidth - -76 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 1, 1, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - 88 - drawer.GetScaledHalfOffsetX(), 1 - drawer.GetScaledOffsetYPlusOrigin(), 5, 45, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].SpriteId, GameMain.ScreenWidth - 88 - drawer.GetScaledHalfOffsetX(), 1 - drawer.GetScaledOffsetYPlusOrigin(), 5, 45, true);
         }
     }
 
@@ -460,18 +460,18 @@ public class NpcCharacter : Character {
     public void DrawIdleFrame(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -74 - drawer.GetHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 0, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - -74 - drawer.GetHalfOffsetX(), 1 - drawer.ComputeScaledOffsetY(), 0, 0, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -87 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 3, -77, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - -87 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 3, -77, false);
         }
     }
 
     public void DrawTalk(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -66 - drawer.GetHalfOffsetX(), 7 - drawer.ComputeScaledOffsetY(), 0, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - -66 - drawer.GetHalfOffsetX(), 7 - drawer.ComputeScaledOffsetY(), 0, 0, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -99 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 6, -70, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].SpriteId, GameMain.ScreenWidth - -99 - drawer.GetScaledHalfOffsetX(), 6 - drawer.ComputeScaledOffsetY(), 6, -70, false);
         }
     }
 
@@ -518,9 +518,9 @@ public class NpcCharacter : Character {
     public void DrawBlink(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 31 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 0, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 31 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 0, 0, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 31 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 2, 24, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 31 - drawer.GetHalfOffsetX(), 2 - drawer.ComputeScaledOffsetY(), 2, 24, false);
         }
     }
 
@@ -591,9 +591,9 @@ public class NpcCharacter : Character {
     public void DrawFlee(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -122 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].SpriteId, GameMain.ScreenWidth - -122 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 67 - drawer.GetHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 5, 41, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 67 - drawer.GetHalfOffsetX(), 4 - drawer.ComputeScaledOffsetY(), 5, 41, true);
         }
     }
 
@@ -636,9 +636,9 @@ public class NpcCharacter : Character {
     public void DrawPatrol(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -80 - drawer.GetHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 1, 1, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - -80 - drawer.GetHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 1, 1, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 95 - drawer.GetScaledHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 7, -36, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 95 - drawer.GetScaledHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 7, -36, true);
         }
     }
 
@@ -784,9 +784,9 @@ public class NpcCharacter : Character {
    public void DrawRecover(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - -64 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].SpriteId, GameMain.ScreenWidth - -64 - drawer.GetHalfOffsetX(), 7 - drawer.GetScaledOffsetYPlusOrigin(), 0, 0, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].StyleId, GameMain.ScreenWidth - 77 - drawer.GetScaledHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 0, -18, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][0]].SpriteId, GameMain.ScreenWidth - 77 - drawer.GetScaledHalfOffsetX(), 3 - drawer.ComputeScaledOffsetY(), 0, -18, false);
         }
     }
 
@@ -812,9 +812,9 @@ public class NpcCharacter : Character {
     public void DrawSwing(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - -15 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].SpriteId, GameMain.ScreenWidth - -15 - drawer.GetScaledHalfOffsetX(), 5 - drawer.ComputeScaledOffsetY(), 1, 0, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].StyleId, GameMain.ScreenWidth - 16 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 8, 31, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][1]].SpriteId, GameMain.ScreenWidth - 16 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 8, 31, false);
         }
     }
 
@@ -848,18 +848,18 @@ public class NpcCharacter : Character {
     public void DrawBlinkSide(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 127 - drawer.GetHalfOffsetX(), 5 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 127 - drawer.GetHalfOffsetX(), 5 - drawer.GetScaledOffsetYPlusOrigin(), 0, 1, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - 95 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 0, -81, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - 95 - drawer.GetHalfOffsetX(), 0 - drawer.GetScaledOffsetYPlusOrigin(), 0, -81, true);
         }
     }
 
     public void DrawSpin(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -14 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - -14 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, true);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].StyleId, GameMain.ScreenWidth - -72 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 0, 88, true);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][0][0]].SpriteId, GameMain.ScreenWidth - -72 - drawer.GetHalfOffsetX(), 2 - drawer.GetScaledOffsetYPlusOrigin(), 0, 88, true);
         }
     }
 
@@ -870,9 +870,9 @@ public class NpcCharacter : Character {
     public void DrawSlide(UiDrawer drawer) {
         SlotGroup group = GameMain.SpriteGroups[Template.Width];
         if (Direction == 0) {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - -34 - drawer.GetHalfOffsetX(), 6 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - -34 - drawer.GetHalfOffsetX(), 6 - drawer.GetScaledOffsetYPlusOrigin(), 1, 0, false);
         } else {
-            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].StyleId, GameMain.ScreenWidth - 25 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 6, -106, false);
+            SpriteCache.DrawTileDefault(drawer, group.Slots[Character.FrameTable[AnimFrame][1][1]].SpriteId, GameMain.ScreenWidth - 25 - drawer.GetHalfOffsetX(), 0 - drawer.ComputeScaledOffsetY(), 6, -106, false);
         }
     }
 

@@ -104,7 +104,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
                     return;
                 }
                 GameMain.OpenPageInternal(Strings.HHLLOCGFBDH());
-                GameClient.GetInstance().SendCreateClan(this.DayInput.GetTextValue(), this.MonthInput.GetTextValue(), this.YearInput.GetTextValue(), this.AddressInput.GetTextValue(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetTextValue());
+                GameClient.GetInstance().SendNineStrings(this.DayInput.GetTextValue(), this.MonthInput.GetTextValue(), this.YearInput.GetTextValue(), this.AddressInput.GetTextValue(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetTextValue());
                 break;
 
             case 4:
@@ -150,7 +150,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
                     return;
                 }
                 GameMain.OpenPageWithBack(Strings.HHLLOCGFBDH());
-                GameClient.GetInstance().SendCreateClan(this.DayInput.GetTextValue(), this.MonthInput.GetTextValue(), this.YearInput.GetText(), this.AddressInput.GetText(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetText());
+                GameClient.GetInstance().SendNineStrings(this.DayInput.GetTextValue(), this.MonthInput.GetTextValue(), this.YearInput.GetText(), this.AddressInput.GetText(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetText());
                 break;
 
             case 2:
@@ -171,7 +171,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
                     return;
                 }
                 GameMain.OpenPageInternal(Strings.HHLLOCGFBDH());
-                GameClient.GetInstance().SendCreateClan(this.DayInput.GetTextValue(), this.MonthInput.GetText(), this.YearInput.GetText(), this.AddressInput.GetText(), this.IdNumberInput.GetText(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetTextValue());
+                GameClient.GetInstance().SendNineStrings(this.DayInput.GetTextValue(), this.MonthInput.GetText(), this.YearInput.GetText(), this.AddressInput.GetText(), this.IdNumberInput.GetText(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetTextValue());
                 break;
 
             case 2:
@@ -292,7 +292,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
         if (!GameClient2.IsConnected2)
         {
             this.IsConnecting = true;
-            SessionState.ADGCIPCLGPI();
+            SessionState.Connect();
         }
         GameMain.OpenPageWithBack(Strings.HHLLOCGFBDH());
     }
@@ -325,7 +325,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
 
     protected void AppendCountText(int value)
     {
-        RmsStorage.SaveRmsByteValue("", value);
+        RmsStorage.SaveRmsInt("", value);
     }
 
     protected void OnRefresh()
@@ -685,7 +685,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
                     return;
                 }
                 GameMain.OpenPageWithBack(Strings.HHLLOCGFBDH());
-                GameClient.GetInstance().SendCreateClan(this.DayInput.GetText(), this.MonthInput.GetText(), this.YearInput.GetText(), this.AddressInput.GetTextValue(), this.IdNumberInput.GetText(), this.IssueDateInput.GetText(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetTextValue());
+                GameClient.GetInstance().SendNineStrings(this.DayInput.GetText(), this.MonthInput.GetText(), this.YearInput.GetText(), this.AddressInput.GetTextValue(), this.IdNumberInput.GetText(), this.IssueDateInput.GetText(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetTextValue(), this.NameInput.GetTextValue());
                 break;
 
             case 7:
@@ -697,7 +697,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
 
     protected void AppendMoneyText(int value)
     {
-        RmsStorage.SaveRmsByteAt1(" Money ", value);
+        RmsStorage.SaveRmsInt(" Money ", value);
     }
 
     public void OnMenuOpened()
@@ -715,7 +715,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
                     return;
                 }
                 GameMain.OpenPageWithoutBack(Strings.HHLLOCGFBDH());
-                GameClient.GetInstance().SendCreateClan(this.DayInput.GetTextValue(), this.MonthInput.GetText(), this.YearInput.GetText(), this.AddressInput.GetText(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetText(), this.NameInput.GetText());
+                GameClient.GetInstance().SendNineStrings(this.DayInput.GetTextValue(), this.MonthInput.GetText(), this.YearInput.GetText(), this.AddressInput.GetText(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetTextValue(), this.IssuePlaceInput.GetTextValue(), this.ContactInput.GetText(), this.NameInput.GetText());
                 break;
 
             case 7:
@@ -750,7 +750,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
         if (!GameClient2.IsConnected2)
         {
             this.IsConnecting = true;
-            SessionState.ADGCIPCLGPI();
+            SessionState.Connect();
         }
         GameMain.OpenUrlPage(Strings.HHLLOCGFBDH());
     }
@@ -906,7 +906,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
 
     protected void AppendEmptyText(int value)
     {
-        RmsStorage.SaveRmsByteValue("", value);
+        RmsStorage.SaveRmsInt("", value);
     }
 
     protected void OnStatusChanged(string text)
@@ -915,7 +915,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
 
     protected int MeasureSeparatorWidth()
     {
-        return RmsStorage.LoadFirstByte("|");
+        return RmsStorage.ReadFirstByte("|");
     }
 
     public void OnFocusLost()
@@ -927,7 +927,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
         if (!GameClient2.IsConnected2)
         {
             this.IsConnecting = true;
-            SessionState.MEBEEEFGMJL();
+            SessionState.Connect();
         }
         GameMain.OpenPageWithBack(Strings.HHLLOCGFBDH());
     }
@@ -1087,7 +1087,7 @@ public class RegisterScreen : GameScreen2, IStateNotifier
                     return;
                 }
                 GameMain.OpenPageInternal(Strings.HHLLOCGFBDH());
-                GameClient.GetInstance().SendCreateClan(this.DayInput.GetTextValue(), this.MonthInput.GetTextValue(), this.YearInput.GetTextValue(), this.AddressInput.GetText(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetText(), this.IssuePlaceInput.GetText(), this.ContactInput.GetText(), this.NameInput.GetText());
+                GameClient.GetInstance().SendNineStrings(this.DayInput.GetTextValue(), this.MonthInput.GetTextValue(), this.YearInput.GetTextValue(), this.AddressInput.GetText(), this.IdNumberInput.GetTextValue(), this.IssueDateInput.GetText(), this.IssuePlaceInput.GetText(), this.ContactInput.GetText(), this.NameInput.GetText());
                 break;
 
             case 4:

@@ -420,7 +420,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 
 	public bool IsTeamSwitching;
 
-	private bool isPickingItem;
+	public bool isPickingItem;
 
 	private int selectedSeat = 0;
 
@@ -1393,13 +1393,13 @@ public class RoomScreen : GameScreen2, IStateNotifier
 					bool flag16 = GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 1;
 					if (flag16)
 					{
-						GameMain.InputDialogBox.MainItem.ActivateField(false);
+						GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 					}
 				}
 			}
 			// A disabled input field with the panel not busy is taken as a finished entry. The
 			// flag is cleared first so the message is sent only once.
-			bool isDisabled = GameMain.InputDialogBox.MainItem.IsDisabled && !GameMain.MainPanel.IsBusy;
+			bool isDisabled = GameMain.InputDialogBox.MainItem.IsDisabled && !GameMain.MainPanel.IsExpanded;
 			if (isDisabled)
 			{
 				GameMain.InputDialogBox.MainItem.IsDisabled = false;
@@ -1478,11 +1478,11 @@ public class RoomScreen : GameScreen2, IStateNotifier
 				bool flag2 = i % 2 == 0;
 				if (flag2)
 				{
-					this.TeamOneScore += character.Score;
+					this.TeamOneScore += (sbyte)character.Score;
 				}
 				else
 				{
-					this.TeamTwoScore += character.Score;
+					this.TeamTwoScore += (sbyte)character.Score;
 				}
 				// Left-side (even) seats face direction 0 and right-side seats face 2. The icon,
 				// label and name offsets are mirrored to match.
@@ -1551,7 +1551,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		if (flag)
 		{
 			FloatingText floatingText = new FloatingText();
-			floatingText.Show(duration, this.seatX[num], this.seatY[num] - 40, message);
+			floatingText.Enqueue(duration, this.seatX[num], this.seatY[num] - 40, message);
 		}
 	}
 
@@ -1565,7 +1565,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			GameMain.InputDialogBox.ShowConfirmMenu("Chat", new MenuButton(Strings.Send(), this, 1, null), new MenuButton(Strings.Cancel(), this, 2, null), TextInput.FieldTypeDefault);
 			GameMain.InputDialogBox.Update();
 			GameMain.InputDialogBox.MainItem.ProcessCharKey(keyCode);
-			GameMain.InputDialogBox.MainItem.ActivateField(false);
+			GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 		}
 		base.OnKeyUp(keyCode);
 	}
@@ -1935,7 +1935,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 	{
 		GameMain.InputDialogBox.ShowConfirmMenu(Strings.RoomName(), new MenuButton(string.Empty, this, 1021, null), new MenuButton(string.Empty, this, 1019, null), TextInput.FieldTypeDefault);
 		GameMain.InputDialogBox.Update();
-		GameMain.InputDialogBox.MainItem.ActivateField(false);
+		GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 	}
 
 	public static void DrawRoomNumber(int value, int x, int y, UiDrawer g)

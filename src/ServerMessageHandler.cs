@@ -59,7 +59,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		}
 		else
 		{
-			if (GameMain.MainPanel.ChatMessages.Quantity() == 0)
+			if (GameMain.MainPanel.ItemList.Quantity() == 0)
 			{
 				MenuEntry header = new MenuEntry();
 				{
@@ -67,17 +67,17 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 					header.Title = "+ ";
 					header.Description = string.Empty;
 				};
-				GameMain.MainPanel.ChatMessages.Attach(header);
+				GameMain.MainPanel.ItemList.Attach(header);
 			}
-			GameMain.MainPanel.ChatMessages.EmplaceAt(message, 0);
-			if (GameMain.MainPanel.ChatMessages.Quantity() > 108)
+			GameMain.MainPanel.ItemList.EmplaceAt(message, 0);
+			if (GameMain.MainPanel.ItemList.Quantity() > 108)
 			{
-				GameMain.MainPanel.ChatMessages.DiscardAt(GameMain.MainPanel.ChatMessages.ReportedCount() - 1);
+				GameMain.MainPanel.ItemList.DiscardAt(GameMain.MainPanel.ItemList.ReportedCount() - 1);
 			}
-			GameMain.MainPanel.UnreadCount += 0;
-			if (GameMain.MainPanel.IsVisible && GameMain.MainPanel.CurrentState == 5)
+			GameMain.MainPanel.MessageCount += 0;
+			if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 5)
 			{
-				GameMain.MainPanel.ScrollToBottom();
+				GameMain.MainPanel.RefreshChat();
 			}
 		}
 	}
@@ -108,16 +108,16 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnPlayerState(ObjectList players)
 	{
-		GameMain.MainPanel.ResetTeamRoster();
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.RefreshCurrentList();
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void ShowGuildInviteDialog()
 	{
 		if (SessionState.LoginMode == 1)
 		{
-			GameHelper.SaveStringPairF("," , SessionState.GetCurrent().UserNameField.GetText());
-			GameHelper.SaveStringPairF("/gui2/popup11.png" , SessionState.GetShared().PasswordField.GetTextValue());
+			GameHelper.SaveStringPairF("," , SessionState.GetInstance().UserField.GetText());
+			GameHelper.SaveStringPairF("/gui2/popup11.png" , SessionState.GetInstance().PasswordField.GetTextValue());
 		}
 		else
 		{
@@ -205,8 +205,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void AddTeamMemberAndRefresh(ObjectList members)
 	{
-		GameMain.MainPanel.SetTeamMembers(members);
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.ShowSubList(members);
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnLongEvent(sbyte kind , sbyte state , short posX , short posY , short angle , sbyte power)
@@ -235,8 +235,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnLobbyUpdate(ObjectList players)
 	{
-		GameMain.MainPanel.AddPlayers(players);
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.SetUserList(players);
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnTitleChanged(string text)
@@ -278,7 +278,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		}
 		else
 		{
-			if (GameMain.MainPanel.ChatMessages.LengthOrZero() == 0)
+			if (GameMain.MainPanel.ItemList.LengthOrZero() == 0)
 			{
 				MenuEntry header = new MenuEntry();
 				{
@@ -286,17 +286,17 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 					header.Title = "Chat thế giới";
 					header.Description = string.Empty;
 				};
-				GameMain.MainPanel.ChatMessages.Attach(header);
+				GameMain.MainPanel.ItemList.Attach(header);
 			}
-			GameMain.MainPanel.ChatMessages.EmplaceAt(message, 1);
-			if (GameMain.MainPanel.ChatMessages.LengthOrZero() > 20)
+			GameMain.MainPanel.ItemList.EmplaceAt(message, 1);
+			if (GameMain.MainPanel.ItemList.LengthOrZero() > 20)
 			{
-				GameMain.MainPanel.ChatMessages.DeleteAt(GameMain.MainPanel.ChatMessages.LengthOrZero() - 1);
+				GameMain.MainPanel.ItemList.DeleteAt(GameMain.MainPanel.ItemList.LengthOrZero() - 1);
 			}
-			GameMain.MainPanel.UnreadCount += 1;
-			if (GameMain.MainPanel.IsVisible && GameMain.MainPanel.CurrentState == 6)
+			GameMain.MainPanel.MessageCount += 1;
+			if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 6)
 			{
-				GameMain.MainPanel.ScrollToBottom();
+				GameMain.MainPanel.RefreshChat();
 			}
 		}
 	}
@@ -316,15 +316,15 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ReplaceTeamMembersAndRefresh(ObjectList members)
 	{
-		GameMain.MainPanel.SetTeamMembers(members);
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.ShowSubList(members);
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void ShowAchievementDialog()
 	{
 		if (SessionState.LoginMode == 1)
 		{
-			GameHelper.SaveStringPairC("13.0.300.250.-1.60.3" , SessionState.GetShared().UserNameField.GetTextValue());
+			GameHelper.SaveStringPairC("13.0.300.250.-1.60.3" , SessionState.GetInstance().UserField.GetTextValue());
 			GameHelper.SaveStringPairF("item num= " , SessionState.GetInstance().PasswordField.GetText());
 		}
 		else
@@ -348,8 +348,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowConfirmDialog(string text , string link)
 	{
-		GameMain.MessageBox.SetOptions(text , new MenuButton("OK" , this , -177 , text) , new MenuButton(string.Empty , this , 186 , text) , new MenuButton(Strings.CloseText() , this , 91 , null));
-		GameMain.MessageBox.Activate();
+		GameMain.MessageBox.ShowTextCompact(text , new MenuButton("OK" , this , -177 , text) , new MenuButton(string.Empty , this , 186 , text) , new MenuButton(Strings.CloseText() , this , 91 , null));
+		GameMain.ActiveDisplay = GameMain.MessageBox;
 	}
 	
 	public static ServerMessageHandler GetInstance()
@@ -368,14 +368,14 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowCancelDialog(string message)
 	{
-		GameMain.MessageBox.SetSingleButton(message , null , new MenuButton("Hủy" , this , 3 , null) , null);
-		GameMain.MessageBox.Activate();
+		GameMain.MessageBox.ShowTextCompact(message , null , new MenuButton("Hủy" , this , 3 , null) , null);
+		GameMain.ActiveDisplay = GameMain.MessageBox;
 	}
 	
 	public void OnTextAction(sbyte state , sbyte index , ObjectList members , string text)
 	{
-		GameMain.MainPanel.UpdateRoster();
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.RefreshCurrentList();
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnStatusUpdate(ObjectList list)
@@ -392,8 +392,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void AddPlayerAndRefreshUi(ObjectList players)
 	{
-		GameMain.MainPanel.AddPlayers(players);
-		GameMain.MainPanel.RefreshUi();
+		GameMain.MainPanel.SetUserList(players);
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnRewardReceived(DataRecord record)
@@ -422,8 +422,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnRosterUpdatedAndRefresh(sbyte state , sbyte index , ObjectList members , string text)
 	{
-		GameMain.MainPanel.UpdateRoster();
-		GameMain.MainPanel.RefreshUi();
+		GameMain.MainPanel.RefreshCurrentList();
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnItemStateChanged(ObjectList rooms)
@@ -453,8 +453,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnErrorText(string message)
 	{
-		GameMain.MessageBox.SetContent(message , null , new MenuButton("OK" , this , 1000 , null) , null);
-		GameMain.MessageBox.Activate();
+		GameMain.MessageBox.ShowTextCompact(message , null , new MenuButton("OK" , this , 1000 , null) , null);
+		GameMain.ActiveDisplay = GameMain.MessageBox;
 	}
 	
 	public void OnClear()
@@ -484,8 +484,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	{
 		if (SessionState.LoginMode == 0)
 		{
-			GameHelper.SaveStringPairE("dg" , SessionState.GetActive().UserNameField.GetTextValue());
-			GameHelper.SaveStringPairE("+" , SessionState.GetDefault().PasswordField.GetText());
+			GameHelper.SaveStringPairE("dg" , SessionState.GetInstance().UserField.GetTextValue());
+			GameHelper.SaveStringPairE("+" , SessionState.GetInstance().PasswordField.GetText());
 		}
 		else
 		{
@@ -528,8 +528,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnGuildMembersRefreshed(sbyte state , sbyte index , ObjectList members , string text)
 	{
-		GameMain.MainPanel.UpdateRoster();
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.RefreshCurrentList();
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnTextInputReceived(string action , string value)
@@ -546,20 +546,20 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		{
 			if (GameMain.IsMouseDown)
 			{
-				GameMain.MessageBox.SetContent(text , null , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
+				GameMain.MessageBox.ShowTextCompact(text , null , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
 			}
 			else
 			{
-				GameMain.MessageBox.SetContent(text , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(string.Empty , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
+				GameMain.MessageBox.ShowTextCompact(text , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(string.Empty , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
 			}
 		}
 		else if (kind == 1)
 		{
-			GameMain.MessageBox.SetContent(text , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(string.Empty , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
+			GameMain.MessageBox.ShowTextCompact(text , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(string.Empty , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
 		}
 		else if (kind == 2)
 		{
-			GameMain.MessageBox.SetContent(text , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(string.Empty , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
+			GameMain.MessageBox.ShowTextCompact(text , new MenuButton(Strings.AcceptText() , Instance , 1002 , link) , new MenuButton(string.Empty , Instance , 1002 , link) , new MenuButton(Strings.LaterText() , Instance , 1003 , null));
 			GameMain.ClearActiveDisplay();
 		}
 	}
@@ -595,16 +595,16 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		{
 			if (GameMain.IsMouseDown)
 			{
-				GameMain.MessageBox.SetTwoButtons(text , null , new MenuButton(Strings.AcceptText() , Instance , -140 , link) , new MenuButton(Strings.LaterText() , Instance , -8 , null));
+				GameMain.MessageBox.ShowTextCompact(text , null , new MenuButton(Strings.AcceptText() , Instance , -140 , link) , new MenuButton(Strings.LaterText() , Instance , -8 , null));
 			}
 			else
 			{
-				GameMain.MessageBox.SetThreeButtons(text , new MenuButton(Strings.AcceptText() , Instance , -81 , link) , new MenuButton(string.Empty , Instance , -160 , link) , new MenuButton(Strings.LaterText() , Instance , -87 , null));
+				GameMain.MessageBox.ShowTextCompact(text , new MenuButton(Strings.AcceptText() , Instance , -81 , link) , new MenuButton(string.Empty , Instance , -160 , link) , new MenuButton(Strings.LaterText() , Instance , -87 , null));
 			}
 		}
 		else if (kind == 3)
 		{
-			GameMain.MessageBox.SetButtonsAndHide(text , new MenuButton(Strings.AcceptText() , Instance , -62 , link) , new MenuButton(string.Empty , Instance , -93 , link) , new MenuButton(Strings.ExitText() , Instance , -94 , null));
+			GameMain.MessageBox.ShowTextCompact(text , new MenuButton(Strings.AcceptText() , Instance , -62 , link) , new MenuButton(string.Empty , Instance , -93 , link) , new MenuButton(Strings.ExitText() , Instance , -94 , null));
 			GameMain.ClearActiveDisplay();
 		}
 	}
@@ -624,7 +624,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			for (int i = 0; i < members.LengthOrZero(); i += 1)
 			{
 				ContextModel member = (ContextModel)members.ReadAt(i);
-				if (member.Caption.Equals(GameMain.InputDialogBox.InputField.GetText()))
+				if (member.Caption.Equals(GameMain.InputDialogBox.MainItem.GetText()))
 				{
 					GameMain.OpenPageNoHistory(Strings.GroupPrefixText() + " " + member.Caption + " " + Strings.GroupSuffixText());
 					GameClient.GetInstance().SendCommand32(member.InvalidIndex);
@@ -645,7 +645,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	{
 		if (SessionState.LoginMode == 1)
 		{
-			GameHelper.SaveStringPairE("armyUser" , SessionState.GetInstance().UserNameField.GetText());
+			GameHelper.SaveStringPairE("armyUser" , SessionState.GetInstance().UserField.GetText());
 			GameHelper.SaveStringPairE("armyPass" , SessionState.GetInstance().PasswordField.GetText());
 		}
 		else
@@ -748,8 +748,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnPathPair(string text , string link)
 	{
-		GameMain.MessageBox.SetContent(text , new MenuButton("Download" , this , 1002 , text) , new MenuButton(string.Empty , this , 1002 , text) , new MenuButton(Strings.CloseText() , this , 1003 , null));
-		GameMain.MessageBox.Activate();
+		GameMain.MessageBox.ShowTextCompact(text , new MenuButton("Download" , this , 1002 , text) , new MenuButton(string.Empty , this , 1002 , text) , new MenuButton(Strings.CloseText() , this , 1003 , null));
+		GameMain.ActiveDisplay = GameMain.MessageBox;
 	}
 	
 	public void OnTileDataReceived(sbyte first , sbyte second , short[] firstValues , short[] secondValues)
@@ -784,8 +784,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	{
 		if (SessionState.LoginMode == 1)
 		{
-			GameHelper.SaveStringPairC("|1|0|" , SessionState.GetMain().UserNameField.GetTextValue());
-			GameHelper.SaveStringPairF(" #" , SessionState.GetActive().PasswordField.GetText());
+			GameHelper.SaveStringPairC("|1|0|" , SessionState.GetInstance().UserField.GetTextValue());
+			GameHelper.SaveStringPairF(" #" , SessionState.GetInstance().PasswordField.GetText());
 		}
 		else
 		{
@@ -910,8 +910,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnTeamRosterLoaded(ObjectList players)
 	{
-		GameMain.MainPanel.ResetTeamRoster();
-		GameMain.MainPanel.Activate();
+		GameMain.MainPanel.RefreshCurrentList();
+		GameMain.MainPanel.ResetLayout();
 	}
 	
 	public void OnSaveResultReceived(string action , bool success , string message)
@@ -972,8 +972,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			string text = (string)data;
 			try
 			{
-				GameBootstrap.Instance.OpenUrl(text);
-				GameBootstrap.Instance.Quit();
+				GameBootstrap.Instance.PlatformRequest(text);
+				GameBootstrap.Instance.Exit();
 			}
 			catch(Exception)
 			{
@@ -989,7 +989,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 			string link = (string)data;
 			try
 			{
-				GameBootstrap.Instance.OpenUrl(link);
+				GameBootstrap.Instance.PlatformRequest(link);
 			}
 			catch(Exception)
 			{
@@ -1050,13 +1050,13 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 					GameBootstrap.Instance.Restart();
 				}
 				
-				if (GameMain.MainPanel.IsVisible)
+				if (GameMain.MainPanel.IsExpanded)
 				{
-					GameMain.MainPanel.ClearHiddenState();
+					GameMain.MainPanel.CloseMenu();
 				}
-				if (GameMain.SubPanel != null && GameMain.SubPanel.IsVisible)
+				if (GameMain.SubPanel != null && GameMain.SubPanel.IsExpanded)
 				{
-					GameMain.SubPanel.ClearHiddenState();
+					GameMain.SubPanel.CloseMenu();
 				}
 			}
 			else

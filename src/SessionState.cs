@@ -95,6 +95,20 @@ public class SessionState : GameScreen2, IStateNotifier
 	
 	public static int Stage;
 	
+	public static int ProgressLevel;
+	
+	public static bool IFJHBEOOIPM;
+	
+	public bool IsStandalone;
+	
+	public bool IsLoggedIn;
+	
+	public void Reset() {
+		isRegisterMode = false;
+		PasswordField.IsFocused = false;
+		UserField.IsFocused = true;
+	}
+	
 	public void Notify(int actionId, Object data)
 	{
 		if (actionId == 10020) {
@@ -141,16 +155,16 @@ public class SessionState : GameScreen2, IStateNotifier
 		
 		if (actionId == 1003) {
 			if (GameMain.CurrentScreen == Instance) {
-				GameMain.InputDialogBox.ShowInput(Strings.PhoneLabel() + "/" + Strings.EmailLabel(), new MenuButton(string.Empty, (IStateNotifier)this, 1004, (object)null), new MenuButton(Strings.Back(), (IStateNotifier)this, 1005, (object)null), TextInput.FieldTypeDefault);
-				GameMain.InputDialogBox.Activate();
-				GameMain.InputDialogBox.TextField.ActivateField(false);
+				GameMain.InputDialogBox.ShowConfirmMenu(Strings.PhoneLabel() + "/" + Strings.EmailLabel(), new MenuButton(string.Empty, (IStateNotifier)this, 1004, (object)null), new MenuButton(Strings.Back(), (IStateNotifier)this, 1005, (object)null), TextInput.FieldTypeDefault);
+				GameMain.InputDialogBox.Update();
+				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			} else {
 				RequestPassword(GameBootstrap.MainHandler.KeyboardTitle);
 			}
 		}
 		
 		if (actionId == 1004) {
-			string text = GameMain.InputDialogBox.TextField.GetTextValue();
+			string text = GameMain.InputDialogBox.MainItem.GetTextValue();
 			if (text.Equals(string.Empty)) {
 				return;
 			}
@@ -214,7 +228,7 @@ public class SessionState : GameScreen2, IStateNotifier
 			if (MainMenuScreen.ServerNames.Length > 1) {
 				menuMain.Attach(new MenuButton(Strings.ChangeServer(), (IStateNotifier)this, 1008, (object)null));
 			}
-			GameMain.MenuStack.Push(menuMain, 0);
+			GameMain.MenuStack.OpenList(menuMain, 0);
 		}
 		
 		if (actionId == 1009) {

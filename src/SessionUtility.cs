@@ -187,9 +187,9 @@ public class SessionUtility
             MessageOverlay.ResetHeldFrame();
         }
 
-        if (GameMain.MainPanel.IsVisible)
+        if (GameMain.MainPanel.IsExpanded)
         {
-            GameMain.MainPanel.ClearHiddenState();
+            GameMain.MainPanel.CloseMenu();
         }
     }
 
@@ -296,9 +296,9 @@ public class SessionUtility
             MessageOverlay.ClearUnlocked();
         }
 
-        if (GameMain.MainPanel.IsVisible)
+        if (GameMain.MainPanel.IsExpanded)
         {
-            GameMain.MainPanel.ClearHiddenState();
+            GameMain.MainPanel.CloseMenu();
         }
     }
 
@@ -318,9 +318,9 @@ public class SessionUtility
             MessageOverlay.ClearHeldState();
         }
 
-        if (GameMain.MainPanel.IsVisible)
+        if (GameMain.MainPanel.IsExpanded)
         {
-            GameMain.MainPanel.ClearHiddenState();
+            GameMain.MainPanel.CloseMenu();
         }
     }
 
@@ -505,9 +505,9 @@ public class SessionUtility
             MessageOverlay.ClearHiddenState();
         }
 
-        if (GameMain.MainPanel.IsVisible)
+        if (GameMain.MainPanel.IsExpanded)
         {
-            GameMain.MainPanel.ClearHiddenState();
+            GameMain.MainPanel.CloseMenu();
         }
     }
 
@@ -749,9 +749,9 @@ public class SessionUtility
             MessageOverlay.ResetLockedFrame();
         }
 
-        if (GameMain.MainPanel.IsVisible)
+        if (GameMain.MainPanel.IsExpanded)
         {
-            GameMain.MainPanel.ClearHiddenState();
+            GameMain.MainPanel.CloseMenu();
         }
     }
 

@@ -501,7 +501,7 @@ public class StageController
 		// then sweeps it right.
 		StageController.BeamX = x - StageController.BeamStartX;
 		StageController.BeamY = y - StageController.BeamStartY;
-		GameplayScreen.CurrentPlayer.ABODFBOFMJA(x - 180, y - StageController.BeamStartY);
+		GameplayScreen.CurrentPlayer.RequestHoldAt(x - 180, y - StageController.BeamStartY);
 		GameplayScreen.IsLocked = false;
 	}
 
@@ -550,11 +550,11 @@ public class StageController
 			{
 				if (next.Kind == 29)
 				{
-					GameplayScreen.CurrentPlayer.DPNEIEIGBHE(next);
+					GameplayScreen.CurrentPlayer.RequestRecoilTargetE(next);
 				}
 				else
 				{
-					GameplayScreen.CurrentPlayer.KINEPDIGMJI(next);
+					GameplayScreen.CurrentPlayer.RequestSlideTargetB(next);
 				}
 			}
 		}
@@ -722,7 +722,7 @@ public class StageController
 		StageController.isBurstActive = true;
 		StageController.burstX = x;
 		StageController.burstY = y;
-		GameplayScreen.CurrentPlayer.ABODFBOFMJA(x, y);
+		GameplayScreen.CurrentPlayer.RequestHoldAt(x, y);
 	}
 
 	public void StartShock(int x, int y)
@@ -934,7 +934,7 @@ public class StageController
 		}
 		if (flag && this.patternKind != 43)
 		{
-			GameplayScreen.CurrentPlayer.KINEPDIGMJI((Projectile)this.Bullets.ReadAt(num));
+			GameplayScreen.CurrentPlayer.RequestSlideTargetB((Projectile)this.Bullets.ReadAt(num));
 		}
 		// The burst counter and countdown are seeded from the values just chosen. A kind with no
 		// case keeps the previous ShotDelay and interval.
@@ -1050,7 +1050,7 @@ public class StageController
 				if (!StageController.beamHasFired && StageController.BeamX >= this.posX - StageController.BeamHitRange)
 				{
 					this.SpawnBullets(3);
-					GameplayScreen.CurrentPlayer.KINEPDIGMJI((Projectile)this.Bullets.ReadAt(0));
+					GameplayScreen.CurrentPlayer.RequestSlideTargetB((Projectile)this.Bullets.ReadAt(0));
 					StageController.beamHasFired = true;
 				}
 				if (StageController.BeamX >= BattleMap.mapWidth)
@@ -1066,14 +1066,14 @@ public class StageController
 				this.burstTimer++;
 				if (this.burstTimer == 10)
 				{
-					GameplayScreen.CurrentPlayer.ABODFBOFMJA(StageController.burstX, 100);
+					GameplayScreen.CurrentPlayer.RequestHoldAt(StageController.burstX, 100);
 				}
 				if (this.burstTimer == 20)
 				{
 					this.burstTimer = 0;
 					StageController.isBurstActive = false;
 					this.SpawnBullets(15);
-					GameplayScreen.CurrentPlayer.BIEJOCMJKPH((Projectile)this.Bullets.ReadAt(0));
+					GameplayScreen.CurrentPlayer.RequestChargeTarget((Projectile)this.Bullets.ReadAt(0));
 				}
 			}
 			// HasEffects is refreshed every tick from the list length, so DecayEffects and Draw
@@ -1094,7 +1094,7 @@ public class StageController
 			{
 				StageController.isAimedShotPending = false;
 				this.SpawnBullets(18);
-				GameplayScreen.CurrentPlayer.KINEPDIGMJI((Projectile)this.Bullets.ReadAt(0));
+				GameplayScreen.CurrentPlayer.RequestSlideTargetB((Projectile)this.Bullets.ReadAt(0));
 			}
 			if (StageController.isShockPending)
 			{
@@ -1106,7 +1106,7 @@ public class StageController
 				{
 					// Pattern 20 appends to the end of the list, so the newest bullet is the last
 					// entry, not entry 0.
-					GameplayScreen.CurrentPlayer.KINEPDIGMJI((Projectile)this.Bullets.ReadAt(this.Bullets.LengthOrZero() - 1));
+					GameplayScreen.CurrentPlayer.RequestSlideTargetB((Projectile)this.Bullets.ReadAt(this.Bullets.LengthOrZero() - 1));
 				}
 			}
 			if (StageController.isWaveActive)
@@ -1117,20 +1117,20 @@ public class StageController
 					this.waveTimer = 0;
 					StageController.isWaveActive = false;
 					this.SpawnBullets(24);
-					GameplayScreen.CurrentPlayer.HLPFKBAJOKM((Projectile)this.Bullets.ReadAt(0));
+					GameplayScreen.CurrentPlayer.RequestSwingTargetD((Projectile)this.Bullets.ReadAt(0));
 				}
 			}
 			if (StageController.isSpiralPending)
 			{
 				StageController.isSpiralPending = false;
 				this.SpawnBullets(27);
-				GameplayScreen.CurrentPlayer.KINEPDIGMJI((Projectile)this.Bullets.ReadAt(0));
+				GameplayScreen.CurrentPlayer.RequestSlideTargetB((Projectile)this.Bullets.ReadAt(0));
 			}
 			if (StageController.isRingPending)
 			{
 				StageController.isRingPending = false;
 				this.SpawnBullets(29);
-				GameplayScreen.CurrentPlayer.DPNEIEIGBHE((Projectile)this.Bullets.ReadAt(0));
+				GameplayScreen.CurrentPlayer.RequestRecoilTargetE((Projectile)this.Bullets.ReadAt(0));
 			}
 			// Homing effects run on every third frame and consume one Bounds entry each time. When
 			// the list is empty, the homing flag is cleared.

@@ -586,7 +586,7 @@ public class TextStyle{
 	/// Both layers go through DrawTextLayer. The shadow pass uses the other style's colour and the
 	/// main pass uses this style's own.
 	/// </summary>
-	public void DrawTextWithStyle(UiDrawer drawer, string text, int x, int y, int anchor, TextStyle shadowStyle){
+	public void DrawTextWithStyle(UiDrawer drawer, string text, int x, int y, int anchor, TextStyle shadowStyle = null){
 		if(shadowStyle == null){
 			DrawTextLayer(drawer, text, x, y, anchor, 0);
 			return;

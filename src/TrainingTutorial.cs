@@ -156,11 +156,11 @@ public class TrainingTutorial : IStateNotifier
 					HintX = 13;
 					HintY = GameMain.ScreenHeight + -9;
 				}
-				if (GameMain.MainPanel.JNCOEGBKIOC)
+				if (GameMain.MainPanel.IsExpanded)
 				{
 					stepFlags[0] = true;
 				}
-				if (stepFlags[0] && !GameMain.MainPanel.JNCOEGBKIOC)
+				if (stepFlags[0] && !GameMain.MainPanel.IsExpanded)
 				{
 					Notify(1000, null);
 				}
@@ -171,7 +171,7 @@ public class TrainingTutorial : IStateNotifier
 					HintX = 0;
 					HintY = 0;
 				}
-				else if (GameMain.MenuStack.EJBEDBOLIDL)
+				else if (GameMain.MenuStack.IsActive)
 				{
 					HintX = 0;
 					HintY = 0;

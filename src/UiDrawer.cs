@@ -365,7 +365,7 @@ public class UiDrawer
 		return PackColorToInt (Color.Lerp (source, target, amount));
 	}
 	
-	public void DrawSpriteInBox(Texture2 texture, Int32 x, Int32 y, Int32 anchor, Boolean useClip)
+	public void DrawSpriteInBox(Texture2 texture, Int32 x, Int32 y, Int32 anchor, Boolean useClip = false)
 	{
 		if (texture != null)
 		{
@@ -1366,7 +1366,7 @@ public class UiDrawer
 	/// Fills a rectangle with the current tint by stretching a cached 1×1 texture. Coordinates are
 	/// scaled here, so callers pass logical units.
 	/// </summary>
-	public void DrawFilledRect(Int32 x, Int32 y, Int32 width, Int32 height, Boolean useClip)
+	public void DrawFilledRect(Int32 x, Int32 y, Int32 width, Int32 height, Boolean useClip = false)
 	{
 		x *= ScaleFactor ;
 		y *= ScaleFactor ;
