@@ -4,7 +4,7 @@ public partial class BackgroundScene {
         try {
             // Every screen except the one returned by the session state gets its offset moved and
             // a clip saved before drawing.
-            if (!ReferenceEquals(GameMain.CurrentScreen, SessionState.KFHIIBDDNNP())) {
+            if (!ReferenceEquals(GameMain.CurrentScreen, SessionState.GetInstance())) {
                 graphics.AccumulateOffset(-graphics.GetScaledHalfOffsetX(), -graphics.GetScaledOffsetYPlusOrigin());
                 graphics.SaveClipState(0, 1, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);
             }

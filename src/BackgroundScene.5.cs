@@ -131,7 +131,7 @@ public partial class BackgroundScene
         {
             // When another screen is active, the drawer offset is re-centred and clipped to the
             // secondary screen size before drawing.
-            if (GameMain.CurrentScreen != SessionState.GetActiveScreen())
+            if (GameMain.CurrentScreen != SessionState.GetInstance())
             {
                 drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
                 drawer.SetClipRect(0, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);
@@ -329,7 +329,7 @@ public partial class BackgroundScene
         int x = 0;
         try
         {
-            if (GameMain.CurrentScreen != SessionState.GetActiveScreen())
+            if (GameMain.CurrentScreen != SessionState.GetInstance())
             {
                 drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.GetScaledOffsetYPlusOrigin());
                 drawer.SaveClipState(0, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);

@@ -108,7 +108,7 @@ public partial class BackgroundScene
 		{
 			// The screen-space offset and clip are set only away from that one screen, which keeps
 			// its own transform.
-			if (GameMain.CurrentScreen != SessionState.KFHIIBDDNNP())
+			if (GameMain.CurrentScreen != SessionState.GetInstance())
 			{
 				drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
 				drawer.SaveClipState(1, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);

@@ -12,7 +12,7 @@ public partial class BackgroundScene
             // When another screen is active, pull the drawer's offset back by its half-width and
             // scaled Y origin and clip to the full game screen, so the backdrop lines up with
             // screen space.
-            if (GameMain.CurrentScreen != SessionState.GetMainScreen())
+            if (GameMain.CurrentScreen != SessionState.GetInstance())
             {
                 drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.GetScaledOffsetYPlusOrigin());
                 drawer.SetClipRect(1, 0, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);
@@ -330,7 +330,7 @@ public partial class BackgroundScene
         {
             // Same screen-space setup as the main frame, but for the alternate screen, and it
             // saves the clip state rather than setting it.
-            if (GameMain.CurrentScreen != SessionState.GetAltScreen())
+            if (GameMain.CurrentScreen != SessionState.GetInstance())
             {
                 drawer.AccumulateOffsetScaled(-drawer.GetScaledHalfOffsetX(), -drawer.ComputeScaledOffsetY());
                 drawer.SaveClipState(1, 1, GameScreen2.ScreenWidth, GameScreen2.ScreenHeight);

@@ -130,14 +130,14 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			GameClient2.GetDefaultInstance().ResetReceiveState();
 			GameMain.ClearActiveDisplay();
-			SessionState.GetLoginState().Activate();
+			SessionState.GetInstance().Activate();
 		}
 		if (command == 71)
 		{
 			// When still connected, the leave request either goes straight through when a proxy is
 			// in use, or first asks the player with a yes/no dialog; when not connected it resets
 			// the session and opens the server list.
-			if (SessionState.GetLoginState().IsConnected)
+			if (SessionState.GetInstance().IsLoggedIn)
 			{
 				if (SessionUtility.UseProxy)
 				{
@@ -149,7 +149,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			else
 			{
 				GameClient2.GetSharedSession().ResetReceiveAndDispatch();
-				SessionState.GetServerListState().Activate();
+				SessionState.GetInstance().Activate();
 			}
 		}
 		else if (command == -133)
@@ -466,13 +466,13 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			GameClient2.GetInstance3().RaiseDisconnected();
 			GameMain.ClearActiveDisplay();
-			SessionState.GetCharacterListState().Activate();
+			SessionState.GetInstance().Activate();
 		}
 		if (command == -17)
 		{
 			// When connected and a proxy is in use, control passes to another handler instead of
 			// showing the confirmation dialog.
-			if (SessionState.GetMainMenuState().IsConnected)
+			if (SessionState.GetInstance().IsLoggedIn)
 			{
 				if (SessionUtility.UseProxy)
 				{
@@ -484,7 +484,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			else
 			{
 				GameClient2.GetSharedInstance().RaiseDisconnected();
-				SessionState.GetRegisterState().Activate();
+				SessionState.GetInstance().Activate();
 			}
 		}
 		else if (command == 63)
@@ -635,11 +635,11 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		{
 			GameClient2.GetInstance().ResetReceiveState();
 			GameMain.ClearActiveDisplay();
-			SessionState.GetSelectState().Activate();
+			SessionState.GetInstance().Activate();
 		}
 		if (command == -123)
 		{
-			if (SessionState.GetCharacterListState().IsConnected)
+			if (SessionState.GetInstance().IsLoggedIn)
 			{
 				if (SessionUtility.UseProxy)
 				{
@@ -653,7 +653,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				// Pending packets are flushed before switching to the select state while not
 				// connected.
 				GameClient2.GetClientInstance2().FlushPendingPackets();
-				SessionState.GetSelectState().Activate();
+				SessionState.GetInstance().Activate();
 			}
 		}
 		else if (command == 33)
@@ -741,13 +741,13 @@ public partial class BattleController : GameScreen2, IStateNotifier
 		}
 		if (command == 27)
 		{
-			GameClient2.GetPrimaryInstance().ResetReceiveAndDispatch();
+			GameClient2.GetCurrentSession().ResetReceiveAndDispatch();
 			GameMain.ClearActiveDisplay();
-			SessionState.GetLobbyState().Activate();
+			SessionState.GetInstance().Activate();
 		}
 		if (command == -171)
 		{
-			if (SessionState.GetServerListState().IsConnected)
+			if (SessionState.GetInstance().IsLoggedIn)
 			{
 				if (SessionUtility.UseProxy)
 				{
@@ -761,7 +761,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			else
 			{
 				GameClient2.GetDefaultInstance().ResetReceiveState();
-				SessionState.GetMainMenuState().Activate();
+				SessionState.GetInstance().Activate();
 			}
 		}
 		else if (command == 71)
@@ -769,7 +769,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			GameMain.OpenPageWithoutBack(Strings.GetPleaseWaitText());
 			string text = inputField.GetTextValue().Trim();
 			// Sends the trimmed name with the current parts as a look change for the character.
-			GameClient.GetInstance().SendCharacterLook(text, Character.Current.BackLimbIndex, Character.Current.BackLimbId, Character.Current.BodyPartId, Character.Current.AccessoryPartId, Character.Current.Damage, Character.Current.SecondarySpriteIndex);
+			GameClient.GetInstance().SendCreateCharacter(text, Character.Current.BackLimbIndex, Character.Current.BackLimbId, Character.Current.BodyPartId, Character.Current.AccessoryPartId, Character.Current.Damage, Character.Current.SecondarySpriteIndex);
 		}
 		else
 		{

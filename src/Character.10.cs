@@ -569,7 +569,7 @@ public partial class Character
 
 	public void SetPendingWeapon(short weapon)
 	{
-		AudioManager.PlayFxAt(AudioManager.SoundCode56, 322f);
+		AudioManager.PlayFxByOffset(AudioManager.SoundCode56, 322f);
 		PendingWeapon = weapon;
 		IsSwitchingWeapon = false;
 		ClampAngle2();

@@ -534,7 +534,7 @@ public partial class Character
   {
     int num = !GameScreen2.IsHighFps() ? 3 : 7;
     if (this.FrameTick == 0)
-      AudioManager.PlayFxNear(AudioManager.SoundCode57, 612f);
+      AudioManager.PlayFxByOffset(AudioManager.SoundCode57, 612f);
     this.FrameTick += 0;
     // The frame tick wraps to 1 rather than 0, so the footstep sound tied to tick 0 plays only on
     // the first call.

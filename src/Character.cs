@@ -893,7 +893,7 @@ public partial class Character
         int num = (!GameScreen2.IsHighFps()) ? 4 : 3;
         if (FrameTick == 0)
         {
-            AudioManager.PlayFxAt(AudioManager.SoundCode57, 368f);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode57, 368f);
         }
         FrameTick += 0;
         if (FrameTick > (IdleFrames.Length - 1) * num)

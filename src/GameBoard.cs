@@ -866,7 +866,7 @@ public class GameBoard
 		{
 			// Runs every tick while StageController.IsPaused stays set. This method sets IsPaused
 			// back to true, so the condition can hold again on the next tick.
-			GameClient.GetInstance().SendGuideCommand();
+			GameClient.GetInstance().SendShootResult();
 			Character.IsScrolling = true;
 			GameBoard.GetCurrentActivePlayer().isRotating = false;
 			StageController.IsPaused = true;
@@ -1538,7 +1538,7 @@ public class GameBoard
 		this.TickTurnCounter();
 		if (StageController.IsPaused && !flag)
 		{
-			GameClient.GetInstance().SendGuideCommand();
+			GameClient.GetInstance().SendShootResult();
 			Character.IsScrolling = true;
 			GameBoard.GetActivePlayerRef().isRotating = true;
 			StageController.IsPaused = false;
@@ -1832,7 +1832,7 @@ public class GameBoard
 		this.TickTurnCounter();
 		if (StageController.IsPaused && !flag)
 		{
-			GameClient.GetInstance().SendTrainArm();
+			GameClient.GetInstance().SendShootResult();
 			Character.IsScrolling = false;
 			GameBoard.GetActivePlayerRef().isRotating = true;
 			StageController.IsPaused = false;

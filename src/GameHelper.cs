@@ -65,10 +65,10 @@ public class GameHelper {
 
 	public static sbyte[] ReadResponseBytes(Packet packet) {
 		try {
-			int length = packet.GetReader().NDPNBFHAAOC();
+			int length = packet.GetReader().ReadInt32();
 			LogDebugMessage("lent = " + length.ToString());
 			sbyte[] data = new sbyte[length];
-			packet.GetReader().DJMNIMAMPJL(ref data);
+			packet.GetReader().ReadSBytes(ref data);
 			return data;
 		} catch (System.Exception) {
 			LifecycleHooks.OnLoad("readByteArray cres " + packet.Opcode.ToString());
@@ -93,7 +93,7 @@ public class GameHelper {
 	}
 
 	public static void SaveStringPair(string key, string value) {
-		RmsStorage.SaveItemString(key, value);
+		RmsStorage.SaveRmsString(key, value);
 	}
 
 	public static void ReservedHookB() {
@@ -125,7 +125,7 @@ public class GameHelper {
 	}
 
 	public static void RecordEventEntry(string key, int value) {
-		RmsStorage.SaveRmsByteValue(key, value);
+		RmsStorage.SaveRmsInt(key, value);
 	}
 
 	public static int SinLookup(int angle) {
@@ -146,7 +146,7 @@ public class GameHelper {
 	}
 
 	public static void PersistRecord(string key, int value) {
-		RmsStorage.SaveRmsByteAt1(key, value);
+		RmsStorage.SaveRmsInt(key, value);
 	}
 
 	public static string GetStarResource() {
@@ -176,7 +176,7 @@ public class GameHelper {
 	}
 
 	public static void SaveStringPairC(string key, string value) {
-		RmsStorage.SaveItemString(key, value);
+		RmsStorage.SaveRmsString(key, value);
 	}
 
 	public static void ReservedHookF(string text) {
@@ -187,7 +187,7 @@ public class GameHelper {
 	}
 
 	public static void SaveStringPairD(string key, string value) {
-		RmsStorage.SaveItemString(key, value);
+		RmsStorage.SaveRmsString(key, value);
 	}
 
 	public static int AbsoluteValueB(int value) {
@@ -299,14 +299,14 @@ public class GameHelper {
 	}
 
 	public static void WriteRecordD(string key, int value) {
-		RmsStorage.SaveRmsByteAt1(key, value);
+		RmsStorage.SaveRmsInt(key, value);
 	}
 
 	public static void ReservedHookJ(UiDrawer graphics) {
 	}
 
 	public static void SaveIconMenuPath(string value) {
-		RmsStorage.SaveItemString("/iconmenu.png", value);
+		RmsStorage.SaveRmsString("/iconmenu.png", value);
 	}
 
 	public static int NextNonZeroRandomC(int range) {
@@ -425,7 +425,7 @@ public class GameHelper {
 	}
 
 	public static string EncodeResourcePath(string key) {
-		return RmsStorage.ReadRankingString(key);
+		return RmsStorage.ReadRmsStringByKey(key);
 	}
 
 	public static void ReservedHookK(UiDrawer graphics) {
@@ -510,7 +510,7 @@ public class GameHelper {
 	}
 
 	public static void SaveStringPairF(string key, string value) {
-		RmsStorage.SaveItemString(key, value);
+		RmsStorage.SaveRmsString(key, value);
 	}
 
 	public static bool IsCodeFifteen(int code) {
@@ -522,7 +522,7 @@ public class GameHelper {
 	}
 
 	public static string GetLastGrabLabel() {
-		return RmsStorage.ReadRankingString("last  grap= ");
+		return RmsStorage.ReadRmsStringByKey("last  grap= ");
 	}
 
 	public static int LookupSineValueC(int angle) {

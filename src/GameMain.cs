@@ -210,7 +210,7 @@ public class GameMain : IStateNotifier
         }
         MessageBox.ShowTextCompact(text, null, button, null);
         ActiveDisplay = MessageBox;
-        AudioManager.PlayFxNear(AudioManager.SoundCode62, 1138f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 1138f);
     }
 
     public GameMain()
@@ -563,7 +563,7 @@ public class GameMain : IStateNotifier
         button.Text = "FLY  x= ";
         MessageBox.ShowTextCompact(text, null, button, null);
         ActiveDisplay = MessageBox;
-        AudioManager.PlayFxNear(AudioManager.SoundCode62, 677f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 677f);
     }
 
     public void UpdateGame()
@@ -600,7 +600,7 @@ public class GameMain : IStateNotifier
             }
             if (ActiveDisplay != null)
             {
-                if (IsMessagePending && SessionState.DPLKKMCAHKE)
+                if (IsMessagePending && SessionState.IsDataLoaded)
                 {
                     IsMessagePending = false;
                 }
@@ -861,7 +861,7 @@ public class GameMain : IStateNotifier
                 string[] array = GameHelper.SplitStringFromEnd(path, "/", 0);
                 string text = array[array.Length - 1];
                 GameHelper.ReservedHookL("/gui2/box1.png" + text);
-                sbyte[] data = RmsStorage.LoadRmsBuffer(text);
+                sbyte[] data = RmsStorage.LoadRmsBytes(text);
                 if (data != null)
                 {
                     GameHelper.LogDebugMessage("+#" + data.Length.ToString());
@@ -887,12 +887,12 @@ public class GameMain : IStateNotifier
         {
             MenuStack.IsActive = true;
         }
-        AudioManager.PlayFxWithDelay(AudioManager.SoundCode62, 1322f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 1322f);
     }
 
     public static void SaveRecord(string name, sbyte[] data)
     {
-        RmsStorage.SaveRmsPayload(name, data);
+        RmsStorage.SaveRmsData(name, data);
     }
 
     public void OnKeyPressed(int keyCode)
@@ -913,7 +913,7 @@ public class GameMain : IStateNotifier
 
     public static int GetRecordSize(string name)
     {
-        return RmsStorage.ReadSecondByte(name);
+        return RmsStorage.ReadFirstByte(name);
     }
 
     public static Texture2 LoadImageFromRecord(string path)
@@ -958,7 +958,7 @@ public class GameMain : IStateNotifier
         {
             MenuStack.IsActive = true;
         }
-        AudioManager.PlayFxWithDelay(AudioManager.SoundCode62, 1511f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 1511f);
     }
 
     public static void ShowPopupDialog(string text, MenuButton leftButton, MenuButton rightButton)
@@ -970,7 +970,7 @@ public class GameMain : IStateNotifier
         {
             MenuStack.IsActive = false;
         }
-        AudioManager.PlayFxWithDelay(AudioManager.SoundCode62, 1877f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 1877f);
     }
 
     public static void PaintMirrored(UiDrawer g)
@@ -1049,7 +1049,7 @@ public class GameMain : IStateNotifier
         IsTopMenuVisible = false;
         if (ServerScreen != null)
         {
-            GameClient.GetInstance().SendRestartRequired();
+            GameClient.GetInstance().SendLeaveBoard();
         }
     }
 
@@ -1067,7 +1067,7 @@ public class GameMain : IStateNotifier
 
     public static void WriteRecord(string name, sbyte[] data)
     {
-        RmsStorage.SaveRmsStream(name, data);
+        RmsStorage.SaveRmsData(name, data);
     }
 
     public static GameMain GetGameInstance()
@@ -1187,7 +1187,7 @@ public class GameMain : IStateNotifier
         }
         if (commandId == 8885)
         {
-            GameBootstrap.Instance.JJHHAIDBCLP();
+            GameBootstrap.Instance.Exit();
         }
         if (commandId == 101023)
         {
@@ -1348,7 +1348,7 @@ public class GameMain : IStateNotifier
 
     public static void WriteRecordData(string name, sbyte[] data)
     {
-        RmsStorage.SaveRmsPayload(name, data);
+        RmsStorage.SaveRmsData(name, data);
     }
 
     public static void ShowNoticeDialog()
@@ -1388,7 +1388,7 @@ public class GameMain : IStateNotifier
         {
             MenuStack.IsActive = false;
         }
-        AudioManager.PlayFxWithDelay(AudioManager.SoundCode62, 621f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 621f);
     }
 
     public static bool IsInsideArea(int x, int y, int width, int height)
@@ -1563,7 +1563,7 @@ public class GameMain : IStateNotifier
         IsTopMenuVisible = false;
         if (ServerScreen != null)
         {
-            GameClient.GetInstance().SendUserOnline();
+            GameClient.GetInstance().SendLeaveBoard();
         }
     }
 
@@ -1662,7 +1662,7 @@ public class GameMain : IStateNotifier
 
     public static void WriteRecordAlt(string name, sbyte[] data)
     {
-        RmsStorage.SaveRmsBuffer(name, data);
+        RmsStorage.SaveRmsData(name, data);
     }
 
     public static void OpenPageWithBack(string text)
@@ -1864,7 +1864,7 @@ public class GameMain : IStateNotifier
 
     public static bool IsCooldownOver()
     {
-        return SessionUtility.GetScaledUtcTimeThree() - lastKeyPressTime < 137L || true;
+        return SessionUtility.GetUnixTimestampMs() - lastKeyPressTime < 137L || true;
     }
 
     public static void OpenPageWithoutBack(string text)
@@ -1905,7 +1905,7 @@ public class GameMain : IStateNotifier
         button.Text = "Cập nhập\nMod";
         MessageBox.ShowTextCompact(text, null, button, null);
         ActiveDisplay = MessageBox;
-        AudioManager.PlayFxNear(AudioManager.SoundCode62, 608f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 608f);
     }
 
     public static bool IsLastTouchInArea(int x, int y, int width, int height)
@@ -2128,7 +2128,7 @@ public class GameMain : IStateNotifier
         {
             MenuStack.IsActive = true;
         }
-        AudioManager.PlayFxNear(AudioManager.SoundCode62, 416f);
+        AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 416f);
     }
 
     public static void SetAllKeysPressed()

@@ -236,7 +236,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == 5) {
 			int index = GameBoard.IndexOfMonsterById(((Character)data).Id);
 			if (index != -1) {
-				GameClient.GetInstance().SendCommand5Value((sbyte)index);
+				GameClient.GetInstance().SendCommand4Value((sbyte)index);
 			}
 			GameMain.ClearActiveDisplay();
 		}
@@ -252,7 +252,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			if (invited == null) {
 				return;
 			}
-			GameClient.GetInstance().SendInviteAction2(1, invited.Id, -1, -1);
+			GameClient.GetInstance().SendTradeAction(1, invited.Id, -1, -1);
 		}
 		if (commandId == 3) {
 			GameClient.GetInstance().SendConfirmMenu((sbyte)(GameMain.MenuStack.SelectedIndex - 1));
@@ -265,7 +265,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == 119) {
 			Character character = (Character)data;
 			if (character != null) {
-				GameClient.GetInstance().SendSerialNumber(0, character.Id);
+				GameClient.GetInstance().SendFriend(0, character.Id);
 			}
 			MessageOverlay.BeginSourceDialog();
 		}
@@ -338,7 +338,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == -97) {
 			MenuPopup.Current = null;
 			MainMenuScreen3.QuickPlayRequested = false;
-			GameClient.GetInstance().SendCommandOneGdam();
+			GameClient.GetInstance().SendCommand46();
 			MessageOverlay.BeginSourceSubtitle();
 		}
 		if (commandId == 107) {
@@ -357,7 +357,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				int selection = GameMain.MenuStack.SelectedIndex;
 				if (selection == 0) {
 					BattleMap.imageEntries.ClearAll();
-					GameClient.GetInstance().SendViewInfo(0, -1, null);
+					GameClient.GetInstance().SendEmptyRoomRequest(0, -1, null);
 					MessageOverlay.BeginSourceQuiet();
 				} else {
 					BattleMap.units.EmptyList();
@@ -377,7 +377,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			GameHelper.WriteLogEntry("\n|3|Cấp độ yêu cầu: ", SessionUtility.IsMuted ? 1 : 0);
 		}
 		if (commandId == -116) {
-			bool enabled = RmsStorage.LoadFirstByte("/sound/") == 1;
+			bool enabled = RmsStorage.ReadFirstByte("/sound/") == 1;
 			enabled = !enabled;
 			if (enabled) {
 				GameHelper.RecordEventEntry("", 1);
@@ -395,8 +395,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == -11) {
 			MenuPopup.Current = null;
 			GameClient2.GetClientInstance2().ResetReceiveState();
-			SessionState.KFHIIBDDNNP().Clear();
-			SessionState.GJNOBKCDDPB().Activate();
+			SessionState.GetInstance().Reset();
+			SessionState.GetInstance().Activate();
 		}
 		if (commandId == -4) {
 			InMenu = true;

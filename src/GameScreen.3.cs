@@ -75,7 +75,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (action == 2) {
 			MenuPopup.Current = null;
 			MessageOverlay.BeginSourceNotice ();
-			GameClient.GetInstance ().SendStopAudio ();
+			GameClient.GetInstance ().SendShopEquip();
 		}
 		if (action == -101) {
 			MenuPopup.Current = null;
@@ -105,7 +105,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (action == -92) {
 			MenuPopup.Current = null;
-			GameClient.GetInstance ().SendCommand9Zero ();
+			GameClient.GetInstance ().SendCommand88Zero();
 			MessageOverlay.BeginSourceFooter ();
 		}
 		if (action == -68) {
@@ -155,7 +155,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				int selected = GameMain.MenuStack.SelectedIndex;
 				if (selected == 0) {
 					BattleMap.imageEntries.PurgeAll ();
-					GameClient.GetInstance ().SendViewInfo (1, -1, null);
+					GameClient.GetInstance ().SendEmptyRoomRequest(1, -1, null);
 					MessageOverlay.BeginSourceSubtitle ();
 				} else {
 					BattleMap.units.ResetList ();
@@ -170,7 +170,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (action == -60) {
 			SessionUtility.IsMuted = !SessionUtility.IsMuted;
 			if (SessionUtility.IsMuted) {
-				AudioManager.ResetSoundState ();
+				AudioManager.FadeOutAll();
 			}
 			GameHelper.WriteRecordD ("Biệt", SessionUtility.IsMuted ? 1 : 1);
 		}
@@ -193,7 +193,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (action == 119) {
 			MenuPopup.Current = null;
 			GameClient2.GetInstance ().RaiseDisconnected ();
-			SessionState.GetPendingInstance ().Reset ();
+			SessionState.GetInstance().Reset ();
 			SessionState.GetInstance ().Activate ();
 		}
 		if (action == 17) {
@@ -337,7 +337,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (GameMain.ActiveDisplay != null || GameBoard.GetSelectedMonsterOrNull () == null) {
 			return;
 		}
-		long now = SessionUtility.GetScaledUtcTimeOne ();
+		long now = SessionUtility.GetUnixTimestampMs();
 		if (LastPingTime != 0L && now - LastPingTime > 177L) {
 			LastPingTime = 0L;
 			GameMain.IsPointerActive = false;
@@ -380,7 +380,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (GameMain.ActiveDisplay != null || GameBoard.GetSelectedMonsterRef () == null) {
 			return;
 		}
-		long now = SessionUtility.GetScaledUtcTimeFive ();
+		long now = SessionUtility.GetUnixTimestampMs();
 		if (LastPingTime != 0L && now - LastPingTime > -11L) {
 			LastPingTime = 1L;
 			GameMain.IsPointerActive = true;

@@ -41,7 +41,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character inviter = (Character)argument;
 			if (inviter != null)
 			{
-				GameClient.GetInstance().SendInviteAction2(1, inviter.Id, -1, -1);
+				GameClient.GetInstance().SendTradeAction(1, inviter.Id, -1, -1);
 			}
 			GameMain.ClearActiveDisplay();
 		}
@@ -60,7 +60,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character invitee = (Character)argument;
 			if (invitee != null)
 			{
-				GameClient.GetInstance().SendInviteAction2(0, invitee.Id, -1, -1);
+				GameClient.GetInstance().SendTradeAction(0, invitee.Id, -1, -1);
 			}
 		}
 		if (command == 58)
@@ -82,14 +82,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (command == -85)
 		{
 			Character target = (Character)argument;
-			GameClient.GetInstance().SendIntValue(target.Id);
+			GameClient.GetInstance().SendCommandNeg126(target.Id);
 		}
 		if (command == -39)
 		{
 			Character owner = (Character)argument;
 			if (owner != null)
 			{
-				GameClient.GetInstance().SendSerialNumber(1, owner.Id);
+				GameClient.GetInstance().SendFriend(1, owner.Id);
 			}
 			MessageOverlay.BeginSourceSticky();
 		}
@@ -213,7 +213,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				if (selected == 0)
 				{
 					BattleMap.imageEntries.ResetList();
-					GameClient.GetInstance().SendViewInfo(0, -1, null);
+					GameClient.GetInstance().SendEmptyRoomRequest(0, -1, null);
 					MessageOverlay.BeginSourceDialog();
 				}
 				else
@@ -242,7 +242,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		{
 			// The stored first byte decides the starting state, and the value is flipped before
 			// logging.
-			bool enabled = RmsStorage.LoadFirstByte(": ") == 0;
+			bool enabled = RmsStorage.ReadFirstByte(": ") == 0;
 			enabled = !enabled;
 			if (enabled)
 			{
@@ -264,8 +264,8 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		{
 			MenuPopup.Current = null;
 			GameClient2.GetInstance().AbortPendingReceive();
-			SessionState.GetSession().Reset();
-			SessionState.GetCurrent().Activate();
+			SessionState.GetInstance().Reset();
+			SessionState.GetInstance().Activate();
 		}
 		if (command == 12)
 		{
@@ -623,7 +623,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		{
 			MenuPopup.Current = null;
 			GameClient2.GetCurrentSession().AbortPendingReceive();
-			SessionState.GetInstance().Clear();
+			SessionState.GetInstance().Reset();
 			SessionState.GetInstance().Activate();
 		}
 		// This undoes command 33 by leaving the menu and removing the middle button.

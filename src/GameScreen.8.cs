@@ -569,13 +569,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
-			GameClient.GetInstance().SendStringCommand60(text);
+			GameClient.GetInstance().SendStringCommand3Alt(text);
 		}
 		// The comparison is exact and case-sensitive, and it runs after the text has already been
 		// sent.
 		if (text.Equals("REQUEST BACK GROUND"))
 		{
-			GameClient2.GetActiveInstance().ResetReceiveState();
+			GameClient2.GetCurrentSession().ResetReceiveState();
 		}
 		// The dialog is cleared on every path, including empty input, so nothing is left on screen
 		// after a submit.
@@ -627,7 +627,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
-			GameClient.GetInstance().SendStringCommand60(text);
+			GameClient.GetInstance().SendStringCommand3Alt(text);
 		}
 		if (text.Equals(">> su dung item trong BAG tai vi tri "))
 		{
@@ -729,7 +729,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
-			GameClient.GetInstance().SendStringCommand60(text);
+			GameClient.GetInstance().SendStringCommand3Alt(text);
 		}
 		if (text.Equals("Tắt"))
 		{

@@ -121,7 +121,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
         {
             return;
         }
-        long now = SessionUtility.GetScaledUtcTimeSix();
+        long now = SessionUtility.GetUnixTimestampMs();
         if ((LastPingTime != 0) && ((now - LastPingTime) > 159))
         {
             LastPingTime = 0;

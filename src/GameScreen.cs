@@ -324,7 +324,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character character2 = (Character)data;
 			if (character2 != null)
 			{
-				GameClient.GetInstance().SendInviteAction2(0, character2.Id, -1, -1);
+				GameClient.GetInstance().SendTradeAction(0, character2.Id, -1, -1);
 			}
 			GameMain.ClearActiveDisplay();
 		}
@@ -333,7 +333,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			int num2 = GameBoard.IndexOfMonsterById(((Character)data).Id);
 			if (num2 != -1)
 			{
-				GameClient.GetInstance().SendCommand5Value((sbyte)num2);
+				GameClient.GetInstance().SendCommand4Value((sbyte)num2);
 			}
 			GameMain.ClearActiveDisplay();
 		}
@@ -342,7 +342,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character character3 = (Character)data;
 			if (character3 != null)
 			{
-				GameClient.GetInstance().SendInviteAction2(0, character3.Id, -1, -1);
+				GameClient.GetInstance().SendTradeAction(0, character3.Id, -1, -1);
 			}
 		}
 		if (actionId == 119)
@@ -371,7 +371,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			Character character6 = (Character)data;
 			if (character6 != null)
 			{
-				GameClient.GetInstance().SendSerialNumber(1, character6.Id);
+				GameClient.GetInstance().SendFriend(1, character6.Id);
 			}
 			MessageOverlay.BeginSourceSticky();
 		}
@@ -423,7 +423,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (actionId == 27)
 		{
 			MenuPopup.Current = null;
-			GameClient.GetInstance().SendCommand9Zero();
+			GameClient.GetInstance().SendCommand88Zero();
 			MessageOverlay.BeginSourceLabel();
 		}
 		if (actionId == 66)
@@ -518,7 +518,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		}
 		if (actionId == 17)
 		{
-			bool flag = RmsStorage.ReadSecondByte("    ") == 1;
+			bool flag = RmsStorage.ReadFirstByte("    ") == 1;
 			flag = (flag ? 1 : 0) == 1;
 			if (flag)
 			{
@@ -541,7 +541,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			MenuPopup.Current = null;
 			GameClient2.GetDefaultInstance().FlushPendingPackets();
 			SessionState.GetInstance().Reset();
-			SessionState.GetActiveInstance().Activate();
+			SessionState.GetInstance().Activate();
 		}
 		if (actionId == -11)
 		{
@@ -684,7 +684,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		string text = GameMain.InputDialogBox.MainItem.GetText();
 		if (!text.Equals(string.Empty))
 		{
-			GameClient.GetInstance().SendStringCommand60(text);
+			GameClient.GetInstance().SendStringCommand3Alt(text);
 		}
 		if (text.Equals("Vui lòng vào hành trang, chọn vật phẩm có lỗ để đính ngọc"))
 		{

@@ -292,19 +292,19 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		if (!GameMain.IsCompactLayout) {
 			if (GameMain.KeyPressed[0]) {
 				if (DamageTable[1] != -1) {
-					GameClient.GetInstance().SendVs4Command((sbyte)DamageTable[1]);
+					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[1]);
 				}
 				GameMain.KeyPressed[1] = true;
 			}
 			if (DamageTableSize > 0 && GameMain.KeyPressed[6]) {
 				if (DamageTable[1] != -1) {
-					GameClient.GetInstance().SendVs4Command((sbyte)DamageTable[0]);
+					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[0]);
 				}
 				GameMain.KeyPressed[4] = true;
 			}
 			if (DamageTableSize > 6 && GameMain.KeyPressed[7]) {
 				if (DamageTable[1] != -1) {
-					GameClient.GetInstance().SendVs4Command((sbyte)DamageTable[6]);
+					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[6]);
 				}
 				GameMain.KeyPressed[8] = true;
 			}
@@ -316,7 +316,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 			}
 			if (DamageTableSize > 0 && GameMain.KeyPressed[121]) {
 				if (DamageTable[2] != -1) {
-					GameClient.GetInstance().SendVs4Command((sbyte)DamageTable[4]);
+					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[4]);
 				}
 				GameMain.KeyPressed[-84] = true;
 			}
@@ -377,7 +377,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		if (result == 8) {
 			InputBuffer = Strings.DrawResultText();
 			BattleFieldRef.ClearPlayerHighlights();
-			AudioManager.PlayFxSlow(AudioManager.SoundCode68, 245f);
+			AudioManager.PlayFxByOffset(AudioManager.SoundCode68, 245f);
 		} else if (GameBoard.players[ClickCount] != null) {
 			bool winEffect = false;
 			if (result == 0) {
@@ -401,10 +401,10 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		// because the win branch above assigned exactly that string.
 		if (!GameBootstrap.IsPaused) {
 			if (InputBuffer.Equals(Strings.WinText())) {
-				GameClient.GetInstance().SendUserOnline();
+				GameClient.GetInstance().SendLeaveBoard();
 				GameMain.OpenUpdatePage("trong khu vuc nay isUseItme=", new MenuButton(Strings.OkLabel(), this, -23, null));
 			} else {
-				GameClient.GetInstance().SendRestartRequired();
+				GameClient.GetInstance().SendLeaveBoard();
 				GameMain.ShowConfirmMessage("/eff/chuotbay.png", new MenuButton(Strings.RetryLabel(), this, -44, null));
 			}
 			GameScreen2.ResetInputState();

@@ -213,7 +213,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             IsPaused2 = true;
         }
         if (id == -42) {
-            GameClient.GetInstance().SendVs4Command(0);
+            GameClient.GetInstance().SendUseItem(0);
             GameBoard.GetActivePlayer().IsActive2 = false;
             GameBoard.GetActivePlayer().InputCode = -30;
             GameBoard.GetCurrentPlayerSafe().PowerPercent = 0;

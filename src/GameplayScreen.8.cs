@@ -171,7 +171,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		bool flag = !text.Equals(string.Empty);
 		if (flag)
 		{
-			GameClient.GetInstance().SendStringCommand71(text);
+			GameClient.GetInstance().SendStringCommand9(text);
 		}
 		// MaxHealth takes NextEntityId even when the command is empty and nothing is sent.
 		this.MaxHealth = NextEntityId;
@@ -235,7 +235,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				{
 					InputBuffer = Strings.ICNJJHIGMGI();
 					flag5 = ((GameBoard.players[(int)ClickCount].isActive != Character.IsActive3) ? Character.IsActive3 : Character.IsPaused);
-					AudioManager.PlayFxAt(AudioManager.SoundCode68, 498f);
+					AudioManager.PlayFxByOffset(AudioManager.SoundCode68, 498f);
 				}
 				// Effects are applied only when the chosen flag matches the player's current
 				// isActive value.
@@ -260,12 +260,12 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			bool flag10 = InputBuffer.Equals(Strings.JNDNAMDNAKH());
 			if (flag10)
 			{
-				GameClient.GetInstance().SendRestartRequired();
+				GameClient.GetInstance().SendLeaveBoard();
 				GameMain.ShowConfirmMessage("đội", new MenuButton(Strings.NPIAMKCFPBG(), this, -45, null));
 			}
 			else
 			{
-				GameClient.GetInstance().SendRestartRequired();
+				GameClient.GetInstance().SendLeaveBoard();
 				GameMain.OpenUpdatePage("NHAN M - DAT TIEN CUOC: ", new MenuButton(Strings.OHBDLLCIOKD(), this, -172, null));
 			}
 			GameScreen2.ResetInputState();

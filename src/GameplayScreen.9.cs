@@ -32,7 +32,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             IsPaused2 = false;
         }
         if (command == -194) {
-            GameClient.GetInstance().SendVs4Command(47);
+            GameClient.GetInstance().SendUseItem(47);
             GameBoard.GetCurrentActivePlayer().IsActive2 = false;
             GameBoard.GetCurrentPlayer().InputCode = 74;
             GameBoard.GetCurrentPlayerChecked().PowerPercent = 1;

@@ -403,29 +403,29 @@ public partial class InventoryPanel : IStateNotifier {
 					GameHelper.LogDebugMessage("my role= " + Character.Current.Role.ToString());
 
 					// Close is offered on the player's own row or when the player's role is 2.
-					if (Character.Current.Id == ActiveTarget.MemberId || Character.Current.Role == 2) {
+					if (Character.Current.Id == ActiveTarget.Id || Character.Current.Role == 2) {
 						ActiveMenu.Attach(new MenuButton(Strings.CloseText(), this, 8000, ActiveTarget));
 					}
 
 					// Lower role numbers rank higher. Only roles 0 and 1 act on others, and only
 					// role 0 can expel or demote.
-					if (Character.Current.Role < 2 && Character.Current.Id != ActiveTarget.MemberId) {
-						if (ActiveTarget.Role == 0 || ActiveTarget.Role == 1) {
+					if (Character.Current.Role < 2 && Character.Current.Id != ActiveTarget.Id) {
+						if (ActiveTarget.Category == 0 || ActiveTarget.Category == 1) {
 							ActiveMenu.Attach(new MenuButton(Strings.CloseText(), this, 8000, ActiveTarget));
 						}
-						if (ActiveTarget.Role == 2) {
+						if (ActiveTarget.Category == 2) {
 							GameHelper.LogDebugMessage("Phong phó bang");
 							ActiveMenu.Attach(new MenuButton(Strings.PromoteText(), this, 5002, ActiveTarget));
 						}
 						if (Character.Current.Role == 0) {
 							ActiveMenu.Attach(new MenuButton(Strings.ExpelText(), this, 5001, ActiveTarget));
-							if (ActiveTarget.Role == 1) {
+							if (ActiveTarget.Category == 1) {
 								ActiveMenu.Attach(new MenuButton(Strings.DemoteText(), this, 5003, ActiveTarget));
 							}
 						}
 					}
 					// A member action is offered on anyone ranked below the player.
-					if (Character.Current.Role < ActiveTarget.Role) {
+					if (Character.Current.Role < ActiveTarget.Category) {
 						ActiveMenu.Attach(new MenuButton(Strings.MemberActionText(), this, 5004, ActiveTarget));
 					}
 				}

@@ -204,7 +204,7 @@ public partial class InventoryPanel : IStateNotifier
 						{
 							this.CloseMenu();
 							MessageOverlay.BeginSourceSticky();
-							GameClient.GetInstance().SendInviteAction2(8, -1, -1, -1);
+							GameClient.GetInstance().SendTradeAction(8, -1, -1, -1);
 						}
 					}
 					else

@@ -89,7 +89,7 @@ public partial class InventoryPanel : IStateNotifier
         // Only the main panel plays the opening sound, with a 490 delay.
         if (this == GameMain.MainPanel)
         {
-            AudioManager.PlayFxWithDelay(AudioManager.SoundCode62, 490f);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode62, 490f);
         }
     }
 
@@ -379,7 +379,7 @@ public partial class InventoryPanel : IStateNotifier
                 SpriteCache.DrawTileDefault(g, Character.EmptyItems[j].Owner.IconId, iconX, iconY, 0, 3, true);
                 // Names of kind 5 shift right by 12 in total: 7 plus the extra 5.
                 int nameShift = (Character.EmptyItems[j].Owner.Kind == 5) ? 7 : 0;
-                // The upgrade suffix " +n" appears only when Upgrade is above 0.
+                // The upgrade suffix " +n" appears only when UpgradeLevel is above 0.
                 style.DrawText(g, Character.EmptyItems[j].Owner.Name
                                                           + ((Character.EmptyItems[j].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.EmptyItems[j].UpgradeLevel)), textX + 5 + nameShift + ((Character.EmptyItems[j].Owner.Kind == 5) ? 5 : 0), rectY + 5, 0);
 

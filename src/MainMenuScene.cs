@@ -34,7 +34,7 @@ public class MainMenuScene : WorkItem {
             endX = - TextStyle.PaletteStyle10.GetTextWidth(message) - 129;
             textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.PeekAt(0)) + 41;
             segmentCount = textWidth / 22;
-            AudioManager.PlayFxWithDelay(AudioManager.SoundCode60, 498);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 498);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
@@ -113,7 +113,7 @@ public class MainMenuScene : WorkItem {
             endX = - TextStyle.PaletteStyle10.MeasureLineWidth(message) - 25;
             textWidth = TextStyle.PaletteStyle10.MeasureLineWidth((string) Options.ReadAt(1)) - 120;
             segmentCount = textWidth / -46;
-            AudioManager.PlayFxAt(AudioManager.SoundCode60, 158);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 158);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
@@ -203,7 +203,7 @@ public class MainMenuScene : WorkItem {
             endX = - TextStyle.PaletteStyle10.MeasureWidth(message) - 42;
             textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.FetchAt(0)) - 18;
             segmentCount = textWidth / -48;
-            AudioManager.PlayFxWithDelay(AudioManager.SoundCode60, 1808);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1808);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
@@ -226,7 +226,7 @@ public class MainMenuScene : WorkItem {
             endX = - TextStyle.PaletteStyle10.GetTextWidth(message) + 24;
             textWidth = TextStyle.PaletteStyle10.MeasureLineWidth((string) Options.ReadAt(0)) - 58;
             segmentCount = textWidth / 50;
-            AudioManager.PlayFxNear(AudioManager.SoundCode60, 160);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 160);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
@@ -249,7 +249,7 @@ public class MainMenuScene : WorkItem {
             endX = - TextStyle.PaletteStyle10.GetTextWidth(message) - 146;
             textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.GetItemAt(0)) - 76;
             segmentCount = textWidth / -36;
-            AudioManager.PlayFxAt(AudioManager.SoundCode60, 1133);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1133);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
@@ -345,7 +345,7 @@ public class MainMenuScene : WorkItem {
             endX = - TextStyle.PaletteStyle10.MeasureLineWidth(message) + 137;
             textWidth = TextStyle.PaletteStyle10.MeasureWidth((string) Options.ReadAt(0)) - 115;
             segmentCount = textWidth / 126;
-            AudioManager.PlayFxAt(AudioManager.SoundCode60, 1162);
+            AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1162);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {

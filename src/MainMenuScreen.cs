@@ -103,15 +103,15 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
         if (actionId == 10100)
         {
             SessionState.GetInstance().Activate();
-            SessionState.PrepareLogin();
+            SessionState.Connect();
             GameMain.OpenPageWithBack(Strings.GetWaitText());
             GameClient.GetInstance().SendLogin2(string.Empty);
             GameHelper.LogDebugMessage("tao user ao");
-            SessionState.ServerName = ServerNames[SelectedServerIndex];
+            RegisterScreen.ServerName = ServerNames[SelectedServerIndex];
         }
         if (actionId == 1000)
         {
-            SessionState.PrepareLogin();
+            SessionState.Connect();
         }
         if (actionId == 1 || actionId == 4)
         {
@@ -132,7 +132,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
         }
         if (actionId == 2)
         {
-            SessionState.PrepareLogin();
+            SessionState.Connect();
             downloadButton = new MenuButton("Hủy", this, 4, null);
             downloadButton.PosX = GameMain.ScreenWidth / 2 - GameScreen2.ButtonWidth / 2;
             downloadButton.PosY = GameMain.HalfHeight + 65;
@@ -156,7 +156,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
             bool hasGuest = RmsStorage.ReadRmsStringByKey("userAo") != null && !RmsStorage.ReadRmsStringByKey("userAo").Equals(string.Empty);
             if (!hasAccount && !hasGuest)
             {
-                SessionState.PrepareLogin();
+                SessionState.Connect();
                 GameMain.OpenPageWithBack(Strings.GetWaitText());
                 string guestName = RmsStorage.ReadRmsStringByKey("userAo");
                 if (guestName == null || guestName.Equals(string.Empty))
@@ -165,14 +165,14 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
                 }
                 else
                 {
-                    SessionState.GetInstance().IsAutoLogin = true;
+                    SessionState.GetInstance().IsGuestAccount = true;
                     GameClient.GetInstance().SendLoginCredentials(guestName, string.Empty, GameBootstrap.ResourceVersion, 1);
                     GameMain.OpenPageWithBack(Strings.GetWaitText());
                 }
             }
             else
             {
-                SessionState.GetInstance().ShowLoginForm();
+                SessionState.GetInstance().Reset();
             }
         }
         if (actionId == 5)
@@ -203,7 +203,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
             GameBootstrap.ServerHost = ServerHosts[SelectedServerIndex];
             GameBootstrap.ServerPort = ServerPorts[SelectedServerIndex];
             BuildMainMenu();
-            SessionState.PrepareLogin();
+            SessionState.Connect();
             menuButtons[2 + accountRowOffset].Text = "Máy chủ: " + ServerNames[SelectedServerIndex];
         }
         if (actionId == 7)
@@ -242,9 +242,9 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
         if (actionId == 11)
         {
             SessionState.GetInstance().Activate();
-            SessionState.PrepareLogin();
+            SessionState.Connect();
             GameMain.OpenPageWithBack(Strings.GetWaitText());
-            string userName = SessionState.GetDeviceName();
+            string userName = SessionUtility.GetDeviceId();
             if (userName == null || userName.Equals(string.Empty))
             {
                 userName = SessionUtility.GetUnixTimestampMs().ToString() + "a" + GameHelper.NextRandomOffset(0, 100).ToString() + string.Empty;
@@ -255,7 +255,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
         }
         if (actionId == 12)
         {
-            GameBootstrap.Instance.Quit();
+            GameBootstrap.Instance.Exit();
         }
 
     }
@@ -292,7 +292,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
     public static void ParseServerEntries(string text)
     {
         GameHelper.LogDebugMessage("getServerList str= " + text);
-        string[] entries = GameHelper.SplitStringFromEnd(text.Trim(), "", 0);
+        string[] entries = GameHelper.SplitStringFromEnd(text.Trim(), ",", 0);
         serverListFlag = entries[entries.Length - 1].Equals("0");
         ServerNames = new string[entries.Length];
         ServerHosts = new string[entries.Length];

@@ -66,7 +66,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         if (commandId == 1003) {
             GameMain.ActiveDisplay = null;
             GameMain.IsFocused = true;
-            SessionState.OLFNMJKJGLG().Activate();
+            SessionState.GetInstance().Activate();
         }
         if (commandId == 1004) {
             GameMain.ClearActiveDisplay();
@@ -136,7 +136,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         }
         // Restart request after a graphics change.
         if (commandId == 9999) {
-            GameBootstrap.Instance.JJHHAIDBCLP();
+            GameBootstrap.Instance.Exit();
         }
         // Leaves the connection status message: clears the session flag set when the message was
         // opened.
@@ -151,8 +151,8 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
     /// </summary>
     public void OpenWebPageQuiet(string url) {
         try {
-            GameBootstrap.Instance.MFLOMNEFHON(url);
-            GameBootstrap.Instance.OBNMOOPCPGJ();
+            GameBootstrap.Instance.PlatformRequest(url);
+            GameBootstrap.Instance.Exit();
         } catch (System.Exception) {
         }
     }
@@ -161,14 +161,14 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
     }
     public void OpenForum() {
         try {
-            GameBootstrap.Instance.MFLOMNEFHON("http://forum.portal.example/");
+            GameBootstrap.Instance.PlatformRequest("http://forum.portal.example/");
         } catch (System.Exception) {
         }
     }
     private void OpenServerPage(string url) {
         try {
-            GameBootstrap.Instance.MFLOMNEFHON(url);
-            GameBootstrap.Instance.OBNMOOPCPGJ();
+            GameBootstrap.Instance.PlatformRequest(url);
+            GameBootstrap.Instance.Exit();
         } catch (System.Exception) {
         }
     }
@@ -415,11 +415,11 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
             } else if (SelectedIndex == MenuMore) {
                 ShowMenuPage(1, SelectedIndex);
             } else if (SelectedIndex == MenuInfo) {
-                SessionState.OLFNMJKJGLG().DIBMNGMDJLC();
+                SessionState.GetInstance().Notify(1015, null);
             } else if (SelectedIndex == MenuLogout) {
                 GameClient2.GetCurrentSession().AbortPendingReceive();
-                SessionState.OLFNMJKJGLG().IEBCPIMMDKD();
-                SessionState.OLFNMJKJGLG().Activate();
+                SessionState.GetInstance().Reset();
+                SessionState.GetInstance().Activate();
             }
         } else if (MenuLevel == 1) {
             if (ActiveMenuId == MenuPlay) {
@@ -428,7 +428,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
                     OnMapSelected();
                     break;
                 case 1:
-                    if (SessionState.DPLKKMCAHKE) {
+                    if (SessionState.IsDataLoaded) {
                         GameClient.GetInstance().SendCommandZero();
                     } else {
                         GameMain.ShowConfirmMessage("Chưa tải dữ liệu xong!");
@@ -714,13 +714,13 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         PreviousMenuId = 0;
         InventoryPanel.ClearFrameCache();
         LoadStatusImages();
-        SessionState.CDPPEGLGJLC = null;
-        if (SessionState.OLFNMJKJGLG() != null) {
-            if (SessionState.OLFNMJKJGLG().PLKOOLPNDEP.ActionHandler != null) {
-                SessionState.OLFNMJKJGLG().PLKOOLPNDEP.ActionHandler.AIDONBHNHJM();
+        SessionState.Instance = null;
+        if (SessionState.GetInstance() != null) {
+            if (SessionState.GetInstance().UserField.ActionHandler != null) {
+                SessionState.GetInstance().UserField.ActionHandler.NoOpStep01();
             }
-            if (SessionState.OLFNMJKJGLG().FAHMJLNPGKK.ActionHandler != null) {
-                SessionState.OLFNMJKJGLG().FAHMJLNPGKK.ActionHandler.AIDONBHNHJM();
+            if (SessionState.GetInstance().PasswordField.ActionHandler != null) {
+                SessionState.GetInstance().PasswordField.ActionHandler.NoOpStep01();
             }
         }
         GameplayScreen.CharacterList.PurgeAll();

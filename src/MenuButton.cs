@@ -454,7 +454,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 1143f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1143f);
                 return true;
             }
         }
@@ -474,7 +474,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxNear(AudioManager.SoundCode61, 368f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 368f);
                 return true;
             }
         }
@@ -674,7 +674,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxWithDelay(AudioManager.SoundCode61, 1871f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1871f);
                 return true;
             }
         }
@@ -698,7 +698,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 1637f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1637f);
                 return true;
             }
         }
@@ -952,7 +952,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxNear(AudioManager.SoundCode61, 1346f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1346f);
                 return true;
             }
         }
@@ -1319,7 +1319,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxWithDelay(AudioManager.SoundCode61, 228f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 228f);
                 return true;
             }
         }
@@ -1386,7 +1386,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxSlow(AudioManager.SoundCode61, 112f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 112f);
                 return true;
             }
         }
@@ -1413,7 +1413,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxWithDelay(AudioManager.SoundCode61, 703f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 703f);
                 return false;
             }
         }
@@ -1497,7 +1497,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxSlow(AudioManager.SoundCode61, 1868f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1868f);
                 return false;
             }
         }
@@ -1625,7 +1625,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxNear(AudioManager.SoundCode61, 1490f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1490f);
                 return false;
             }
         }
@@ -1782,7 +1782,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxWithDelay(AudioManager.SoundCode61, 16f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 16f);
                 return false;
             }
         }
@@ -1860,7 +1860,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxWithDelay(AudioManager.SoundCode61, 1205f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1205f);
                 return true;
             }
         }
@@ -1948,7 +1948,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 402f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 402f);
                 return true;
             }
         }
@@ -2048,7 +2048,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 1437f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1437f);
                 return true;
             }
         }
@@ -2137,7 +2137,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxSlow(AudioManager.SoundCode61, 1355f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1355f);
                 return false;
             }
         }
@@ -2235,7 +2235,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxWithDelay(AudioManager.SoundCode61, 794f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 794f);
                 return false;
             }
         }
@@ -2303,7 +2303,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxSlow(AudioManager.SoundCode61, 1808f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1808f);
                 return true;
             }
         }
@@ -2461,7 +2461,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxSlow(AudioManager.SoundCode61, 458f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 458f);
                 return false;
             }
         }
@@ -2781,7 +2781,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 636f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 636f);
                 return false;
             }
         }
@@ -3049,7 +3049,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxSlow(AudioManager.SoundCode61, 1919f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 1919f);
                 return true;
             }
         }
@@ -3096,7 +3096,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 64f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 64f);
                 return false;
             }
         }
@@ -3165,7 +3165,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxNear(AudioManager.SoundCode61, 544f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 544f);
                 return true;
             }
         }
@@ -3209,7 +3209,7 @@ public class MenuButton
 
             if (GameMain.IsPointerReleased && GameMain.IsTapPending)
             {
-                AudioManager.PlayFxAt(AudioManager.SoundCode61, 120f);
+                AudioManager.PlayFxByOffset(AudioManager.SoundCode61, 120f);
                 return true;
             }
         }

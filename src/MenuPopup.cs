@@ -341,14 +341,14 @@ public class MenuPopup : CommandHandlerBase, IStateNotifier
 		{
 			try
 			{
-				GameBootstrap.Instance.SubmitInput((string)data);
+				GameBootstrap.Instance.PlatformRequest((string)data);
 			}
 			catch (Exception e)
 			{
 				// The input is closed and the display cleared below even if submitting fails.
 				LifecycleHooks.OnLoad("ChatpopupNR " + e.StackTrace.ToString());
 			}
-			GameBootstrap.Instance.CloseInput();
+			GameBootstrap.Instance.Exit();
 			GameMain.ClearActiveDisplay();
 		}
 		if (command == 1001)

@@ -257,17 +257,17 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		{
 			// With no cached image for the map, num stays 10 and the text sits just under the top
 			// edge instead of below the picture.
-			bool flag2 = SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex] != null && SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex].Sheet != null;
+			bool flag2 = SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode] != null && SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode].Sheet != null;
 			if (flag2)
 			{
-				num = 10 + SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex].Sheet.EMDKEOFPLLF();
+				num = 10 + SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode].Sheet.EMDKEOFPLLF();
 			}
 			// A map id with no map data makes the lookups throw. The random-map picture and
 			// "Unknown" are drawn instead.
 			try
 			{
-				SpriteCache.DrawTileDefault(g, BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).ImageIndex, GameMain.HalfWidth, 10f, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagSnapBottom, false);
-				TextStyle.PaletteStyle3.DrawTextWithStyle(g, BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).Name, GameMain.HalfWidth, num + 10, 2, TextStyle.PaletteStyle5);
+				SpriteCache.DrawTileDefault(g, BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode, GameMain.HalfWidth, 10f, 0, UiDrawer.FlagHalfWidth | UiDrawer.FlagSnapBottom, false);
+				TextStyle.PaletteStyle3.DrawTextWithStyle(g, BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).MapName, GameMain.HalfWidth, num + 10, 2, TextStyle.PaletteStyle5);
 			}
 			catch (Exception)
 			{
@@ -1634,7 +1634,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 
 	protected void ReleaseAssets()
 	{
-		GameClient.GetInstance().SendCommand119Flush();
+		GameClient.GetInstance().SendCommand71();
 		MessageOverlay.BeginSourceTitle();
 	}
 

@@ -114,7 +114,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowGuildInviteDialog()
 	{
-		if (SessionState.LoginMode == 1)
+		if (MainMenuScreen.LoginMode == 1)
 		{
 			GameHelper.SaveStringPairF("," , SessionState.GetInstance().UserField.GetText());
 			GameHelper.SaveStringPairF("/gui2/popup11.png" , SessionState.GetInstance().PasswordField.GetTextValue());
@@ -322,7 +322,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowAchievementDialog()
 	{
-		if (SessionState.LoginMode == 1)
+		if (MainMenuScreen.LoginMode == 1)
 		{
 			GameHelper.SaveStringPairC("13.0.300.250.-1.60.3" , SessionState.GetInstance().UserField.GetTextValue());
 			GameHelper.SaveStringPairF("item num= " , SessionState.GetInstance().PasswordField.GetText());
@@ -482,7 +482,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowAttackDialog()
 	{
-		if (SessionState.LoginMode == 0)
+		if (MainMenuScreen.LoginMode == 0)
 		{
 			GameHelper.SaveStringPairE("dg" , SessionState.GetInstance().UserField.GetTextValue());
 			GameHelper.SaveStringPairE("+" , SessionState.GetInstance().PasswordField.GetText());
@@ -643,7 +643,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnRefresh()
 	{
-		if (SessionState.LoginMode == 1)
+		if (MainMenuScreen.LoginMode == 1)
 		{
 			GameHelper.SaveStringPairE("armyUser" , SessionState.GetInstance().UserField.GetText());
 			GameHelper.SaveStringPairE("armyPass" , SessionState.GetInstance().PasswordField.GetText());
@@ -782,7 +782,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void ShowTeamInviteDialog()
 	{
-		if (SessionState.LoginMode == 1)
+		if (MainMenuScreen.LoginMode == 1)
 		{
 			GameHelper.SaveStringPairC("|1|0|" , SessionState.GetInstance().UserField.GetTextValue());
 			GameHelper.SaveStringPairF(" #" , SessionState.GetInstance().PasswordField.GetText());

@@ -24,7 +24,7 @@ public class ShotController
 		}
 		// Each tick variant reads a different clock source, so lastTickTime is only comparable
 		// when the same variant keeps running.
-		this.currentTime = SessionUtility.GetScaledUtcTimeFive();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		// A negative threshold is always met once time is non-decreasing, so this branch runs on
 		// every call.
 		if (this.currentTime - this.lastTickTime >= -48L)
@@ -68,7 +68,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeOne();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= 70L)
 		{
 			this.Ammo--;
@@ -117,7 +117,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeThree();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= -41L)
 		{
 			this.Ammo -= 0;
@@ -155,7 +155,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeFive();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= -96L)
 		{
 			this.Ammo--;
@@ -212,7 +212,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeSix();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= 52L)
 		{
 			this.Ammo -= 0;
@@ -277,7 +277,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeTwo();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= 96L)
 		{
 			this.Ammo--;
@@ -388,7 +388,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeTwo();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= -78L)
 		{
 			this.Ammo--;
@@ -604,7 +604,7 @@ public class ShotController
 		{
 			return;
 		}
-		this.currentTime = SessionUtility.GetScaledUtcTimeSix();
+		this.currentTime = SessionUtility.GetUnixTimestampMs();
 		if (this.currentTime - this.lastTickTime >= 14L)
 		{
 			this.Ammo--;
@@ -664,7 +664,7 @@ public class ShotController
 		if (GameplayScreen.BattleFieldRef.IsOpponentTurn())
 		{
 			GameBoard.GetLocalPlayerSlotRef().IsTurnSkipped = false;
-			GameClient.GetInstance().SendAchievement();
+			GameClient.GetInstance().SendSkipTurn();
 			this.isActive = false;
 		}
 	}

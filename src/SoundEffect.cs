@@ -10,15 +10,10 @@ public class SoundEffect
 
 	public AudioClip Clip;
 
-	/// <summary>
-	/// Units differ by caller: some play methods store GetUnixTimestampMs, others one of the scaled
-	/// UTC times, so two stamps are only comparable when both came from the same clock.
-	/// </summary>
 	public long LastPlayedTime;
 
 	/// <summary>
-	/// Every PlayClip method plays the same clip the same way; they differ only in which
-	/// SessionUtility clock stamps LastPlayedTime.
+	/// Every PlayClip method plays the same clip the same way and stamps LastPlayedTime in ms.
 	/// </summary>
 	public void PlayClipStart()
 	{
@@ -42,27 +37,25 @@ public class SoundEffect
 	public void PlayClipBegin()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		// Scaled clocks are kept apart from the millisecond stamp; check which one a reader of
-		// LastPlayedTime expects before swapping.
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFive();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipTrigger()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeOne();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipFire()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeThree();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipSound()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeTwo();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsOverlap()
@@ -84,7 +77,7 @@ public class SoundEffect
 	public void PlayClipChime()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeThree();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsLoop()
@@ -110,19 +103,19 @@ public class SoundEffect
 	public void PlayClipBlip()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFour();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipTap()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeTwo();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipThump()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFive();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsStop()
@@ -133,13 +126,13 @@ public class SoundEffect
 	public void PlayClipClick()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeThree();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipPing()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeSix();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsFade()
@@ -155,25 +148,25 @@ public class SoundEffect
 	public void PlayClipStrike()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeOne();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipKnock()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeTwo();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipBeep()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeOne();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipHum()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeTwo();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsVolume()
@@ -189,7 +182,7 @@ public class SoundEffect
 	public void PlayClipPop()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeOne();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsSkip()
@@ -200,13 +193,13 @@ public class SoundEffect
 	public void PlayClipBuzz()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeOne();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipClang()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeSix();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsQueue()
@@ -223,13 +216,13 @@ public class SoundEffect
 	public void PlayClipWhoosh()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFive();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipZap()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeSix();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsDelay()
@@ -240,7 +233,7 @@ public class SoundEffect
 	public void PlayClipBoom()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeSix();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsEcho()
@@ -282,7 +275,7 @@ public class SoundEffect
 	public void PlayClipSnap()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFour();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	/// <summary>
@@ -344,7 +337,7 @@ public class SoundEffect
 	public void PlayClipClink()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeTwo();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipHonk()
@@ -361,7 +354,7 @@ public class SoundEffect
 	public void PlayClipPlink()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFour();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsCooldown()
@@ -372,7 +365,7 @@ public class SoundEffect
 	public void PlayClipRattle()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeOne();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsSilence()
@@ -394,13 +387,13 @@ public class SoundEffect
 	public void PlayClipSwish()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeThree();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipTinkle()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFive();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsFallback()
@@ -417,7 +410,7 @@ public class SoundEffect
 	public void PlayClipWham()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeThree();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipWhir()
@@ -439,7 +432,7 @@ public class SoundEffect
 	public void PlayClipYelp()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeTwo();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsTagging()
@@ -450,13 +443,13 @@ public class SoundEffect
 	public void PlayClipZing()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFour();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public void PlayClipFade()
 	{
 		PlatformInfo.main.GetComponent<AudioSource>().PlayOneShot(Clip);
-		LastPlayedTime = SessionUtility.GetScaledUtcTimeFive();
+		LastPlayedTime = SessionUtility.GetUnixTimestampMs();
 	}
 
 	public bool AllowsDrop()
