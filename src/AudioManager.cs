@@ -831,6 +831,20 @@ public class AudioManager
 
     public static void OnTick()
     {
+        // Runs on the main thread each frame: carries out the command another thread handed over.
+        if (CommandState == 2)
+        {
+            LoadClipImmediate(pendingPath, CommandIndex);
+        }
+        else if (CommandState == 3)
+        {
+            PlayOneShotOnMain(pendingVolume, CommandIndex);
+        }
+        else if (CommandState == 4)
+        {
+            StopClipNow(CommandIndex);
+        }
+        CommandState = 0;
     }
 
     public static void PauseSoundIfEnabled(int id)

@@ -1188,6 +1188,8 @@ public partial class Character
     public static Texture2 IconBackgroundSprite, IconBlinkSprite, SelectedIconSprite, UnselectedIconSprite;
     public Texture2 BalloonBodySprite, FanSpriteOne, FanSpriteTwo, spriteImage;
     public int Id, AccessLevel, AimOffset, ChosenAction, Coins, Gems, PotentialPoints, Role, Status, OnlineStatus, Number, Strength, ShiftAmount, Flags, ItemState, MaxHp, MoveMode, PowerPercent, LaunchMode, LaunchOffsetX, LaunchOffsetY, MarkerX, MarkerY, LabelY, OriginX, OriginY, NextX, NextY, TeamIndex, PreviousTurretRotation, PendingCommandX, PendingCommandY, CooldownFrame, IdleAction, IdleCounter, PauseCounter, HaloSize, HaloX, HaloY, AHPGDJPPNOF, JLCCCBCDGII;
+    public int Energy;
+    public static ItemInfo2[] BoxItems;
     public short PendingAction, PendingWeapon;
     public sbyte ShotCount;
     public string Caption, KeyboardTitle, CoinText, GemText;

@@ -1,6 +1,6 @@
 public partial class GameScreen : GameScreen2, IStateNotifier {
 	public static void DrawWorldBackground(UiDrawer graphics, int x, int y) {
-		int width = GameBootstrap.MainHandler.Level;
+		int width = GameBootstrap.MainHandler.Energy;
 		GameplayScreen.DrawTiledRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -52, graphics);
 		graphics.SaveClipState(x, y, width >> 0, 5);
 		GameplayScreen.DrawSpriteTriplet(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, graphics);
@@ -323,7 +323,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			MenuPopup.Current = null;
 			if (CheckUnitsAlive()) {
 				GameMain.ShowConfirmMessage("/gui/remember.png");
-			} else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0) {
+			} else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 0) {
 				GameMain.ShowConfirmMessage("kéo thả");
 			} else {
 				TipPanel.GetSharedInstance().Activate();
@@ -351,7 +351,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			MenuPopup.Current = null;
 			if (HasDepletedItem()) {
 				GameMain.ShowConfirmMessage("tim thay icon");
-			} else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1) {
+			} else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 1) {
 				GameMain.ShowConfirmMessage(":");
 			} else {
 				int selection = GameMain.MenuStack.SelectedIndex;
@@ -424,7 +424,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 	}
 
 	public static void DrawSnowBackground(UiDrawer graphics, int x, int y) {
-		int width = GameBootstrap.MainHandler.Level;
+		int width = GameBootstrap.MainHandler.PlaybackRate;
 		GameplayScreen.DrawBackgroundRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 34, graphics);
 		graphics.SaveClipState(x, y, width >> 1, 0);
 		GameplayScreen.DrawSpriteTriplet(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, graphics);

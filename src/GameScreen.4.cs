@@ -372,7 +372,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public static void DrawManaBar(UiDrawer g, int x, int y)
 	{
-		int manaWidth = GameBootstrap.MainHandler.Level;
+		int manaWidth = GameBootstrap.MainHandler.Energy;
 		GameplayScreen.DrawBackgroundRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -34, g);
 		g.SaveClipState(x, y, manaWidth >> 1, 3);
 		GameplayScreen.DrawBorderedRow(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, g);

@@ -165,7 +165,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("ID BULLET= ");
 			}
-			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1)
+			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 1)
 			{
 				GameMain.ShowConfirmMessage("item");
 			}
@@ -201,7 +201,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("/gui2/popup12.png");
 			}
-			else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1)
+			else if (GameBoard.GetSelectedMonsterFromList().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 1)
 			{
 				GameMain.ShowConfirmMessage(" ysuper= ");
 			}
@@ -517,7 +517,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("Cần sửa trang bị trước khi chơi.");
 			}
-			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0)
+			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 0)
 			{
 				GameMain.ShowConfirmMessage("Năng lượng avenger đã cạn");
 			}
@@ -555,7 +555,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("Cần sửa trang bị trước khi chơi.");
 			}
-			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0)
+			else if (GameBoard.GetSelectedMonster().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 0)
 			{
 				GameMain.ShowConfirmMessage("Năng lượng avenger đã cạn");
 			}

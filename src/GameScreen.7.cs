@@ -269,7 +269,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
   public static void DrawCursor(UiDrawer graphics, int x, int y)
   {
-    int width = GameBootstrap.MainHandler.Level;
+    int width = GameBootstrap.MainHandler.PlaybackRate;
     GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, (float)x, (float)y, 118, graphics);
     graphics.SaveClipState(x, y, width, 5);
     GameplayScreen.DrawBorderedRow(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, graphics);

@@ -4,7 +4,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 {
     public static void DrawSelectionMarker(UiDrawer drawer, int x, int y)
     {
-        int width = GameBootstrap.MainHandler.Level;
+        int width = GameBootstrap.MainHandler.Energy;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 50, drawer);
         // Clips to half the display width and 7 pixels of height. On a display 320 wide, the clip
         // is 160 by 7.
@@ -188,7 +188,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
     public static void DrawHoverMarker(UiDrawer drawer, int x, int y)
     {
-        int width = GameBootstrap.MainHandler.Level;
+        int width = GameBootstrap.MainHandler.Energy;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -128, drawer);
         // Shift by 0 keeps the full display width, unlike the half width used for the selection
         // marker.

@@ -443,7 +443,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("Sấm sét");
 			}
-			else if (GameBoard.GetSelectedMonsterRef().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 0)
+			else if (GameBoard.GetSelectedMonsterRef().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 0)
 			{
 				GameMain.ShowConfirmMessage("TOO LONG FOR CREATE IMAGE(w,h)");
 			}
@@ -479,7 +479,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			{
 				GameMain.ShowConfirmMessage("Loi tai cmd: ");
 			}
-			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Level <= 1)
+			else if (GameBoard.GetSelectedMonsterSafe().BehaviorMode != 0 && GameBootstrap.MainHandler.Energy <= 1)
 			{
 				GameMain.ShowConfirmMessage("Biệt đội");
 			}

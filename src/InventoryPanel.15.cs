@@ -379,7 +379,7 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			if (this.TabIndex == 0)
 			{
-				this.RowCount = Character.BagItems.Length;
+				this.RowCount = Character.BoxItems.Length;
 			}
 			else if (this.TabIndex == 1)
 			{

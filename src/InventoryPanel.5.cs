@@ -150,11 +150,11 @@ public partial class InventoryPanel : IStateNotifier
 	}
 	private void TakeFromInventory()
 	{
-		if (selectedIndex != -1 && selectedIndex < RowCount && Character.BagItems[selectedIndex] != null)
+		if (selectedIndex != -1 && selectedIndex < RowCount && Character.BoxItems[selectedIndex] != null)
 		{
 			ActiveMenu = new ObjectList("cmd do fire inventory");
 			ActiveMenu.Attach(new MenuButton("Lấy ra", this, 1053, null));
-			SendShopReply(Character.BagItems[selectedIndex]);
+			SendShopReply(Character.BoxItems[selectedIndex]);
 		}
 	}
 	public void OpenMailMenu()

@@ -173,7 +173,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         }
     }
     public static void DrawSecondaryBar(UiDrawer g, int x, int y) {
-        int value = GameBootstrap.MainHandler.Level;
+        int value = GameBootstrap.MainHandler.Energy;
         GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, 50, g);
         g.SetClipRect(x, y, value >> 1, 7);
         GameplayScreen.DrawBorderedRow(GameplayScreen.DungeonBackdrop, GameplayScreen.ForestBackdrop, GameplayScreen.CaveBackdrop, x, y, g);
