@@ -594,7 +594,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
             KeepAlnumAndPunct(str);
             string primary = str;
             string secondary = str;
-            if (primary == null)
+            if (string.IsNullOrEmpty(primary))
             {
                 GameMain.ShowConfirmMessage(Strings.GetConnectionErrorText());
                 return;

@@ -66,7 +66,18 @@ public class MainMenuScreen2 : GameScreen2
 		logoImage = GameMain.LoadImageAsset("/gui/lg.png");
 	}
 
-	public void Refresh() => GameMain.SplashView.Activate();
+	public void Refresh()
+	{
+		if (GameMain.CurrentScreen != this)
+		{
+			return;
+		}
+		GameMain.SplashView.Activate();
+		if (!MainMenuScreen.IsOnlineMode)
+		{
+			GameMain.SplashView.EnterLoginMode();
+		}
+	}
 
 	public override void Activate()
 	{

@@ -23,6 +23,7 @@ public class PlatformInfo : MonoBehaviour
         main = this;
         Thread.CurrentThread.Name = mainThreadName;
         gameObject.AddComponent<AudioSource>();
+        AudioManager.InitializeMusicMap(new int[] { AudioManager.SoundCode0, AudioManager.SoundCode1 }, new int[AudioManager.SoundCode68 - AudioManager.SoundCode50 + 1]);
         GuiScaler.DisableScalingInitLog();
         new GameBootstrap().LoadServerConfig();
     }

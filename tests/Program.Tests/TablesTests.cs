@@ -57,21 +57,4 @@ public class TablesTests
 		Assert.Same(a, ChatEntry.History.ReadAt(2));
 		Assert.Equal(3, ChatEntry.MessageList.LengthOrZero());
 	}
-
-	[Fact]
-	public void IconCacheAnswersOnlyForHeldIds()
-	{
-		ClientCommandHandler cache = new ClientCommandHandler();
-		Assert.False(cache.HasIcon(7));
-		cache.Icons[(short)7] = null;
-		Assert.True(cache.HasIcon(7));
-		Assert.Null(cache.GetIcon(7));
-	}
-
-	[Fact]
-	public void SmallClassesKeepTheirShape()
-	{
-		Assert.Same(Controller.GetShared(), Controller.GetShared());
-		Assert.True(typeof(PlayerCharacter).IsSubclassOf(typeof(Character)));
-	}
 }

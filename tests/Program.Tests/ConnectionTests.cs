@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ConnectionTests : IDisposable
+{
+	readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+	TcpClient server;
+	NetworkStream s;
+	byte[] key = { 0x5A, 0x13, 0xC7, 0x81 };
+	int sendIndex, receiveIndex;
+
+	// Starts the game as the Player does, with empty saved settings.
+	static void StartGame()
+	{
+		Directory.SetCurrentDirectory(Path.GetFullPath(Path.Combine(Src(), "../../..")));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory().FullName);
+		new GameObject("Main Camera").AddComponent<PlatformInfo>().Start();
+	}
+
+	// Logs in from the form and answers the plaintext hello with a key.
+	void LogIn(string user, string pass)
+	{
+		StartGame();
+		listener.Start();
+		GameBootstrap.ServerHost = "127.0.0.1";
+		GameBootstrap.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+		SessionState form = SessionState.GetInstance();
+		form.UserField.ResetWithText(user);
+		form.PasswordField.ResetWithText(pass);
+		form.Notify(1000, null);
+		Assert.True(listener.Server.Poll(5000000, SelectMode.SelectRead));
+		server = listener.AcceptTcpClient();
+		s = server.GetStream();
+		s.ReadTimeout = 5000;
+		Assert.Equal(new byte[] { 0xE5, 0, 0 }, Read(3));
+		byte[] name = Encoding.UTF8.GetBytes("room7");
+		s.Write(new byte[] { 0xE5, 0, (byte)(3 + key.Length + name.Length), (byte)key.Length }.Concat(key).Concat(new byte[] { 0, (byte)name.Length }).Concat(name).ToArray());
+		for (int i = 1; i < key.Length; i++) key[i] ^= key[i - 1];
+	}
+
+	public void Dispose()
+	{
+		server?.Dispose();
+		listener.Stop();
+		SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000);
+	}
+
+	[Fact]
+	public void LoginSendsEncryptedCredentialsAfterKeyExchange()
+	{
+		LogIn("Tester", "secret");
+		Assert.Equal(1, Xor(Read(1), ref receiveIndex)[0]);
+		byte[] len = Xor(Read(2), ref receiveIndex);
+		BinaryDataReader r = new BinaryDataReader((sbyte[])(Array)Xor(Read(len[0] << 8 | len[1]), ref receiveIndex));
+		Assert.Equal("tester", r.ReadStringHcnKpi());
+		Assert.Equal("secret", r.ReadStringHcnKpi());
+		Assert.Equal("3.7.3", r.ReadStringHcnKpi());
+		Assert.Equal(0, r.ReadSByte());
+		Assert.Equal("room7", GameClient2.GetCurrentSession().BoardId);
+	}
+
+	[Fact]
+	public void ServerFramesAreDecryptedAndQueuedForTheMainThread()
+	{
+		LogIn("tester", "secret");
+		// A big-data frame: only its opcode is encrypted; a raw 4-byte length and body follow.
+		s.Write(Xor(new byte[] { unchecked((byte)-60) }, ref sendIndex).Concat(new byte[] { 0, 0, 1, 44 }).Concat(new byte[300]).ToArray());
+		s.Write(Xor(new byte[] { 10, 0, 3, 1, 2, 3 }, ref sendIndex));
+		Assert.True(SpinWait.SpinUntil(() => GameClient2.MainThreadQueue.LengthOrZero() == 2, 5000));
+		Packet bulk = (Packet)GameClient2.MainThreadQueue.ReadAt(0), small = (Packet)GameClient2.MainThreadQueue.ReadAt(1);
+		Assert.Equal(10, small.Opcode);
+		Assert.Equal(new sbyte[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(_ => small.GetReader().ReadSByte()));
+		Assert.Equal(-60, bulk.Opcode);
+		Assert.Equal(300, bulk.GetReader().RemainingBytes());
+		GameClient2.DispatchAllPackets();
+		Assert.Equal(0, GameClient2.MainThreadQueue.LengthOrZero());
+	}
+
+	[Fact]
+	public void ServerListIsCachedAndReadBack()
+	{
+		StartGame();
+		PlatformInfo.main.Update();
+		MainMenuScreen.ParseServerEntries("One:h1.test:1000:1, Two:h2.test:30000:0");
+		MainMenuScreen.ServerNames = MainMenuScreen.ServerHosts = null;
+		MainMenuScreen.ServerPorts = null;
+		MainMenuScreen.LoadServerList();
+		Assert.Equal(new[] { "One", "Two" }, MainMenuScreen.ServerNames);
+		Assert.Equal(new[] { "h1.test", "h2.test" }, MainMenuScreen.ServerHosts);
+		Assert.Equal(new short[] { 1000, 30000 }, MainMenuScreen.ServerPorts);
+	}
+
+	byte[] Xor(byte[] b, ref int k)
+	{
+		for (int i = 0; i < b.Length; i++) b[i] ^= key[k++ % key.Length];
+		return b;
+	}
+
+	byte[] Read(int n)
+	{
+		byte[] b = new byte[n];
+		s.ReadExactly(b);
+		return b;
+	}
+
+	static string Src([CallerFilePath] string f = "") => f;
+}
