@@ -172,7 +172,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
             }
             else
             {
-                SessionState.GetInstance().Reset();
+                SessionState.GetInstance().Login();
             }
         }
         if (actionId == 5)

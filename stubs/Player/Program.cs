@@ -56,7 +56,7 @@ static class Player
 	{
 		try { game.Update(); } catch (Exception e) { Log(e); }
 		Input.MouseDown.Clear(); Input.MouseUp.Clear(); Input.KeysDown.Clear();
-		FrameLog.Items.Clear();
+		FrameLog.Clear();
 		try { game.OnGUI(); } catch (Exception e) { Log(e); }
 		long wait = ++frames * 1000 / Fps - clock.ElapsedMilliseconds;
 		if (wait > 0) Thread.Sleep((int)wait);

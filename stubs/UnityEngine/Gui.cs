@@ -3,10 +3,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>What the current frame drew ("Label \"text\" (x, y, w, h)" / "Texture name (x, y, w, h)"); a player program prints and clears it each frame.</summary>
+	/// <summary>What the current frame drew, in screen pixels ("Label \"text\" (x, y, w, h)" of the text as aligned in its rect / "Texture name (x, y, w, h)"); a player program prints it and calls Clear each frame.</summary>
 	public static class FrameLog
 	{
 		public static readonly List<string> Items = new List<string>();
+		public static void Clear() { Items.Clear(); GUI.Groups.Clear(); }
 		public static void Texture(Texture t, Rect r) => Items.Add("Texture " + (t == null ? "null" : t.name ?? t.width + "x" + t.height) + " " + r);
 	}
 
@@ -39,10 +40,19 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static GUISkin skin = new GUISkin();
-		public static void BeginGroup(Rect position) { }
-		public static void EndGroup() { }
-		public static void Label(Rect position, string text, GUIStyle style) => FrameLog.Items.Add("Label \"" + text + "\" " + position);
-		public static void DrawTexture(Rect position, Texture image) => FrameLog.Texture(image, position);
+		/// <summary>Screen origins of the open groups; GUI calls inside a group are relative to it.</summary>
+		public static readonly Stack<Vector2> Groups = new Stack<Vector2>();
+		static Rect InGroup(Rect r) => Groups.Count == 0 ? r : new Rect(Groups.Peek().x + r.x, Groups.Peek().y + r.y, r.width, r.height);
+		public static void BeginGroup(Rect position) { Rect r = InGroup(position); Groups.Push(new Vector2(r.x, r.y)); }
+		public static void EndGroup() => Groups.Pop();
+		public static void Label(Rect position, string text, GUIStyle style)
+		{
+			Rect r = InGroup(position);
+			Vector2 size = style.CalcSize(new GUIContent(text));
+			int a = (int)style.alignment;
+			FrameLog.Items.Add("Label \"" + text + "\" " + new Rect(r.x + (r.width - size.x) * (a % 3) / 2, r.y + (r.height - size.y) * (a / 3) / 2, size.x, size.y));
+		}
+		public static void DrawTexture(Rect position, Texture image) => FrameLog.Texture(image, InGroup(position));
 	}
 
 	public static class GUIUtility
