@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Static hooks of the background scenes. The four draws are one call that parallel copies of the
+/// Static hooks of the background scenes. The two draws are one call that parallel copies of the
 /// scene draw make at the same place; nothing in the code shows what they draw.
 /// </summary>
 public class AnimatedSpriteGroup {
@@ -17,12 +17,6 @@ public class AnimatedSpriteGroup {
 	public static void ReportPairFour(string key, string value) { Debug.Log(key + value); }
 	public static void ReportPairFive(string key, string value) { Debug.Log(key + value); }
 	public static void ReportPairSix(string key, string value) { Debug.Log(key + value); }
-
-	public static void DrawAllKindOne(UiDrawer g) {
-	}
-
-	public static void DrawAllKindFour(UiDrawer g) {
-	}
 
 	public static void DrawAllNarrow(UiDrawer g) {
 	}

@@ -59,7 +59,7 @@ public partial class BackgroundScene {
                 }
                 if (ScriptStep == 5) {
                     DrawColumn(graphics, 6, -54, ColumnOffsets[0], ColumnTints[4]);
-                    AnimatedSpriteGroup.DrawAllKindOne(graphics);
+                    EntityManager.ApplyKindOneItems(graphics);
                     DrawBackgroundLayer(graphics, 4, 4, -1, ColumnTints[0]);
                     DrawLayerColumn(graphics, 3, 0, -1, ColumnTints[5]);
                     DrawLayerColumn(graphics, 1, 2, -1, ColumnTints[1]);

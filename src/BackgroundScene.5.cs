@@ -213,7 +213,7 @@ public partial class BackgroundScene
                 if (ScriptStep == 8)
                 {
                     DrawLayerColumn(drawer, 3, -74, ColumnOffsets[5], ColumnTints[0]);
-                    AnimatedSpriteGroup.DrawAllKindFour(drawer);
+                    EntityManager.ApplyKindFourFromSecond(drawer);
                     DrawLayer(drawer, 8, 2, -1, ColumnTints[7]);
                     DrawLane(drawer, 7, 1, -1, ColumnTints[0]);
                     DrawBackgroundLayer(drawer, 6, 2, -1, ColumnTints[1]);
@@ -386,7 +386,7 @@ public partial class BackgroundScene
                 if (ScriptStep == 7)
                 {
                     DrawBulletRow(drawer, 6, 85, ColumnOffsets[4], ColumnTints[4]);
-                    AnimatedSpriteGroup.DrawAllKindFour(drawer);
+                    EntityManager.ApplyKindFourFromSecond(drawer);
                     DrawColumn(drawer, 2, 4, -1, ColumnTints[5]);
                     DrawColumn(drawer, 7, 7, -1, ColumnTints[2]);
                     DrawBackgroundLayer(drawer, 3, 4, -1, ColumnTints[0]);

@@ -189,7 +189,7 @@ public partial class BackgroundScene
 				if (ScriptStep == 8)
 				{
 					DrawLane(drawer, 2, 2, ColumnOffsets[2], ColumnTints[5]);
-					AnimatedSpriteGroup.DrawAllKindFour(drawer);
+					EntityManager.ApplyKindFourFromSecond(drawer);
 					DrawBackgroundLayer(drawer, 2, 1, -1, ColumnTints[0]);
 					DrawBackgroundLayer(drawer, 4, 6, -1, ColumnTints[5]);
 					DrawLayer(drawer, 7, 2, -1, ColumnTints[0]);

@@ -77,7 +77,7 @@ public partial class BackgroundScene
 				if (ScriptStep == 6)
 				{
 					DrawBackgroundLayer(graphics, 5, 10, ColumnOffsets[4], ColumnTints[4]);
-					AnimatedSpriteGroup.DrawAllKindFour(graphics);
+					EntityManager.ApplyKindFourFromSecond(graphics);
 					DrawBackgroundLayer(graphics, 4, 7, -1, ColumnTints[3]);
 					DrawBackgroundLayer(graphics, 3, 4, -1, ColumnTints[2]);
 					DrawBackgroundLayer(graphics, 2, 3, -1, ColumnTints[1]);
@@ -93,7 +93,7 @@ public partial class BackgroundScene
 				if (ScriptStep == 8)
 				{
 					DrawBackgroundLayer(graphics, 5, 10, ColumnOffsets[4], ColumnTints[4]);
-					AnimatedSpriteGroup.DrawAllKindFour(graphics);
+					EntityManager.ApplyKindFourFromSecond(graphics);
 					DrawBackgroundLayer(graphics, 4, 7, -1, ColumnTints[3]);
 					DrawBackgroundLayer(graphics, 3, 4, -1, ColumnTints[2]);
 					DrawBackgroundLayer(graphics, 2, 3, -1, ColumnTints[1]);

@@ -157,7 +157,7 @@ public partial class BackgroundScene
 				if (BackgroundScene.ScriptStep == 5)
 				{
 					BackgroundScene.DrawLane(g, 0, 106, BackgroundScene.ColumnOffsets[1], BackgroundScene.ColumnTints[0]);
-					AnimatedSpriteGroup.DrawAllKindOne(g);
+					EntityManager.ApplyKindOneItems(g);
 					BackgroundScene.DrawBulletRow(g, 8, 4, -1, BackgroundScene.ColumnTints[7]);
 					BackgroundScene.DrawLane(g, 0, 7, -1, BackgroundScene.ColumnTints[8]);
 					BackgroundScene.DrawGemRow(g, 8, 0, -1, BackgroundScene.ColumnTints[1]);
