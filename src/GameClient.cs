@@ -19,7 +19,7 @@ public class GameClient
             Packet packet = new Packet(-71);
             packet.WriterForData().WriteUtf8String(userName);
             packet.WriterForData().WriteUtf8String(password);
-            packet.WriterForData().WriteUtf8String(extraInfo);
+            packet.WriterForData().WriteUtf8String(extraInfo ?? string.Empty);
             if (extraInfo != null && !extraInfo.Equals(string.Empty))
             {
                 packet.WriterForData().WriteUtf8String(extraInfo);

@@ -13,31 +13,35 @@ using Xunit;
 
 public class ConnectionTests : IDisposable
 {
-	readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+	TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 	TcpClient server;
 	NetworkStream s;
 	byte[] key = { 0x5A, 0x13, 0xC7, 0x81 };
 	int sendIndex, receiveIndex;
 
-	// Starts the game as the Player does, with empty saved settings.
+	// Starts the game as the Player does, with empty saved settings, up to its first frame (the screens are made).
 	static void StartGame()
 	{
 		Directory.SetCurrentDirectory(Path.GetFullPath(Path.Combine(Src(), "../../..")));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory().FullName);
 		new GameObject("Main Camera").AddComponent<PlatformInfo>().Start();
+		PlatformInfo.main.Update();
 	}
 
-	// Logs in from the form and answers the plaintext hello with a key.
-	void LogIn(string user, string pass)
+	// Starts the game and points it at the fake server.
+	void StartServed()
 	{
 		StartGame();
 		listener.Start();
 		GameBootstrap.ServerHost = "127.0.0.1";
-		GameBootstrap.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-		SessionState form = SessionState.GetInstance();
-		form.UserField.ResetWithText(user);
-		form.PasswordField.ResetWithText(pass);
-		form.Notify(1000, null);
+		GameBootstrap.ServerPort = Port;
+	}
+
+	int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
+	// Accepts the client and answers its plaintext hello with a key.
+	void Accept()
+	{
 		Assert.True(listener.Server.Poll(5000000, SelectMode.SelectRead));
 		server = listener.AcceptTcpClient();
 		s = server.GetStream();
@@ -48,10 +52,32 @@ public class ConnectionTests : IDisposable
 		for (int i = 1; i < key.Length; i++) key[i] ^= key[i - 1];
 	}
 
+	// Logs in from the form.
+	void LogIn(string user, string pass)
+	{
+		StartServed();
+		SessionState form = SessionState.GetInstance();
+		form.UserField.ResetWithText(user);
+		form.PasswordField.ResetWithText(pass);
+		form.Notify(1000, null);
+		Accept();
+	}
+
+	// Reads the client's packets up to the first with opcode op and returns its body.
+	BinaryDataReader Expect(int op)
+	{
+		while (true)
+		{
+			byte[] h = Xor(Read(3), ref receiveIndex), b = Xor(Read(h[1] << 8 | h[2]), ref receiveIndex);
+			if ((sbyte)h[0] == op) return new BinaryDataReader((sbyte[])(Array)b);
+		}
+	}
+
 	public void Dispose()
 	{
 		server?.Dispose();
 		listener.Stop();
+		MainMenuScreen.SelectedServerIndex = 0;
 		SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000);
 	}
 
@@ -59,9 +85,7 @@ public class ConnectionTests : IDisposable
 	public void LoginSendsEncryptedCredentialsAfterKeyExchange()
 	{
 		LogIn("Tester", "secret");
-		Assert.Equal(1, Xor(Read(1), ref receiveIndex)[0]);
-		byte[] len = Xor(Read(2), ref receiveIndex);
-		BinaryDataReader r = new BinaryDataReader((sbyte[])(Array)Xor(Read(len[0] << 8 | len[1]), ref receiveIndex));
+		BinaryDataReader r = Expect(1);
 		Assert.Equal("tester", r.ReadStringHcnKpi());
 		Assert.Equal("secret", r.ReadStringHcnKpi());
 		Assert.Equal("3.7.3", r.ReadStringHcnKpi());
@@ -90,7 +114,6 @@ public class ConnectionTests : IDisposable
 	public void ServerListIsCachedAndReadBack()
 	{
 		StartGame();
-		PlatformInfo.main.Update();
 		MainMenuScreen.ParseServerEntries("One:h1.test:1000:1, Two:h2.test:30000:0");
 		MainMenuScreen.ServerNames = MainMenuScreen.ServerHosts = null;
 		MainMenuScreen.ServerPorts = null;
@@ -98,6 +121,59 @@ public class ConnectionTests : IDisposable
 		Assert.Equal(new[] { "One", "Two" }, MainMenuScreen.ServerNames);
 		Assert.Equal(new[] { "h1.test", "h2.test" }, MainMenuScreen.ServerHosts);
 		Assert.Equal(new short[] { 1000, 30000 }, MainMenuScreen.ServerPorts);
+	}
+
+	[Fact]
+	public void NewGuestAccountIsRequestedWithAnEmptyName()
+	{
+		StartServed();
+		GameMain.SplashView.Notify(3, null);
+		Accept();
+		BinaryDataReader r = Expect(-58);
+		Assert.Equal("", r.ReadStringHcnKpi());
+		Assert.Equal(1, r.ReadSByte());
+	}
+
+	[Fact]
+	public void RegisterSendsTheAccountOnceConfirmedAndSavesIt()
+	{
+		StartServed();
+		SessionState form = SessionState.GetInstance();
+		form.UserField.ResetWithText("newuser");
+		form.PasswordField.ResetWithText("secret");
+		form.Notify(1002, null);
+		GameMain.MessageBox.UpperPart.CommitAction();
+		Accept();
+		BinaryDataReader r = Expect(-71);
+		Assert.Equal(new[] { "newuser", "secret", "", "" }, Enumerable.Range(0, 4).Select(_ => r.ReadStringHcnKpi()));
+		Assert.Equal(new[] { "newuser", "secret" }, new[] { "user", "pass" }.Select(RmsStorage.ReadRmsStringByKey));
+	}
+
+	[Fact]
+	public void ForgotPasswordSendsTheTypedContact()
+	{
+		StartServed();
+		SessionState form = SessionState.GetInstance();
+		form.Activate();
+		form.Notify(1003, null);
+		GameMain.InputDialogBox.MainItem.ResetWithText("me@mail.test");
+		GameMain.InputDialogBox.MainPart.CommitAction();
+		Accept();
+		Assert.Equal("me@mail.test", Expect(-61).ReadStringHcnKpi());
+	}
+
+	[Fact]
+	public void PickingAServerConnectsToTheChosenEntry()
+	{
+		StartGame();
+		// The list keeps ports as shorts: take a free one below 32768.
+		for (int p = 20000; ; p++) try { (listener = new TcpListener(IPAddress.Loopback, p)).Start(); break; } catch (SocketException) when (p < 32767) { }
+		MainMenuScreen.ParseServerEntries("One:127.0.0.1:1:0, Two:localhost:" + Port + ":0");
+		GameMain.SplashView.Notify(5, null);
+		GameMain.MenuStack.SelectedIndex = 1;
+		GameMain.SplashView.Notify(6, null);
+		Assert.Equal(("localhost", Port), (GameBootstrap.ServerHost, (int)GameBootstrap.ServerPort));
+		Accept();
 	}
 
 	byte[] Xor(byte[] b, ref int k)
