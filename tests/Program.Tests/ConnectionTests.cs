@@ -20,7 +20,7 @@ public class ConnectionTests : IDisposable
 	int sendIndex, receiveIndex;
 
 	// Starts the game as the Player does, with empty saved settings, up to its first frame (the screens are made).
-	static void StartGame()
+	internal static void StartGame()
 	{
 		Directory.SetCurrentDirectory(Path.GetFullPath(Path.Combine(Src(), "../../..")));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory().FullName);
