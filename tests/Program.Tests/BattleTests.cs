@@ -6,12 +6,12 @@ using Xunit;
 // A training battle offline: what the server would send is set by hand, then the keys aim and fire.
 public class BattleTests
 {
-	static void Frames(int n) { for (int i = 0; i < n; i++) { PlatformInfo.main.Update(); Input.KeysDown.Clear(); FrameLog.Clear(); PlatformInfo.main.OnGUI(); } }
-	static void Press(KeyCode k, int frames) { Input.KeysHeld.Add(k); Input.KeysDown.Add(k); Frames(frames); Input.KeysHeld.Remove(k); Frames(3); }
-	static Packet[] Queued() => Enumerable.Range(0, GameClient2.PendingPackets.LengthOrZero()).Select(i => (Packet)GameClient2.PendingPackets.ReadAt(i)).ToArray();
+	internal static void Frames(int n) { for (int i = 0; i < n; i++) { PlatformInfo.main.Update(); Input.KeysDown.Clear(); FrameLog.Clear(); PlatformInfo.main.OnGUI(); } }
+	internal static void Press(KeyCode k, int frames) { Input.KeysHeld.Add(k); Input.KeysDown.Add(k); Frames(frames); Input.KeysHeld.Remove(k); Frames(3); }
+	internal static Packet[] Queued() => Enumerable.Range(0, GameClient2.PendingPackets.LengthOrZero()).Select(i => (Packet)GameClient2.PendingPackets.ReadAt(i)).ToArray();
 
-	[Fact]
-	public void AimAndFireQueueTheShot()
+	// Starts the game and a training battle with the local player's turn begun, past the welcome boxes.
+	internal static GameplayScreen StartBattle()
 	{
 		ConnectionTests.StartGame();
 		byte[] map = { 1, 0, 0, 10, 3, 232, 2, 88, 1, 1, 0, 0, 1, 144, 0, 1, (byte)'m', 0, 0, 0 };
@@ -30,6 +30,14 @@ public class BattleTests
 		Frames(50);
 		// The training camp's welcome boxes: OK each.
 		for (var m = GameMain.MessageBox; GameMain.ActiveDisplay == m; Frames(5)) (m.UpperPart ?? m.MainPart ?? m.LowerPart).CommitAction();
+		return gs;
+	}
+
+	[Fact]
+	public void AimAndFireQueueTheShot()
+	{
+		StartBattle();
+		Character me = Character.Current;
 		int angle = me.Angle;
 		Press(KeyCode.Alpha2, 10);
 		Assert.NotEqual(angle, me.Angle);

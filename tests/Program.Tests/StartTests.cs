@@ -21,7 +21,7 @@ public class StartTests
 		foreach (string key in setKeys ?? new string[0]) File.WriteAllBytes(Path.Combine(dir, key), new byte[] { 1 });
 		bool fetch = !File.Exists(Path.Combine(dir, "MAlink"));
 		MainMenuScreen.IsOnlineMode = false;
-		GameMain.ActiveDisplay = null;
+		RoomTests.Clear();
 		game = new GameObject("Main Camera").AddComponent<PlatformInfo>();
 		game.Start();
 		for (int i = 0; i < 100; i++) Frame();
