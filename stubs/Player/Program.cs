@@ -41,11 +41,13 @@ static class Player
 					else TouchScreenKeyboard.Current.text = line.Trim().Substring(4).Trim(); break;
 				case "wait": for (int i = 0; i < n[1]; i++) Frame(); break;
 				case "screen": FrameLog.Items.ForEach(Console.WriteLine); Console.WriteLine("--"); break;
-				case "quit": return;
+				case "quit": Environment.Exit(0); break;
 				case "": break;
 				default: Console.WriteLine("unknown command: " + line); break;
 			}
 		}
+		// As a player does on quitting, end the game's own threads too (its connection watchdog runs for good).
+		Environment.Exit(0);
 	}
 
 	static void Press(float x, float y) { Input.MouseHeld.Add(0); Move(x, y, Input.MouseDown); }
