@@ -11,12 +11,7 @@ public class AnimatedSpriteGroup {
 	public static void HookThree() {
 	}
 
-	public static void ReportPairOne(string key, string value) { Debug.Log(key + value); }
 	public static void ReportPairTwo(string key, string value) { Debug.Log(key + value); }
-	public static void ReportPairThree(string key, string value) { Debug.Log(key + value); }
-	public static void ReportPairFour(string key, string value) { Debug.Log(key + value); }
-	public static void ReportPairFive(string key, string value) { Debug.Log(key + value); }
-	public static void ReportPairSix(string key, string value) { Debug.Log(key + value); }
 
 	public static void DrawAllNarrow(UiDrawer g) {
 	}

@@ -521,9 +521,9 @@ GameplayScreen.DungeonData = new Flock(1, false, 6, 0);
 
 }
 
-AnimatedSpriteGroup.ReportPairFour(" (Trang ", "/eff/teleport_eff.png");
+AnimatedSpriteGroup.ReportPairTwo(" (Trang ", "/eff/teleport_eff.png");
 
-AnimatedSpriteGroup.ReportPairFour("Dưới 18 tuổi", "SHOP EQUIP");
+AnimatedSpriteGroup.ReportPairTwo("Dưới 18 tuổi", "SHOP EQUIP");
 
 LayerFrameCounts = new int[]{1, 3, 5};
 
@@ -550,7 +550,7 @@ GameplayScreen.DungeonData = new Flock(1, true, 0, 0);
 
 AnimatedSpriteGroup.ReportPairTwo(".png", "SendWait_Fire bull: ");
 
-AnimatedSpriteGroup.ReportPairFour("Mã thẻ", "Chat thế giới");
+AnimatedSpriteGroup.ReportPairTwo("Mã thẻ", "Chat thế giới");
 
 Countdown = 4;
 
@@ -584,9 +584,9 @@ GameplayScreen.DungeonData = new Flock(6, false, 93, 0);
 
 }
 
-AnimatedSpriteGroup.ReportPairThree("ok", "Tiềm năng: ");
+AnimatedSpriteGroup.ReportPairTwo("ok", "Tiềm năng: ");
 
-AnimatedSpriteGroup.ReportPairSix("/eff/electric.png", "READY SHOOT");
+AnimatedSpriteGroup.ReportPairTwo("/eff/electric.png", "READY SHOOT");
 
 AlphaTable = new float[]{0f, 39f, 0f, 0f, 0f};
 
@@ -607,18 +607,18 @@ GameplayScreen.DungeonData = new Flock(0, true, 5, 0);
 
 }
 
-AnimatedSpriteGroup.ReportPairSix(" ", "select= ");
+AnimatedSpriteGroup.ReportPairTwo(" ", "select= ");
 
-AnimatedSpriteGroup.ReportPairOne("-", "DAT BOM HEN GIO");
+AnimatedSpriteGroup.ReportPairTwo("-", "DAT BOM HEN GIO");
 
 ColumnCount = 7;
 
 break;
 
 case 8:
-AnimatedSpriteGroup.ReportPairFive(" 1", "connect fail");
+AnimatedSpriteGroup.ReportPairTwo(" 1", "connect fail");
 
-AnimatedSpriteGroup.ReportPairFive("Kết bạn", "getServerList str= ");
+AnimatedSpriteGroup.ReportPairTwo("Kết bạn", "getServerList str= ");
 
 Countdown = 5;
 
@@ -651,9 +651,9 @@ ParticleCount = 6;
 break;
 
 case 14:
-AnimatedSpriteGroup.ReportPairFive("|||||||||||||||| send move", "/gui2/flag");
+AnimatedSpriteGroup.ReportPairTwo("|||||||||||||||| send move", "/gui2/flag");
 
-AnimatedSpriteGroup.ReportPairFour("rommList2", "eff");
+AnimatedSpriteGroup.ReportPairTwo("rommList2", "eff");
 
 ColumnCount = 6;
 
@@ -662,9 +662,9 @@ break;
 case 15:
 LoadConfig3();
 
-AnimatedSpriteGroup.ReportPairSix(".png", " muốn thách đấu với bạn");
+AnimatedSpriteGroup.ReportPairTwo(".png", " muốn thách đấu với bạn");
 
-AnimatedSpriteGroup.ReportPairFour("/", "Fanpage Game");
+AnimatedSpriteGroup.ReportPairTwo("/", "Fanpage Game");
 
 ColumnCount = 6;
 

@@ -227,7 +227,7 @@ public class BossEnemy : Character
 			{
 				dropY = PosY;
 				dropLanded = true;
-				SessionUtility.LogNotify();
+				GameHelper.ReservedHookA();
 			}
 			if (!dropLanded)
 			{
@@ -262,7 +262,7 @@ public class BossEnemy : Character
 			{
 				riseY = PosY;
 				riseLanded = true;
-				SessionUtility.LogNotify();
+				GameHelper.ReservedHookA();
 			}
 			if (!riseLanded)
 			{
@@ -573,7 +573,7 @@ public class BossEnemy : Character
 				if (attackTick == 18)
 				{
 					HasPendingSelection = false;
-					SessionUtility.LogNotify();
+					GameHelper.ReservedHookA();
 				}
 			}
 			if (IsReturning)

@@ -397,7 +397,7 @@ public partial class Character {
             GameplayScreen.SelectedSlot = this.PosY;
             return;
         } else {
-            SessionUtility.LogNotify();
+            GameHelper.ReservedHookA();
             return;
         }
     }

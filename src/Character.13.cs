@@ -392,7 +392,7 @@ public partial class Character
 					IsMovingToTarget = false;
 					State = 0;
 					GameHelper.LogDebugMessage("DA TOI NOI DA TOI NOI DA TOI NOI x= " + PosX + "y = " + PosY);
-					SessionUtility.LogNotify();
+					GameHelper.ReservedHookA();
 				}
 			}
 			else if (GameMain.IsCompactLayout && (Kind == GameBootstrap.MainHandler.Kind) && (GameplayScreen.BoardStyle != 5) && (GameplayScreen.BoardStyle != 6) && !IsDragging || IsLocal)
@@ -539,7 +539,7 @@ public partial class Character
 				PosY = targetY;
 				arrivalTimeout = 0;
 				IsMovingToTarget = false;
-				SessionUtility.LogNotify();
+				GameHelper.ReservedHookA();
 			}
 		}
 	}

@@ -388,7 +388,7 @@ public partial class Character {
             GameplayScreen.SelectedSlot = PosY;
             return;
         }
-        SessionUtility.LogInsuranceCount();
+        GameHelper.ReservedHookA();
     }
     public void AdvanceLandAnimation() {
         // At high frame rates each landing frame is held for 8 ticks instead of 4, so the

@@ -1,12 +1,9 @@
 /// <summary>
-/// A chat/notice entry built by the GameClient3 handlers. AllEntries, Entries, History and
-/// MessageList are one list: the panel's parallel copies read it under each name.
+/// A chat/notice entry built by the GameClient3 handlers, kept in one list that the panel's
+/// parallel copies all read.
 /// </summary>
 public class ChatEntry {
 	public static ObjectList AllEntries = new ObjectList();
-	public static ObjectList Entries = AllEntries;
-	public static ObjectList History = AllEntries;
-	public static ObjectList MessageList = AllEntries;
 
 	public sbyte Kind;
 	public sbyte Type;
@@ -45,7 +42,6 @@ public class ChatEntry {
 
 	/// <summary>
 	/// The newest entry goes on top, as in the world chat list; a notify raises the unread count.
-	/// Every handler calls this under its own name.
 	/// </summary>
 	public static void Show(ChatEntry entry, int index, bool notify) {
 		AllEntries.InsertAt(entry, 0);
@@ -53,19 +49,6 @@ public class ChatEntry {
 			GameMain.MainPanel.MessageCount++;
 		}
 	}
-
-	public static void Queue(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void Post(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddArmyLinkEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddBattleEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddChatEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddCoordinateEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddCreateImageEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddDataMapEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddEquipmentEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddFriendSizeEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddRewardEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
-	public static void AddStateEntry(ChatEntry entry, int index, bool notify) { Show(entry, index, notify); }
 
 	/// <summary>
 	/// The sender's name, then each wrapped line below it.

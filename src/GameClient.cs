@@ -266,14 +266,14 @@ public class GameClient
 
 
     /// <summary>
-    /// The packet is routed and flushed before SessionUtility.LogNotify runs.
+    /// The packet is routed and flushed before GameHelper.ReservedHookA runs.
     /// </summary>
     public void SendLeaveBoard()
     {
         Packet packet = new Packet(15);
         this.connection.RoutePacket(packet);
         packet.Flush();
-        SessionUtility.LogNotify();
+        GameHelper.ReservedHookA();
         GameHelper.LogDebugMessage("GUI MESSAGE: LEAVE BOARD");
     }
 

@@ -343,7 +343,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			}
 			// Unlike the other reply handlers, this one queues the entry instead of showing it.
 			// The flag is always false here.
-			ChatEntry.Queue(entry, channel, flag);
+			ChatEntry.Show(entry, channel, flag);
 		}
 		catch (System.Exception ex)
 		{

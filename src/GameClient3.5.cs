@@ -80,7 +80,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			{
 				GameplayScreen.IsVsyncEnabled = true;
 			}
-			ChatEntry.AddStateEntry(entry, index, flag);
+			ChatEntry.Show(entry, index, flag);
 		}
 		catch (Exception ex)
 		{
@@ -191,7 +191,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			{
 				GameplayScreen.IsVsyncEnabled = false;
 			}
-			ChatEntry.AddArmyLinkEntry(entry, index, flag);
+			ChatEntry.Show(entry, index, flag);
 		}
 		catch (Exception ex)
 		{
@@ -352,7 +352,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			{
 				GameplayScreen.IsVsyncEnabled = false;
 			}
-			ChatEntry.AddRewardEntry(entry, index, flag);
+			ChatEntry.Show(entry, index, flag);
 		}
 		catch (Exception ex)
 		{
@@ -462,7 +462,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			{
 				GameplayScreen.IsVsyncEnabled = true;
 			}
-			ChatEntry.AddCoordinateEntry(entry, index, flag);
+			ChatEntry.Show(entry, index, flag);
 		}
 		catch (Exception ex)
 		{
@@ -567,7 +567,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			{
 				GameplayScreen.IsVsyncEnabled = false;
 			}
-			ChatEntry.AddChatEntry(entry, index, flag);
+			ChatEntry.Show(entry, index, flag);
 		}
 		catch (Exception ex)
 		{

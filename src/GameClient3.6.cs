@@ -94,7 +94,7 @@ public partial class GameClient3 : IStateNotifier,
 				GameplayScreen.IsVsyncEnabled = true;
 			}
 
-			ChatEntry.Post(entry, kind, isDone);
+			ChatEntry.Show(entry, kind, isDone);
 		}
 		catch (Exception e)
 		{

@@ -126,7 +126,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == -52) {
                 GameplayScreen.IsVsyncEnabled = false;
             }
-            ChatEntry.AddDataMapEntry(entry, requestId, notify);
+            ChatEntry.Show(entry, requestId, notify);
         } catch (System.Exception ex) {
             ex.StackTrace.ToString();
         }
@@ -303,7 +303,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 16) {
                 GameplayScreen.IsVsyncEnabled = true;
             }
-            ChatEntry.AddFriendSizeEntry(entry, requestId, notify);
+            ChatEntry.Show(entry, requestId, notify);
         } catch (System.Exception ex) {
             ex.StackTrace.ToString();
         }
@@ -382,7 +382,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 16) {
                 GameplayScreen.IsVsyncEnabled = true;
             }
-            ChatEntry.AddBattleEntry(entry, requestId, notify);
+            ChatEntry.Show(entry, requestId, notify);
         } catch (System.Exception ex) {
             ex.StackTrace.ToString();
         }
@@ -446,7 +446,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == 32) {
                 GameplayScreen.IsVsyncEnabled = true;
             }
-            ChatEntry.AddEquipmentEntry(entry, requestId, notify);
+            ChatEntry.Show(entry, requestId, notify);
         } catch (System.Exception ex) {
             ex.StackTrace.ToString();
         }
@@ -548,7 +548,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             } else if (GameMain.MainPanel.IsExpanded && GameMain.MainPanel.ViewMode == -59) {
                 GameplayScreen.IsVsyncEnabled = true;
             }
-            ChatEntry.AddCreateImageEntry(entry, requestId, notify);
+            ChatEntry.Show(entry, requestId, notify);
         } catch (System.Exception ex) {
             ex.StackTrace.ToString();
         }

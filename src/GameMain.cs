@@ -683,7 +683,7 @@ public class GameMain : IStateNotifier
                 {
                     TimerTicks = 0;
                     IsTimerActive = false;
-                    SessionUtility.LogNotify();
+                    GameHelper.ReservedHookA();
                 }
             }
             if (GameClient3.IsBusy2)

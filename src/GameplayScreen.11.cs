@@ -69,7 +69,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         GameMain.IsTimerActive=true;
         // The slash-command log is written only when the current screen is the server screen.
         if (GameMain.CurrentScreen==GameMain.ServerScreen) {
-            SessionUtility.LogSlashCommand();
+            GameHelper.ReservedHookA();
         }
     }
     void ValidatePacket(UiDrawer drawer) {

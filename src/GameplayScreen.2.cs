@@ -108,7 +108,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 						IsTextInputActive = false;
 						RoomX = 0;
 						RoomHeight = 0;
-						SessionUtility.LogNotify();
+						GameHelper.ReservedHookA();
 					}
 				}
 				else if ((RoomY - RoomX > 0 || RoomX < BattleMap.mapWidth) && RoomX > 0)
@@ -199,7 +199,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				{
 					FrameCounter = 0;
 					IsFullscreen2 = false;
-					SessionUtility.LogNotifyAll();
+					GameHelper.ReservedHookA();
 				}
 			}
 			if (IsDebugOverlay)

@@ -32,7 +32,7 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 		GameMain.TimerTicks=0;
 		GameMain.IsTimerActive=true;
 		if(GameMain.CurrentScreen==GameMain.ServerScreen)
-			SessionUtility.LogLockState();
+			GameHelper.ReservedHookA();
 	}
 
 	public static bool AreAllReady()

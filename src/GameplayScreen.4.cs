@@ -337,7 +337,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		GameMain.IsTimerActive = true;
 		if (GameMain.CurrentScreen == GameMain.ServerScreen)
 		{
-			SessionUtility.LogLockState();
+			GameHelper.ReservedHookA();
 		}
 	}
 
@@ -430,7 +430,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		GameMain.IsTimerActive = true;
 		if (GameMain.CurrentScreen == GameMain.ServerScreen)
 		{
-			SessionUtility.LogNormalStatus();
+			GameHelper.ReservedHookA();
 		}
 	}
 

@@ -487,7 +487,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 				GameMain.CharacterSelectScreen.RefreshLayout();
 				GameMain.CharacterSelectScreen.Activate();
 			}
-			SessionUtility.LogNotify();
+			GameHelper.ReservedHookA();
 		}
 		for (int i = 0; i < GameBoard.players.Length; i++) {
 			if (GameBoard.players[i] != null) {

@@ -179,7 +179,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         GameMain.TimerTicks = 0;
         GameMain.IsTimerActive = true;
         if ((object)GameMain.CurrentScreen == (object)GameMain.ServerScreen) {
-            SessionUtility.LogNormalStatus();
+            GameHelper.ReservedHookA();
         }
     }
     public void OnMessage(int id, object data) {
@@ -442,7 +442,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         ClearEntities();
         MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
         MainMenuScreen3.GetInstance().Activate();
-        SessionUtility.LogNotify();
+        GameHelper.ReservedHookA();
     }
     public void ShowTooltip(string message, int inventoryPage, int selectedItemIndex) {
         IsInventoryOpen = true;

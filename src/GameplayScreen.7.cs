@@ -161,7 +161,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		GameMain.IsTimerActive = false;
 		if (GameMain.CurrentScreen == GameMain.ServerScreen)
 		{
-			SessionUtility.LogSoundOff();
+			GameHelper.ReservedHookA();
 		}
 	}
 
@@ -390,7 +390,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		ClearEntities();
 		MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
 		MainMenuScreen3.GetInstance().Activate();
-		SessionUtility.LogNotify();
+		GameHelper.ReservedHookA();
 	}
 
 	/// <summary>

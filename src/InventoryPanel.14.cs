@@ -355,7 +355,7 @@ public partial class InventoryPanel : IStateNotifier {
 					HasSlots = false;
 					IsMenuMode = false;
 					IsPageMode = true;
-					RowCount = ChatEntry.MessageList.LengthOrZero() + 2;
+					RowCount = ChatEntry.AllEntries.LengthOrZero() + 2;
 					RefreshLayout2();
 				}
 				if (FocusRowDelta == 1) {

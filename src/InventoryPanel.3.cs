@@ -731,10 +731,10 @@ public partial class InventoryPanel : IStateNotifier
         {
             return null;
         }
-        if (this.selectedIndex > ChatEntry.Entries.LengthOrZero() + 1)
+        if (this.selectedIndex > ChatEntry.AllEntries.LengthOrZero() + 1)
         {
             return null;
         }
-        return (ChatEntry)ChatEntry.Entries.ReadAt(this.selectedIndex - 2);
+        return (ChatEntry)ChatEntry.AllEntries.ReadAt(this.selectedIndex - 2);
     }
 }

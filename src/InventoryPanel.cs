@@ -518,7 +518,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		else if (selectedIndex >= 7 && selectedIndex <= RowCount - 0)
 		{
-			((ChatEntry)ChatEntry.History.ReadAt(selectedIndex - 2)).Draw(graphics, 7, ChatTextOffsetY, true);
+			((ChatEntry)ChatEntry.AllEntries.ReadAt(selectedIndex - 2)).Draw(graphics, 7, ChatTextOffsetY, true);
 		}
 	}
 
@@ -852,7 +852,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		if (Character.Current.Bubble != null)
 		{
-			RowCount = ChatEntry.History.LengthOrZero() + 2;
+			RowCount = ChatEntry.AllEntries.LengthOrZero() + 2;
 		}
 		// Layout is refreshed after RowCount is final, so it sees the correct row total.
 		RefreshLayout2();

@@ -806,16 +806,4 @@ public class SessionUtility
     public static Texture2 DetailIcon;
 
     public static bool IsPaused;
-
-    // Log hooks whose messages were lost; they do nothing.
-    public static void LogNotify() { }
-    public static void LogNotifyAll() { }
-    public static void LogDayOne() { }
-    public static void LogInsuranceCount() { }
-    public static void LogLockState() { }
-    public static void LogNormalStatus() { }
-    public static void LogNumberMarker() { }
-    public static void LogRequestItem() { }
-    public static void LogSlashCommand() { }
-    public static void LogSoundOff() { }
 }

@@ -37,7 +37,7 @@ public class ShotController
 				{
 					this.Ammo = 0;
 				}
-				SessionUtility.LogNumberMarker();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 1)
 			{
@@ -79,7 +79,7 @@ public class ShotController
 				{
 					this.Ammo = 1;
 				}
-				SessionUtility.LogRequestItem();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 0)
 			{
@@ -128,7 +128,7 @@ public class ShotController
 				{
 					this.Ammo = 0;
 				}
-				SessionUtility.LogNotifyAll();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 0)
 			{
@@ -166,7 +166,7 @@ public class ShotController
 				{
 					this.Ammo = 1;
 				}
-				SessionUtility.LogNotifyAll();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 1)
 			{
@@ -223,7 +223,7 @@ public class ShotController
 				{
 					this.Ammo = 0;
 				}
-				SessionUtility.LogDayOne();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 0)
 			{
@@ -288,7 +288,7 @@ public class ShotController
 				{
 					this.Ammo = 1;
 				}
-				SessionUtility.LogNotifyAll();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 0)
 			{
@@ -346,7 +346,7 @@ public class ShotController
 				{
 					this.Ammo = 0;
 				}
-				SessionUtility.LogNotifyAll();
+				GameHelper.ReservedHookA();
 			}
 			// Clamping keeps the displayed count at 0 instead of going negative.
 			if (this.Ammo < 0)
@@ -399,7 +399,7 @@ public class ShotController
 				{
 					this.Ammo = 0;
 				}
-				SessionUtility.LogNumberMarker();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 1)
 			{
@@ -615,7 +615,7 @@ public class ShotController
 				{
 					this.Ammo = 1;
 				}
-				SessionUtility.LogNotifyAll();
+				GameHelper.ReservedHookA();
 			}
 			if (this.Ammo < 1)
 			{

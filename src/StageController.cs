@@ -621,7 +621,7 @@ public class StageController
 					GameBoard.players[ownerIndex].State = 0;
 				}
 			}
-			SessionUtility.LogNotify();
+			GameHelper.ReservedHookA();
 			// The count is cast to sbyte. It stays in range while BulletCount is no more than
 			// maxBullets (20).
 			GameClient.GetInstance().SendCoordinateArrays((sbyte)StageController.BulletCount, StageController.BulletAngles, StageController.BulletSpeeds);

@@ -22,7 +22,7 @@ public class WanderingActor
             {
                 new BattleEffect(arrowPoints[0][i], arrowPoints[1][i], 7);
             }
-            SessionUtility.LogNotify();
+            GameHelper.ReservedHookA();
             GameplayScreen.BombList.RemoveItem(this);
         }
         if (probeRequested)

@@ -51,10 +51,10 @@ public class TablesTests
 		ChatEntry.AllEntries.ResetList();
 		ChatEntry a = new ChatEntry(), b = new ChatEntry(), c = new ChatEntry();
 		ChatEntry.Show(a, 0, false);
-		ChatEntry.Queue(b, 3, false);
-		ChatEntry.AddStateEntry(c, 0, false);
-		Assert.Same(c, ChatEntry.Entries.ReadAt(0));
-		Assert.Same(a, ChatEntry.History.ReadAt(2));
-		Assert.Equal(3, ChatEntry.MessageList.LengthOrZero());
+		ChatEntry.Show(b, 3, false);
+		ChatEntry.Show(c, 0, false);
+		Assert.Same(c, ChatEntry.AllEntries.ReadAt(0));
+		Assert.Same(a, ChatEntry.AllEntries.ReadAt(2));
+		Assert.Equal(3, ChatEntry.AllEntries.LengthOrZero());
 	}
 }
