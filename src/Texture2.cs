@@ -79,12 +79,12 @@ public class Texture2
 	/// <summary>Reads pixels (x, y, width, height), y from the top, as ARGB ints into rgb[offset + row * scan + col].</summary>
 	public void CBHDBMLPEBG(ref int[] rgb, int offset, int scan, int x, int y, int width, int height)
 	{
-		Color[] pixels = NMFNHLDJIBI.GetPixels();
+		Color[] pixels = NMFNHLDJIBI.GetPixels(x, NMFNHLDJIBI.height - y - height, width, height);
 		for (int j = 0; j < height; j++)
 		{
 			for (int i = 0; i < width; i++)
 			{
-				Color c = pixels[(NMFNHLDJIBI.height - 1 - y - j) * NMFNHLDJIBI.width + x + i];
+				Color c = pixels[(height - 1 - j) * width + i];
 				rgb[offset + j * scan + i] = (int)(c.a * 255f + 0.5f) << 24 | (int)(c.r * 255f + 0.5f) << 16 | (int)(c.g * 255f + 0.5f) << 8 | (int)(c.b * 255f + 0.5f);
 			}
 		}
