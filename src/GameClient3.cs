@@ -564,7 +564,135 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         return Instance;
     }
 
-    // The server-message dispatch is left for its own issue.
+    /// <summary>
+    /// Handles a message from the server: a case per opcode, each reading its body in one layout. A reply carries
+    /// the opcode of the request that it answers; what the server sends unasked, the opcode of the request on the
+    /// same subject. A message that fails to read is logged and dropped, so that the queue goes on.
+    /// </summary>
     public void HandlePacket(Packet packet) {
+        BinaryDataReader reader = packet.GetReader();
+        try {
+            switch (packet.Opcode) {
+            case -102:
+                // Keep-alive: its arrival alone keeps the link up.
+                break;
+            case -60: {
+                // The game data, one stored record a message: its index and the record count, the storage key and
+                // the bytes. The last record (vcBig, the data version) ends the download: the start menu reloads.
+                int part = reader.ReadSByte(), parts = reader.ReadSByte();
+                RmsStorage.SaveRmsData(reader.ReadStringHcnKpi(), DataFormatUtils.ReadByteArray(packet));
+                MainMenuScreen.ActionPhase = 100 * (part + 1) / parts;
+                if (part + 1 == parts) {
+                    GameMain.SplashView.Activate();
+                }
+                break;
+            }
+            case 1:
+                // Login: refused with a text; or accepted with the data that the game loads before it says that it
+                // is ready (-37): the item table, the map table and the ids of the ground pieces that shots don't break.
+                if (reader.ReadSByte() == 0) {
+                    Listener.OnTextMessage(reader.ReadStringHcnKpi());
+                    break;
+                }
+                ReadItemTemplates(reader);
+                GameplayScreen.IsSoundEnabled2 = true;
+                BattleMap.ReadMapDataStream(reader);
+                GameplayScreen.IsMapLoaded = true;
+                BattleMap.blockedIds = new short[reader.ReadShortTwo()];
+                for (int i = 0; i < BattleMap.blockedIds.Length; i++) {
+                    BattleMap.blockedIds[i] = reader.ReadShortTwo();
+                }
+                GameplayScreen.IsTileLoaded = true;
+                break;
+            case -58:
+                // The new guest account's name: kept, and logged in as SessionState's guest start does.
+                Listener.OnNameChanged(reader.ReadStringHcnKpi());
+                break;
+            case -37:
+            case -99:
+            case 43:
+                // After the data (-37), character creation (-99) and the real-name form (43): where the account goes.
+                EnterGame(reader);
+                break;
+            case -71:
+            case -61:
+            case 81:
+                // Register, forgotten password, password change: the server's answer.
+                Listener.OnTextMessage(reader.ReadStringHcnKpi());
+                break;
+            case -41: {
+                // An icon: its id and image, kept under the scale it was made for.
+                short id = reader.ReadShortTwo();
+                sbyte[] data = DataFormatUtils.ReadByteArray(packet);
+                RmsStorage.SaveRmsData(UiDrawer.ScaleFactor + "Small" + id, data);
+                Texture2 image = DecodeImage(data);
+                SpriteCache.Slots[id] = new FrameRenderer(image, id);
+                Listener.OnDetailRequest(id, image);
+                break;
+            }
+            }
+        } catch (System.Exception ex) {
+            LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
+        }
+    }
+
+    /// <summary>
+    /// Where the account goes: 0 the lobby, with the player's record; 1 character creation; 2 the real-name form;
+    /// 3 a refusal, shown over the form that is open.
+    /// </summary>
+    private void EnterGame(BinaryDataReader reader) {
+        switch (reader.ReadSByte()) {
+        case 0: {
+            Character me = ReadCharacter(reader);
+            me.Coins = me.Gold = reader.ReadInt32();
+            me.Gems = reader.ReadInt32();
+            me.Energy = reader.ReadInt32();
+            me.PotentialPoints = reader.ReadInt32();
+            me.landSoundName = reader.ReadStringHcnKpi();
+            me.CoinText = DataFormatUtils.FormatNumberWithDots(me.Coins);
+            me.GemText = DataFormatUtils.FormatNumberWithDots(me.Gems);
+            GameBootstrap.MainHandler = Character.Current = me;
+            MainMenuScreen.LoginMode = SessionState.GetInstance().IsGuestAccount ? 0 : 1;
+            Listener.OnRefresh();
+            GameBootstrap.IsPaused = reader.ReadBoolFlag();
+            GameMain.ClearActiveDisplay();
+            MainMenuScreen3.LoadMainMenuData(0);
+            MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
+            MainMenuScreen3.Instance.ActivateFrom(GameMain.CurrentScreen);
+            break;
+        }
+        case 1:
+            GameMain.ClearActiveDisplay();
+            GameMain.LoadingView = new BattleController();
+            GameMain.LoadingView.Activate();
+            break;
+        case 2:
+            GameMain.ClearActiveDisplay();
+            GameMain.MainLayout = new RegisterScreen(0);
+            GameMain.MainLayout.Activate();
+            break;
+        case 3:
+            Listener.OnTextMessage(reader.ReadStringHcnKpi());
+            break;
+        }
+    }
+
+    /// <summary>
+    /// A player as every list of players carries one: id, name, experience (Level) and the six look ids in character
+    /// creation's order; the rank follows from the experience.
+    /// </summary>
+    public static Character ReadCharacter(BinaryDataReader reader) {
+        Character c = new Character();
+        c.Id = reader.ReadInt32();
+        c.Name = reader.ReadStringHcnKpi();
+        c.Level = reader.ReadInt32();
+        c.BackLimbIndex = reader.ReadShortTwo();
+        c.BackLimbId = reader.ReadShortTwo();
+        c.BodyPartId = reader.ReadShortTwo();
+        c.AccessoryPartId = reader.ReadShortTwo();
+        c.Damage = reader.ReadShortTwo();
+        c.SecondarySpriteIndex = reader.ReadShortTwo();
+        c.UpdateLevel();
+        return c;
     }
 }

@@ -74,6 +74,10 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
                 serverFlags[i] = reader.ReadSignedByte();
             }
             reader.RewindForward();
+            if (RmsStorage.PeekFirstByte("svselect") > 0)
+            {
+                SelectedServerIndex = RmsStorage.PeekFirstByte("svselect");
+            }
             GameMain.TitleBackground.Refresh();
         }
         catch (Exception)
@@ -363,6 +367,8 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
         if (RmsStorage.PeekFirstByte("vcBig") > 0 || UiDrawer.ScaleFactor == 1)
         {
             IsOnlineMode = true;
+            GameMain.LoadSpriteGroups(null);
+            GameMain.LoadLevelData(null);
             BackgroundScene.LoadBackground(6);
         }
         IsReturnScreen = true;

@@ -189,6 +189,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnNameChanged(string name)
 	{
+		RmsStorage.SaveRmsString("userAo", name);
+		SessionState.GetInstance().Notify(2002, null);
 	}
 	
 	public void OnDetailed(string title , bool success , string detail , string message)

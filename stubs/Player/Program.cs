@@ -38,7 +38,8 @@ static class Player
 					Input.KeysDown.Add(k); Input.KeysHeld.Add(k); Frame(); Input.KeysHeld.Remove(k); Frame(); break;
 				case "type":
 					if (TouchScreenKeyboard.Current == null) Console.WriteLine("no keyboard open");
-					else TouchScreenKeyboard.Current.text = line.Trim().Substring(4).Trim(); break;
+					else { TouchScreenKeyboard.Current.text = line.Trim().Substring(4).Trim(); TouchScreenKeyboard.Current.active = false; }
+					break;
 				case "wait": for (int i = 0; i < n[1]; i++) Frame(); break;
 				case "screen": FrameLog.Items.ForEach(Console.WriteLine); Console.WriteLine("--"); break;
 				case "quit": Environment.Exit(0); break;

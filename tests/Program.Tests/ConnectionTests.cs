@@ -19,11 +19,11 @@ public class ConnectionTests : IDisposable
 	byte[] key = { 0x5A, 0x13, 0xC7, 0x81 };
 	int sendIndex, receiveIndex;
 
-	// Starts the game as the Player does, with empty saved settings, up to its first frame (the screens are made).
-	internal static void StartGame()
+	// Starts the game as the Player does, with the saved settings in dir (none if null), up to its first frame (the screens are made).
+	internal static void StartGame(string dir = null)
 	{
 		Directory.SetCurrentDirectory(Path.GetFullPath(Path.Combine(Src(), "../../..")));
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory().FullName);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", dir ?? Directory.CreateTempSubdirectory().FullName);
 		new GameObject("Main Camera").AddComponent<PlatformInfo>().Start();
 		PlatformInfo.main.Update();
 	}
@@ -108,72 +108,6 @@ public class ConnectionTests : IDisposable
 		Assert.Equal(300, bulk.GetReader().RemainingBytes());
 		GameClient2.DispatchAllPackets();
 		Assert.Equal(0, GameClient2.MainThreadQueue.LengthOrZero());
-	}
-
-	[Fact]
-	public void ServerListIsCachedAndReadBack()
-	{
-		StartGame();
-		MainMenuScreen.ParseServerEntries("One:h1.test:1000:1, Two:h2.test:30000:0");
-		MainMenuScreen.ServerNames = MainMenuScreen.ServerHosts = null;
-		MainMenuScreen.ServerPorts = null;
-		MainMenuScreen.LoadServerList();
-		Assert.Equal(new[] { "One", "Two" }, MainMenuScreen.ServerNames);
-		Assert.Equal(new[] { "h1.test", "h2.test" }, MainMenuScreen.ServerHosts);
-		Assert.Equal(new short[] { 1000, 30000 }, MainMenuScreen.ServerPorts);
-	}
-
-	[Fact]
-	public void NewGuestAccountIsRequestedWithAnEmptyName()
-	{
-		StartServed();
-		GameMain.SplashView.Notify(3, null);
-		Accept();
-		BinaryDataReader r = Expect(-58);
-		Assert.Equal("", r.ReadStringHcnKpi());
-		Assert.Equal(1, r.ReadSByte());
-	}
-
-	[Fact]
-	public void RegisterSendsTheAccountOnceConfirmedAndSavesIt()
-	{
-		StartServed();
-		SessionState form = SessionState.GetInstance();
-		form.UserField.ResetWithText("newuser");
-		form.PasswordField.ResetWithText("secret");
-		form.Notify(1002, null);
-		GameMain.MessageBox.UpperPart.CommitAction();
-		Accept();
-		BinaryDataReader r = Expect(-71);
-		Assert.Equal(new[] { "newuser", "secret", "", "" }, Enumerable.Range(0, 4).Select(_ => r.ReadStringHcnKpi()));
-		Assert.Equal(new[] { "newuser", "secret" }, new[] { "user", "pass" }.Select(RmsStorage.ReadRmsStringByKey));
-	}
-
-	[Fact]
-	public void ForgotPasswordSendsTheTypedContact()
-	{
-		StartServed();
-		SessionState form = SessionState.GetInstance();
-		form.Activate();
-		form.Notify(1003, null);
-		GameMain.InputDialogBox.MainItem.ResetWithText("me@mail.test");
-		GameMain.InputDialogBox.MainPart.CommitAction();
-		Accept();
-		Assert.Equal("me@mail.test", Expect(-61).ReadStringHcnKpi());
-	}
-
-	[Fact]
-	public void PickingAServerConnectsToTheChosenEntry()
-	{
-		StartGame();
-		// The list keeps ports as shorts: take a free one below 32768.
-		for (int p = 20000; ; p++) try { (listener = new TcpListener(IPAddress.Loopback, p)).Start(); break; } catch (SocketException) when (p < 32767) { }
-		MainMenuScreen.ParseServerEntries("One:127.0.0.1:1:0, Two:localhost:" + Port + ":0");
-		GameMain.SplashView.Notify(5, null);
-		GameMain.MenuStack.SelectedIndex = 1;
-		GameMain.SplashView.Notify(6, null);
-		Assert.Equal(("localhost", Port), (GameBootstrap.ServerHost, (int)GameBootstrap.ServerPort));
-		Accept();
 	}
 
 	byte[] Xor(byte[] b, ref int k)

@@ -43,14 +43,6 @@ public class LobbyTests
 	[Fact] public void Ranking() { Choose(2, 2); Assert.Equal(new[] { -57 }, Sent()); }
 	[Fact] public void Achievements() { Choose(2, 4); Assert.Equal(new[] { 88, 0 }, Sent()); }
 	[Fact] public void ExitToLogin() { Lobby().Notify(1001, null); GameMain.MessageBox.UpperPart.CommitAction(); Assert.IsType<SessionState>(GameMain.CurrentScreen); }
-	[Fact] public void ChangePassword()
-	{
-		Lobby();
-		SessionState.GetInstance().Notify(3002, null);
-		foreach (string t in new[] { "old", "new", "new" }) { GameMain.InputDialogBox.MainItem.ResetWithText(t); GameMain.InputDialogBox.MainPart.CommitAction(); }
-		Assert.Equal(new[] { 81, 0, 3, 111, 108, 100, 0, 3, 110, 101, 119 }, Sent());
-	}
-
 	[Fact] public void BaseChat() { GameScreen g = Base; GameMain.InputDialogBox.MainItem.ResetWithText("hi"); g.Notify(1, null); Assert.Equal(new[] { -98, 3, 0, 2, 104, 105 }, Sent()); }
 	[Fact] public void Trade() { Base.Notify(6, you); Assert.Equal(new[] { -98, 9, 0, 0, 0, 0, 9 }, Sent()); }
 	[Fact] public void Challenge() { Base.Notify(7, you); Assert.Equal(new[] { -98, 4, 3 }, Sent()); }

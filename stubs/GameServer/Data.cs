@@ -1,0 +1,78 @@
+// Stand-in of the game's server: the game data that it hands out, in the plainest form that the client reads.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	public static class Data
+	{
+		/// <summary>The sprite that every body part is drawn with (the client ships it: res/x3/Small/Small1299.png).</summary>
+		public const int PartSprite = 1299;
+
+		/// <summary>Experience at which each rank starts, with its name; the rank icon is the part sprite.</summary>
+		public static readonly (string Name, int From)[] Ranks = { ("Hạng 1", 0), ("Hạng 2", 100), ("Hạng 3", 300), ("Hạng 4", 700) };
+
+		/// <summary>Background scenes and their layer counts: the start menu (6), the base (15) and the maps' scenes.</summary>
+		static readonly (int Scene, int Layers)[] scenes = { (6, 5), (15, 4), (0, 4) };
+
+		/// <summary>
+		/// The records of the data download, stored by the client under these keys; vcBig (the data version) last.
+		/// The background layers (b + scene + layer, and b151, the low-graphics backdrop) are blank images at the
+		/// client's scale.
+		/// </summary>
+		public static (string Key, byte[] Bytes)[] Download(int scale)
+		{
+			// dataPart: 60 look groups, each of kind 1 (10 slots), every slot the part sprite at offset 0.
+			Out part = new Out(0).S(60);
+			for (int g = 0; g < 60; g++)
+			{
+				part.B(1);
+				for (int slot = 0; slot < 10; slot++) part.S(PartSprite).B(0).B(0);
+			}
+			// dataLevel: the ranks, each with its name, the experience it starts at and its icon.
+			Out level = new Out(0).B(Ranks.Length);
+			foreach (var r in Ranks) level.U(r.Name).I(r.From).S(PartSprite);
+			var records = new List<(string, byte[])> { ("dataPart", part.Body), ("dataLevel", level.Body), ("b151", Png.Blank(240 * scale, 160 * scale)) };
+			foreach (var (scene, layers) in scenes)
+				for (int l = 0; l < layers; l++) records.Add(("b" + scene + l, Png.Blank(240 * scale, 40 * scale)));
+			records.Add(("vcBig", new byte[] { 1 }));
+			return records.ToArray();
+		}
+
+		/// <summary>Item templates: (name, description, kind, price in gold, price in gems).</summary>
+		public static readonly (string Name, string Text, int Kind, int Gold, int Gems)[] Items =
+		{
+			("Mũ", "+5 phòng thủ", 0, 100, 0), ("Áo", "+10 phòng thủ", 2, 200, 0), ("Súng", "+5 sát thương", 5, 300, 0),
+			("Hồi máu", "+300 máu", 10, 50, 0), ("Ngọc", "+1 may mắn", 12, 0, 5),
+		};
+
+		/// <summary>The item table, as GameClient3.ReadItemTemplates reads it.</summary>
+		public static void ItemTable(Out o)
+		{
+			o.B(1).B(2).U("+# phòng thủ").B(1).U("+# sát thương").B(1);
+			o.S(Items.Length);
+			for (int i = 0; i < Items.Length; i++)
+				o.B(0).B(Items[i].Kind).U(Items[i].Name).U(Items[i].Text).B(0).B(0).S(Items[i].Gold).S(Items[i].Gems);
+		}
+
+		/// <summary>The maps: (id, name, width, height, ground pieces (tile id, x, y)).</summary>
+		public static readonly (int Id, string Name, int Width, int Height, (int Tile, int X, int Y)[] Ground)[] Maps =
+		{
+			(0, "Đồng cỏ", 1000, 600, new[] { (1, 0, 400) }),
+		};
+
+		/// <summary>The map table, as BattleMap.ReadMapDataStream reads it.</summary>
+		public static void MapTable(Out o)
+		{
+			o.B(Maps.Length);
+			foreach (var m in Maps)
+			{
+				Out raw = new Out(0).S(m.Width).S(m.Height).B(m.Ground.Length);
+				foreach (var g in m.Ground) raw.B(g.Tile).S(g.X).S(g.Y);
+				o.B(m.Id).S(raw.Body.Length).Raw(raw.Body).U(m.Name).S(PartSprite).B(0);
+			}
+		}
+
+		public static int RankOf(int experience) => Ranks.Count(r => experience >= r.From) - 1;
+	}
+}
