@@ -1,5 +1,6 @@
 // Stand-in of the Unity player: makes "Main Camera" with PlatformInfo, calls its Start, then runs Update and OnGUI
-// 30 times a second. Commands on standard input (tap, drag, key, type, wait, screen, quit) set Unity's Input.
+// 30 times a second. Commands on standard input (tap, drag, key, type, wait, screen, quit) set Unity's Input; screen
+// prints what the last frame drew and the sounds played since the last screen.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -41,7 +42,10 @@ static class Player
 					else { TouchScreenKeyboard.Current.text = line.Trim().Substring(4).Trim(); TouchScreenKeyboard.Current.active = false; }
 					break;
 				case "wait": for (int i = 0; i < n[1]; i++) Frame(); break;
-				case "screen": FrameLog.Items.ForEach(Console.WriteLine); Console.WriteLine("--"); break;
+				case "screen":
+					FrameLog.Items.ForEach(Console.WriteLine);
+					lock (AudioSource.Played) { AudioSource.Played.ForEach(c => Console.WriteLine("Sound " + c)); AudioSource.Played.Clear(); }
+					Console.WriteLine("--"); break;
 				case "quit": Environment.Exit(0); break;
 				case "": break;
 				default: Console.WriteLine("unknown command: " + line); break;
