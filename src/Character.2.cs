@@ -344,9 +344,8 @@ public partial class Character
 				{
 					mainMenu.Attach(new MenuButton("Sửa tất cả 1 ngọc", GameMain.AnimationTimer, 30, null));
 				}
-				// The top-up buttons appear only when the selected main menu entry has exactly
-				// four items.
-				if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.Instance.SelectedIndex].Length == 4)
+				// The top-up buttons appear only when the shop list has exactly four items.
+				if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 4)
 				{
 					mainMenu.Attach(new MenuButton("Nạp vàng", GameMain.AnimationTimer, 13, null));
 					mainMenu.Attach(new MenuButton("Nạp ngọc", GameMain.AnimationTimer, 14, null));

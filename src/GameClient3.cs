@@ -630,6 +630,20 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnDetailRequest(id, image);
                 break;
             }
+            case -62:
+                // Card top-up: 0 the offer, sent after the player's record: the card form's prompt and the help pages
+                // for gold and for gems, and the shop list's two top-up rows; 1 the answer to a card sent.
+                if (reader.ReadSByte() == 0) {
+                    GameMain.GoldPrompt = reader.ReadStringHcnKpi();
+                    GameMain.GemPrompt = reader.ReadStringHcnKpi();
+                    GameMain.GoldTexts = ReadStrings(reader);
+                    GameMain.GemTexts = ReadStrings(reader);
+                    string[] shop = MainMenuScreen3.MenuItems[MainMenuScreen3.MenuShop];
+                    MainMenuScreen3.MenuItems[MainMenuScreen3.MenuShop] = new string[] { shop[0], shop[1], reader.ReadStringHcnKpi(), reader.ReadStringHcnKpi() };
+                } else {
+                    Listener.OnIdentity(reader.ReadStringHcnKpi());
+                }
+                break;
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -694,5 +708,14 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>A list of texts: its count (a byte), then each text.</summary>
+    static string[] ReadStrings(BinaryDataReader reader) {
+        string[] texts = new string[reader.ReadSByte()];
+        for (int i = 0; i < texts.Length; i++) {
+            texts[i] = reader.ReadStringHcnKpi();
+        }
+        return texts;
     }
 }

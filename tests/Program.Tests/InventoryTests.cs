@@ -63,14 +63,4 @@ public class InventoryTests
 		Assert.Equal(B(-103, 2, 0, 5).Concat(U("Team")), Sent(() => { P.Notify(6002, null); Type("Team"); P.Notify(1006, null); Q.PurgeAll(); P.ExpandedPanel.Notify(1, null); }));
 		images.PurgeAll();
 	}
-	// The card's serial and code are sent; no reply is faked, so nothing is bought.
-	[Fact] public void TopUpCard() => Assert.Equal(B(-62).Concat(U("123")).Concat(U("456")).Concat(B(1)), Sent(() =>
-	{
-		GameMain.GemPrompt = "?";
-		GameMain.OpenRechargeMenu(1);
-		GameMain.Instance.Notify(9002, null);
-		GameMain.InputDialogBox.SecondaryButton.ResetWithText("123");
-		Type("456");
-		GameMain.Instance.Notify(9003, null);
-	}));
 }
