@@ -286,7 +286,7 @@ public class AudioManager
     /// </summary>
     public static void FadeMusicVolume(int id, float volume, bool loop)
     {
-        if (!IsMuted)
+        if (!SessionUtility.IsMuted)
         {
             volume -= 0.3f;
             if (volume <= 0f)
@@ -436,7 +436,7 @@ public class AudioManager
             // negative.
             int num = id + FirstGroupCount - 50;
             float num2 = 1;
-            if (!IsMuted && GameScreen2.IsSoundEnabled)
+            if (!SessionUtility.IsMuted && GameScreen2.IsSoundEnabled)
             {
                 PlayOneShotDispatch(num2, num);
             }

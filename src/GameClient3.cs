@@ -673,6 +673,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             MainMenuScreen3.LoadMainMenuData(0);
             MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
             MainMenuScreen3.Instance.ActivateFrom(GameMain.CurrentScreen);
+            // The lobby's music, which MainMenuScreen3.Activate starts on every other way into the lobby.
+            AudioManager.PlayLoopedFx(AudioManager.SoundCode0);
             break;
         }
         case 1:

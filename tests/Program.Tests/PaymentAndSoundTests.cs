@@ -1,8 +1,10 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The card top-up against the payment stand-in, which never pays.
+// The card top-up against the payment stand-in, which never pays; and the music and sounds that the game plays, which
+// the Unity stand-in's AudioSource notes (AudioSource.Played).
 public class PaymentAndSoundTests : Served
 {
 	static MainMenuScreen3 Lobby => GameMain.CurrentScreen as MainMenuScreen3;
@@ -37,6 +39,17 @@ public class PaymentAndSoundTests : Served
 		GameMain.MenuStack.SelectedIndex = row;
 		BattleTests.Press(KeyCode.Return, 1);
 		Until(() => !GameMain.MenuStack.IsActive || GameMain.MenuStack.Items != items);
+	}
+
+	/// <summary>The clips played since the last call.</summary>
+	static string[] Played()
+	{
+		lock (AudioSource.Played)
+		{
+			string[] played = AudioSource.Played.ToArray();
+			AudioSource.Played.Clear();
+			return played;
+		}
 	}
 
 	[Fact]
@@ -104,5 +117,62 @@ public class PaymentAndSoundTests : Served
 		BattleTests.Frames(1);
 		Assert.True(Shows("Nạp ngọc từ thẻ cào") && Shows("Hướng dẫn"));
 	}
-}
 
+	[Fact]
+	public void TheLobbyPlaysItsMusicAndATapItsSound()
+	{
+		Played();
+		InLobby(1, 2);
+		Assert.Contains("res/music/0", Played());
+		TapTheHelpsButton();
+		Assert.Contains("res/sound/61", Played());
+	}
+
+	[Fact]
+	public void TheSoundSettingSilencesMusicAndSoundsAlsoAfterARestart()
+	{
+		InLobby(3, 1);
+		Assert.True(AudioManager.PlayerSource.isPlaying);
+		Lobby.SelectedIndex = 1;
+		Lobby.Notify(1002, null);
+		BattleTests.Frames(1);
+		Assert.True(Shows("Bật âm thanh"));
+		Assert.False(AudioManager.PlayerSource.isPlaying);
+		Restart();
+		Played();
+		LogInAndChoose(1, 2);
+		TapTheHelpsButton();
+		Assert.StartsWith("Máy chủ thử", Message);
+		Assert.Empty(Played());
+	}
+
+	// The battle and the server's shot reply are put by hand, as in BattleTests: the stand-in has no battle yet.
+	[Fact]
+	public void AShotPlaysItsSound()
+	{
+		BattleTests.StartBattle();
+		Played();
+		BattleTests.Press(KeyCode.Alpha5, 15);
+		short[][] xs = { Enumerable.Range(0, 30).Select(i => (short)(1 + i * 10)).ToArray() }, ys = { Enumerable.Range(0, 30).Select(i => (short)(380 - 40 * i + 3 * i * i)).ToArray() };
+		Character.Current.SpawnPiece(0, 0, 1, 400, 0, xs, ys, 1, 0, 45, null, null, 1, 400);
+		BattleTests.Frames(60);
+		Assert.Contains("res/sound/50", Played());
+	}
+
+	/// <summary>From the open top-up menu, opens the help and taps its button.</summary>
+	static void TapTheHelpsButton()
+	{
+		Pick(0);
+		BattleTests.Frames(1);
+		Tap(GameMain.MessageBox.MainPart.Text);
+	}
+
+	/// <summary>Taps the button whose text is drawn as label: text is drawn about 21 px above the top of its button.</summary>
+	static void Tap(string label)
+	{
+		float[] r = Regex.Match(FrameLog.Items.First(i => i.StartsWith("Label \"" + label + "\"")), @"\((.*)\)$").Groups[1].Value.Split(", ").Select(float.Parse).ToArray();
+		Input.mousePosition = new Vector3(r[0] + r[2] / 2, Screen.height - r[1] - 30, 0);
+		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+	}
+}
