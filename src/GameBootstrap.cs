@@ -72,12 +72,12 @@ public class GameBootstrap
         {
             try
             {
-                // Expects "host:port". With no colon IndexOf gives -1 and Substring throws. A port
-                // that does not parse also throws, but ServerHost is already set by then, so the
-                // old port stays with the new host.
+                // Expects "host:port", or "host:port:link" as MainMenuScreen.LinkSelectedServer saves it. With
+                // no colon IndexOf gives -1 and Substring throws. A port that does not parse also throws, but
+                // ServerHost is already set by then, so the old port stays with the new host.
                 int separatorIndex = ipLink.IndexOf(":");
                 String host = ipLink.Substring(0, separatorIndex);
-                String port = ipLink.Substring(separatorIndex + 1);
+                String port = ipLink.Substring(separatorIndex + 1).Split(':')[0];
                 ServerHost = host;
                 ServerPort = int.Parse(port);
             }

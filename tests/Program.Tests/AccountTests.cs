@@ -30,7 +30,7 @@ public class AccountTests : Served
 	public void TheChosenServerIsKeptAtTheNextStart()
 	{
 		StartWithData();
-		MainMenuScreen.ParseServerEntries("Local:127.0.0.1:" + server.Port + ":0, Other:127.0.0.1:" + server.Port + ":0");
+		MainMenuScreen.ParseServerEntries("Local:127.0.0.1:" + server.Port + ":0, Other:localhost:" + server.Port + ":0");
 		GameMain.SplashView.Notify(5, null);
 		GameMain.MenuStack.SelectedIndex = 1;
 		GameMain.SplashView.Notify(6, null);
@@ -38,6 +38,7 @@ public class AccountTests : Served
 		Restart();
 		Assert.Equal(1, MainMenuScreen.SelectedServerIndex);
 		Assert.True(Shows("Máy chủ: Other"));
+		Assert.Equal(("localhost", server.Port), (GameBootstrap.ServerHost, GameBootstrap.ServerPort));
 	}
 
 	[Fact]

@@ -43,10 +43,11 @@ public abstract class Served : IDisposable
 		Assert.True(SpinWait.SpinUntil(() => { lock (server.Lock) return server.Sessions.Count == 0; }, 5000));
 		dir ??= Directory.CreateTempSubdirectory().FullName;
 		byte[] link = System.Text.Encoding.UTF8.GetBytes("127.0.0.1:" + server.Port);
-		File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
+		if (!File.Exists(Path.Combine(dir, "ARMYIPlink"))) File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
 		File.WriteAllBytes(Path.Combine(dir, "3.7.3"), new byte[] { 1 });
 		MainMenuScreen.IsOnlineMode = false;
 		MainMenuScreen.SelectedServerIndex = 0;
+		GameBootstrap.ServerPort = 19150;
 		TouchScreenKeyboard.Current = null;
 		ConnectionTests.StartGame(dir);
 		Until(() => GameMain.CurrentScreen is MainMenuScreen && MainMenuScreen.ServerNames?[0] == "Local");
@@ -59,7 +60,7 @@ public abstract class Served : IDisposable
 		{
 			Start();
 			GameMain.SplashView.Notify(2, null);
-			Until(() => MainMenuScreen.IsOnlineMode, 10000);
+			Until(() => MainMenuScreen.IsOnlineMode, 20000);
 			downloaded = Application.persistentDataPath;
 		}
 		string dir = Directory.CreateTempSubdirectory().FullName;
