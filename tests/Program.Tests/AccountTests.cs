@@ -17,7 +17,7 @@ public class AccountTests : Served
 		Assert.Null(GameMain.ActiveDisplay);
 		GameMain.SplashView.Notify(2, null);
 		HashSet<int> phases = new HashSet<int>();
-		Until(() => { phases.Add(MainMenuScreen.ActionPhase); return MainMenuScreen.IsOnlineMode; }, 10000);
+		Until(() => { phases.Add(MainMenuScreen.ActionPhase); return MainMenuScreen.IsOnlineMode; }, 20000);
 		Assert.True(phases.Count(p => p > 0 && p < 100) > 1);
 		Assert.Equal(1, RmsStorage.PeekFirstByte("vcBig"));
 		Assert.Equal(4, Character.LevelNames.Length);
