@@ -30,24 +30,24 @@ public partial class InventoryPanel : IStateNotifier {
 			}
 			g.SetTintOpaque((row != selectedIndex) ? 11657202 : 24725);
 			g.DrawFilledRect(2 + OffsetX, y, BarWidth, height, true);
-			if (Character.EquippedItems[row] != null) {
+			if (Character.BoxItems[row] != null) {
 				// Icon x starts at the cell centre (left + 16) and moves 5 right for Owner.Kind 5,
 				// or 5 left when Type equals CornerSize or ArmorItemType.
-				int iconX = left + iconWidth / 2 + ((Character.EquippedItems[row].Owner.Kind == 5) ? 5 : 0) + ((Character.EquippedItems[row].Owner.Kind == CornerSize || Character.EquippedItems[row].Owner.Kind == ArmorItemType) ? -5 : 0);
+				int iconX = left + iconWidth / 2 + ((Character.BoxItems[row].Owner.Kind == 5) ? 5 : 0) + ((Character.BoxItems[row].Owner.Kind == CornerSize || Character.BoxItems[row].Owner.Kind == ArmorItemType) ? -5 : 0);
 				int iconY = top + innerHeight / 2;
-				SpriteCache.DrawTileDefault(g, Character.EquippedItems[row].Owner.IconId, iconX, iconY, 0, 3, true);
-				int textShift = (Character.EquippedItems[row].Owner.Kind == 5) ? 7 : 0;
+				SpriteCache.DrawTileDefault(g, Character.BoxItems[row].Owner.IconId, iconX, iconY, 0, 3, true);
+				int textShift = (Character.BoxItems[row].Owner.Kind == 5) ? 7 : 0;
 				// The " +n" suffix shows only when UpgradeLevel is above zero, so level 3 reads
 				// "Name +3".
-				style.DrawText(g, Character.EquippedItems[row].Owner.Name + ((Character.EquippedItems[row].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.EquippedItems[row].UpgradeLevel.ToString())), x + 5 + textShift + ((Character.EquippedItems[row].Owner.Kind == 5) ? 5 : 0), y + 5, 0);
+				style.DrawText(g, Character.BoxItems[row].Owner.Name + ((Character.BoxItems[row].UpgradeLevel <= 0) ? string.Empty : (" +" + Character.BoxItems[row].UpgradeLevel.ToString())), x + 5 + textShift + ((Character.BoxItems[row].Owner.Kind == 5) ? 5 : 0), y + 5, 0);
 				// The count badge draws only for stacks of more than one item.
-				if (Character.EquippedItems[row].Quantity > 1) {
-					TextStyle.PaletteStyle13.DrawTextWithStyle(g, Character.EquippedItems[row].Quantity.ToString() + string.Empty, left + BadgeOffsetX, top + CornerSize, 0, TextStyle.PaletteStyle14);
+				if (Character.BoxItems[row].Quantity > 1) {
+					TextStyle.PaletteStyle13.DrawTextWithStyle(g, Character.BoxItems[row].Quantity.ToString() + string.Empty, left + BadgeOffsetX, top + CornerSize, 0, TextStyle.PaletteStyle14);
 				}
 			}
 			// Details draw last, after the bar and icon, so they sit on top of the row.
 			if (row == selectedIndex) {
-				DrawShopDetails(g, y, Character.EquippedItems[row]);
+				DrawShopDetails(g, y, Character.BoxItems[row]);
 			}
 		}
 	}
@@ -415,8 +415,8 @@ public partial class InventoryPanel : IStateNotifier {
 		ViewMode = BadgeOffsetX;
 		ChangeMode(0);
 		if (TabIndex == 0) {
-			ItemInfo2[] shopItems = Character.ShopItems;
-			// Tab 0 adds 7 fixed rows before the shop items.
+			ItemInfo2[] shopItems = Character.BagItems;
+			// Tab 0 adds 7 fixed rows before the bag items.
 			RowCount = 7 + shopItems.Length;
 		}
 		else if (TabIndex == 1) {

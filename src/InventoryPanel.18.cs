@@ -176,7 +176,7 @@ public partial class InventoryPanel : IStateNotifier
 				}
 				else if (this.TabIndex == 2)
 				{
-					this.RowCount = Character.BagItems.Length;
+					this.RowCount = Character.BoxItems.Length;
 				}
 				else
 				{

@@ -182,7 +182,7 @@ public partial class InventoryPanel : IStateNotifier
 	{
 		if (this.TabIndex == 0)
 		{
-			this.RowCount = Character.BagItems.Length;
+			this.RowCount = Character.BoxItems.Length;
 		}
 		else
 		{
