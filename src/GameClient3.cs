@@ -630,6 +630,138 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnDetailRequest(id, image);
                 break;
             }
+            case -44:
+            case 26:
+            case -48:
+            case -65:
+            case -66:
+            case 72:
+            case -12:
+                // The player's items and money, unasked after the login (as -44) and after each job on them: moves
+                // between the lists, use, sale, gems socketed and combined (the combined ones leave their slots), a
+                // purchase, a squad hired; then the server's message, over the wait box.
+                if (packet.Opcode == -66) {
+                    Character.BackupSlots = new ItemInfo2[7];
+                }
+                ReadItems(reader);
+                break;
+            case -46:
+                // A stat point spent (1): the points left and the stats, which the stat view starts from.
+                if (reader.ReadSByte() == 1) {
+                    GameBootstrap.MainHandler.PotentialPoints = reader.ReadInt32();
+                    for (int i = 0; i < 6; i++) {
+                        GameMain.MainPanel.SliderSourceValues[i] = reader.ReadShortTwo();
+                    }
+                }
+                break;
+            case -33:
+            case 103: {
+                // A shop: the chapter that picks its buy buttons, then per tab its id (sent with -43), its page count
+                // and its first page. The bag is the tab after the last.
+                sbyte chapter = reader.ReadSByte();
+                int tabs = reader.ReadSByte();
+                Character.pieceImageGrid = new ItemInfo2[tabs][];
+                InventoryPanel.CategoryCounts = new int[tabs];
+                InventoryPanel.ItemCounts = new int[tabs];
+                GameMain.MainPanel.SlotIds = new int[tabs];
+                for (int i = 0; i < tabs; i++) {
+                    GameMain.MainPanel.SlotIds[i] = reader.ReadSByte();
+                    InventoryPanel.CategoryCounts[i] = reader.ReadSByte();
+                    Character.pieceImageGrid[i] = ReadItemList(reader);
+                }
+                GameMain.MainPanel.SetChapter(chapter);
+                GameMain.MainPanel.Initialize();
+                MessageOverlay.ClearHiddenState();
+                break;
+            }
+            case -43: {
+                // A page of a shop tab: the tab's id, the page and its items.
+                int tab = System.Array.IndexOf(GameMain.MainPanel.SlotIds, (int)reader.ReadSByte());
+                InventoryPanel.ItemCounts[tab] = reader.ReadSByte();
+                Character.pieceImageGrid[tab] = ReadItemList(reader);
+                GameMain.MainPanel.InitializeTabRows();
+                MessageOverlay.ClearHiddenState();
+                break;
+            }
+            case 119: {
+                // The lucky chest: 0 offered, the base shows its nine closed cells; 1 opened, the nine prizes, then the
+                // items and money with the one won.
+                if (reader.ReadSByte() == 0) {
+                    GameMain.AnimationTimer.InitOpenCloseButton();
+                    break;
+                }
+                ItemInfo2[] prizes = new ItemInfo2[9];
+                for (int i = 0; i < 9; i++) {
+                    prizes[i] = ReadItem(reader);
+                }
+                GameMain.AnimationTimer.SetStartingMonsters(prizes);
+                ReadItems(reader);
+                break;
+            }
+            case -98:
+                switch (reader.ReadSByte()) {
+                case 9: {
+                    // Trading: 0 a player asks (the dialog), 1 the trade opens with the partner, 2 the partner offers
+                    // an item (its bag index, the item, the quantity) or gold (-1, the amount), 4 takes an item back,
+                    // 5 locks; 3 the trade ends unfinished, with a message; 7 done: the new items and money.
+                    InventoryPanel trade = GameMain.MainPanel;
+                    switch (reader.ReadSByte()) {
+                    case 0:
+                        GameMain.AnimationTimer.ShowItemInfo(reader.ReadInt32());
+                        break;
+                    case 1:
+                        trade.SetPartyData(GameBoard.FindMonsterByIdSafe(reader.ReadInt32()));
+                        trade.Initialize();
+                        break;
+                    case 2: {
+                        sbyte index = reader.ReadSByte();
+                        if (index == -1) {
+                            trade.FadeTimer = reader.ReadInt32();
+                        } else {
+                            ItemInfo2 item = ReadItem(reader);
+                            item.TradeIndex = index;
+                            item.Quantity = reader.ReadInt32();
+                            trade.ConfirmMenu.Attach(item);
+                        }
+                        if (trade.TabIndex == 2) {
+                            trade.SetSelection(false);
+                        }
+                        break;
+                    }
+                    case 4: {
+                        sbyte index = reader.ReadSByte();
+                        for (int i = trade.ConfirmMenu.LengthOrZero() - 1; i >= 0; i--) {
+                            if (((ItemInfo2)trade.ConfirmMenu.ReadAt(i)).TradeIndex == index) {
+                                trade.ConfirmMenu.DeleteAt(i);
+                            }
+                        }
+                        if (trade.TabIndex == 2) {
+                            trade.SetSelection(false);
+                        }
+                        break;
+                    }
+                    case 5:
+                        trade.IsOpen = true;
+                        break;
+                    case 3:
+                        if (trade.ViewMode == InventoryPanel.HitWidth) {
+                            trade.CloseMenu();
+                        }
+                        MessageOverlay.ClearHiddenState();
+                        Listener.OnIdentity(reader.ReadStringHcnKpi());
+                        break;
+                    case 7:
+                        ReadItems(reader);
+                        break;
+                    }
+                    break;
+                }
+                case 16:
+                    // Repair all: the items and money after it.
+                    ReadItems(reader);
+                    break;
+                }
+                break;
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -694,5 +826,101 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>
+    /// An item as the item messages carry it: its template's id in the item table (-1: none), what the table lacks
+    /// (kind, icon, required level), then its count, upgrade level, wear, sockets and the gems in them, and its prices
+    /// in gold and gems (what a shop asks, or what the server pays for it).
+    /// </summary>
+    public static ItemInfo2 ReadItem(BinaryDataReader reader) {
+        short id = reader.ReadShortTwo();
+        if (id == -1) {
+            return null;
+        }
+        ItemInfo2 item = new ItemInfo2();
+        item.Owner = EntryRegistry.GetPrimaryEntry(id + "");
+        item.Owner.Kind = reader.ReadSByte();
+        item.Owner.IconId = reader.ReadShortTwo();
+        item.Owner.RequiredLevel = reader.ReadSByte();
+        item.Quantity = reader.ReadShortTwo();
+        item.UpgradeLevel = reader.ReadSByte();
+        item.Durability = reader.ReadSByte();
+        item.SocketCount = reader.ReadSByte();
+        item.Background = new ObjectList("gems");
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            item.Background.Attach(reader.ReadShortTwo() + "");
+        }
+        item.PrimaryValue = reader.ReadInt32();
+        item.SecondaryValue = reader.ReadInt32();
+        item.IsForSale = item.PrimaryValue > 0 || item.SecondaryValue > 0;
+        item.Description = item.PrimaryValue + "";
+        item.Notes = item.SecondaryValue + "";
+        return item;
+    }
+
+    /// <summary>A count, then that many items.</summary>
+    public static ItemInfo2[] ReadItemList(BinaryDataReader reader) {
+        ItemInfo2[] items = new ItemInfo2[reader.ReadSByte()];
+        for (int i = 0; i < items.Length; i++) {
+            items[i] = ReadItem(reader);
+        }
+        return items;
+    }
+
+    /// <summary>
+    /// The player's money, stat points and stats (with what a point adds), the worn items, the bag, the chest and the
+    /// backpack, then the server's message on the job. The open item views count their rows again, as their openers do
+    /// and without sliding in again, and the wait ends.
+    /// </summary>
+    private void ReadItems(BinaryDataReader reader) {
+        Character me = GameBootstrap.MainHandler;
+        me.Coins = me.Gold = reader.ReadInt32();
+        me.Gems = reader.ReadInt32();
+        me.PotentialPoints = reader.ReadInt32();
+        me.CoinText = DataFormatUtils.FormatNumberWithDots(me.Coins);
+        me.GemText = DataFormatUtils.FormatNumberWithDots(me.Gems);
+        for (int i = 0; i < 6; i++) {
+            GameMain.MainPanel.SliderSourceValues[i] = reader.ReadShortTwo();
+            GameMain.MainPanel.statFlags[i] = reader.ReadSByte();
+        }
+        Character.EquippedItems = ReadItemList(reader);
+        Character.BagItems = ReadItemList(reader);
+        for (int i = 0; i < Character.BagItems.Length; i++) {
+            Character.BagItems[i].TradeIndex = i;
+        }
+        Character.BoxItems = Character.AccessoryItems = ReadItemList(reader);
+        Character.EmptyItems = ReadItemList(reader);
+        foreach (InventoryPanel panel in new InventoryPanel[] { GameMain.MainPanel, GameMain.SubPanel }) {
+            if (panel == null || !panel.IsExpanded) {
+                continue;
+            }
+            int inset = panel.ClipInsetX, limit = panel.IndentLimit;
+            switch (panel.ViewMode) {
+            case 0:
+            case 1:
+                panel.InitializeTabRows();
+                break;
+            case 2:
+                panel.EnterPurchaseState();
+                break;
+            case 4:
+                panel.ShowFriendsMode();
+                break;
+            case 5:
+                panel.OpenShopMode();
+                break;
+            case 23:
+                panel.ShowMainMenu();
+                break;
+            }
+            panel.ClipInsetX = inset;
+            panel.IndentLimit = limit;
+        }
+        MessageOverlay.ClearHiddenState();
+        string text = reader.ReadStringHcnKpi();
+        if (text != "") {
+            Listener.OnIdentity(text);
+        }
     }
 }

@@ -39,12 +39,21 @@ namespace GameServer
 			return records.ToArray();
 		}
 
-		/// <summary>Item templates: (name, description, kind, price in gold, price in gems).</summary>
-		public static readonly (string Name, string Text, int Kind, int Gold, int Gems)[] Items =
+		/// <summary>
+		/// Item templates, by id: name, description, kind (0-6 worn in that equipment slot, 10 battle item kept in the
+		/// backpack, 12 gem, 14 lucky chest), price in gold and in gems, required level, sockets, and the shop tab that
+		/// sells it (0-2 "Quân dụng", 3-5 "Quân trang", -1 none).
+		/// </summary>
+		public static readonly (string Name, string Text, int Kind, int Gold, int Gems, int Level, int Sockets, int Tab)[] Items =
 		{
-			("Mũ", "+5 phòng thủ", 0, 100, 0), ("Áo", "+10 phòng thủ", 2, 200, 0), ("Súng", "+5 sát thương", 5, 300, 0),
-			("Hồi máu", "+300 máu", 10, 50, 0), ("Ngọc", "+1 may mắn", 12, 0, 5),
+			("Mũ", "+5 phòng thủ", 0, 100, 0, 0, 1, 3), ("Áo", "+10 phòng thủ", 2, 200, 0, 1, 2, 3), ("Súng", "+5 sát thương", 5, 300, 0, 0, 2, 4),
+			("Hồi máu", "+300 máu", 10, 50, 0, 0, 0, 0), ("Ngọc", "+1 may mắn", 12, 0, 5, 0, 0, 1), ("Giày", "+5 tốc độ", 1, 150, 0, 0, 1, 3),
+			("Kính", "+3 may mắn", 4, 120, 2, 0, 1, 5), ("Tiếp sức", "+50 năng lượng", 10, 80, 0, 0, 0, 0), ("Bom khói", "Che mắt đối thủ", 10, 0, 3, 0, 0, 0),
+			("Ngọc lớn", "+3 may mắn", 12, 0, 30, 0, 0, -1), ("Rương may mắn", "Mở ra một vật phẩm", 14, 0, 10, 0, 0, 2),
 		};
+
+		/// <summary>The icon of an item template: fetched by the client like any icon (-41).</summary>
+		public static int Icon(int template) => 100 + template;
 
 		/// <summary>The item table, as GameClient3.ReadItemTemplates reads it.</summary>
 		public static void ItemTable(Out o)
@@ -54,6 +63,9 @@ namespace GameServer
 			for (int i = 0; i < Items.Length; i++)
 				o.B(0).B(Items[i].Kind).U(Items[i].Name).U(Items[i].Text).B(0).B(0).S(Items[i].Gold).S(Items[i].Gems);
 		}
+
+		/// <summary>The squads that a player can hire ("Biệt đội", -12): id, name, price in gold or gems (-1: not in that), hours.</summary>
+		public static readonly (int Id, string Name, int Gold, int Gems, int Hours)[] Squads = { (1, "Biệt đội trinh sát", 500, -1, 2), (2, "Biệt đội đặc nhiệm", -1, 20, 24) };
 
 		/// <summary>The maps: (id, name, width, height, ground pieces (tile id, x, y)).</summary>
 		public static readonly (int Id, string Name, int Width, int Height, (int Tile, int X, int Y)[] Ground)[] Maps =

@@ -3,14 +3,14 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-// Inventory, shop, trade, friends, chat and clan jobs: the button's id queues the packet the server is sent.
+// Battle item, friends, chat and clan jobs: the button's id queues the packet the server is sent (the item, shop and
+// trade jobs are in ItemTests, against the server stand-in).
 public class InventoryTests
 {
 	static InventoryPanel P => GameMain.MainPanel;
 	static ObjectList Q => GameClient2.PendingPackets;
 	static void Row(int r) => typeof(InventoryPanel).GetField("selectedIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(P, r);
 	static void Type(string s) => GameMain.InputDialogBox.MainItem.ResetWithText(s);
-	static ItemInfo2 Item(short id, int coins = 0) => new ItemInfo2 { Owner = new CharacterProfile(id, 0, 0, "", "", 0, 0, 0, 0, false), PrimaryValue = coins };
 	static sbyte[] U(string s) => new sbyte[] { 0, (sbyte)s.Length }.Concat(s.Select(c => (sbyte)c)).ToArray();
 	static sbyte[] B(params int[] b) => b.Select(x => (sbyte)x).ToArray();
 
@@ -19,7 +19,7 @@ public class InventoryTests
 	{
 		ConnectionTests.StartGame();
 		GameBootstrap.MainHandler = Character.Current = new Character { Id = 7, Coins = 500 };
-		Character.ShopItems = Character.BagItems = new ItemInfo2[3];
+		Character.BagItems = new ItemInfo2[3];
 		P.ShowMainMenu();
 		P.Initialize();
 		Q.PurgeAll();
@@ -31,20 +31,9 @@ public class InventoryTests
 	}
 	static sbyte[] Sent(int id, object tag = null, int row = 0) => Sent(() => { Row(row); P.Notify(id, tag); });
 
-	[Fact] public void Equip() => Assert.Equal(B(-44, 4, 2), Sent(1051, null, 9));
 	[Fact] public void Use() => Assert.Equal(B(26, 3), Sent(1057, null, 3));
-	[Fact] public void UseBodyItem() => Assert.Equal(B(26, 3, 0), Sent(1093, null, 3));
-	[Fact] public void UseBagItem() => Assert.Equal(B(26, 2, 1), Sent(1059, null, 9));
-	[Fact] public void Sell() => Assert.Equal(B(-48, 2), Sent(1058, null, 9));
-	[Fact] public void RaiseStat() => Assert.Equal(B(-46, 1, 2), Sent(() => { Character.Current.PotentialPoints = 1; P.BeginRefresh(); Row(2); P.Notify(1060, null); }));
-	[Fact] public void SocketGem() => Assert.Equal(B(-65, 4, 6), Sent(() => { Character.QuickSlots = new[] { new ItemInfo2 { SourceIndex = 4 }, new ItemInfo2 { SourceIndex = 6 }, null, null }; P.Notify(1098, null); }));
-	[Fact] public void SetGems() => Assert.Equal(B(-66, 0, 12).Concat(Enumerable.Repeat((sbyte)-1, 12)), Sent(() => { Character.BackupSlots[0] = Item(12); P.Notify(2002, null); }));
-	[Fact] public void Upgrade() => Assert.Equal(B(-12, 1, 0, 3), Sent(1090, new ItemDetails { Level = 3 }));
 	[Fact] public void Command88() => Assert.Equal(B(88, 1, 3), Sent(70001, new ItemInfo3 { Level = 3 }));
 	[Fact] public void ToggleOption() => Assert.Equal(B(-98, 14, 4, 1), Sent(1201, null, 1));
-	[Fact] public void BuyWithGems() => Assert.Equal(B(72, 1, 0, 12, 1), Sent(1102, Item(12)));
-	[Fact] public void BuyAfterConfirm() => Assert.Equal(B(72, 0, 0, 12, 1), Sent(() => { P.Notify(1020, Item(12, 30)); GameMain.MessageBox.UpperPart.CommitAction(); }));
-	[Fact] public void OfferGold() => Assert.Equal(B(-98, 9, 2, -1, 0, 0, 0, 50), Sent(() => { Type("50"); P.Notify(7003, null); }));
 	[Fact] public void AddFriend() => Assert.Equal(B(29, 1, 0, 0, 0, 42), Sent(1033, new MenuEntry { SlotIndex = 42 }));
 	[Fact] public void WorldChat() => Assert.Equal(B(5, -1, -1, -1, -1).Concat(U("hi")), Sent(() => { P.Notify(1035, null); Type("hi"); P.Notify(1036, null); }));
 	[Fact] public void ClanChat() => Assert.Equal(B(-106, 0).Concat(U("yo")), Sent(() => { Type("yo"); P.Notify(2007, null); }));

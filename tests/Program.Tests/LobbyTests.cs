@@ -38,13 +38,11 @@ public class LobbyTests
 	[Fact] public void GoToBase() { SessionState.IsDataLoaded = true; Choose(0, 1); SessionState.IsDataLoaded = false; Assert.Equal(new[] { -98, 0 }, Sent()); }
 	[Fact] public void QuickPlay() { Choose(0, 2); Assert.Equal(new[] { -46, 0 }, Sent()); }
 	[Fact] public void Training() { Choose(0, 5); Assert.Equal(new[] { 83 }, Sent()); }
-	[Fact] public void Shops() { Choose(1, 0); Assert.Equal(new[] { -33 }, Sent()); Choose(1, 1); Assert.Equal(new[] { 103 }, Sent()); }
 	[Fact] public void Friends() { Choose(2, 0); Assert.Equal(new[] { 29, 0 }, Sent()); }
 	[Fact] public void Ranking() { Choose(2, 2); Assert.Equal(new[] { -57 }, Sent()); }
 	[Fact] public void Achievements() { Choose(2, 4); Assert.Equal(new[] { 88, 0 }, Sent()); }
 	[Fact] public void ExitToLogin() { Lobby().Notify(1001, null); GameMain.MessageBox.UpperPart.CommitAction(); Assert.IsType<SessionState>(GameMain.CurrentScreen); }
 	[Fact] public void BaseChat() { GameScreen g = Base; GameMain.InputDialogBox.MainItem.ResetWithText("hi"); g.Notify(1, null); Assert.Equal(new[] { -98, 3, 0, 2, 104, 105 }, Sent()); }
-	[Fact] public void Trade() { Base.Notify(6, you); Assert.Equal(new[] { -98, 9, 0, 0, 0, 0, 9 }, Sent()); }
 	[Fact] public void Challenge() { Base.Notify(7, you); Assert.Equal(new[] { -98, 4, 3 }, Sent()); }
 	[Fact] public void AcceptChallenge() { Base.Notify(2, you); GameMain.MessageBox.UpperPart.CommitAction(); Assert.Equal(new[] { -98, 5 }, Sent()); }
 	[Fact] public void ViewInfo() { Base.Notify(9, you); Assert.Equal(new[] { -126, 0, 0, 0, 9 }, Sent()); }
@@ -52,11 +50,9 @@ public class LobbyTests
 	[Fact] public void NpcShops() { Base.Notify(11, null); Assert.Equal(new[] { -33 }, Sent()); Base.Notify(12, null); Assert.Equal(new[] { 103 }, Sent()); }
 	[Fact] public void NpcRanking() { Base.Notify(17, null); Assert.Equal(new[] { -57 }, Sent()); }
 	[Fact] public void NpcTraining() { Base.Notify(20, null); Assert.Equal(new[] { 83 }, Sent()); }
-	[Fact] public void RepairAll() { Base.Notify(30, null); Assert.Equal(new[] { -98, 16 }, Sent()); }
 	[Fact] public void PlayMode() { GameScreen g = Base; g.Notify(19, null); GameMain.MenuStack.SelectedIndex = 2; g.Notify(23, null); Assert.Equal(new[] { 28, 2 }, Sent()); }
 	[Fact] public void RankedQuickPlay() { Base.Notify(21, null); Assert.Equal(new[] { -46, 0 }, Sent()); }
 	[Fact] public void ServerDialogRow() { GameScreen g = Base; GameMain.MenuStack.SelectedIndex = 2; g.Notify(8, null); Assert.Equal(new[] { -98, 12, 1 }, Sent()); }
-	[Fact] public void Id33() { Base.Notify(33, null); Assert.Equal(new[] { 119 }, Sent()); }
 	[Fact] public void BaseLogOut() { Base.Notify(31, null); Assert.IsType<SessionState>(GameMain.CurrentScreen); }
 	[Fact] public void OtherNpc() { Lobby(); me.ShowInteractionMenu(); Assert.Equal(new[] { -98, 11, 0, 5 }, Sent()); }
 	[Fact] public void NpcSubmenu() { Lobby(); GameMain.MenuStack.SelectedIndex = 1; GameMain.Instance.Notify(88820, new[] { "a" }); Assert.Equal(new[] { -98, 12, 5, 1, 0 }, Sent()); }
