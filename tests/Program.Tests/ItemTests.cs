@@ -63,6 +63,25 @@ public class ItemTests : Served
 	}
 
 	[Fact]
+	public void TheBaseMenusTabsShowTheBagTheBackpackAndTheChest()
+	{
+		Enter();
+		// The base's top-left corner opens this menu (the base itself is the base world's job).
+		P.ShowMainMenu();
+		P.Initialize();
+		Assert.Equal(7 + 4, P.RowCount);
+		foreach (var (tab, rows, shown) in new[] { (1, 1, "Hồi máu"), (2, 1, "Giày") })
+		{
+			// A tap on the tab's caption.
+			Input.mousePosition = new Vector3(3 * (tab * 43 + 1) + 60, Screen.height - 45, 0);
+			Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+			Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(2); Input.MouseUp.Clear();
+			Assert.Equal((tab, rows), (P.TabIndex, P.RowCount));
+			Assert.True(Shows(shown));
+		}
+	}
+
+	[Fact]
 	public void WearingABagItemPutsTheWornOneInItsPlace()
 	{
 		GameServer.Player me = Enter();
