@@ -262,6 +262,7 @@ namespace GameServer
 		{
 			if (!Me.ChestOffered) return;
 			Me.ChestOffered = false;
+			// Any item but the chest itself (the last template).
 			int[] prizes = Enumerable.Range(0, 9).Select(_ => random.Next(Data.Items.Length - 1)).ToArray();
 			int won = prizes[random.Next(9)];
 			Me.Give(won, 1);
@@ -334,11 +335,11 @@ namespace GameServer
 		void Trade(In r)
 		{
 			int action = r.B();
-			Player partner = Me.Partner;
+			Player partner = Trading(Me) ? Me.Partner : null;
 			if (action == 0 || action == 1)
 			{
 				Player other = Server.FindPlayer(r.I());
-				if (other?.Session == null || other == Me || other.Partner != null || partner != null)
+				if (other == null || other == Me || !Server.Sessions.Contains(other.Session) || Trading(other) || partner != null)
 					Send(new Out(-98).B(9).B(3).U("Không thể giao dịch lúc này"));
 				else if (action == 0) other.Session.Send(new Out(-98).B(9).B(0).I(Me.Id));
 				else
@@ -384,6 +385,9 @@ namespace GameServer
 				if (partner.Confirmed) Exchange(Me, partner);
 			}
 		}
+
+		/// <summary>Whether the player is in a trade whose partner is still connected.</summary>
+		bool Trading(Player p) => p.Partner != null && p.Partner.Partner == p && Server.Sessions.Contains(p.Partner.Session);
 
 		/// <summary>Both have confirmed: the offered items and gold move, and both get their new state.</summary>
 		void Exchange(Player a, Player b)
