@@ -265,7 +265,7 @@ public class ItemTests : Served
 	public void ASpentStatPointIsKept()
 	{
 		Enter();
-		// Nothing in this client opens the stat view (mode 7): it is opened as a reply to -46 [0] would.
+		// Nothing in this client opens the stat view (mode 7): it is opened by hand.
 		P.BeginRefresh();
 		P.Initialize();
 		Row(P, 2);
