@@ -802,6 +802,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             Listener.OnRefresh();
             GameBootstrap.IsPaused = reader.ReadBoolFlag();
             GameMain.ClearActiveDisplay();
+            GameMain.ResetAndCloseKeyboard();
             MainMenuScreen3.LoadMainMenuData(0);
             MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
             MainMenuScreen3.Instance.ActivateFrom(GameMain.CurrentScreen);

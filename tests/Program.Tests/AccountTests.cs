@@ -89,9 +89,12 @@ public class AccountTests : Served
 		Until(() => GameMain.CurrentScreen is RegisterScreen);
 		RegisterScreen form = GameMain.MainLayout;
 		foreach (TextInput t in new[] { form.DayInput, form.MonthInput, form.YearInput, form.AddressInput, form.IdNumberInput, form.IssueDateInput, form.IssuePlaceInput, form.ContactInput, form.NameInput }) t.ResetWithText("1");
+		form.NameInput.ShowKeyboard(true);
 		form.Notify(1, null);
 		Until(() => Lobby != null);
 		Assert.Equal("Hero", GameBootstrap.MainHandler.Name);
+		// The forms' keyboard closes with them: the lobby is drawn where it is tapped.
+		Assert.False(UnityEngine.TouchScreenKeyboard.visible);
 		Restart();
 		Assert.True(Shows("Chơi tiếp"));
 		GameMain.SplashView.Notify(3, null);

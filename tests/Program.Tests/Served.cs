@@ -115,6 +115,7 @@ public abstract class Served : IDisposable
 		TouchScreenKeyboard.Current = null;
 		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
 		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		BattleTests.Frames(3);
 		Assert.NotNull(TouchScreenKeyboard.Current);
 		TouchScreenKeyboard.Current.text = text;
 		TouchScreenKeyboard.Current.active = false;
