@@ -29,7 +29,7 @@ public partial class BackgroundScene
 					// paused.
 					graphics.AccumulateOffsetScaled(-ActorController.PositionX, -ActorController.PositionY);
 					DrawDropletsFast(graphics);
-					graphics.AccumulateOffset(-graphics.GetHalfOffsetX(), -graphics.ComputeScaledOffsetY());
+					graphics.AccumulateOffsetScaled(-graphics.GetHalfOffsetX(), -graphics.ComputeScaledOffsetY());
 				}
 				return;
 			}
@@ -147,7 +147,7 @@ public partial class BackgroundScene
 				// over the scenery in every frame of this mode.
 				graphics.AccumulateOffsetScaled(-ActorController.PositionX, -ActorController.PositionY);
 				DrawDropletsFast(graphics);
-				graphics.AccumulateOffset(-graphics.GetHalfOffsetX(), -graphics.ComputeScaledOffsetY());
+				graphics.AccumulateOffsetScaled(-graphics.GetHalfOffsetX(), -graphics.ComputeScaledOffsetY());
 			}
 			else
 			{
