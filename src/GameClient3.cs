@@ -630,6 +630,81 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnDetailRequest(id, image);
                 break;
             }
+            case -98:
+                // The base world. 0 (entering) and 8 (a zone change): the base; 1 another player comes, with its
+                // place, or goes; 2 a player's new place; 3 a player's chat, over its head; 7 the zones; 11 an NPC's
+                // greeting and rows, each with its sub-rows; 12 the answer to an NPC's row.
+                switch (reader.ReadSByte()) {
+                case 0:
+                case 8:
+                    EnterBase(reader);
+                    break;
+                case 1: {
+                    sbyte slot = reader.ReadSByte();
+                    if (reader.ReadBoolFlag()) {
+                        ReadBasePlayer(reader, slot);
+                    } else {
+                        GameBoard.monsters[slot] = null;
+                    }
+                    break;
+                }
+                case 2:
+                    Listener.OnCoordinates(reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo());
+                    break;
+                case 3: {
+                    sbyte slot = reader.ReadSByte();
+                    Listener.OnLabelCount(reader.ReadStringHcnKpi(), slot);
+                    break;
+                }
+                case 7: {
+                    // A row a zone: its number, how full it is (the colour), its players and how many it holds.
+                    int n = reader.ReadSByte();
+                    InventoryPanel.SlotStates = new int[n];
+                    InventoryPanel.IconIndices = new int[n];
+                    InventoryPanel.BasePrices = new int[n];
+                    InventoryPanel.BonusValues = new int[n];
+                    for (int i = 0; i < n; i++) {
+                        InventoryPanel.SlotStates[i] = reader.ReadSByte();
+                        InventoryPanel.IconIndices[i] = reader.ReadSByte();
+                        InventoryPanel.BasePrices[i] = reader.ReadSByte();
+                        InventoryPanel.BonusValues[i] = reader.ReadSByte();
+                    }
+                    GameMain.MainPanel.ShowFriendInfo();
+                    GameMain.MainPanel.Initialize();
+                    break;
+                }
+                case 11: {
+                    // The NPC that was asked (ids 3 and up): its greeting over it and its rows, each given to the
+                    // rows' command (88820) with its sub-rows.
+                    NpcCharacter npc = GameBoard.GetSelectedMonster().gridState;
+                    string greeting = reader.ReadStringHcnKpi();
+                    ObjectList rows = new ObjectList("menu");
+                    for (int n = reader.ReadSByte(); n > 0; n--) {
+                        string label = reader.ReadStringHcnKpi();
+                        string[] row = new string[1 + reader.ReadSByte()];
+                        row[0] = label;
+                        for (int i = 1; i < row.Length; i++) {
+                            row[i] = reader.ReadStringHcnKpi();
+                        }
+                        rows.Attach(new MenuButton(label, GameMain.Instance, 88820, row));
+                    }
+                    GameMain.MenuStack.OpenList(rows, 0);
+                    MenuPopup.Show(npc.AvatarId, greeting, 100000, npc.PosX, npc.PosY - 50);
+                    break;
+                }
+                case 12:
+                    MenuPopup.Show(reader.ReadStringHcnKpi(), 100000, 35, 1);
+                    break;
+                }
+                break;
+            case -126: {
+                // A player's info: the player and whether it is online.
+                Character c = ReadCharacter(reader);
+                c.OnlineStatus = reader.ReadBoolFlag() ? 1 : 0;
+                GameMain.MainPanel.OpenLevel(c);
+                GameMain.MainPanel.Initialize();
+                break;
+            }
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -694,5 +769,42 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>
+    /// The base on entering it: the local player's slot and the zone, every player there and the NPCs (id, place,
+    /// avatar and look); then the base's maps, and the base becomes the current screen.
+    /// </summary>
+    private static void EnterBase(BinaryDataReader reader) {
+        GameScreen.ItemLayer = reader.ReadSByte();
+        GameScreen.MapLayer = reader.ReadSByte();
+        for (int i = 0; i < GameBoard.monsters.Length; i++) {
+            GameBoard.monsters[i] = null;
+        }
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            ReadBasePlayer(reader, reader.ReadSByte());
+        }
+        GameScreen.Objects.PurgeAll();
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            GameScreen.Objects.Attach(new NpcCharacter(reader.ReadSByte(), 0, reader.ReadShortTwo(), reader.ReadShortTwo(), 0, reader.ReadShortTwo(), reader.ReadShortTwo(), reader.ReadShortTwo(), reader.ReadShortTwo()));
+        }
+        GameMain.AnimationTimer.InitializeMaps();
+        GameMain.AnimationTimer.Activate();
+    }
+
+    /// <summary>
+    /// A player of the base in its slot (the slot is its Kind): the player, its place and its facing. The local player's
+    /// slot takes the local player itself.
+    /// </summary>
+    private static void ReadBasePlayer(BinaryDataReader reader, sbyte slot) {
+        Character c = ReadCharacter(reader);
+        if (slot == GameScreen.ItemLayer) {
+            c = GameBootstrap.MainHandler;
+        }
+        c.Kind = slot;
+        c.PosX = reader.ReadShortTwo();
+        c.PosY = reader.ReadShortTwo();
+        c.Direction = reader.ReadSByte();
+        GameBoard.monsters[slot] = c;
     }
 }

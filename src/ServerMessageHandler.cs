@@ -263,6 +263,10 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 				GameMain.CharacterSelectScreen.ShowSeatMessage(seat , message , 90);
 			}
 		}
+		else if (GameMain.AnimationTimer.IsActive())
+		{
+			GameMain.AnimationTimer.SendActionRequest(seat , message);
+		}
 		else
 		{
 			if (GameMain.ServerScreen.IsActive())
@@ -858,6 +862,17 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnCoordinates(sbyte unit , short posX , short posY)
 	{
+		// A player of the base has walked: it stands at its new place, facing the way it went.
+		Character player = GameBoard.monsters[unit];
+		if (player != null)
+		{
+			if (posX != player.PosX)
+			{
+				player.Direction = posX > player.PosX ? 0 : 2;
+			}
+			player.PosX = posX;
+			player.PosY = posY;
+		}
 	}
 	
 	public void OnCountdownReceived(int playerId , sbyte score)

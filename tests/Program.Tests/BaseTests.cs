@@ -1,0 +1,295 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// The lobby menu's own rows and the base world against the server stand-in; the jobs between players with a Peer.
+public class BaseTests : Served
+{
+	static MainMenuScreen3 Lobby => MainMenuScreen3.Instance;
+	static GameScreen Base => GameMain.AnimationTimer;
+	static Character Me => GameBootstrap.MainHandler;
+
+	/// <summary>Logs name in, up to the lobby with the game's data loaded (the base row needs it).</summary>
+	void LogInToLobby(string name = "tester")
+	{
+		StartWithData();
+		Account(name);
+		LogIn(name);
+		Until(() => SessionState.IsDataLoaded);
+	}
+
+	/// <summary>Picks the rows of the lobby's menu with the OK soft key, one level after another, from the root.</summary>
+	static void Choose(params int[] rows)
+	{
+		Lobby.ShowMenuPage(0, 0);
+		foreach (int r in rows) { Lobby.SelectedIndex = r; Lobby.Notify(1002, null); }
+	}
+
+	/// <summary>Logs name in and enters the base from the lobby's row (Play › Căn cứ).</summary>
+	void InBase(string name = "tester")
+	{
+		LogInToLobby(name);
+		Choose(0, 1);
+		Until(() => GameMain.CurrentScreen == Base);
+	}
+
+	/// <summary>Another player, logged in on the stand-in and in the base (seen there when this one is too); its slot.</summary>
+	(Peer Peer, int Slot) Other(string name = "other")
+	{
+		Account(name);
+		Peer p = Peer.LogIn(server.Port, name);
+		p.Send(new Out(-98).B(0));
+		int slot = p.Expect(-98, 0).B();
+		if (GameMain.CurrentScreen == Base) Until(() => GameBoard.monsters[slot]?.Name == name);
+		return (p, slot);
+	}
+
+	/// <summary>Taps screen pixel (x, y) as the Player does: press for one frame, release the next.</summary>
+	static void Tap(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+	}
+
+	/// <summary>Taps the box that a label drawn in the last frame belongs to (text is drawn about 21 px above its box).</summary>
+	static void TapLabel(string text)
+	{
+		float[] r = System.Text.RegularExpressions.Regex.Match(FrameLog.Items.First(i => i.StartsWith("Label \"" + text)), @"\((.*)\)$").Groups[1].Value.Split(", ").Select(float.Parse).ToArray();
+		Tap(r[0] + r[2] / 2, r[1] + 30);
+	}
+
+	/// <summary>Picks a player or an NPC of the base with a tap on it, then opens its menu from the bottom-right corner.</summary>
+	static void OpenMenuOf(Character c)
+	{
+		int s = UiDrawer.ScaleFactor;
+		Tap((c.PosX - ActorController.PositionX) * s, (c.PosY - 20 - ActorController.PositionY) * s);
+		Tap(GameMain.ScreenWidth * s - 20, GameMain.ScreenHeight * s - 10);
+		BattleTests.Frames(1);
+	}
+
+	static NpcCharacter Npc(int id) => Enumerable.Range(0, GameScreen.Objects.LengthOrZero()).Select(i => (NpcCharacter)GameScreen.Objects.ReadAt(i)).First(n => n.Id == id);
+
+	static string[] MenuRows => !GameMain.MenuStack.IsActive ? new string[0] : Enumerable.Range(0, GameMain.MenuStack.Items.LengthOrZero()).Select(i => ((MenuButton)GameMain.MenuStack.Items.ReadAt(i)).Text).ToArray();
+
+	[Fact]
+	public void CanCuEntersTheBaseWithTheOtherPlayersAndTheNpcs()
+	{
+		LogInToLobby();
+		var (other, slot) = Other();
+		Choose(0, 1);
+		Until(() => GameMain.CurrentScreen == Base);
+		Assert.Same(Me, GameBoard.monsters[GameScreen.ItemLayer]);
+		Assert.NotEqual(slot, GameScreen.ItemLayer);
+		Assert.Equal(("other", (sbyte)slot), (GameBoard.monsters[slot].Name, GameBoard.monsters[slot].Kind));
+		Assert.Equal(new[] { "Quân nhu", "Tình báo", "Đội trưởng", "Đại úy" }, Enumerable.Range(0, 4).Select(i => Npc(i).Name));
+		BattleTests.Frames(1);
+		Assert.True(Shows("tester") && Shows("other") && Shows("Đại úy"));
+		other.Dispose();
+	}
+
+	[Fact]
+	public void EveryWayBackToTheLobbyEntersTheBaseAgainInTheSameZone()
+	{
+		InBase();
+		var (other, slot) = Other();
+		MainMenuScreen3.GetInstance().Activate();
+		Assert.Equal("TipPanel", GameMain.CurrentScreen.GetType().Name);
+		Assert.Null(GameBoard.monsters[slot]);
+		Until(() => GameMain.CurrentScreen == Base);
+		Assert.Same(Me, GameBoard.monsters[GameScreen.ItemLayer]);
+		Assert.Equal("other", GameBoard.monsters[slot].Name);
+		other.Dispose();
+	}
+
+	[Fact]
+	public void AnotherPlayerAppearsWhenEnteringAndVanishesWhenLeaving()
+	{
+		InBase();
+		var (other, slot) = Other();
+		BattleTests.Frames(1);
+		Assert.True(Shows("other"));
+		other.Dispose();
+		Until(() => GameBoard.monsters[slot] == null);
+		Assert.False(Shows("other"));
+	}
+
+	[Fact]
+	public void AWalkIsSeenByTheOthers()
+	{
+		InBase();
+		var (other, slot) = Other();
+		// The right arrow of the touch controls, held for a few frames.
+		int x = Me.PosX;
+		Input.mousePosition = new Vector3(50 * UiDrawer.ScaleFactor, 10 * UiDrawer.ScaleFactor, 0);
+		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+		BattleTests.Frames(5);
+		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		Assert.True(Me.PosX > x);
+		In walk = other.Expect(-98, 2);
+		Assert.Equal((GameScreen.ItemLayer, Me.PosX, Me.PosY), ((sbyte)walk.B(), (int)walk.S(), (int)walk.S()));
+		other.Send(new Out(-98).B(2).S(100).S(330));
+		Until(() => GameBoard.monsters[slot].PosX == 100);
+		Assert.Equal((330, 2), (GameBoard.monsters[slot].PosY, GameBoard.monsters[slot].Direction));
+		other.Dispose();
+	}
+
+	[Fact]
+	public void ChatShowsABubbleOverTheSenderOnEveryScreen()
+	{
+		InBase();
+		var (other, slot) = Other();
+		// The chat box opens from the top-right corner.
+		Tap(GameMain.ScreenWidth * UiDrawer.ScaleFactor - 20, 20);
+		Assert.Same(GameMain.InputDialogBox, GameMain.ActiveDisplay);
+		GameMain.InputDialogBox.MainItem.ResetWithText("xin chào");
+		GameMain.InputDialogBox.MainPart.CommitOrderedJ();
+		In chat = other.Expect(-98, 3);
+		Assert.Equal((GameScreen.ItemLayer, "xin chào"), ((sbyte)chat.B(), chat.U()));
+		Until(() => Shows("xin chào"));
+		other.Send(new Out(-98).B(3).U("chào bạn"));
+		Until(() => Shows("chào bạn"));
+		other.Dispose();
+	}
+
+	[Fact]
+	public void PlayerInfoShowsTheOthersRecord()
+	{
+		InBase();
+		var (other, slot) = Other();
+		OpenMenuOf(GameBoard.monsters[slot]);
+		Assert.Equal(new[] { "Giao dịch", "Thách đấu", "Xem thông tin", "Kết bạn" }, MenuRows);
+		Base.Notify(9, GameBoard.monsters[slot]);
+		Until(() => GameMain.MainPanel.ViewMode == 28);
+		BattleTests.Frames(5);
+		Assert.True(Shows("Thông tin cá nhân") && Shows("other") && Shows("Hạng 1"));
+		other.Dispose();
+	}
+
+	[Fact]
+	public void TheFirstNpcsHaveTheClientsOwnMenus()
+	{
+		InBase();
+		OpenMenuOf(Npc(0));
+		Assert.Equal(new[] { "Quân dụng", "Quân trang", "Nâng cấp", "Ghép ngọc" }, MenuRows);
+		Assert.True(Shows("Đồng chí cần gì không?"));
+	}
+
+	[Fact]
+	public void TheOtherNpcsRowsAndTheirAnswersComeFromTheStandIn()
+	{
+		InBase();
+		var (other, slot) = Other();
+		other.Send(new Out(-98).B(8).B(1));
+		Until(() => GameBoard.monsters[slot] == null);
+		OpenMenuOf(Npc(3));
+		Until(() => MenuRows.Length == 2);
+		Assert.Equal(new[] { "Khu vực này", "Tìm đồng đội" }, MenuRows);
+		BattleTests.Frames(10);
+		Assert.True(Shows("Đồng chí muốn biết gì?"));
+		TapLabel("Khu vực này");
+		Until(() => Shows("Khu vực 0: tester"));
+		OpenMenuOf(Npc(3));
+		Until(() => MenuRows.Length == 2);
+		BattleTests.Frames(10);
+		TapLabel("Tìm đồng đội");
+		Until(() => MenuRows.Length == 10);
+		BattleTests.Frames(10);
+		BattleTests.Frames(20);
+		TapLabel("Khu vực 1");
+		Until(() => Shows("Khu vực 1: other"));
+		other.Dispose();
+	}
+
+	[Fact]
+	public void TheZoneListAndAZoneChange()
+	{
+		InBase();
+		var (other, slot) = Other();
+		int mine = GameScreen.ItemLayer;
+		// The inventory's lists (another subject's replies) are drawn by the panel's first tab.
+		Character.EquippedItems = Character.BagItems = Character.ShopItems = new ItemInfo2[0];
+		Tap(40, 100);
+		BattleTests.Frames(20);
+		TapLabel("Năng");
+		BattleTests.Frames(20);
+		TapLabel("Đổi khu vực");
+		Until(() => GameMain.MainPanel.ViewMode == 25);
+		BattleTests.Frames(20);
+		Assert.Equal(10, InventoryPanel.SlotStates.Length);
+		Assert.True(Shows("2/20") && Shows("0/20"));
+		TapLabel("3");
+		Until(() => GameScreen.MapLayer == 3);
+		Assert.Same(Me, GameBoard.monsters[GameScreen.ItemLayer]);
+		Assert.Null(GameBoard.monsters[slot]);
+		In left = other.Expect(-98, 1);
+		Assert.Equal((mine, false), ((int)left.B(), left.Z()));
+		other.Dispose();
+	}
+
+	[Fact]
+	public void TheBasesGraphicsAndSoundRowsAreKeptAtTheNextStart()
+	{
+		InBase();
+		Base.Notify(28, null);
+		Base.Notify(27, null);
+		Assert.True(SessionUtility.IsMuted);
+		Restart();
+		Assert.True(BackgroundScene.IsPaused && SessionUtility.IsMuted);
+		LogIn("tester");
+		Until(() => SessionState.IsDataLoaded);
+		Choose(0, 1);
+		Until(() => GameMain.CurrentScreen == Base);
+		Base.Notify(28, null);
+		Base.Notify(27, null);
+		Restart();
+		Assert.False(BackgroundScene.IsPaused || SessionUtility.IsMuted);
+	}
+
+	[Fact]
+	public void TheLobbysSettingsAreKeptAtTheNextStart()
+	{
+		LogInToLobby();
+		Choose(3, 1);
+		Assert.Equal(new[] { "Đồ họa: Cao", "Tắt âm thanh" }, Lobby.Panel.RowLabels[2].Take(2));
+		Lobby.SelectedIndex = 0; Lobby.Notify(1002, null);
+		Lobby.SelectedIndex = 1; Lobby.Notify(1002, null);
+		Restart();
+		Assert.True(BackgroundScene.IsPaused && SessionUtility.IsMuted);
+		LogIn("tester");
+		Choose(3, 1);
+		Assert.Equal(new[] { "Đồ họa: Thấp", "Bật âm thanh" }, Lobby.Panel.RowLabels[2].Take(2));
+	}
+
+	[Fact]
+	public void TheForumRowOpensTheForum()
+	{
+		LogInToLobby();
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(output);
+		try { Choose(3, 0); }
+		finally { System.Console.SetOut(console); }
+		Assert.Contains("OpenURL: http://forum.portal.example/", output.ToString());
+	}
+
+	[Fact]
+	public void InfoShowsTheGamesInfo()
+	{
+		LogInToLobby();
+		Choose(4);
+		Assert.Equal("Info", Message);
+	}
+
+	[Fact]
+	public void LeavingTheLobbyGoesBackToTheLoginForm()
+	{
+		LogInToLobby();
+		Lobby.Notify(1001, null);
+		GameMain.MessageBox.UpperPart.CommitAction();
+		Assert.IsType<SessionState>(GameMain.CurrentScreen);
+		LogIn("tester");
+		Assert.Same(Lobby, GameMain.CurrentScreen);
+	}
+}
