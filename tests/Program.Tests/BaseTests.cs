@@ -69,6 +69,9 @@ public class BaseTests : Served
 		BattleTests.Frames(1);
 	}
 
+	/// <summary>Runs frames until the menus and panels that just opened have slid into place.</summary>
+	static void Settle() => BattleTests.Frames(30);
+
 	static NpcCharacter Npc(int id) => Enumerable.Range(0, GameScreen.Objects.LengthOrZero()).Select(i => (NpcCharacter)GameScreen.Objects.ReadAt(i)).First(n => n.Id == id);
 
 	static string[] MenuRows => !GameMain.MenuStack.IsActive ? new string[0] : Enumerable.Range(0, GameMain.MenuStack.Items.LengthOrZero()).Select(i => ((MenuButton)GameMain.MenuStack.Items.ReadAt(i)).Text).ToArray();
@@ -94,10 +97,16 @@ public class BaseTests : Served
 	{
 		InBase();
 		var (other, slot) = Other();
+		// Both go to zone 2, the other first, as the zone list's row asks.
+		other.Send(new Out(-98).B(8).B(2));
+		slot = other.Expect(-98, 8).B();
+		GameClient.GetInstance().SendCommand8(2, -1);
+		Until(() => GameScreen.MapLayer == 2 && GameBoard.monsters[slot] != null);
 		MainMenuScreen3.GetInstance().Activate();
 		Assert.Equal("TipPanel", GameMain.CurrentScreen.GetType().Name);
 		Assert.Null(GameBoard.monsters[slot]);
 		Until(() => GameMain.CurrentScreen == Base);
+		Assert.Equal(2, GameScreen.MapLayer);
 		Assert.Same(Me, GameBoard.monsters[GameScreen.ItemLayer]);
 		Assert.Equal("other", GameBoard.monsters[slot].Name);
 		other.Dispose();
@@ -120,7 +129,7 @@ public class BaseTests : Served
 	{
 		InBase();
 		var (other, slot) = Other();
-		// The right arrow of the touch controls, held for a few frames.
+		// The right arrow of the touch controls (bottom left, second square), held for a few frames.
 		int x = Me.PosX;
 		Input.mousePosition = new Vector3(50 * UiDrawer.ScaleFactor, 10 * UiDrawer.ScaleFactor, 0);
 		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
@@ -160,9 +169,10 @@ public class BaseTests : Served
 		var (other, slot) = Other();
 		OpenMenuOf(GameBoard.monsters[slot]);
 		Assert.Equal(new[] { "Giao dịch", "Thách đấu", "Xem thông tin", "Kết bạn" }, MenuRows);
-		Base.Notify(9, GameBoard.monsters[slot]);
+		Settle();
+		TapLabel("Xem thông tin");
 		Until(() => GameMain.MainPanel.ViewMode == 28);
-		BattleTests.Frames(5);
+		Settle();
 		Assert.True(Shows("Thông tin cá nhân") && Shows("other") && Shows("Hạng 1"));
 		other.Dispose();
 	}
@@ -186,17 +196,16 @@ public class BaseTests : Served
 		OpenMenuOf(Npc(3));
 		Until(() => MenuRows.Length == 2);
 		Assert.Equal(new[] { "Khu vực này", "Tìm đồng đội" }, MenuRows);
-		BattleTests.Frames(10);
+		Settle();
 		Assert.True(Shows("Đồng chí muốn biết gì?"));
 		TapLabel("Khu vực này");
 		Until(() => Shows("Khu vực 0: tester"));
 		OpenMenuOf(Npc(3));
 		Until(() => MenuRows.Length == 2);
-		BattleTests.Frames(10);
+		Settle();
 		TapLabel("Tìm đồng đội");
 		Until(() => MenuRows.Length == 10);
-		BattleTests.Frames(10);
-		BattleTests.Frames(20);
+		Settle();
 		TapLabel("Khu vực 1");
 		Until(() => Shows("Khu vực 1: other"));
 		other.Dispose();
@@ -210,13 +219,14 @@ public class BaseTests : Served
 		int mine = GameScreen.ItemLayer;
 		// The inventory's lists (another subject's replies) are drawn by the panel's first tab.
 		Character.EquippedItems = Character.BagItems = Character.ShopItems = new ItemInfo2[0];
+		// The panel opens from the top-left corner; its last tab ("Chức Năng") has the zone row.
 		Tap(40, 100);
-		BattleTests.Frames(20);
+		Settle();
 		TapLabel("Năng");
-		BattleTests.Frames(20);
+		Settle();
 		TapLabel("Đổi khu vực");
 		Until(() => GameMain.MainPanel.ViewMode == 25);
-		BattleTests.Frames(20);
+		Settle();
 		Assert.Equal(10, InventoryPanel.SlotStates.Length);
 		Assert.True(Shows("2/20") && Shows("0/20"));
 		TapLabel("3");
