@@ -41,6 +41,8 @@ public abstract class Served : IDisposable
 		// As a player's restart does, the last run's connection ends first.
 		GameClient2.GetCurrentSession().AbortPendingReceive();
 		Assert.True(SpinWait.SpinUntil(() => { lock (server.Lock) return server.Sessions.Count == 0; }, 5000));
+		Assert.True(SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000));
+		GameClient2.MainThreadQueue.PurgeAll();
 		dir ??= Directory.CreateTempSubdirectory().FullName;
 		byte[] link = System.Text.Encoding.UTF8.GetBytes("127.0.0.1:" + server.Port);
 		if (!File.Exists(Path.Combine(dir, "ARMYIPlink"))) File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
