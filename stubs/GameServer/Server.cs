@@ -29,6 +29,8 @@ namespace GameServer
 		readonly TcpListener game, http;
 		public readonly object Lock = new object();
 		public readonly List<Session> Sessions = new List<Session>();
+		/// <summary>The accounts of the connections that have ended, by session name, for a client that resumes.</summary>
+		public readonly Dictionary<string, Account> Ended = new Dictionary<string, Account>();
 		public bool Quiet;
 		volatile bool stopped;
 
@@ -146,6 +148,25 @@ namespace GameServer
 
 		public override string ToString() => "#" + Number + (Account == null ? "" : " " + Account.Name);
 
+		/// <summary>The session's name, given with the key; a client that reconnects names it to resume.</summary>
+		string Name => "s" + Number;
+
+		/// <summary>
+		/// A client's resume after its link dropped (-127 [0, session name, sent, received]). This stand-in replays no
+		/// messages: it answers 2 (start the counts afresh), which opens the client's sending again, and the account
+		/// that the named session had logged in carries on in this one.
+		/// </summary>
+		[Op(-127)]
+		void Resume(In r)
+		{
+			if (r.B() == 0 && Server.Ended.TryGetValue(r.U(), out Account a) && !Server.Sessions.Any(s => s.Account == a))
+			{
+				Account = a;
+				if (Me != null) Me.Session = this;
+			}
+			Send(new Out(-127).B(2));
+		}
+
 		public void Run()
 		{
 			try
@@ -156,7 +177,7 @@ namespace GameServer
 				{
 					Server.Sessions.Add(this);
 					// The key goes plain; the client chains it (each byte XORed with the one before) before use.
-					Out exchange = new Out(-27).B(key.Length).Raw(key).U("s" + Number);
+					Out exchange = new Out(-27).B(key.Length).Raw(key).U(Name);
 					Write(new byte[] { unchecked((byte)-27), 0, (byte)exchange.Body.Length }.Concat(exchange.Body).ToArray());
 					for (int i = 1; i < key.Length; i++) key[i] ^= key[i - 1];
 					Keyed = true;
@@ -175,6 +196,7 @@ namespace GameServer
 				lock (Server.Lock)
 				{
 					Server.Sessions.Remove(this);
+					if (Account != null) Server.Ended[Name] = Account;
 					Left();
 				}
 				tcp.Close();

@@ -27,6 +27,8 @@ public abstract class Served : IDisposable
 
 	public void Dispose()
 	{
+		// The client sends what a test queued within a few ms; the next test's game must not send it.
+		Thread.Sleep(100);
 		server.Stop();
 		SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000);
 		RoomTests.Clear();
@@ -42,17 +44,20 @@ public abstract class Served : IDisposable
 		GameClient2.GetCurrentSession().AbortPendingReceive();
 		Assert.True(SpinWait.SpinUntil(() => { lock (server.Lock) return server.Sessions.Count == 0; }, 5000));
 		Assert.True(SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000));
+		// What the old connection's receiving thread still hands on is not this start's.
+		Thread.Sleep(50);
 		GameClient2.MainThreadQueue.PurgeAll();
 		dir ??= Directory.CreateTempSubdirectory().FullName;
 		byte[] link = System.Text.Encoding.UTF8.GetBytes("127.0.0.1:" + server.Port);
 		if (!File.Exists(Path.Combine(dir, "ARMYIPlink"))) File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
 		File.WriteAllBytes(Path.Combine(dir, "3.7.3"), new byte[] { 1 });
-		MainMenuScreen.IsOnlineMode = false;
+		// The statics that a new process would start with.
+		MainMenuScreen.IsOnlineMode = MainMenuScreen.IsDataLoaded = false;
 		MainMenuScreen.SelectedServerIndex = 0;
 		GameBootstrap.ServerPort = 19150;
 		TouchScreenKeyboard.Current = null;
 		ConnectionTests.StartGame(dir);
-		Until(() => GameMain.CurrentScreen is MainMenuScreen && MainMenuScreen.ServerNames?[0] == "Local");
+		Until(() => GameMain.CurrentScreen is MainMenuScreen && MainMenuScreen.ServerPorts?[0] == server.Port);
 	}
 
 	/// <summary>Starts the game with this stand-in's data already downloaded (done once, then copied).</summary>
