@@ -41,6 +41,12 @@ public abstract class Served : IDisposable
 		// As a player's restart does, the last run's connection ends first.
 		GameClient2.GetCurrentSession().AbortPendingReceive();
 		Assert.True(SpinWait.SpinUntil(() => { lock (server.Lock) return server.Sessions.Count == 0; }, 5000));
+		// A connection that an earlier test began (to the default server too) ends, and its failure is not this run's; nor
+		// are the messages that tests without a server queued, which a connection sends again (RoutePacket).
+		GameClient2.ConnectThread?.Join(10000);
+		GameClient3.IsBusy2 = GameClient3.IsAudioStopped = GameClient3.IsBusy = false;
+		GameClient2.PendingPackets.PurgeAll();
+		GameClient2.GetInstance().ClearSentPackets();
 		dir ??= Directory.CreateTempSubdirectory().FullName;
 		byte[] link = System.Text.Encoding.UTF8.GetBytes("127.0.0.1:" + server.Port);
 		File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
