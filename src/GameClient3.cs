@@ -630,6 +630,89 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnDetailRequest(id, image);
                 break;
             }
+            case -28:
+                // The room list (0); or the reply to a new room (1) or to a room by number (2).
+                if (reader.ReadSByte() == 0) {
+                    Listener.OnItemStateChanged(ReadRooms(reader));
+                } else {
+                    JoinRoom(reader);
+                }
+                break;
+            case 8:
+            case 28:
+                // A room joined from the list or an invitation (8) or by team size (28); to the others, the player seated.
+                JoinRoom(reader);
+                break;
+            case -46:
+                // Quick play (0): the room.
+                reader.ReadSByte();
+                JoinRoom(reader);
+                break;
+            case -98:
+                // The base: another player's challenge (4), with the challenger's id; the room of an accepted one (5).
+                switch (reader.ReadSByte()) {
+                case 4:
+                    GameMain.AnimationTimer.Notify(2, GameBoard.FindMonsterByIdSafe(reader.ReadInt32()));
+                    break;
+                case 5:
+                    JoinRoom(reader);
+                    break;
+                }
+                break;
+            case 126: {
+                // A map tile: its id and image, for the map being loaded; the last one opens the room.
+                short id = reader.ReadShortTwo();
+                GameplayScreen.CurrentInput.RegisterImageHit(id, DecodeMapImage(DataFormatUtils.ReadByteArray(packet)));
+                break;
+            }
+            case 16:
+                // A player's ready state.
+                Listener.OnTimerToggle(reader.ReadInt32(), reader.ReadBoolFlag());
+                break;
+            case 19:
+                // The bet: no seat is ready any more.
+                Listener.OnLevelChanged(reader.ReadInt32());
+                break;
+            case 9:
+                // Chat: the text over the sender's seat.
+                Listener.OnLabelCount(reader.ReadStringHcnKpi(), reader.ReadInt32());
+                break;
+            case 11:
+            case 15:
+            case 71:
+                // A player kicked (11), gone (15) or leaving (71): the seat empties, that player gets the text and goes
+                // to the lobby; then the host, who may be another now.
+                Listener.OnNamedValue(reader.ReadInt32(), reader.ReadStringHcnKpi());
+                GameMain.CharacterSelectScreen.SetOwnTeam(reader.ReadInt32());
+                RoomScreen.UpdateTeamPercents();
+                break;
+            case 78:
+                // An invitation to a room: its area, its number and the text.
+                Listener.OnNamedNotice(reader.ReadSByte(), reader.ReadSByte(), reader.ReadStringHcnKpi());
+                break;
+            case 56:
+                // The room's size: refused with a text; or the players moved to other seats.
+                if (reader.ReadSByte() == 1) {
+                    Listener.OnIdentity(reader.ReadStringHcnKpi());
+                    break;
+                }
+                for (int n = reader.ReadSByte(); n > 0; n--) {
+                    Listener.OnIndexedFlag(reader.ReadInt32(), reader.ReadSByte());
+                }
+                RoomScreen.UpdateTeamPercents();
+                break;
+            case 75:
+                // The room's map: its tiles load.
+                Listener.OnByteNotice(reader.ReadSByte());
+                GameMain.CharacterSelectScreen.ReleaseScreenResources();
+                break;
+            case 20:
+                // Start refused (0), with the reason.
+                if (reader.ReadSByte() == 0) {
+                    MessageOverlay.ClearHiddenState();
+                    Listener.OnTitleChanged(reader.ReadStringHcnKpi());
+                }
+                break;
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -681,8 +764,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
     /// A player as every list of players carries one: id, name, experience (Level) and the six look ids in character
     /// creation's order; the rank follows from the experience.
     /// </summary>
-    public static Character ReadCharacter(BinaryDataReader reader) {
-        Character c = new Character();
+    public static Character ReadCharacter(BinaryDataReader reader, Character c = null) {
+        c = c ?? new Character();
         c.Id = reader.ReadInt32();
         c.Name = reader.ReadStringHcnKpi();
         c.Level = reader.ReadInt32();
@@ -694,5 +777,60 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>A seat in a room: the player, the strength ("SM") and whether ready.</summary>
+    private static Character ReadSeat(BinaryDataReader reader) {
+        Character c = ReadCharacter(reader, new PlayerCharacter());
+        c.Strength = reader.ReadInt32();
+        c.HasTag = reader.ReadBoolFlag();
+        return c;
+    }
+
+    /// <summary>The room list's rows: area, number, kind, name, tag and the number of players.</summary>
+    private static ObjectList ReadRooms(BinaryDataReader reader) {
+        ObjectList rooms = new ObjectList();
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            rooms.Attach(new RatioStateEvaluator { Alpha = reader.ReadSByte(), Beta = reader.ReadSByte(), Gamma = reader.ReadSByte(), Name = reader.ReadStringHcnKpi(), Tag = reader.ReadStringHcnKpi(), Level = reader.ReadInt32() });
+        }
+        return rooms;
+    }
+
+    /// <summary>
+    /// A room reply: 0, refused with a text; 1, seated: the room's area, number, kind and map, its host and bet and its
+    /// seats (each its index and the seat); the map's tiles are asked for and the last one opens the room (RegisterImageHit);
+    /// 2, another player seated.
+    /// </summary>
+    private void JoinRoom(BinaryDataReader reader) {
+        RoomScreen room = GameMain.CharacterSelectScreen;
+        switch (reader.ReadSByte()) {
+        case 0:
+            MessageOverlay.ClearHiddenState();
+            Listener.OnErrorText(reader.ReadStringHcnKpi());
+            break;
+        case 1: {
+            room.RankValue = reader.ReadSByte();
+            room.LevelValue = reader.ReadSByte();
+            RoomScreen.MapKind = reader.ReadSByte();
+            RoomScreen.SelectedPage = reader.ReadSByte();
+            int host = reader.ReadInt32(), bet = reader.ReadInt32();
+            System.Array.Clear(GameBoard.players, 0, RoomScreen.MaxPlayers);
+            for (int n = reader.ReadSByte(); n > 0; n--) {
+                room.SetSeat(reader.ReadSByte(), ReadSeat(reader));
+            }
+            ObjectList members = new ObjectList();
+            for (int i = 0; i < RoomScreen.MaxPlayers; i++) {
+                members.Attach(new ContextModel { InvalidIndex = GameBoard.players[i] == null ? -1 : GameBoard.players[i].Id });
+            }
+            room.SelectOwnSeat(host, bet, members);
+            RoomScreen.UpdateTeamPercents();
+            room.ReleaseScreenResources();
+            break;
+        }
+        case 2:
+            room.SetSeat(reader.ReadSByte(), ReadSeat(reader));
+            RoomScreen.UpdateTeamPercents();
+            break;
+        }
     }
 }

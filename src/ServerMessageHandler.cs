@@ -386,6 +386,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnLevelChanged(int value)
 	{
+		GameMain.CharacterSelectScreen.UnreadyAllSeats(value);
 	}
 	
 	public void OnIdReceived(int id)
@@ -420,6 +421,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnNamedNotice(sbyte channel , sbyte tag , string text)
 	{
+		GameMain.ShowConfirmDialog(text , new MenuButton(Strings.Accept() , GameClient3.GetInstance() , 1002 , new RecordData { FirstByte = channel , SecondByte = tag }) , new MenuButton(Strings.Decline() , GameClient3.GetInstance() , 1001 , null));
 	}
 	
 	public void OnRosterUpdatedAndRefresh(sbyte state , sbyte index , ObjectList members , string text)
@@ -430,6 +432,10 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnItemStateChanged(ObjectList rooms)
 	{
+		GameMain.MainPanel.InventoryList = rooms;
+		GameMain.MainPanel.ShowRootMenu();
+		GameMain.MainPanel.Initialize();
+		MessageOverlay.ClearHiddenState();
 	}
 	
 	public void OnReset()

@@ -59,6 +59,7 @@ namespace GameServer
 		public static readonly (int Id, string Name, int Width, int Height, (int Tile, int X, int Y)[] Ground)[] Maps =
 		{
 			(0, "Đồng cỏ", 1000, 600, new[] { (1, 0, 400) }),
+			(1, "Sa mạc", 1000, 600, new[] { (2, 0, 400) }),
 		};
 
 		/// <summary>The map table, as BattleMap.ReadMapDataStream reads it.</summary>

@@ -50,7 +50,7 @@ public class AccountTests : Served
 		Character me = GameBootstrap.MainHandler;
 		Assert.Same(me, Character.Current);
 		Assert.Equal(("tester", "1.234", "Lv 0+0%"), (me.Name, me.CoinText, me.StatusText2));
-		Assert.Equal((2, 1, 0), (GameplayScreen.SpriteSheets.Length, BattleMap.mapData.LengthOrZero(), BattleMap.blockedIds.Length));
+		Assert.Equal((2, 2, 0), (GameplayScreen.SpriteSheets.Length, BattleMap.mapData.LengthOrZero(), BattleMap.blockedIds.Length));
 		Assert.Equal("tester", RmsStorage.ReadRmsStringByKey("armyUser"));
 		Until(() => SessionState.IsDataLoaded);
 		BattleTests.Frames(1);
