@@ -630,6 +630,233 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnDetailRequest(id, image);
                 break;
             }
+            case -62:
+                // Card top-up: 0 the offer, sent after the player's record: the card form's prompt and the help pages
+                // for gold and for gems, and the shop list's two top-up rows; 1 the answer to a card sent.
+                if (reader.ReadSByte() == 0) {
+                    GameMain.GoldPrompt = reader.ReadStringHcnKpi();
+                    GameMain.GemPrompt = reader.ReadStringHcnKpi();
+                    GameMain.GoldTexts = ReadStrings(reader);
+                    GameMain.GemTexts = ReadStrings(reader);
+                    string[] shop = MainMenuScreen3.MenuItems[MainMenuScreen3.MenuShop];
+                    MainMenuScreen3.MenuItems[MainMenuScreen3.MenuShop] = new string[] { shop[0], shop[1], reader.ReadStringHcnKpi(), reader.ReadStringHcnKpi() };
+                } else {
+                    Listener.OnIdentity(reader.ReadStringHcnKpi());
+                }
+                break;
+            case -44:
+            case 26:
+            case -48:
+            case -65:
+            case -66:
+            case 72:
+            case -12:
+                // The player's items and money, unasked after the login (as -44) and after each job on them: moves
+                // between the lists, use, sale, gems socketed and combined (the combined ones leave their slots), a
+                // purchase, a squad hired; then the server's message, over the wait box.
+                if (packet.Opcode == -66) {
+                    Character.BackupSlots = new ItemInfo2[7];
+                }
+                ReadItems(reader);
+                break;
+            case -46:
+                // Quick play (0): the room. A stat point spent (1): the points left and the stats, which the stat view
+                // starts from.
+                if (reader.ReadSByte() == 0) {
+                    JoinRoom(reader);
+                } else {
+                    GameBootstrap.MainHandler.PotentialPoints = reader.ReadInt32();
+                    for (int i = 0; i < 6; i++) {
+                        GameMain.MainPanel.SliderSourceValues[i] = reader.ReadShortTwo();
+                    }
+                }
+                break;
+            case -33:
+            case 103: {
+                // A shop: the chapter that picks its buy buttons, then per tab its id (sent with -43), its page count
+                // and its first page. The bag is the tab after the last.
+                sbyte chapter = reader.ReadSByte();
+                int tabs = reader.ReadSByte();
+                Character.pieceImageGrid = new ItemInfo2[tabs][];
+                InventoryPanel.CategoryCounts = new int[tabs];
+                InventoryPanel.ItemCounts = new int[tabs];
+                GameMain.MainPanel.SlotIds = new int[tabs];
+                for (int i = 0; i < tabs; i++) {
+                    GameMain.MainPanel.SlotIds[i] = reader.ReadSByte();
+                    InventoryPanel.CategoryCounts[i] = reader.ReadSByte();
+                    Character.pieceImageGrid[i] = ReadItemList(reader);
+                }
+                GameMain.MainPanel.SetChapter(chapter);
+                GameMain.MainPanel.Initialize();
+                MessageOverlay.ClearHiddenState();
+                break;
+            }
+            case -43: {
+                // A page of a shop tab: the tab's id, the page and its items.
+                int tab = System.Array.IndexOf(GameMain.MainPanel.SlotIds, (int)reader.ReadSByte());
+                InventoryPanel.ItemCounts[tab] = reader.ReadSByte();
+                Character.pieceImageGrid[tab] = ReadItemList(reader);
+                GameMain.MainPanel.InitializeTabRows();
+                MessageOverlay.ClearHiddenState();
+                break;
+            }
+            case 119: {
+                // The lucky chest: 0 offered, the base shows its nine closed cells; 1 opened, the nine prizes, then the
+                // items and money with the one won.
+                if (reader.ReadSByte() == 0) {
+                    GameMain.AnimationTimer.InitOpenCloseButton();
+                    break;
+                }
+                ItemInfo2[] prizes = new ItemInfo2[9];
+                for (int i = 0; i < 9; i++) {
+                    prizes[i] = ReadItem(reader);
+                }
+                GameMain.AnimationTimer.SetStartingMonsters(prizes);
+                ReadItems(reader);
+                break;
+            }
+            case -98:
+                // The base world. 0 (entering) and 8 (a zone change): the base; 1 another player comes, with its
+                // place, or goes; 2 a player's new place; 3 a player's chat, over its head; 4 another player's challenge,
+                // with the challenger's id; 5 the room of an accepted challenge; 7 the zones; 11 an NPC's greeting and
+                // rows, each with its sub-rows; 12 the answer to an NPC's row; 9 trading; 16 repair all.
+                switch (reader.ReadSByte()) {
+                case 0:
+                case 8:
+                    EnterBase(reader);
+                    break;
+                case 1: {
+                    sbyte slot = reader.ReadSByte();
+                    if (reader.ReadBoolFlag()) {
+                        ReadBasePlayer(reader, slot);
+                    } else {
+                        GameBoard.monsters[slot] = null;
+                    }
+                    break;
+                }
+                case 2:
+                    Listener.OnCoordinates(reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo());
+                    break;
+                case 3: {
+                    sbyte slot = reader.ReadSByte();
+                    Listener.OnLabelCount(reader.ReadStringHcnKpi(), slot);
+                    break;
+                }
+                case 4:
+                    GameMain.AnimationTimer.Notify(2, GameBoard.FindMonsterByIdSafe(reader.ReadInt32()));
+                    break;
+                case 5:
+                    JoinRoom(reader);
+                    break;
+                case 7: {
+                    // A row a zone: its number, how full it is (the colour), its players and how many it holds.
+                    int n = reader.ReadSByte();
+                    InventoryPanel.SlotStates = new int[n];
+                    InventoryPanel.IconIndices = new int[n];
+                    InventoryPanel.BasePrices = new int[n];
+                    InventoryPanel.BonusValues = new int[n];
+                    for (int i = 0; i < n; i++) {
+                        InventoryPanel.SlotStates[i] = reader.ReadSByte();
+                        InventoryPanel.IconIndices[i] = reader.ReadSByte();
+                        InventoryPanel.BasePrices[i] = reader.ReadSByte();
+                        InventoryPanel.BonusValues[i] = reader.ReadSByte();
+                    }
+                    GameMain.MainPanel.ShowFriendInfo();
+                    GameMain.MainPanel.Initialize();
+                    break;
+                }
+                case 11: {
+                    // The NPC that was asked (ids 3 and up): its greeting over it and its rows, each given to the
+                    // rows' command (88820) with its sub-rows.
+                    NpcCharacter npc = GameBoard.GetSelectedMonster().gridState;
+                    string greeting = reader.ReadStringHcnKpi();
+                    ObjectList rows = new ObjectList("menu");
+                    for (int n = reader.ReadSByte(); n > 0; n--) {
+                        string label = reader.ReadStringHcnKpi();
+                        string[] row = new string[1 + reader.ReadSByte()];
+                        row[0] = label;
+                        for (int i = 1; i < row.Length; i++) {
+                            row[i] = reader.ReadStringHcnKpi();
+                        }
+                        rows.Attach(new MenuButton(label, GameMain.Instance, 88820, row));
+                    }
+                    GameMain.MenuStack.OpenList(rows, 0);
+                    MenuPopup.Show(npc.AvatarId, greeting, 100000, npc.PosX, npc.PosY - 50);
+                    break;
+                }
+                case 12:
+                    MenuPopup.Show(reader.ReadStringHcnKpi(), 100000, 35, 1);
+                    break;
+                case 9: {
+                    // Trading: 0 a player asks (the dialog), 1 the trade opens with the partner, 2 the partner offers
+                    // an item (its bag index, the item, the quantity) or gold (-1, the amount), 4 takes an item back,
+                    // 5 locks; 3 the trade ends unfinished, with a message; 7 done: the new items and money.
+                    InventoryPanel trade = GameMain.MainPanel;
+                    switch (reader.ReadSByte()) {
+                    case 0:
+                        GameMain.AnimationTimer.ShowItemInfo(reader.ReadInt32());
+                        break;
+                    case 1:
+                        trade.SetPartyData(GameBoard.FindMonsterByIdSafe(reader.ReadInt32()));
+                        trade.Initialize();
+                        break;
+                    case 2: {
+                        sbyte index = reader.ReadSByte();
+                        if (index == -1) {
+                            trade.FadeTimer = reader.ReadInt32();
+                        } else {
+                            ItemInfo2 item = ReadItem(reader);
+                            item.TradeIndex = index;
+                            item.Quantity = reader.ReadInt32();
+                            trade.ConfirmMenu.Attach(item);
+                        }
+                        if (trade.TabIndex == 2) {
+                            trade.SetSelection(false);
+                        }
+                        break;
+                    }
+                    case 4: {
+                        sbyte index = reader.ReadSByte();
+                        for (int i = trade.ConfirmMenu.LengthOrZero() - 1; i >= 0; i--) {
+                            if (((ItemInfo2)trade.ConfirmMenu.ReadAt(i)).TradeIndex == index) {
+                                trade.ConfirmMenu.DeleteAt(i);
+                            }
+                        }
+                        if (trade.TabIndex == 2) {
+                            trade.SetSelection(false);
+                        }
+                        break;
+                    }
+                    case 5:
+                        trade.IsOpen = true;
+                        break;
+                    case 3:
+                        if (trade.ViewMode == InventoryPanel.HitWidth) {
+                            trade.CloseMenu();
+                        }
+                        MessageOverlay.ClearHiddenState();
+                        Listener.OnIdentity(reader.ReadStringHcnKpi());
+                        break;
+                    case 7:
+                        ReadItems(reader);
+                        break;
+                    }
+                    break;
+                }
+                case 16:
+                    // Repair all: the items and money after it.
+                    ReadItems(reader);
+                    break;
+                }
+                break;
+            case -126: {
+                // A player's info: the player and whether it is online.
+                Character c = ReadCharacter(reader);
+                c.OnlineStatus = reader.ReadBoolFlag() ? 1 : 0;
+                GameMain.MainPanel.OpenLevel(c);
+                GameMain.MainPanel.Initialize();
+                break;
+            }
             case -28:
                 // The room list (0); or the reply to a new room (1) or to a room by number (2).
                 if (reader.ReadSByte() == 0) {
@@ -642,22 +869,6 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             case 28:
                 // A room joined from the list or an invitation (8) or by team size (28); to the others, the player seated.
                 JoinRoom(reader);
-                break;
-            case -46:
-                // Quick play (0): the room.
-                reader.ReadSByte();
-                JoinRoom(reader);
-                break;
-            case -98:
-                // The base: another player's challenge (4), with the challenger's id; the room of an accepted one (5).
-                switch (reader.ReadSByte()) {
-                case 4:
-                    GameMain.AnimationTimer.Notify(2, GameBoard.FindMonsterByIdSafe(reader.ReadInt32()));
-                    break;
-                case 5:
-                    JoinRoom(reader);
-                    break;
-                }
                 break;
             case 126: {
                 // A map tile: its id and image, for the map being loaded; the last one opens the room.
@@ -739,9 +950,12 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             Listener.OnRefresh();
             GameBootstrap.IsPaused = reader.ReadBoolFlag();
             GameMain.ClearActiveDisplay();
+            GameMain.ResetAndCloseKeyboard();
             MainMenuScreen3.LoadMainMenuData(0);
             MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
             MainMenuScreen3.Instance.ActivateFrom(GameMain.CurrentScreen);
+            // The lobby's music, which MainMenuScreen3.Activate starts on every other way into the lobby.
+            AudioManager.PlayLoopedFx(AudioManager.SoundCode0);
             break;
         }
         case 1:
@@ -832,5 +1046,154 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
             RoomScreen.UpdateTeamPercents();
             break;
         }
+    }
+
+    /// <summary>A list of texts: its count (a byte), then each text.</summary>
+    static string[] ReadStrings(BinaryDataReader reader) {
+        string[] texts = new string[reader.ReadSByte()];
+        for (int i = 0; i < texts.Length; i++) {
+            texts[i] = reader.ReadStringHcnKpi();
+        }
+        return texts;
+    }
+
+    /// <summary>
+    /// An item as the item messages carry it: its template's id in the item table (-1: none), what the table lacks
+    /// (kind, icon, required level), then its count, upgrade level, wear, sockets and the gems in them, and its prices
+    /// in gold and gems (what a shop asks, or what the server pays for it).
+    /// </summary>
+    public static ItemInfo2 ReadItem(BinaryDataReader reader) {
+        short id = reader.ReadShortTwo();
+        if (id == -1) {
+            return null;
+        }
+        ItemInfo2 item = new ItemInfo2();
+        item.Owner = EntryRegistry.GetPrimaryEntry(id + "");
+        item.Owner.Kind = reader.ReadSByte();
+        item.Owner.IconId = reader.ReadShortTwo();
+        item.Owner.RequiredLevel = reader.ReadSByte();
+        item.Quantity = reader.ReadShortTwo();
+        item.UpgradeLevel = reader.ReadSByte();
+        item.Durability = reader.ReadSByte();
+        item.SocketCount = reader.ReadSByte();
+        item.Background = new ObjectList("gems");
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            item.Background.Attach(reader.ReadShortTwo() + "");
+        }
+        item.PrimaryValue = reader.ReadInt32();
+        item.SecondaryValue = reader.ReadInt32();
+        item.IsForSale = item.PrimaryValue > 0 || item.SecondaryValue > 0;
+        item.Description = item.PrimaryValue + "";
+        item.Notes = item.SecondaryValue + "";
+        return item;
+    }
+
+    /// <summary>A count, then that many items.</summary>
+    public static ItemInfo2[] ReadItemList(BinaryDataReader reader) {
+        ItemInfo2[] items = new ItemInfo2[reader.ReadSByte()];
+        for (int i = 0; i < items.Length; i++) {
+            items[i] = ReadItem(reader);
+        }
+        return items;
+    }
+
+    /// <summary>
+    /// The player's money, stat points and stats (with what a point adds), the worn items, the bag, the chest and the
+    /// backpack, then the server's message on the job. The open item views count their rows again, as their openers do
+    /// and without sliding in again, and the wait ends.
+    /// </summary>
+    private void ReadItems(BinaryDataReader reader) {
+        Character me = GameBootstrap.MainHandler;
+        me.Coins = me.Gold = reader.ReadInt32();
+        me.Gems = reader.ReadInt32();
+        me.PotentialPoints = reader.ReadInt32();
+        me.CoinText = DataFormatUtils.FormatNumberWithDots(me.Coins);
+        me.GemText = DataFormatUtils.FormatNumberWithDots(me.Gems);
+        for (int i = 0; i < 6; i++) {
+            GameMain.MainPanel.SliderSourceValues[i] = reader.ReadShortTwo();
+            GameMain.MainPanel.statFlags[i] = reader.ReadSByte();
+        }
+        Character.EquippedItems = ReadItemList(reader);
+        Character.BagItems = ReadItemList(reader);
+        for (int i = 0; i < Character.BagItems.Length; i++) {
+            Character.BagItems[i].TradeIndex = i;
+        }
+        Character.BoxItems = Character.AccessoryItems = ReadItemList(reader);
+        Character.EmptyItems = ReadItemList(reader);
+        // The backpack's icons, which the room's and the battle's item bars draw.
+        Character.ItemIds = new short[Character.EmptyItems.Length];
+        for (int i = 0; i < Character.EmptyItems.Length; i++) {
+            if (Character.EmptyItems[i] != null) {
+                Character.ItemIds[i] = (short)Character.EmptyItems[i].Owner.IconId;
+            }
+        }
+        foreach (InventoryPanel panel in new InventoryPanel[] { GameMain.MainPanel, GameMain.SubPanel }) {
+            if (panel == null || !panel.IsExpanded) {
+                continue;
+            }
+            int inset = panel.ClipInsetX, limit = panel.IndentLimit;
+            switch (panel.ViewMode) {
+            case 0:
+            case 1:
+                panel.InitializeTabRows();
+                break;
+            case 2:
+                panel.EnterPurchaseState();
+                break;
+            case 4:
+                panel.ShowFriendsMode();
+                break;
+            case 5:
+                panel.OpenShopMode();
+                break;
+            case 23:
+                panel.ShowMainMenu();
+                break;
+            }
+            panel.ClipInsetX = inset;
+            panel.IndentLimit = limit;
+        }
+        MessageOverlay.ClearHiddenState();
+        string text = reader.ReadStringHcnKpi();
+        if (text != "") {
+            Listener.OnIdentity(text);
+        }
+    }
+
+    /// <summary>
+    /// The base on entering it: the local player's slot and the zone, every player there and the NPCs (id, place,
+    /// avatar and look); then the base's maps, and the base becomes the current screen.
+    /// </summary>
+    private static void EnterBase(BinaryDataReader reader) {
+        GameScreen.ItemLayer = reader.ReadSByte();
+        GameScreen.MapLayer = reader.ReadSByte();
+        for (int i = 0; i < GameBoard.monsters.Length; i++) {
+            GameBoard.monsters[i] = null;
+        }
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            ReadBasePlayer(reader, reader.ReadSByte());
+        }
+        GameScreen.Objects.PurgeAll();
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            GameScreen.Objects.Attach(new NpcCharacter(reader.ReadSByte(), 0, reader.ReadShortTwo(), reader.ReadShortTwo(), 0, reader.ReadShortTwo(), reader.ReadShortTwo(), reader.ReadShortTwo(), reader.ReadShortTwo()));
+        }
+        GameMain.AnimationTimer.InitializeMaps();
+        GameMain.AnimationTimer.Activate();
+    }
+
+    /// <summary>
+    /// A player of the base in its slot (the slot is its Kind): the player, its place and its facing. The local player's
+    /// slot takes the local player itself.
+    /// </summary>
+    private static void ReadBasePlayer(BinaryDataReader reader, sbyte slot) {
+        Character c = ReadCharacter(reader);
+        if (slot == GameScreen.ItemLayer) {
+            c = GameBootstrap.MainHandler;
+        }
+        c.Kind = slot;
+        c.PosX = reader.ReadShortTwo();
+        c.PosY = reader.ReadShortTwo();
+        c.Direction = reader.ReadSByte();
+        GameBoard.monsters[slot] = c;
     }
 }

@@ -118,6 +118,7 @@ namespace GameServer
 				if (room != null && !room.Members.Any()) Server.Rooms.Remove(room);
 				return;
 			}
+			p.Session.LeaveBase();
 			int seat = System.Array.IndexOf(room.Seats, null);
 			room.Seats[seat] = p;
 			room.Invited.Remove(p);
@@ -175,7 +176,7 @@ namespace GameServer
 
 		/// <summary>Chat in the room: the others get [U text, i id] (the sender shows its own).</summary>
 		[Op(9)]
-		void Chat(In r)
+		void RoomChat(In r)
 		{
 			if (Me?.Room != null) ToRoom(Me.Room, new Out(9).U(r.U()).I(Me.Id), Me);
 		}
@@ -291,18 +292,13 @@ namespace GameServer
 			if (Hosted != null && Hosted.Members.Any(p => p != Me && !p.Ready)) Send(new Out(20).B(0).U("Còn người chơi chưa sẵn sàng"));
 		}
 
-		/// <summary>
-		/// The player in the base at this slot of the players' list. The base's list (issue 15) gives each player its
-		/// slot; until it does, the slot is the player's id.
-		/// </summary>
-		Player InBase(int slot) => Server.FindPlayer(slot);
-
-		/// <summary>A challenge from the base: the challenged player gets -98 [4, i challenger].</summary>
+		/// <summary>A challenge from the base to the player in a slot of its zone: that player gets -98 [4, i challenger].</summary>
 		[Op(-98, 4)]
 		void Challenge(In r)
 		{
-			Player p = InBase(r.B());
-			if (Me == null || p == null || p == Me || p.Room != null || !Online(p)) return;
+			int slot = r.B();
+			Player p = Me?.Slot >= 0 ? Server.InBase(Me.Zone, slot) : null;
+			if (p == null || p == Me || !Online(p)) return;
 			p.Challenger = Me;
 			p.Session.Send(new Out(-98).B(4).I(Me.Id));
 		}

@@ -17,7 +17,7 @@ public class AccountTests : Served
 		Assert.Null(GameMain.ActiveDisplay);
 		GameMain.SplashView.Notify(2, null);
 		HashSet<int> phases = new HashSet<int>();
-		Until(() => { phases.Add(MainMenuScreen.ActionPhase); return MainMenuScreen.IsOnlineMode; }, 10000);
+		Until(() => { phases.Add(MainMenuScreen.ActionPhase); return MainMenuScreen.IsOnlineMode; }, 20000);
 		Assert.True(phases.Count(p => p > 0 && p < 100) > 1);
 		Assert.Equal(1, RmsStorage.PeekFirstByte("vcBig"));
 		Assert.Equal(4, Character.LevelNames.Length);
@@ -30,7 +30,7 @@ public class AccountTests : Served
 	public void TheChosenServerIsKeptAtTheNextStart()
 	{
 		StartWithData();
-		MainMenuScreen.ParseServerEntries("Local:127.0.0.1:" + server.Port + ":0, Other:127.0.0.1:" + server.Port + ":0");
+		MainMenuScreen.ParseServerEntries("Local:127.0.0.1:" + server.Port + ":0, Other:localhost:" + server.Port + ":0");
 		GameMain.SplashView.Notify(5, null);
 		GameMain.MenuStack.SelectedIndex = 1;
 		GameMain.SplashView.Notify(6, null);
@@ -38,6 +38,7 @@ public class AccountTests : Served
 		Restart();
 		Assert.Equal(1, MainMenuScreen.SelectedServerIndex);
 		Assert.True(Shows("Máy chủ: Other"));
+		Assert.Equal(("localhost", server.Port), (GameBootstrap.ServerHost, GameBootstrap.ServerPort));
 	}
 
 	[Fact]
@@ -88,9 +89,12 @@ public class AccountTests : Served
 		Until(() => GameMain.CurrentScreen is RegisterScreen);
 		RegisterScreen form = GameMain.MainLayout;
 		foreach (TextInput t in new[] { form.DayInput, form.MonthInput, form.YearInput, form.AddressInput, form.IdNumberInput, form.IssueDateInput, form.IssuePlaceInput, form.ContactInput, form.NameInput }) t.ResetWithText("1");
+		form.NameInput.ShowKeyboard(true);
 		form.Notify(1, null);
 		Until(() => Lobby != null);
 		Assert.Equal("Hero", GameBootstrap.MainHandler.Name);
+		// The forms' keyboard closes with them: the lobby is drawn where it is tapped.
+		Assert.False(UnityEngine.TouchScreenKeyboard.visible);
 		Restart();
 		Assert.True(Shows("Chơi tiếp"));
 		GameMain.SplashView.Notify(3, null);

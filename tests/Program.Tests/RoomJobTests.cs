@@ -43,9 +43,10 @@ public class RoomJobTests : Served
 		return p;
 	}
 
-	// Picks rows of the lobby menu's levels as its OK button does.
+	// Picks rows of the lobby menu's levels as its OK button does, from the root.
 	static void Choose(params int[] rows)
 	{
+		MainMenuScreen3.Instance.ShowMenuPage(0, 0);
 		foreach (int r in rows) { MainMenuScreen3.Instance.SelectedIndex = r; MainMenuScreen3.Instance.Notify(1002, null); }
 	}
 
@@ -62,9 +63,10 @@ public class RoomJobTests : Served
 	static void ByNumber() => Keys(KeyCode.DownArrow, KeyCode.UpArrow, KeyCode.Return);
 	static void Keys(params KeyCode[] ks) { foreach (var k in ks) BattleTests.Press(k, 5); }
 
-	static void InRoom() => Until(() => GameMain.CurrentScreen == Room);
-	// Back in the lobby: its wait for the base's state (-98 [0]) is current, until issue 15's reply comes.
-	static bool InLobby => GameMain.CurrentScreen.GetType().Name == "TipPanel" && BattleTests.Queued().Last().Opcode == -98;
+	// In the room, the room list slid away.
+	static void InRoom() => Until(() => GameMain.CurrentScreen == Room && !P.IsExpanded);
+	// Back in the lobby, which enters the base.
+	static void InLobby() => Until(() => GameMain.CurrentScreen == GameMain.AnimationTimer);
 	static void Pick(int i) { GameMain.MenuStack.SelectedIndex = i; GameMain.MenuStack.ActivatePreviewItem(); }
 	static void Enter(string s) { GameMain.InputDialogBox.MainItem.ResetWithText(s); GameMain.InputDialogBox.MainPart.CommitAction(); }
 	static void Ok() => GameMain.MessageBox.MainPart.CommitAction();
@@ -190,19 +192,29 @@ public class RoomJobTests : Served
 		Assert.Equal("Không tìm thấy phòng", Message);
 		GameMain.ClearActiveDisplay();
 		Peer you = Host("you");
-		Choose(2);
+		Choose(0, 2);
 		InRoom();
 		Assert.Equal(you.Id, GameBoard.players[0].Id);
+	}
+
+	// Me in the base (the lobby's "Căn cứ") and you there too: your character on my board.
+	Character YouInTheBase(out Peer you)
+	{
+		Lobby();
+		Until(() => SessionState.IsDataLoaded);
+		Choose(0, 1);
+		Until(() => GameMain.CurrentScreen == GameMain.AnimationTimer);
+		you = Other("you");
+		you.Send(new Out(-98).B(0));
+		int slot = you.Expect(-98, 0).B();
+		Until(() => GameBoard.monsters[slot] != null);
+		return GameBoard.monsters[slot];
 	}
 
 	[Fact]
 	public void AChallengeAcceptedPutsBothInANewRoomOfTwo()
 	{
-		Lobby();
-		Peer you = Other("you");
-		// The base's list of players comes with the base (issue 15): you are put into it by hand, at your id.
-		GameBoard.monsters[you.Id] = new Character { Id = you.Id, Name = "you" };
-		GameMain.AnimationTimer.Notify(7, GameBoard.monsters[you.Id]);
+		GameMain.AnimationTimer.Notify(7, YouInTheBase(out Peer you));
 		Assert.Equal(MyId, you.Expect(-98, 4).I());
 		you.Send(new Out(-98).B(5));
 		Assert.Equal(1, you.Expect(-98, 5).B());
@@ -213,10 +225,8 @@ public class RoomJobTests : Served
 	[Fact]
 	public void AChallengeShowsItsDialogAndAcceptingOpensTheRoom()
 	{
-		Lobby();
-		Peer you = Other("you");
-		GameBoard.monsters[you.Id] = new Character { Id = you.Id, Name = "you" };
-		you.Send(new Out(-98).B(4).B(MyId));
+		YouInTheBase(out Peer you);
+		you.Send(new Out(-98).B(4).B(GameScreen.ItemLayer));
 		Until(() => GameMain.ActiveDisplay == GameMain.MessageBox);
 		Assert.Equal("Người chơi you muốn thách đấu với bạn", string.Join(" ", GameMain.MessageBox.Text));
 		GameMain.MessageBox.UpperPart.CommitAction();
@@ -300,7 +310,7 @@ public class RoomJobTests : Served
 		Until(() => Message != null);
 		Assert.Equal("Bạn đã bị mời ra khỏi phòng", Message);
 		Ok();
-		Assert.True(InLobby);
+		InLobby();
 	}
 
 	[Fact]
@@ -402,7 +412,7 @@ public class RoomJobTests : Served
 		Until(() => Message != null);
 		Assert.Equal("Bạn đã rời phòng", Message);
 		Ok();
-		Assert.True(InLobby);
+		InLobby();
 	}
 
 	[Fact]
@@ -410,7 +420,7 @@ public class RoomJobTests : Served
 	{
 		Peer you = InYourRoom();
 		Room.Notify(1009, null);
-		Assert.True(InLobby);
+		InLobby();
 		In gone = you.Expect(15);
 		Assert.Equal((MyId, "", you.Id), (gone.I(), gone.U(), gone.I()));
 	}

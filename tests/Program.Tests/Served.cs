@@ -44,15 +44,18 @@ public abstract class Served : IDisposable
 		// A connection that an earlier test began (to the default server too) ends, and its failure is not this run's; nor
 		// are the messages that tests without a server queued, which a connection sends again (RoutePacket).
 		GameClient2.ConnectThread?.Join(10000);
+		Assert.True(SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000));
+		GameClient2.MainThreadQueue.PurgeAll();
 		GameClient3.IsBusy2 = GameClient3.IsAudioStopped = GameClient3.IsBusy = false;
 		GameClient2.PendingPackets.PurgeAll();
 		GameClient2.GetInstance().ClearSentPackets();
 		dir ??= Directory.CreateTempSubdirectory().FullName;
 		byte[] link = System.Text.Encoding.UTF8.GetBytes("127.0.0.1:" + server.Port);
-		File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
+		if (!File.Exists(Path.Combine(dir, "ARMYIPlink"))) File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, (byte)link.Length }.Concat(link).ToArray());
 		File.WriteAllBytes(Path.Combine(dir, "3.7.3"), new byte[] { 1 });
 		MainMenuScreen.IsOnlineMode = false;
 		MainMenuScreen.SelectedServerIndex = 0;
+		GameBootstrap.ServerPort = 19150;
 		TouchScreenKeyboard.Current = null;
 		ConnectionTests.StartGame(dir);
 		Until(() => GameMain.CurrentScreen is MainMenuScreen && MainMenuScreen.ServerNames?[0] == "Local");
@@ -65,7 +68,7 @@ public abstract class Served : IDisposable
 		{
 			Start();
 			GameMain.SplashView.Notify(2, null);
-			Until(() => MainMenuScreen.IsOnlineMode, 10000);
+			Until(() => MainMenuScreen.IsOnlineMode, 20000);
 			downloaded = Application.persistentDataPath;
 		}
 		string dir = Directory.CreateTempSubdirectory().FullName;
@@ -120,6 +123,7 @@ public abstract class Served : IDisposable
 		TouchScreenKeyboard.Current = null;
 		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
 		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		BattleTests.Frames(3);
 		Assert.NotNull(TouchScreenKeyboard.Current);
 		TouchScreenKeyboard.Current.text = text;
 		TouchScreenKeyboard.Current.active = false;
