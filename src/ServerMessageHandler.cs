@@ -439,6 +439,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 		GameMain.MainPanel.InventoryList = rooms;
 		GameMain.MainPanel.ShowRootMenu();
 		GameMain.MainPanel.Initialize();
+		GameMain.ClearActiveDisplay();
 		MessageOverlay.ClearHiddenState();
 	}
 	

@@ -164,6 +164,7 @@ public class RoomJobTests : Served
 			ObjectList shown = P.InventoryList;
 			Ok();
 			Until(() => P.InventoryList != shown);
+			Assert.Null(GameMain.ActiveDisplay);
 		}
 	}
 
