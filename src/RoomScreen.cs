@@ -841,6 +841,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			list.Attach(new MenuButton(Strings.SetBet(), this, 1026, null));
 			list.Attach(new MenuButton(Strings.SetPassword(), this, 1028, null));
 			list.Attach(new MenuButton(Strings.SetPlayerCount(), this, 1029, null));
+			list.Attach(new MenuButton(Strings.RoomName(), this, 1030, null));
 			GameMain.MenuStack.OpenList(list, 0);
 		}
 		bool flag40 = action == 1031;
@@ -937,6 +938,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 		{
 			list.Attach(this.leaveButton);
 		}
+		list.Attach(this.inviteButton);
 		bool flag3 = this.hostId == GameBootstrap.MainHandler.Id;
 		if (flag3)
 		{
