@@ -23,7 +23,15 @@ public class ConnectionTests : IDisposable
 	internal static void StartGame(string dir = null)
 	{
 		Directory.SetCurrentDirectory(Path.GetFullPath(Path.Combine(Src(), "../../..")));
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", dir ?? Directory.CreateTempSubdirectory().FullName);
+		dir ??= Directory.CreateTempSubdirectory().FullName;
+		// No test reaches the game's default server, a fixed address: unless a test's folder names its server, the saved
+		// link (ARMYIPlink, kept by the version key) points the game at a closed port of this machine.
+		if (!File.Exists(Path.Combine(dir, "ARMYIPlink")))
+		{
+			File.WriteAllBytes(Path.Combine(dir, "ARMYIPlink"), new byte[] { 0, 11 }.Concat(Encoding.ASCII.GetBytes("127.0.0.1:1")).ToArray());
+			File.WriteAllBytes(Path.Combine(dir, "3.7.3"), new byte[] { 1 });
+		}
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", dir);
 		new GameObject("Main Camera").AddComponent<PlatformInfo>().Start();
 		PlatformInfo.main.Update();
 	}

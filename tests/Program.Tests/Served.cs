@@ -43,7 +43,7 @@ public abstract class Served : IDisposable
 		// As a player's restart does, the last run's connection ends first.
 		GameClient2.GetCurrentSession().AbortPendingReceive();
 		Assert.True(SpinWait.SpinUntil(() => { lock (server.Lock) return server.Sessions.Count == 0; }, 5000));
-		// A connection that an earlier test began (to the default server too) ends, and its failure is not this run's; nor
+		// A connection that an earlier test began ends, and its failure is not this run's; nor
 		// are the messages that tests without a server queued, which a connection sends again (RoutePacket).
 		GameClient2.ConnectThread?.Join(10000);
 		Assert.True(SpinWait.SpinUntil(() => !GameClient2.IsConnected2, 5000));
