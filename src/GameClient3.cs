@@ -630,6 +630,78 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnDetailRequest(id, image);
                 break;
             }
+            case 29: {
+                // Friends: the list, each with whether they are online; or the answer to an add or a removal.
+                MessageOverlay.ClearHiddenState();
+                if (reader.ReadSByte() != 0) {
+                    Listener.OnIdentity(reader.ReadStringHcnKpi());
+                    break;
+                }
+                ObjectList friends = new ObjectList("vFriend");
+                for (int n = reader.ReadSByte(); n > 0; n--) {
+                    Character friend = ReadCharacter(reader);
+                    friend.OnlineStatus = reader.ReadSByte();
+                    friends.Attach(friend);
+                }
+                GameMain.MainPanel.SetFriendList(friends);
+                GameMain.MainPanel.Initialize();
+                break;
+            }
+            case 5: {
+                // Chat, private or to the world: a message that this player reads (its own too), with this player's gems
+                // (world chat costs some); or a refusal.
+                if (reader.ReadSByte() != 0) {
+                    Listener.OnIdentity(reader.ReadStringHcnKpi());
+                    break;
+                }
+                MenuEntry message = new MenuEntry();
+                message.SlotIndex = reader.ReadInt32();
+                message.Title = reader.ReadStringHcnKpi();
+                message.Description = reader.ReadStringHcnKpi();
+                SetMoney(GameBootstrap.MainHandler.Coins, reader.ReadInt32());
+                Listener.OnRoomInfo(message);
+                break;
+            }
+            case -57: {
+                // The ranking: the players in order, each with whether they are online and their score.
+                Character[] ranked = new Character[reader.ReadSByte()];
+                for (int i = 0; i < ranked.Length; i++) {
+                    ranked[i] = ReadCharacter(reader);
+                    ranked[i].OnlineStatus = reader.ReadSByte();
+                    ranked[i].statusText = reader.ReadStringHcnKpi();
+                    ranked[i].Number = i + 1;
+                }
+                Character.pieceGrid = new Character[][] { ranked };
+                GameMain.MainPanel.OpenEquipment();
+                GameMain.MainPanel.Initialize();
+                MessageOverlay.ClearHiddenState();
+                break;
+            }
+            case 88:
+                // Achievements: the list; or a claim's answer with the money after it.
+                if (reader.ReadSByte() != 0) {
+                    Listener.OnIdentity(reader.ReadStringHcnKpi());
+                    SetMoney(reader.ReadInt32(), reader.ReadInt32());
+                    break;
+                }
+                GameMain.MainPanel.ExpandedMenu = new ObjectList("vAchievement");
+                for (int n = reader.ReadSByte(); n > 0; n--) {
+                    ItemInfo3 achievement = new ItemInfo3();
+                    achievement.Level = reader.ReadSByte();
+                    achievement.Status = reader.ReadSByte();
+                    achievement.StarCount = reader.ReadSByte();
+                    achievement.Name = reader.ReadStringHcnKpi();
+                    achievement.Durability = reader.ReadSByte();
+                    achievement.Current = reader.ReadInt32();
+                    achievement.Maximum = reader.ReadInt32();
+                    achievement.Price = reader.ReadInt32();
+                    achievement.Descriptions = new string[] { reader.ReadStringHcnKpi() };
+                    GameMain.MainPanel.ExpandedMenu.Attach(achievement);
+                }
+                GameMain.MainPanel.InitializeShopPage();
+                GameMain.MainPanel.Initialize();
+                MessageOverlay.ClearHiddenState();
+                break;
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -694,5 +766,14 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>The player's money as a reply gives it, with the texts that the views draw.</summary>
+    private static void SetMoney(int coins, int gems) {
+        Character me = GameBootstrap.MainHandler;
+        me.Coins = me.Gold = coins;
+        me.Gems = gems;
+        me.CoinText = DataFormatUtils.FormatNumberWithDots(coins);
+        me.GemText = DataFormatUtils.FormatNumberWithDots(gems);
     }
 }
