@@ -702,6 +702,89 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 GameMain.MainPanel.Initialize();
                 MessageOverlay.ClearHiddenState();
                 break;
+            case -117:
+                // The clans' ranking (the clan view's second tab), sent first whenever the clan view opens.
+                GameMain.MainPanel.BackpackSlots = ReadClans(reader);
+                if (GameMain.MainPanel.ViewMode == 21 && GameMain.MainPanel.TabIndex == 1) {
+                    GameMain.MainPanel.RefreshList2();
+                }
+                MessageOverlay.ClearHiddenState();
+                break;
+            case -113:
+                // The clans found by name, listed on the first tab to a player without a clan.
+                GameMain.MainPanel.EquippedSlots = ReadClans(reader);
+                if (GameMain.MainPanel.ViewMode == 21 && GameMain.MainPanel.TabIndex == 0 && GameMain.MainPanel.HasSlots) {
+                    GameMain.MainPanel.RefreshLayout2();
+                }
+                MessageOverlay.ClearHiddenState();
+                break;
+            case -105:
+                // The members of a clan picked in the ranking.
+                GameMain.MainPanel.ActiveSubList = ReadClanMembers(reader);
+                GameMain.MainPanel.HasSelection2 = true;
+                GameMain.MainPanel.RefreshCurrentList();
+                MessageOverlay.ClearHiddenState();
+                break;
+            case -118: {
+                // A page of the clan shop: the page, the page count and the items with their prices.
+                InventoryPanel panel = GameMain.MainPanel;
+                panel.PageIndex = reader.ReadSByte();
+                panel.MaxTier = reader.ReadSByte();
+                panel.Entries = new ItemInfo2[reader.ReadSByte()];
+                for (int i = 0; i < panel.Entries.Length; i++) {
+                    ItemInfo2 item = panel.Entries[i] = new ItemInfo2();
+                    item.Owner = EntryRegistry.GetPrimaryEntry(reader.ReadShortTwo() + string.Empty);
+                    item.Quantity = 1;
+                    item.PrimaryValue = reader.ReadInt32();
+                    item.SecondaryValue = reader.ReadInt32();
+                    item.Description = DataFormatUtils.FormatNumberWithDots(item.PrimaryValue);
+                    item.Notes = DataFormatUtils.FormatNumberWithDots(item.SecondaryValue);
+                    item.Background = new ObjectList();
+                }
+                if (panel.ViewMode == 21 && panel.TabIndex == 2) {
+                    panel.RefreshList();
+                }
+                break;
+            }
+            case -106:
+                // A message on the clan's board: a member's text, or a player's request to join.
+                ReadClanMessage(packet);
+                if (GameMain.MainPanel.ViewMode == 21 && GameMain.MainPanel.TabIndex == 0 && GameMain.MainPanel.IsPageMode) {
+                    GameMain.MainPanel.RefreshLayout2();
+                }
+                MessageOverlay.ClearHiddenState();
+                break;
+            case -103:
+                // The emblems' page for a new clan or a new emblem; or, after a creation or a change, the player's clan.
+                if (reader.ReadSByte() != 1) {
+                    ReadOwnClan(packet);
+                    break;
+                }
+                LevelSelectScreen.CurrentPage = reader.ReadSByte();
+                LevelSelectScreen.PageCount = reader.ReadSByte();
+                ClanImage.Images.PurgeAll();
+                for (int n = reader.ReadSByte(); n > 0; n--) {
+                    ClanImage emblem = new ClanImage();
+                    emblem.Id = reader.ReadShortTwo();
+                    emblem.FileName = reader.ReadStringHcnKpi();
+                    emblem.Width = reader.ReadInt32();
+                    emblem.Height = reader.ReadInt32();
+                    ClanImage.Images.Attach(emblem);
+                }
+                if (GameMain.MainPanel.ExpandedPanel == null) {
+                    GameMain.MainPanel.ExpandedPanel = new LevelSelectScreen();
+                }
+                GameMain.MainPanel.ExpandedPanel.SetCompactLayout(false);
+                MessageOverlay.ClearHiddenState();
+                break;
+            case -119:
+            case -104:
+            case -109:
+            case -110:
+                // The player's own clan: at login, on opening the clan view, and whenever a join, a departure or a role
+                // changes it.
+                ReadOwnClan(packet);
+                break;
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -766,6 +849,94 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>
+    /// A clan: id, emblem (a tile, or a colour if negative), name, slogan, leader, level and its percent, members and the
+    /// most members, the creation time and the place in the ranking.
+    /// </summary>
+    private static ActorRecord ReadClan(BinaryDataReader reader) {
+        ActorRecord c = new ActorRecord();
+        c.Id = reader.ReadInt32();
+        c.Attack = reader.ReadShortTwo();
+        c.Title = reader.ReadStringHcnKpi();
+        c.Subtitle = c.Notes = reader.ReadStringHcnKpi();
+        c.Summary = reader.ReadStringHcnKpi();
+        c.Experience = reader.ReadInt32();
+        c.Rank = reader.ReadSByte();
+        c.Hp = reader.ReadSByte();
+        c.Morale = reader.ReadSByte();
+        c.Defense = reader.ReadInt32();
+        c.Speed = reader.ReadSByte();
+        return c;
+    }
+
+    private static ActorRecord[] ReadClans(BinaryDataReader reader) {
+        ActorRecord[] clans = new ActorRecord[reader.ReadSByte()];
+        for (int i = 0; i < clans.Length; i++) {
+            clans[i] = ReadClan(reader);
+        }
+        return clans;
+    }
+
+    /// <summary>A clan's members: id, name, rank name, role, experience and head.</summary>
+    private static ObjectList ReadClanMembers(BinaryDataReader reader) {
+        ObjectList members = new ObjectList("vMember");
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            TextLookup m = new TextLookup();
+            m.Id = reader.ReadInt32();
+            m.Title = reader.ReadStringHcnKpi();
+            m.Name = reader.ReadStringHcnKpi();
+            m.Category = reader.ReadSByte();
+            m.Power = reader.ReadInt32();
+            m.Width = reader.ReadSByte();
+            members.Attach(m);
+        }
+        return members;
+    }
+
+    /// <summary>
+    /// A clan board message, read by HandleChatPacket; the panel reads its type, buttons and request under other names.
+    /// A request to join (type 2) carries its buttons, and its id is what the answer (-104) names.
+    /// </summary>
+    private void ReadClanMessage(Packet packet) {
+        HandleChatPacket(packet, 0);
+        ChatEntry entry = (ChatEntry)ChatEntry.AllEntries.ReadAt(0);
+        entry.MessageType = entry.Type;
+        entry.ClanData = entry.Actions = entry.Options;
+        entry.ClanId = entry.Id;
+    }
+
+    /// <summary>
+    /// The player's own clan (none, or the clan, the player's role, the members and the board), then a text to show; an
+    /// open clan view shows it.
+    /// </summary>
+    private void ReadOwnClan(Packet packet) {
+        BinaryDataReader reader = packet.GetReader();
+        InventoryPanel panel = GameMain.MainPanel;
+        Character me = Character.Current;
+        me.Bubble = null;
+        ChatEntry.AllEntries.PurgeAll();
+        if (reader.ReadBoolFlag()) {
+            me.Bubble = ReadClan(reader);
+            me.Role = reader.ReadSByte();
+            panel.BackpackInventory = ReadClanMembers(reader);
+            for (int n = reader.ReadSByte(); n > 0; n--) {
+                ReadClanMessage(packet);
+            }
+        }
+        string text = reader.ReadStringHcnKpi();
+        if (text.Length > 0) {
+            Listener.OnIdentity(text);
+        }
+        if (panel.IsExpanded && panel.ViewMode == 21 && panel.TabIndex == 0) {
+            if (panel.IsMenuMode && me.Bubble != null) {
+                panel.RefreshLayout2();
+            } else {
+                panel.ResetScreen();
+            }
+        }
+        MessageOverlay.ClearHiddenState();
     }
 
     /// <summary>The player's money as a reply gives it, with the texts that the views draw.</summary>

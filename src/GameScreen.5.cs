@@ -476,7 +476,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		{
 			MenuPopup.Current = null;
 			GameMain.MainPanel.EnterScreen();
-			GameMain.MainPanel.ResetLayout();
+			GameMain.MainPanel.Initialize();
 		}
 		if (command == 16)
 		{

@@ -242,7 +242,7 @@ public partial class InventoryPanel : IStateNotifier
 				// Tint priority runs selected row, then the row matching the character's current
 				// bubble id, then the first three rows, then all others. When HasSelection2 is
 				// set, only selected versus not selected is used.
-				int color = (i == this.selectedIndex) ? 24725 : ((Character.Current.Bubble != null && this.BackpackSlots[i].Id == Character.Current.Bubble.Id) ? 5373951 : ((i < 3) ? 16759377 : 11657202));
+				int color = (i == this.selectedIndex) ? 24725 : ((Character.Current.Bubble != null && !this.HasSelection2 && this.BackpackSlots[i].Id == Character.Current.Bubble.Id) ? 5373951 : ((i < 3) ? 16759377 : 11657202));
 				if (this.HasSelection2)
 				{
 					color = ((i != this.selectedIndex) ? 11657202 : 24725);

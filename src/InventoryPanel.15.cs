@@ -580,8 +580,7 @@ public partial class InventoryPanel : IStateNotifier
 			}
 		}
 		/// <summary>
-		/// Indexed by view mode 0–29, one label set per mode. Index 21 is null, so code that reads
-		/// this array must not assume every entry is present.
+		/// Indexed by view mode 0–29, one label set per mode.
 		/// </summary>
 		public string[][][] LabelGroups = new string[][][]
 		{
@@ -606,7 +605,7 @@ public partial class InventoryPanel : IStateNotifier
 			InventoryPanel.EmptyLabels,
 			InventoryPanel.GemTabNames,
 			InventoryPanel.GemActionNamesFull,
-			null,
+			new string[][] { new string[] { "Biệt", "đội" }, new string[] { "Xếp", "hạng" }, new string[] { "Cửa", "hàng" }, new string[] { "Vật", "phẩm" } },
 			InventoryPanel.EmptyLabels,
 			InventoryPanel.EquipTabNames,
 			InventoryPanel.DefaultLabels,

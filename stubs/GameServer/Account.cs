@@ -151,6 +151,7 @@ namespace GameServer
 				Me.Session = this;
 				Out o = Me.Write(new Out(op).B(0));
 				Send(o.I(Me.Coins).I(Me.Gems).I(Me.Energy).I(Me.Points).U(Me.Wins + "/" + Me.Losses).Z(Account.TrainingDone));
+				SendOwnClan(Me, -119);
 			}
 		}
 

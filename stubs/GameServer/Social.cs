@@ -157,5 +157,241 @@ namespace GameServer
 			Send(new Out(88).B(1).U(text).I(Me.Coins).I(Me.Gems));
 			Achievements(r);
 		}
+
+		// Clans. A clan as the lists carry it: [i id][s emblem][U name][U slogan][U leader][i level][b level %]
+		// [b members][b most members][i created (unix time)][b place in the ranking]. A member: [i id][U name][U rank]
+		// [b role][i experience][b head]. A board message: [b type][i id][i sender][U sender][b 0][i time - 10^9], then
+		// for type 0 [U text][b 0]. The player's own clan (-119 and the replies that change it):
+		// [z in a clan]{clan, b role, b n, members, b m, messages}[U text to show, or ""].
+
+		Out WriteClan(Out o, Clan c)
+		{
+			int points = c.Points;
+			return o.I(c.Id).S(c.Emblem).U(c.Name).U(c.Slogan).U(c.Leader.Name).I(1 + points / 1000).B(points % 1000 / 10)
+				.B(c.Members.Count).B(Clan.MaxMembers).I(c.Created).B(Server.ClanRanking().IndexOf(c) + 1);
+		}
+
+		Out WriteClans(Out o, List<Clan> clans)
+		{
+			o.B(clans.Count);
+			foreach (Clan c in clans) WriteClan(o, c);
+			return o;
+		}
+
+		static Out WriteMembers(Out o, Clan c)
+		{
+			o.B(c.Members.Count);
+			foreach (Player m in c.Members.OrderBy(m => m.Role))
+				o.I(m.Id).U(m.Name).U(Data.Ranks[Data.RankOf(m.Experience)].Name).B(m.Role).I(m.Experience).B(m.Look[0]);
+			return o;
+		}
+
+		static Out WriteMessage(Out o, ClanMessage m)
+		{
+			o.B(m.Type).I(m.Id).I(m.Sender.Id).U(m.Sender.Name).B(0).I(m.Time - 1000000000);
+			return m.Type == 0 ? o.U(m.Text).B(0) : o;
+		}
+
+		/// <summary>Sends p (if online) its own clan under the opcode op (-103: after its sub), with a text to show ("" for none).</summary>
+		void SendOwnClan(Player p, int op, string text = "", int sub = 2)
+		{
+			if (!p.Online) return;
+			Out o = new Out(op);
+			if (op == -103) o.B(sub);
+			o.Z(p.Clan != null);
+			if (p.Clan != null)
+			{
+				WriteMembers(WriteClan(o, p.Clan).B(p.Role), p.Clan).B(p.Clan.Messages.Count);
+				foreach (ClanMessage m in p.Clan.Messages) WriteMessage(o, m);
+			}
+			p.Session.Send(o.U(text));
+		}
+
+		/// <summary>Every member of c (and the players in others, who have just left it) gets its clan anew; this player with text.</summary>
+		void SendClanToAll(Clan c, int op, string text, params Player[] others)
+		{
+			foreach (Player m in c.Members.Concat(others).ToList()) SendOwnClan(m, op, m == Me ? text : "", 4);
+		}
+
+		static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+		/// <summary>The clans' ranking (sent first whenever the clan view opens).</summary>
+		[Op(-117)]
+		void ClanRanking(In r) => Send(WriteClans(new Out(-117), Server.ClanRanking()));
+
+		[Op(-119)]
+		void OwnClan(In r)
+		{
+			if (Me != null) SendOwnClan(Me, -119);
+		}
+
+		/// <summary>The clan shop's page: [b page][b pages][b n]{s item id, i price in gold, i price in gems}.</summary>
+		[Op(-118)]
+		void ClanShop(In r)
+		{
+			int[] sold = { 3, 4 };
+			Out o = new Out(-118).B(0).B(1).B(sold.Length);
+			foreach (int i in sold) o.S(i).I(Data.Items[i].Gold).I(Data.Items[i].Gems);
+			Send(o);
+		}
+
+		/// <summary>Clans whose name holds the text (all for ""), at most 10.</summary>
+		[Op(-113)]
+		void SearchClans(In r)
+		{
+			string text = r.U().Trim().ToLowerInvariant();
+			Send(WriteClans(new Out(-113), Server.ClanRanking().Where(c => c.Name.ToLowerInvariant().Contains(text)).Take(10).ToList()));
+		}
+
+		[Op(-105)]
+		void ClanMembers(In r)
+		{
+			Clan c = Server.Clans.FirstOrDefault(x => x.Id == r.I());
+			Send(c == null ? new Out(-105).B(0) : WriteMembers(new Out(-105), c));
+		}
+
+		/// <summary>The emblems, a page at a time: [b page][b pages][b n]{s id (a colour if negative), U name, i coins, i gold}.</summary>
+		[Op(-103, 1)]
+		void Emblems(In r)
+		{
+			int page = Math.Clamp((int)r.B(), 0, 1);
+			Out o = new Out(-103).B(1).B(page).B(2).B(6);
+			for (int i = 1; i <= 6; i++)
+				if (page == 0) o.S(-i).U("Màu " + i).I(0).I(0);
+				else o.S(300 + i).U("Huy hiệu " + i).I(0).I(0);
+			Send(o);
+		}
+
+		/// <summary>The emblems' pages for a player in a clan (its leader changes the emblem).</summary>
+		[Op(-103, 3)]
+		void EmblemsInClan(In r) => Emblems(r);
+
+		[Op(-103, 2)]
+		void CreateClan(In r)
+		{
+			int emblem = r.S();
+			string name = r.U().Trim(), refusal = Me == null ? "" : Me.Clan != null ? "Bạn đã ở trong một biệt đội"
+				: name.Length < 3 ? "Tên biệt đội quá ngắn" : Server.Clans.Any(c => c.Name.ToLowerInvariant() == name.ToLowerInvariant()) ? "Tên biệt đội đã có" : null;
+			if (refusal == null)
+			{
+				Clan c = new Clan { Id = ++Server.LastClanId, Emblem = emblem, Name = name, Created = Now };
+				Server.Clans.Add(c);
+				Join(c, Me, 0);
+				refusal = "Đã lập biệt đội " + name;
+			}
+			if (Me != null) SendOwnClan(Me, -103, refusal);
+		}
+
+		/// <summary>[s emblem][U slogan]: a new emblem (the slogan "") or a new slogan (the emblem as it was); the leader's.</summary>
+		[Op(-103, 4)]
+		void ClanEmblemOrSlogan(In r)
+		{
+			int emblem = r.S();
+			string slogan = r.U().Trim();
+			Clan c = Me?.Clan;
+			if (c == null || Me.Role != 0)
+			{
+				if (Me != null) SendOwnClan(Me, -103, "Chỉ đội trưởng được đổi", 4);
+				return;
+			}
+			if (slogan == "") c.Emblem = emblem;
+			else c.Slogan = slogan;
+			SendClanToAll(c, -103, slogan == "" ? "Đã đổi huy hiệu" : "Đã đổi khẩu hiệu");
+		}
+
+		void Join(Clan c, Player p, int role)
+		{
+			p.Clan = c;
+			p.Role = role;
+			c.Members.Add(p);
+		}
+
+		// The clan's board (-106): [0, U text] a message to the members; [2, i clan] asks to join a clan (the request goes to
+		// its board). Each message reaches the members online.
+		[Op(-106, 0)]
+		void ClanChat(In r)
+		{
+			string text = r.U();
+			if (Me?.Clan != null) Post(Me.Clan, new ClanMessage { Type = 0, Sender = Me, Text = text });
+		}
+
+		[Op(-106, 2)]
+		void AskToJoin(In r)
+		{
+			Clan c = Server.Clans.FirstOrDefault(x => x.Id == r.I());
+			if (Me == null || Me.Clan != null || c == null || c.Members.Count >= Clan.MaxMembers || c.Messages.Any(m => m.Type == 2 && m.Sender == Me)) return;
+			Post(c, new ClanMessage { Type = 2, Sender = Me });
+		}
+
+		void Post(Clan c, ClanMessage m)
+		{
+			m.Id = ++Server.LastClanMessage;
+			m.Time = Now;
+			c.Messages.Add(m);
+			if (c.Messages.Count > 20) c.Messages.RemoveAt(0);
+			foreach (Player p in c.Members.Where(p => p.Online)) p.Session.Send(WriteMessage(new Out(-106), m));
+		}
+
+		/// <summary>[i request (its message id)][b 1 accept, 0 decline]: the leader's or a deputy's answer to a request to join.</summary>
+		[Op(-104)]
+		void AnswerRequest(In r)
+		{
+			int id = r.I();
+			bool accept = r.B() == 1;
+			Clan c = Me?.Clan;
+			ClanMessage m = c?.Messages.FirstOrDefault(x => x.Type == 2 && x.Id == id);
+			if (m == null || Me.Role > 1) return;
+			c.Messages.Remove(m);
+			string text = !accept ? "Đã từ chối " + m.Sender.Name : m.Sender.Clan != null ? m.Sender.Name + " đã ở trong một biệt đội"
+				: c.Members.Count >= Clan.MaxMembers ? "Biệt đội đã đủ người" : null;
+			if (text == null)
+			{
+				Join(c, m.Sender, 2);
+				text = m.Sender.Name + " đã vào biệt đội";
+			}
+			SendClanToAll(c, -104, text);
+		}
+
+		[Op(-109)]
+		void LeaveClan(In r)
+		{
+			Clan c = Me?.Clan;
+			if (c == null) return;
+			Leave(Me);
+			SendClanToAll(c, -109, "Đã rời biệt đội " + c.Name, Me);
+		}
+
+		void Leave(Player p)
+		{
+			Clan c = p.Clan;
+			c.Members.Remove(p);
+			p.Clan = null;
+			if (c.Members.Count == 0) Server.Clans.Remove(c);
+			else if (p.Role == 0) c.Members.OrderBy(m => m.Role).First().Role = 0;
+		}
+
+		/// <summary>[i member][b 0 expel, 1 make deputy, 2 make member, -1 make leader]: the leader's (a deputy may make deputies).</summary>
+		[Op(-110)]
+		void ClanRole(In r)
+		{
+			Player p = Server.FindPlayer(r.I());
+			int action = r.B();
+			Clan c = Me?.Clan;
+			if (c == null) return;
+			bool allowed = p != null && p != Me && p.Clan == c && (Me.Role == 0 || action == 1 && Me.Role == 1 && p.Role == 2);
+			if (!allowed)
+			{
+				SendOwnClan(Me, -110, "Không thể làm điều này");
+				return;
+			}
+			if (action == 0) Leave(p);
+			else if (action == -1)
+			{
+				Me.Role = 1;
+				p.Role = 0;
+			}
+			else p.Role = action;
+			SendClanToAll(c, -110, (action == 0 ? "Đã khai trừ " : "Đã đổi vai trò của ") + p.Name, action == 0 ? new[] { p } : new Player[0]);
+		}
 	}
 }

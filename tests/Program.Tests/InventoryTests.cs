@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-// Inventory, shop, trade, friends, chat and clan jobs: the button's id queues the packet the server is sent.
+// Inventory, shop, trade and friend jobs: the button's id queues the packet the server is sent.
 public class InventoryTests
 {
 	static InventoryPanel P => GameMain.MainPanel;
@@ -40,29 +40,11 @@ public class InventoryTests
 	[Fact] public void SocketGem() => Assert.Equal(B(-65, 4, 6), Sent(() => { Character.QuickSlots = new[] { new ItemInfo2 { SourceIndex = 4 }, new ItemInfo2 { SourceIndex = 6 }, null, null }; P.Notify(1098, null); }));
 	[Fact] public void SetGems() => Assert.Equal(B(-66, 0, 12).Concat(Enumerable.Repeat((sbyte)-1, 12)), Sent(() => { Character.BackupSlots[0] = Item(12); P.Notify(2002, null); }));
 	[Fact] public void Upgrade() => Assert.Equal(B(-12, 1, 0, 3), Sent(1090, new ItemDetails { Level = 3 }));
-	[Fact] public void Command88() => Assert.Equal(B(88, 1, 3), Sent(70001, new ItemInfo3 { Level = 3 }));
 	[Fact] public void ToggleOption() => Assert.Equal(B(-98, 14, 4, 1), Sent(1201, null, 1));
 	[Fact] public void BuyWithGems() => Assert.Equal(B(72, 1, 0, 12, 1), Sent(1102, Item(12)));
 	[Fact] public void BuyAfterConfirm() => Assert.Equal(B(72, 0, 0, 12, 1), Sent(() => { P.Notify(1020, Item(12, 30)); GameMain.MessageBox.UpperPart.CommitAction(); }));
 	[Fact] public void OfferGold() => Assert.Equal(B(-98, 9, 2, -1, 0, 0, 0, 50), Sent(() => { Type("50"); P.Notify(7003, null); }));
 	[Fact] public void AddFriend() => Assert.Equal(B(29, 1, 0, 0, 0, 42), Sent(1033, new MenuEntry { SlotIndex = 42 }));
-	[Fact] public void WorldChat() => Assert.Equal(B(5, -1, -1, -1, -1).Concat(U("hi")), Sent(() => { P.Notify(1035, null); Type("hi"); P.Notify(1036, null); }));
-	[Fact] public void ClanChat() => Assert.Equal(B(-106, 0).Concat(U("yo")), Sent(() => { Type("yo"); P.Notify(2007, null); }));
-	[Fact] public void ClanMemberInfo() => Assert.Equal(B(-105, 0, 0, 0, 9), Sent(4001, new ActorRecord { Id = 9 }));
-	[Fact] public void ClanExpel() => Assert.Equal(B(-110, 0, 0, 0, 9, 0), Sent(5001, new TextLookup { Id = 9 }));
-	[Fact] public void SearchClan() => Assert.Equal(B(-113).Concat(U("ab")), Sent(() => { Type("ab"); P.Notify(2006, null); }));
-	[Fact] public void LeaveClan() => Assert.Equal(B(-109), Sent(1202));
-	[Fact] public void ClanSlogan() => Assert.Equal(B(-103, 4, 0, 5).Concat(U("go")), Sent(() => { Character.Current.Bubble = new ActorRecord { Attack = 5 }; Type("go"); P.Notify(2004, null); }));
-	[Fact] public void CreateClanEmblem()
-	{
-		Type t = typeof(GameMain).Assembly.GetType("ClanImage");
-		object img = Activator.CreateInstance(t);
-		t.GetField("Id").SetValue(img, (short)5);
-		var images = (ObjectList)t.GetField("Images").GetValue(null);
-		images.Attach(img);
-		Assert.Equal(B(-103, 2, 0, 5).Concat(U("Team")), Sent(() => { P.Notify(6002, null); Type("Team"); P.Notify(1006, null); Q.PurgeAll(); P.ExpandedPanel.Notify(1, null); }));
-		images.PurgeAll();
-	}
 	// The card's serial and code are sent; no reply is faked, so nothing is bought.
 	[Fact] public void TopUpCard() => Assert.Equal(B(-62).Concat(U("123")).Concat(U("456")).Concat(B(1)), Sent(() =>
 	{

@@ -39,16 +39,12 @@ public class LobbyTests
 	[Fact] public void QuickPlay() { Choose(0, 2); Assert.Equal(new[] { -46, 0 }, Sent()); }
 	[Fact] public void Training() { Choose(0, 5); Assert.Equal(new[] { 83 }, Sent()); }
 	[Fact] public void Shops() { Choose(1, 0); Assert.Equal(new[] { -33 }, Sent()); Choose(1, 1); Assert.Equal(new[] { 103 }, Sent()); }
-	[Fact] public void Friends() { Choose(2, 0); Assert.Equal(new[] { 29, 0 }, Sent()); }
-	[Fact] public void Ranking() { Choose(2, 2); Assert.Equal(new[] { -57 }, Sent()); }
-	[Fact] public void Achievements() { Choose(2, 4); Assert.Equal(new[] { 88, 0 }, Sent()); }
 	[Fact] public void ExitToLogin() { Lobby().Notify(1001, null); GameMain.MessageBox.UpperPart.CommitAction(); Assert.IsType<SessionState>(GameMain.CurrentScreen); }
 	[Fact] public void BaseChat() { GameScreen g = Base; GameMain.InputDialogBox.MainItem.ResetWithText("hi"); g.Notify(1, null); Assert.Equal(new[] { -98, 3, 0, 2, 104, 105 }, Sent()); }
 	[Fact] public void Trade() { Base.Notify(6, you); Assert.Equal(new[] { -98, 9, 0, 0, 0, 0, 9 }, Sent()); }
 	[Fact] public void Challenge() { Base.Notify(7, you); Assert.Equal(new[] { -98, 4, 3 }, Sent()); }
 	[Fact] public void AcceptChallenge() { Base.Notify(2, you); GameMain.MessageBox.UpperPart.CommitAction(); Assert.Equal(new[] { -98, 5 }, Sent()); }
 	[Fact] public void ViewInfo() { Base.Notify(9, you); Assert.Equal(new[] { -126, 0, 0, 0, 9 }, Sent()); }
-	[Fact] public void AddFriend() { Base.Notify(10, you); Assert.Equal(new[] { 29, 1, 0, 0, 0, 9 }, Sent()); }
 	[Fact] public void NpcShops() { Base.Notify(11, null); Assert.Equal(new[] { -33 }, Sent()); Base.Notify(12, null); Assert.Equal(new[] { 103 }, Sent()); }
 	[Fact] public void NpcRanking() { Base.Notify(17, null); Assert.Equal(new[] { -57 }, Sent()); }
 	[Fact] public void NpcTraining() { Base.Notify(20, null); Assert.Equal(new[] { 83 }, Sent()); }

@@ -8,14 +8,17 @@ public class SocialTests : Served
 {
 	static InventoryPanel Panel => GameMain.MainPanel;
 
-	// Logs in as name (an account with its character) and picks the lobby's rows, one menu level after another.
-	void Lobby(string name = "tester")
+	// Logs in as tester (an account with its character, see Account) and reaches the lobby, with its clan if it has one.
+	void Lobby()
 	{
-		Account(name);
-		LogIn(name);
+		LogIn("tester");
 		Assert.IsType<MainMenuScreen3>(GameMain.CurrentScreen);
+		lock (server.Lock)
+			if (server.FindAccount("tester").Player.Clan == null) return;
+		Until(() => Character.Current.Bubble != null);
 	}
 
+	// Picks the lobby's rows, one menu level after another.
 	static void Choose(params int[] rows)
 	{
 		MainMenuScreen3 m = MainMenuScreen3.Instance;
@@ -28,6 +31,7 @@ public class SocialTests : Served
 	{
 		StartWithData();
 		Account("buddy");
+		Account("tester");
 		Lobby();
 		using Peer buddy = Peer.LogIn(server.Port, "buddy");
 		GameMain.AnimationTimer.Notify(10, new Character { Id = buddy.Id });
@@ -44,6 +48,7 @@ public class SocialTests : Served
 	{
 		StartWithData();
 		Account("buddy");
+		Account("tester");
 		Lobby();
 		using Peer buddy = Peer.LogIn(server.Port, "buddy");
 		buddy.Send(new Out(5).I(GameBootstrap.MainHandler.Id).U("psst"));
@@ -103,6 +108,7 @@ public class SocialTests : Served
 	{
 		StartWithData();
 		Account("buddy");
+		Account("tester");
 		Lobby();
 		GameClient.GetInstance().SendFriend(1, server.FindPlayer(1).Id);
 		Choose(2, 4);
@@ -116,5 +122,243 @@ public class SocialTests : Served
 			Until(() => Message == answer);
 		}
 		Assert.Equal(("55", 0), (GameBootstrap.MainHandler.GemText, ((ItemInfo3)Panel.ExpandedMenu.ReadAt(0)).Status));
+	}
+
+	[Fact]
+	public void AFriendIsAddedOnceAndRemovedFromTheList()
+	{
+		StartWithData();
+		Account("buddy").Experience = 100;
+		Account("tester");
+		Lobby();
+		Character buddy = new Character { Id = 1 };
+		foreach (string answer in new[] { "Đã kết bạn với buddy", "buddy đã là bạn của bạn" })
+		{
+			GameMain.AnimationTimer.Notify(10, buddy);
+			Until(() => Message == answer);
+			GameMain.ClearActiveDisplay();
+		}
+		Choose(2, 0);
+		Until(() => Shows("buddy"));
+		Assert.Equal(0, ((Character)Panel.FriendList.ReadAt(0)).OnlineStatus);
+		Panel.Notify(1070, Panel.FriendList.ReadAt(0));
+		Until(() => Message == "Đã xóa buddy khỏi danh sách bạn" && Panel.FriendList.LengthOrZero() == 0);
+		GameMain.ClearActiveDisplay();
+		BattleTests.Frames(1);
+		Assert.True(Shows("Bạn có thể kết bạn bằng cách chọn"));
+	}
+
+	// Opens the clan view from the lobby and waits for its replies.
+	static void OpenClan()
+	{
+		Choose(2, 3);
+		Until(() => Panel.ViewMode == 21 && !MessageOverlay.IsVisible);
+	}
+
+	// Taps the screen pixel (x, y) as the Player's tap does.
+	static void Tap(float x, float y)
+	{
+		UnityEngine.Input.mousePosition = new UnityEngine.Vector3(x, UnityEngine.Screen.height - y, 0);
+		UnityEngine.Input.MouseHeld.Add(0); UnityEngine.Input.MouseDown.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseDown.Clear();
+		UnityEngine.Input.MouseHeld.Remove(0); UnityEngine.Input.MouseUp.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseUp.Clear();
+	}
+
+	// The clan Wolves on the stand-in, led by the first of members; the others are members.
+	Clan Wolves(params GameServer.Player[] members)
+	{
+		lock (server.Lock)
+		{
+			Clan c = new Clan { Id = ++server.LastClanId, Name = "Wolves", Emblem = -1 };
+			server.Clans.Add(c);
+			foreach (GameServer.Player p in members)
+			{
+				p.Clan = c;
+				p.Role = c.Members.Count == 0 ? 0 : 2;
+				c.Members.Add(p);
+			}
+			return c;
+		}
+	}
+
+	static void Type(string text) => GameMain.InputDialogBox.MainItem.ResetWithText(text);
+
+	[Fact]
+	public void AClanIsCreatedWithItsEmblemAndName()
+	{
+		StartWithData();
+		Account("tester");
+		Lobby();
+		OpenClan();
+		Assert.True(Shows("Biệt") && Shows("Xếp") && Shows("Cửa") && Shows("Vật"));
+		Panel.Notify(6002, null);
+		Type("Team");
+		Panel.Notify(1006, null);
+		Until(() => Panel.ExpandedPanel.NeedsRedraw && Shows("Màu 1"));
+		Panel.ExpandedPanel.Notify(1, null);
+		Until(() => Message == "Đã lập biệt đội Team");
+		Assert.Equal(("Team", -1, 0), (Character.Current.Bubble.Title, Character.Current.Bubble.Attack, Character.Current.Role));
+		GameMain.ClearActiveDisplay();
+		Until(() => Shows("ChatListTitle"));
+	}
+
+	[Fact]
+	public void AClanFoundByNameTakesThePlayerWhenItsLeaderAccepts()
+	{
+		StartWithData();
+		Wolves(Account("boss"));
+		Account("tester");
+		Lobby();
+		using Peer boss = Peer.LogIn(server.Port, "boss");
+		OpenClan();
+		Type("wol");
+		Panel.Notify(2006, null);
+		Until(() => Shows("Wolves"));
+		Panel.Notify(4000, Panel.EquippedSlots[0]);
+		In request = boss.Expect(-106, 2);
+		int id = request.I();
+		Assert.Equal(GameBootstrap.MainHandler.Id, request.I());
+		boss.Send(new Out(-104).I(id).B(1));
+		Until(() => Character.Current.Bubble?.Title == "Wolves" && Shows("ChatListTitle"));
+		Assert.Equal((2, 2), (Character.Current.Role, Panel.BackpackInventory.LengthOrZero()));
+	}
+
+	[Fact]
+	public void TheLeaderAcceptsARequestOnTheClansBoard()
+	{
+		StartWithData();
+		Account("pup");
+		Clan wolves = Wolves(Account("tester"));
+		Lobby();
+		using Peer pup = Peer.LogIn(server.Port, "pup");
+		pup.Send(new Out(-106).B(2).I(wolves.Id));
+		OpenClan();
+		Until(() => Shows("AcceptOption"));
+		Tap(331, 345);
+		Until(() => Message == "pup đã vào biệt đội" && Panel.BackpackInventory.LengthOrZero() == 2);
+		In joined = pup.Expect(-104);
+		Assert.True(joined.Z());
+		joined.I();
+		joined.S();
+		Assert.Equal("Wolves", joined.U());
+	}
+
+	[Fact]
+	public void ClanChatReachesTheOtherMember()
+	{
+		StartWithData();
+		Wolves(Account("tester"), Account("pup"));
+		Lobby();
+		using Peer pup = Peer.LogIn(server.Port, "pup");
+		OpenClan();
+		pup.Send(new Out(-106).B(0).U("hi boss"));
+		Until(() => Shows("hi boss"));
+		Type("welcome");
+		Panel.Notify(2007, null);
+		pup.Expect(-106, 0);
+		In m = pup.Expect(-106, 0);
+		m.I();
+		Assert.Equal((GameBootstrap.MainHandler.Id, "tester"), (m.I(), m.U()));
+		m.B();
+		m.I();
+		Assert.Equal("welcome", m.U());
+		Until(() => Shows("welcome"));
+	}
+
+	[Fact]
+	public void AClanInTheRankingShowsItsMembers()
+	{
+		StartWithData();
+		Wolves(Account("tester"), Account("pup"));
+		Lobby();
+		OpenClan();
+		Tap(190, 20);
+		Until(() => Shows("1.Wolves"));
+		Tap(250, 200);
+		Until(() => Shows("UseText"));
+		Tap(154, 516);
+		Until(() => Panel.HasSelection2 && Panel.ActiveSubList.LengthOrZero() == 2 && Shows("pup"));
+	}
+
+	[Fact]
+	public void TheLeaderPromotesAndExpelsAMember()
+	{
+		StartWithData();
+		Wolves(Account("tester"), Account("pup"));
+		Lobby();
+		using Peer pup = Peer.LogIn(server.Port, "pup");
+		OpenClan();
+		TextLookup member = (TextLookup)Panel.BackpackInventory.ReadAt(1);
+		Panel.Notify(5002, member);
+		Until(() => Message == "Đã đổi vai trò của pup");
+		Assert.Equal(1, ((TextLookup)Panel.BackpackInventory.ReadAt(1)).Category);
+		Panel.Notify(5001, member);
+		Until(() => Message == "Đã khai trừ pup" && Panel.BackpackInventory.LengthOrZero() == 1);
+		pup.Expect(-110);
+		Assert.False(pup.Expect(-110).Z());
+	}
+
+	[Fact]
+	public void OnlyTheLeaderExpelsAndAfterTheLeaderLeavesTheDeputyLeads()
+	{
+		StartWithData();
+		Clan wolves = Wolves(Account("boss"), Account("tester"), Account("pup"));
+		lock (server.Lock) server.FindPlayer(2).Role = 1;
+		Lobby();
+		using Peer boss = Peer.LogIn(server.Port, "boss");
+		OpenClan();
+		Panel.Notify(5001, Panel.BackpackInventory.ReadAt(2));
+		Until(() => Message == "Không thể làm điều này");
+		boss.Send(new Out(-109));
+		Until(() => Character.Current.Role == 0 && Panel.BackpackInventory.LengthOrZero() == 2);
+		Assert.Equal("tester", wolves.Leader.Name);
+	}
+
+	[Fact]
+	public void TheLeaderChangesTheSlogan()
+	{
+		StartWithData();
+		Wolves(Account("tester"));
+		Lobby();
+		OpenClan();
+		Type("Together");
+		Panel.Notify(2004, null);
+		Until(() => Message == "Đã đổi khẩu hiệu" && Character.Current.Bubble.Subtitle == "Together");
+	}
+
+	[Fact]
+	public void AMemberLeavesTheClanAndSeesTheClansToJoin()
+	{
+		StartWithData();
+		Wolves(Account("boss"), Account("tester"));
+		Lobby();
+		OpenClan();
+		Panel.Notify(1202, null);
+		Until(() => Message == "Đã rời biệt đội Wolves" && Character.Current.Bubble == null);
+		GameMain.ClearActiveDisplay();
+		Until(() => Shows("CreateGroupButton") && Shows("Wolves"));
+	}
+
+	[Fact]
+	public void TheClanShopTabListsItsItems()
+	{
+		StartWithData();
+		Wolves(Account("tester"));
+		Lobby();
+		OpenClan();
+		Tap(318, 20);
+		Until(() => Shows("Hồi máu") && Shows("Ngọc"));
+	}
+
+	// The base's NPC 1 opens the clan view as the lobby does (the base itself is put by hand: its world is another issue's).
+	[Fact]
+	public void TheBasesNpcOpensTheClanView()
+	{
+		StartWithData();
+		Wolves(Account("tester"));
+		Lobby();
+		GameMain.AnimationTimer.Notify(15, null);
+		Until(() => Panel.ViewMode == 21 && !MessageOverlay.IsVisible);
+		BattleTests.Frames(30);
+		Assert.True(Panel.IsExpanded && Shows("ChatListTitle"));
 	}
 }
