@@ -35,10 +35,7 @@ public class ChatEntry {
 	public string[] Actions;
 	public object ClanData;
 	public int ClanId;
-	public string IBMKMIJFNFJ;
 	public int ONDPOOHAILN;
-	public int OBEDKGKIHCE;
-	public string[] JHBLLANDOBL;
 
 	/// <summary>
 	/// The newest entry goes on top, as in the world chat list; a notify raises the unread count.

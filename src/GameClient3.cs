@@ -916,6 +916,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         InventoryPanel panel = GameMain.MainPanel;
         Character me = Character.Current;
         me.Bubble = null;
+        panel.BackpackInventory = null;
         ChatEntry.AllEntries.PurgeAll();
         if (reader.ReadBoolFlag()) {
             me.Bubble = ReadClan(reader);

@@ -469,12 +469,12 @@ public partial class InventoryPanel : IStateNotifier
 		/// </summary>
 		public void ShowItemDetail(ChatEntry chatEntry)
 		{
-			string text = "|0|" + chatEntry.IBMKMIJFNFJ;
+			string text = "|0|" + chatEntry.SenderName;
 			text = text + "\n|1|" + TextLookup.ResolveText34(chatEntry.ONDPOOHAILN);
 			for (int i = 0; i < this.BackpackInventory.LengthOrZero(); i++)
 			{
 				TextLookup entry = (TextLookup)this.BackpackInventory.ReadAt(i);
-				if (chatEntry.OBEDKGKIHCE == entry.Id)
+				if (chatEntry.SenderId == entry.Id)
 				{
 					text = text + "\n|3|" + Strings.LEBCOPMEFHI() + ": " + entry.Power;
 					this.ItemValues = new int[]
@@ -487,10 +487,10 @@ public partial class InventoryPanel : IStateNotifier
 				}
 			}
 			text += "\n--";
-			// Each JHBLLANDOBL line is appended after the "--" separator in array order.
-			for (int j = 0; j < chatEntry.JHBLLANDOBL.Length; j++)
+			// Each line is appended after the "--" separator in array order.
+			for (int j = 0; j < chatEntry.Lines.Length; j++)
 			{
-				text = text + "\n" + chatEntry.JHBLLANDOBL[j];
+				text = text + "\n" + chatEntry.Lines[j];
 			}
 			this.SetMessage(text, null);
 			this.ActiveSlotGroup = null;

@@ -252,6 +252,9 @@ public class SocialTests : Served
 		OpenClan();
 		pup.Send(new Out(-106).B(0).U("hi boss"));
 		Until(() => Shows("hi boss"));
+		// The message's detail: the sender as a member (its power), then the text.
+		Tap(150, 350);
+		Until(() => Shows("CloseText") && Shows("LEBCOPMEFHI: 0"));
 		Type("welcome");
 		Panel.Notify(2007, null);
 		pup.Expect(-106, 0);
