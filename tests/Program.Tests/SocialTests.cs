@@ -26,6 +26,18 @@ public class SocialTests : Served
 		foreach (int r in rows) { m.SelectedIndex = r; m.Notify(1002, null); }
 	}
 
+	// Taps the screen pixel (x, y) as the Player's tap does.
+	static void Tap(float x, float y)
+	{
+		UnityEngine.Input.mousePosition = new UnityEngine.Vector3(x, UnityEngine.Screen.height - y, 0);
+		UnityEngine.Input.MouseHeld.Add(0); UnityEngine.Input.MouseDown.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseDown.Clear();
+		UnityEngine.Input.MouseHeld.Remove(0); UnityEngine.Input.MouseUp.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseUp.Clear();
+	}
+
+	// Types text into the open input box.
+	static void Type(string text) => GameMain.InputDialogBox.MainItem.ResetWithText(text);
+
+	// The base's "add friend" (its world, where the other player stands, is another issue's: only the command is given).
 	[Fact]
 	public void AFriendAddedInTheBaseShowsInTheListOnline()
 	{
@@ -52,6 +64,7 @@ public class SocialTests : Served
 		Lobby();
 		using Peer buddy = Peer.LogIn(server.Port, "buddy");
 		buddy.Send(new Out(5).I(GameBootstrap.MainHandler.Id).U("psst"));
+		// The lobby's unread badge.
 		Until(() => Panel.MessageCount == 1 && Shows("1\""));
 		Choose(2, 1);
 		Until(() => Panel.ViewMode == 6 && Shows("psst"));
@@ -59,7 +72,7 @@ public class SocialTests : Served
 		MenuEntry from = (MenuEntry)Panel.ItemList.ReadAt(1);
 		Assert.Equal((buddy.Id, "buddy"), (from.SlotIndex, from.Title));
 		Panel.Notify(1032, from);
-		GameMain.InputDialogBox.MainItem.ResetWithText("hello");
+		Type("hello");
 		GameMain.InputDialogBox.MainPart.CommitAction();
 		buddy.Expect(5, 0);
 		In m = buddy.Expect(5, 0);
@@ -79,7 +92,7 @@ public class SocialTests : Served
 		foreach (string text in new[] { "hi all", "again" })
 		{
 			Panel.Notify(1035, null);
-			GameMain.InputDialogBox.MainItem.ResetWithText(text);
+			Type(text);
 			GameMain.InputDialogBox.MainPart.CommitAction();
 		}
 		In m = buddy.Expect(5, 0);
@@ -107,10 +120,8 @@ public class SocialTests : Served
 	public void AnAchievementDoneIsClaimedOnceForItsGems()
 	{
 		StartWithData();
-		Account("buddy");
-		Account("tester");
+		Account("tester").Friends.Add(Account("buddy").Id);
 		Lobby();
-		GameClient.GetInstance().SendFriend(1, server.FindPlayer(1).Id);
 		Choose(2, 4);
 		Until(() => Panel.ViewMode == 22 && Shows("Kết bạn"));
 		ItemInfo3 friends = (ItemInfo3)Panel.ExpandedMenu.ReadAt(0);
@@ -155,14 +166,6 @@ public class SocialTests : Served
 		Until(() => Panel.ViewMode == 21 && !MessageOverlay.IsVisible);
 	}
 
-	// Taps the screen pixel (x, y) as the Player's tap does.
-	static void Tap(float x, float y)
-	{
-		UnityEngine.Input.mousePosition = new UnityEngine.Vector3(x, UnityEngine.Screen.height - y, 0);
-		UnityEngine.Input.MouseHeld.Add(0); UnityEngine.Input.MouseDown.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseDown.Clear();
-		UnityEngine.Input.MouseHeld.Remove(0); UnityEngine.Input.MouseUp.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseUp.Clear();
-	}
-
 	// The clan Wolves on the stand-in, led by the first of members; the others are members.
 	Clan Wolves(params GameServer.Player[] members)
 	{
@@ -179,8 +182,6 @@ public class SocialTests : Served
 			return c;
 		}
 	}
-
-	static void Type(string text) => GameMain.InputDialogBox.MainItem.ResetWithText(text);
 
 	[Fact]
 	public void AClanIsCreatedWithItsEmblemAndName()
