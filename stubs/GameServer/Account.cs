@@ -153,6 +153,7 @@ namespace GameServer
 				Send(o.I(Me.Coins).I(Me.Gems).I(Me.Energy).I(Me.Points).U(Me.Wins + "/" + Me.Losses).Z(Account.TrainingDone));
 				TopUpOffer();
 				SendItems();
+				SendOwnClan(Me, -119);
 			}
 		}
 

@@ -95,7 +95,7 @@ namespace GameServer
 		}
 
 		[Op(-98, 3)]
-		void Chat(In r)
+		void BaseChat(In r)
 		{
 			if (Me != null && Me.Slot >= 0) ToZone(new Out(-98).B(3).B(Me.Slot).U(r.U()), true);
 		}

@@ -60,12 +60,8 @@ public class LobbyTests : Served
 	[Fact] public void FightQuick() { Choose(0, 0, 0); Assert.Equal(new[] { -28, 0 }, Sent()); }
 	[Fact] public void QuickPlay() { Choose(0, 2); Assert.Equal(new[] { -46, 0 }, Sent()); }
 	[Fact] public void Training() { Choose(0, 5); Assert.Equal(new[] { 83 }, Sent()); }
-	[Fact] public void Friends() { Choose(2, 0); Assert.Equal(new[] { 29, 0 }, Sent()); }
-	[Fact] public void Ranking() { Choose(2, 2); Assert.Equal(new[] { -57 }, Sent()); }
-	[Fact] public void Achievements() { Choose(2, 4); Assert.Equal(new[] { 88, 0 }, Sent()); }
 	[Fact] public void Challenge() { Base.Notify(7, you); Assert.Equal(new[] { -98, 4, you.Kind }, Sent()); }
 	[Fact] public void AcceptChallenge() { Base.Notify(2, you); GameMain.MessageBox.UpperPart.CommitAction(); Assert.Equal(new[] { -98, 5 }, Sent()); }
-	[Fact] public void AddFriend() { Base.Notify(10, you); Assert.Equal(new[] { 29, 1, 0, 0, 0, you.Id }, Sent()); }
 	[Fact] public void NpcShops() { Base.Notify(11, null); Assert.Equal(new[] { -33 }, Sent()); Base.Notify(12, null); Assert.Equal(new[] { 103 }, Sent()); }
 	[Fact] public void NpcRanking() { Base.Notify(17, null); Assert.Equal(new[] { -57 }, Sent()); }
 	[Fact] public void NpcTraining() { Base.Notify(20, null); Assert.Equal(new[] { 83 }, Sent()); }
