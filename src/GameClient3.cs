@@ -645,7 +645,6 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 }
                 break;
             case -44:
-            case 26:
             case -48:
             case -65:
             case -66:
@@ -917,13 +916,6 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 Listener.OnByteNotice(reader.ReadSByte());
                 GameMain.CharacterSelectScreen.ReleaseScreenResources();
                 break;
-            case 20:
-                // Start refused (0), with the reason.
-                if (reader.ReadSByte() == 0) {
-                    MessageOverlay.ClearHiddenState();
-                    Listener.OnTitleChanged(reader.ReadStringHcnKpi());
-                }
-                break;
             case 29: {
                 // Friends: the list, each with whether they are online; or the answer to an add or a removal.
                 MessageOverlay.ClearHiddenState();
@@ -1079,6 +1071,85 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 // changes it.
                 ReadOwnClan(packet);
                 break;
+            case 20:
+            case 83:
+                // The battle, a room's (20) or the training (83): 0 the start refused, with the reason; 1 started; 2 ended,
+                // with this player's result (1 won, 2 draw, else lost), experience, coins, stat points and the items won.
+                switch (reader.ReadSByte()) {
+                case 0:
+                    MessageOverlay.ClearHiddenState();
+                    Listener.OnTitleChanged(reader.ReadStringHcnKpi());
+                    break;
+                case 1:
+                    StartBattle(reader);
+                    break;
+                case 2: {
+                    sbyte result = reader.ReadSByte();
+                    short experience = reader.ReadShortTwo();
+                    int coins = reader.ReadInt32();
+                    short points = reader.ReadShortTwo();
+                    short[] icons = new short[reader.ReadSByte()];
+                    for (int i = 0; i < icons.Length; i++) {
+                        icons[i] = reader.ReadShortTwo();
+                    }
+                    GameMain.ServerScreen.StartRound2(result, experience, coins, points, icons);
+                    break;
+                }
+                }
+                break;
+            case 21:
+                // Another player's walk: its seat and where it walks to.
+                Listener.OnStatusChanged(reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo());
+                break;
+            case 22: {
+                // A shot, the shooter's too: the shooter's seat and place, the shell's kind, the angle, the volleys and
+                // each shell's path, a point a frame.
+                sbyte seat = reader.ReadSByte();
+                short x = reader.ReadShortTwo(), y = reader.ReadShortTwo();
+                sbyte kind = reader.ReadSByte();
+                short angle = reader.ReadShortTwo();
+                sbyte volleys = reader.ReadSByte();
+                short[][] xs = new short[reader.ReadSByte()][], ys = new short[xs.Length][];
+                for (int i = 0; i < xs.Length; i++) {
+                    xs[i] = new short[reader.ReadShortTwo()];
+                    ys[i] = new short[xs[i].Length];
+                    for (int j = 0; j < xs[i].Length; j++) {
+                        xs[i][j] = reader.ReadShortTwo();
+                        ys[i][j] = reader.ReadShortTwo();
+                    }
+                }
+                GameBoard.players[seat].SpawnPiece(0, seat, x, y, kind, xs, ys, volleys, 0, angle, null, null, x, y);
+                break;
+            }
+            case 79:
+                // A shot has landed: the health of the players that it changed.
+                for (int n = reader.ReadSByte(); n > 0; n--) {
+                    SetHealth(reader.ReadSByte(), reader.ReadShortTwo());
+                }
+                break;
+            case 49:
+                // The next turn (after a shot, a skip or when the time has run out).
+                ReadTurn(reader);
+                break;
+            case 26:
+                // An item used: 0 from the item views, then the items; 1 in a battle, its effects on seats: 0 the health
+                // now, 1 the sight (0 blind), 2 a gain shown over the player.
+                if (reader.ReadSByte() == 0) {
+                    ReadItems(reader);
+                    break;
+                }
+                for (int n = reader.ReadSByte(); n > 0; n--) {
+                    sbyte seat = reader.ReadSByte(), effect = reader.ReadSByte();
+                    short value = reader.ReadShortTwo();
+                    if (effect == 0) {
+                        SetHealth(seat, value);
+                    } else if (effect == 1) {
+                        GameMain.ServerScreen.SetUnitVisibility(seat, (sbyte)value);
+                    } else {
+                        GameMain.ServerScreen.ShowValueChange(value, GameBoard.players[seat].Id);
+                    }
+                }
+                break;
             }
         } catch (System.Exception ex) {
             LifecycleHooks.OnLoad("HandlePacket " + packet.Opcode + ": " + ex);
@@ -1146,6 +1217,55 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         c.SecondarySpriteIndex = reader.ReadShortTwo();
         c.UpdateLevel();
         return c;
+    }
+
+    /// <summary>
+    /// A battle's start: the map, the turn's seconds and the players in their seats, each with its place, most health and
+    /// health; then the first turn. A room's seats keep their players; this player's seat is the one with its id.
+    /// </summary>
+    private void StartBattle(BinaryDataReader reader) {
+        sbyte map = reader.ReadSByte(), seconds = reader.ReadSByte();
+        Character[] seats = new Character[RoomScreen.MaxPlayers];
+        short[] xs = new short[seats.Length], ys = new short[seats.Length], most = new short[seats.Length], health = new short[seats.Length], steps = new short[seats.Length];
+        for (int n = reader.ReadSByte(); n > 0; n--) {
+            sbyte seat = reader.ReadSByte();
+            seats[seat] = ReadCharacter(reader, GameBoard.players[seat] ?? new PlayerCharacter());
+            xs[seat] = reader.ReadShortTwo();
+            ys[seat] = reader.ReadShortTwo();
+            most[seat] = reader.ReadShortTwo();
+            health[seat] = reader.ReadShortTwo();
+            steps[seat] = 100;
+            if (seats[seat].Id == GameBootstrap.MainHandler.Id) {
+                GameplayScreen.ClickCount = seat;
+            }
+        }
+        System.Array.Copy(seats, GameBoard.players, seats.Length);
+        RoomScreen.SelectedPage = map;
+        if (GameMain.ServerScreen == null) {
+            GameMain.ServerScreen = new GameplayScreen();
+        }
+        BattleMap.units.PurgeAll();
+        GameplayScreen.CurrentInput.StartOnlineGame(map);
+        GameplayScreen.RebuildActiveIndex();
+        GameMain.ServerScreen.InitGame(0, seconds, xs, ys, most, health, steps, 0, 0);
+        GameMain.ServerScreen.Activate();
+        ReadTurn(reader);
+    }
+
+    /// <summary>
+    /// A turn: the seat whose it is and its place, then the wind. The training's tutorial waits for this player's turn
+    /// (TrainingTutorial.WaitingForAction).
+    /// </summary>
+    private void ReadTurn(BinaryDataReader reader) {
+        GameplayScreen.BattleFieldRef.BeginPlayerTurn(reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo());
+        TrainingTutorial.WaitingForAction = GameplayScreen.BattleFieldRef.IsLocalTurn();
+        Listener.OnKeyPair(reader.ReadSByte(), reader.ReadSByte());
+    }
+
+    /// <summary>A seat's health as the server gives it, with its bar (0 to 25).</summary>
+    private static void SetHealth(sbyte seat, short health) {
+        Character c = GameBoard.players[seat];
+        c.UpdateHp(health, (sbyte)(health * 100 / c.MaxHp * 25 / 100));
     }
 
     /// <summary>A seat in a room: the player, the strength ("SM") and whether ready.</summary>

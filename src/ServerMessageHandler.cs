@@ -450,6 +450,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnKeyPair(sbyte first , sbyte second)
 	{
+		// The battle's wind, which the HUD shows.
+		GameplayScreen.ComputeTarget(first , second);
 	}
 	
 	public void OnCoinsChanged(short coins)
@@ -968,6 +970,8 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnStatusChanged(sbyte unit , short posX , short posY)
 	{
+		// Another player of the battle walks to its new place.
+		GameplayScreen.BattleFieldRef.SetPlayerLastPosition(unit , posX , posY);
 	}
 	
 	public void Notify(int eventId , object data)

@@ -70,15 +70,17 @@ public class TrainingTutorial : IStateNotifier
 						HintY += 17;
 					}
 				}
-				if (GameBoard.GetActivePlayer().JLCCCBCDGII == 1)
+				// While walking (state 1): flag 0 once facing left (direction 2), then flag 1 once
+				// facing right (direction 0).
+				if (GameBoard.GetActivePlayer().State == 1)
 				{
-					if (GameBoard.GetActivePlayer().AHPGDJPPNOF == 2)
+					if (GameBoard.GetActivePlayer().Direction == 2)
 					{
 						stepFlags[0] = true;
 					}
 					// Flag 1 is set only after flag 0, so the value must first reach 2 and then
 					// come back to 0.
-					if (stepFlags[0] && GameBoard.GetActivePlayer().AHPGDJPPNOF == 0)
+					if (stepFlags[0] && GameBoard.GetActivePlayer().Direction == 0)
 					{
 						stepFlags[1] = true;
 					}

@@ -70,9 +70,23 @@ namespace GameServer
 		/// <summary>The maps: (id, name, width, height, ground pieces (tile id, x, y)).</summary>
 		public static readonly (int Id, string Name, int Width, int Height, (int Tile, int X, int Y)[] Ground)[] Maps =
 		{
-			(0, "Đồng cỏ", 1000, 600, new[] { (1, 0, 400) }),
-			(1, "Sa mạc", 1000, 600, new[] { (2, 0, 400) }),
+			(0, "Đồng cỏ", 1000, 600, Row(1)),
+			(1, "Sa mạc", 1000, 600, Row(2)),
 		};
+
+		/// <summary>The ground's tiles, each a plain shape of one colour (ARGB) that fills its size.</summary>
+		public static readonly (int Id, int Width, int Height, uint Colour)[] Tiles = { (1, 200, 200, 0xFF3C8C3C), (2, 200, 200, 0xFFC8A050) };
+
+		/// <summary>A flat ground across a map: five tiles side by side, their tops at 400.</summary>
+		static (int, int, int)[] Row(int tile) => Enumerable.Range(0, 5).Select(i => (tile, 200 * i, 400)).ToArray();
+
+		/// <summary>A tile's image, as the client asks for it (126); an unknown tile is blank.</summary>
+		public static byte[] TileImage(int id)
+		{
+			foreach (var t in Tiles)
+				if (t.Id == id) return Png.Filled(t.Width, t.Height, t.Colour);
+			return Png.Blank(100, 50);
+		}
 
 		/// <summary>The map table, as BattleMap.ReadMapDataStream reads it.</summary>
 		public static void MapTable(Out o)

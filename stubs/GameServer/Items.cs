@@ -141,21 +141,28 @@ namespace GameServer
 			SendItems(new Out(-44), message);
 		}
 
-		/// <summary>Use a worn item (b index, 0) or a bag item (b index, 1); the lucky chest is what can be used here.</summary>
+		/// <summary>
+		/// Use a worn item (b index, 0) or a bag item (b index, 1), answered [0, the items]; the lucky chest is what can be
+		/// used here. A backpack item in a battle (b index alone) is Battle.cs's.
+		/// </summary>
 		[Op(26)]
 		void Use(In r)
 		{
 			int index = r.B();
-			if (r.Left == 0) return;
+			if (r.Left == 0)
+			{
+				UseInBattle(index);
+				return;
+			}
 			Item item = r.B() == 0 ? At(Me.Equipped, index) : At(Me.Bag, index);
 			if (item == null || item.Kind != 14)
 			{
-				SendItems(new Out(26), "Không thể sử dụng vật phẩm này");
+				SendItems(new Out(26).B(0), "Không thể sử dụng vật phẩm này");
 				return;
 			}
 			Me.Take(item, 1);
 			Me.ChestOffered = true;
-			SendItems(new Out(26), "");
+			SendItems(new Out(26).B(0), "");
 			Send(new Out(119).B(0));
 		}
 

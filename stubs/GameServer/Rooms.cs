@@ -162,9 +162,13 @@ namespace GameServer
 			ToRoom(room, m);
 		}
 
-		/// <summary>A map tile that the client lacks: a blank image.</summary>
+		/// <summary>A map tile that the client lacks: its one-colour image.</summary>
 		[Op(126)]
-		void Tile(In r) => Send(new Out(126).S(r.S()).Bytes(Png.Blank(100, 50)));
+		void Tile(In r)
+		{
+			short id = r.S();
+			Send(new Out(126).S(id).Bytes(Data.TileImage(id)));
+		}
 
 		[Op(16)]
 		void Ready(In r)
@@ -174,11 +178,12 @@ namespace GameServer
 			ToRoom(Me.Room, new Out(16).I(Me.Id).Z(Me.Ready));
 		}
 
-		/// <summary>Chat in the room: the others get [U text, i id] (the sender shows its own).</summary>
+		/// <summary>Chat in the room: the others get [U text, i id] (the sender shows its own); in a battle, everyone in it.</summary>
 		[Op(9)]
 		void RoomChat(In r)
 		{
-			if (Me?.Room != null) ToRoom(Me.Room, new Out(9).U(r.U()).I(Me.Id), Me);
+			if (Me?.Battle != null) Me.Battle.ToAll(new Out(9).U(r.U()).I(Me.Id));
+			else if (Me?.Room != null) ToRoom(Me.Room, new Out(9).U(r.U()).I(Me.Id), Me);
 		}
 
 		[Op(71)]
@@ -187,11 +192,12 @@ namespace GameServer
 			if (Me?.Room != null) Quit(Me, 71, "Bạn đã rời phòng", true);
 		}
 
-		/// <summary>Out of the room to the lobby: the client goes by itself.</summary>
+		/// <summary>Out of the room, or the battle, to the lobby: the client goes by itself.</summary>
 		[Op(15)]
 		void Exit(In r)
 		{
 			if (Me?.Room != null) Quit(Me, 15, "", false);
+			LeaveBattle();
 		}
 
 		partial void LeaveRoom()
@@ -285,11 +291,12 @@ namespace GameServer
 			ToRoom(Hosted, new Out(75).B(map));
 		}
 
-		/// <summary>Start: refused while a player other than the host is not ready.</summary>
+		/// <summary>Start: refused while a player other than the host is not ready; else the battle (Battle.cs).</summary>
 		[Op(20)]
 		void Start(In r)
 		{
 			if (Hosted != null && Hosted.Members.Any(p => p != Me && !p.Ready)) Send(new Out(20).B(0).U("Còn người chơi chưa sẵn sàng"));
+			else if (Hosted != null) Fight(Hosted);
 		}
 
 		/// <summary>A challenge from the base to the player in a slot of its zone: that player gets -98 [4, i challenger].</summary>

@@ -240,10 +240,12 @@ namespace GameServer
 		{
 			LeaveBase();
 			LeaveRoom();
+			LeaveBattle();
 		}
 
 		partial void LeaveBase();
 		partial void LeaveRoom();
+		partial void LeaveBattle();
 
 		byte[] Xor(byte[] b, ref int index)
 		{

@@ -39,14 +39,20 @@ namespace GameServer
 		public Out Bytes(byte[] b) => I(b.Length).Raw(b);
 	}
 
-	/// <summary>Blank (fully transparent) PNG images of a given size.</summary>
+	/// <summary>Blank (fully transparent) PNG images of a given size, and images of one colour.</summary>
 	public static class Png
 	{
-		public static byte[] Blank(int width, int height)
+		public static byte[] Blank(int width, int height) => Filled(width, height, 0);
+
+		/// <summary>An image of one colour, given as ARGB.</summary>
+		public static byte[] Filled(int width, int height, uint argb)
 		{
+			byte[] row = new byte[1 + width * 4];
+			for (int x = 0; x < width; x++)
+				for (int c = 0; c < 4; c++) row[1 + 4 * x + c] = (byte)(argb >> (c < 3 ? 16 - 8 * c : 24));
 			MemoryStream raw = new MemoryStream();
 			using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Fastest, true))
-				for (int y = 0; y < height; y++) z.Write(new byte[1 + width * 4]);
+				for (int y = 0; y < height; y++) z.Write(row);
 			MemoryStream png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
 			Chunk(png, "IHDR", new Out(0).I(width).I(height).B(8).B(6).B(0).B(0).B(0).Body);

@@ -62,6 +62,7 @@ public abstract class Served : IDisposable
 		MainMenuScreen.SelectedServerIndex = 0;
 		GameBootstrap.ServerPort = 19150;
 		TouchScreenKeyboard.Current = null;
+		System.Array.Clear(GameBoard.players);
 		ConnectionTests.StartGame(dir);
 		Until(() => GameMain.CurrentScreen is MainMenuScreen && MainMenuScreen.ServerPorts?[0] == server.Port);
 	}
@@ -126,6 +127,7 @@ public abstract class Served : IDisposable
 		// Text is drawn about 21 px above the top of the box that it belongs to.
 		Input.mousePosition = new Vector3(r[0] + r[2] / 2, Screen.height - r[1] - 30, 0);
 		TouchScreenKeyboard.Current = null;
+		System.Array.Clear(GameBoard.players);
 		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
 		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
 		BattleTests.Frames(3);
