@@ -1,7 +1,7 @@
 // Stand-in of the game's server: a console program on 127.0.0.1. It speaks the client's wire format (the -27 key
 // exchange, then a repeating XOR both ways), keeps accounts, characters, rooms and battles in memory, computes each
 // reply from the request and that state, and prints one line per request and reply. It also serves the server list
-// (/sv.txt) over HTTP. Usage: GameServer [gamePort=19150] [httpPort=80].
+// (/sv.txt) over HTTP. Usage: GameServer [gamePort=19150] [httpPort=80] [name:password ...] (accounts to start with).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +38,8 @@ namespace GameServer
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : 19150, httpPort = args.Length > 1 ? int.Parse(args[1]) : 80;
 			Server s = Start(port, httpPort);
+			// Accounts to start with, as name:password (the client's login form has no way to register in its layout).
+			foreach (string account in args.Skip(2)) s.AddAccount(account.Split(':')[0], account.Split(':')[1], false);
 			Console.WriteLine("game server on 127.0.0.1:" + s.Port + ", server list on http://127.0.0.1:" + s.HttpPort + "/sv.txt");
 			Thread.Sleep(Timeout.Infinite);
 		}

@@ -36,6 +36,8 @@ static class Player
 					Release(n[3], n[4]); break;
 				case "key":
 					if (!Enum.TryParse(a[1], true, out KeyCode k)) { Console.WriteLine("unknown key " + a[1]); break; }
+					// As a phone's back key does, Escape first hides an on-screen keyboard that shows.
+					if (k == KeyCode.Escape && TouchScreenKeyboard.visible) { TouchScreenKeyboard.Current.active = false; TouchScreenKeyboard.Current.wasCanceled = true; Frame(); break; }
 					Input.KeysDown.Add(k); Input.KeysHeld.Add(k); Frame(); Input.KeysHeld.Remove(k); Frame(); break;
 				case "type":
 					if (TouchScreenKeyboard.Current == null) Console.WriteLine("no keyboard open");
