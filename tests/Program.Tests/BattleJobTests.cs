@@ -296,7 +296,7 @@ public class BattleJobTests : Served
 		Begun();
 		Assert.Equal((0, "Máy", 500), (You.Id, You.Name, You.CurrentBattlefield));
 		Until(() => Message != null);
-		Assert.Equal("Chào mừng bạn đến với trại huấn luyện Elranex Army 3", Message);
+		Assert.Equal(TrainingTutorial.TouchHints[0], Message);
 	}
 
 	[Fact]
@@ -339,7 +339,7 @@ public class BattleJobTests : Served
 		BattleTests.Frames(30);
 		Assert.Null(Message);
 		Until(() => Message != null, 15000);
-		Assert.Equal("Hãy cố gắng bắn trúng đối thủ của bạn.", Message);
+		Assert.Equal(TrainingTutorial.TouchHints[5], Message);
 		Assert.True(GameplayScreen.BattleFieldRef.IsLocalTurn());
 	}
 

@@ -150,13 +150,15 @@ public class PaymentAndSoundTests : Served
 	[Fact]
 	public void AShotPlaysItsSound()
 	{
-		BattleTests.StartBattle();
+		// Training from the lobby (Play's row 5), its tutorial done before (its saved mark), so that no hint stops the key.
+		InLobby();
+		RmsStorage.SaveRmsInt("trainarm3", 1);
+		foreach (int r in new[] { 0, 5 }) { Lobby.SelectedIndex = r; Lobby.Notify(1002, null); }
+		Until(() => GameMain.CurrentScreen == GameMain.ServerScreen);
+		Until(() => { System.Threading.Thread.Sleep(10); return !GameMain.ServerScreen.IsMoving && !GameBoard.GetHostPlayer().IsAdvancing; });
 		Played();
 		BattleTests.Press(KeyCode.Alpha5, 15);
-		short[][] xs = { Enumerable.Range(0, 30).Select(i => (short)(1 + i * 10)).ToArray() }, ys = { Enumerable.Range(0, 30).Select(i => (short)(380 - 40 * i + 3 * i * i)).ToArray() };
-		Character.Current.SpawnPiece(0, 0, 1, 400, 0, xs, ys, 1, 0, 45, null, null, 1, 400);
-		BattleTests.Frames(60);
-		Assert.Contains("res/sound/50", Played());
+		Until(() => Played().Contains("res/sound/50"));
 	}
 
 	/// <summary>From the open top-up menu, opens the help and taps its button.</summary>

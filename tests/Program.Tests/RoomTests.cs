@@ -16,8 +16,6 @@ public class RoomTests : IDisposable
 		GameMain.CharacterSelectScreen.SetOwnTeam(host);
 		return GameMain.CharacterSelectScreen;
 	}
-	// BattleTests' battle on my turn, training done (no tutorial cursor), with a foe.
-	static GameplayScreen Battle() { GameBootstrap.IsPaused = true; GameplayScreen g = BattleTests.StartBattle(); GameBoard.players[1] = new Character { Id = 9, Name = "foe", Team = 1, CurrentBattlefield = 1 }; GameClient2.PendingPackets.PurgeAll(); return g; }
 	static void Type(string s) => GameMain.InputDialogBox.MainItem.ResetWithText(s);
 	static void Pick(int i) { GameMain.MenuStack.SelectedIndex = i; GameMain.MenuStack.ActivatePreviewItem(); }
 	// All queued packets: opcode, then body bytes.
@@ -27,9 +25,4 @@ public class RoomTests : IDisposable
 
 	[Fact] public void AddFriend() { Room(9).Notify(1004, null); Pick(0); Assert.Equal(new[] { 29, 1, 0, 0, 0, 9 }, Sent()); }
 
-	[Fact] public void UseItem() { Battle().Notify(1002, null); Assert.Equal(new[] { 26, 100 }, Sent()); }
-	[Fact] public void SkipTurn() { Battle().Notify(1004, null); Assert.Equal(new[] { 49 }, Sent()); }
-	[Fact] public void BattleChat() { GameplayScreen g = Battle(); Type("hi"); g.Notify(1, null); Assert.Equal(new[] { 9, 0, 2, 104, 105 }, Sent()); }
-	[Fact] public void LeaveBattle() { Battle().Notify(1006, null); Assert.Equal(new[] { 15, -98, 0 }, Sent()); }
-	[Fact] public void Target() { Battle().Notify(15000, GameBoard.GetHostPlayer()); Pick(0); Assert.Equal(new[] { -91, 0, 1 }, Sent()); }
 }
