@@ -1254,9 +1254,11 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
 
     /// <summary>
     /// A turn: the seat whose it is and its place, then the wind. The training's tutorial waits for this player's turn
-    /// (TrainingTutorial.WaitingForAction).
+    /// (TrainingTutorial.WaitingForAction). No shot of the new turn is under way: every shot sets Character.IsScrolling,
+    /// which stops firing, and only the shooter's own client clears it when the shot lands.
     /// </summary>
     private void ReadTurn(BinaryDataReader reader) {
+        Character.IsScrolling = false;
         GameplayScreen.BattleFieldRef.BeginPlayerTurn(reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo());
         TrainingTutorial.WaitingForAction = GameplayScreen.BattleFieldRef.IsLocalTurn();
         Listener.OnKeyPair(reader.ReadSByte(), reader.ReadSByte());

@@ -38,7 +38,10 @@ static class Player
 					if (!Enum.TryParse(a[1], true, out KeyCode k)) { Console.WriteLine("unknown key " + a[1]); break; }
 					// As a phone's back key does, Escape first hides an on-screen keyboard that shows.
 					if (k == KeyCode.Escape && TouchScreenKeyboard.visible) { TouchScreenKeyboard.Current.active = false; TouchScreenKeyboard.Current.wasCanceled = true; Frame(); break; }
-					Input.KeysDown.Add(k); Input.KeysHeld.Add(k); Frame(); Input.KeysHeld.Remove(k); Frame(); break;
+					// key K N holds it for N frames (a longer hold of the fire key, a stronger shot).
+					Input.KeysDown.Add(k); Input.KeysHeld.Add(k);
+					for (int i = 0; i < Math.Max(1, a.Length > 2 ? n[2] : 1); i++) Frame();
+					Input.KeysHeld.Remove(k); Frame(); break;
 				case "type":
 					if (TouchScreenKeyboard.Current == null) Console.WriteLine("no keyboard open");
 					else { TouchScreenKeyboard.Current.text = line.Trim().Substring(4).Trim(); TouchScreenKeyboard.Current.active = false; }

@@ -347,6 +347,10 @@ public class BattleJobTests : Served
 	public void AWinInTrainingMarksItDoneOnTheStandInAndInTheGame()
 	{
 		InTraining();
+		// A short shot first; after the computer's, my turn's shot still fires.
+		Fire(12);
+		Until(() => !GameplayScreen.BattleFieldRef.IsLocalTurn());
+		Until(() => GameplayScreen.BattleFieldRef.IsLocalTurn(), 10000);
 		OnServer(b => { b.X[1] = 340; b.Hp[1] = 1; });
 		Fire(40);
 		Until(() => Message != null, 10000);
