@@ -2446,13 +2446,14 @@ public class UiDrawer
 	}
 	
 	/// <summary>
-	/// Draws every queued line in one GL.LINES batch, then empties the queue. EnsureLineMaterial
-	/// must have run first, because SetPass is called on lineMaterial.
+	/// Draws every queued line in one GL.LINES batch, then empties the queue. The line material is
+	/// built first (EnsureLineMaterial), because SetPass is called on lineMaterial.
 	/// </summary>
 	public void FlushLineBatchDefault(ObjectList commands)
 	{
 		try
 		{
+			EnsureLineMaterial();
 			lineMaterial.SetPass(0);
 			GL.PushMatrix();
 			GL.Begin(GL.LINES);

@@ -351,6 +351,9 @@ public class BattleJobTests : Served
 		Fire(12);
 		Until(() => !GameplayScreen.BattleFieldRef.IsLocalTurn());
 		Until(() => GameplayScreen.BattleFieldRef.IsLocalTurn(), 10000);
+		// The battle's frame, the last shot's power mark on the bar included, is drawn to its end: the HUD.
+		BattleTests.Frames(1);
+		Assert.Contains(FrameLog.Items, i => i.StartsWith("Texture res/x3/gui2/angle0"));
 		OnServer(b => { b.X[1] = 340; b.Hp[1] = 1; });
 		Fire(40);
 		Until(() => Message != null, 10000);
