@@ -249,18 +249,9 @@ namespace GameServer
 		partial void LeaveRoom();
 		partial void LeaveBattle();
 
-		byte[] Xor(byte[] b, ref int index)
-		{
-			for (int i = 0; i < b.Length; i++) b[i] ^= key[index++ % key.Length];
-			return b;
-		}
+		byte[] Xor(byte[] b, ref int index) => Cipher.Xor(b, key, ref index);
 
-		byte[] Read(int n)
-		{
-			byte[] b = new byte[n];
-			stream.ReadExactly(b);
-			return b;
-		}
+		byte[] Read(int n) => Cipher.Read(stream, n);
 
 		void Write(byte[] b) => stream.Write(b);
 	}

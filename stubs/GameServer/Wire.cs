@@ -1,5 +1,5 @@
 // Stand-in of the game's server: message bodies as the client writes and reads them (big-endian numbers,
-// strings as a 2-byte length and UTF-8), and the blank PNG images that the stand-in hands out.
+// strings as a 2-byte length and UTF-8), the wire's cipher, and the blank PNG images that the stand-in hands out.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -7,6 +7,24 @@ using System.Text;
 
 namespace GameServer
 {
+	/// <summary>The wire's cipher, both ways: each byte XORed with the key's next byte, the index running on from message to message.</summary>
+	public static class Cipher
+	{
+		public static byte[] Xor(byte[] b, byte[] key, ref int index)
+		{
+			for (int i = 0; i < b.Length; i++) b[i] ^= key[index++ % key.Length];
+			return b;
+		}
+
+		/// <summary>The next n bytes of a stream.</summary>
+		public static byte[] Read(Stream s, int n)
+		{
+			byte[] b = new byte[n];
+			s.ReadExactly(b);
+			return b;
+		}
+	}
+
 	/// <summary>A received message body.</summary>
 	public sealed class In
 	{

@@ -45,21 +45,6 @@ public class BaseTests : Served
 		return (p, slot);
 	}
 
-	/// <summary>Taps screen pixel (x, y) as the Player does: press for one frame, release the next.</summary>
-	static void Tap(float x, float y)
-	{
-		Input.mousePosition = new Vector3(x, Screen.height - y, 0);
-		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
-		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
-	}
-
-	/// <summary>Taps the box that a label drawn in the last frame belongs to (text is drawn about 21 px above its box).</summary>
-	static void TapLabel(string text)
-	{
-		float[] r = System.Text.RegularExpressions.Regex.Match(FrameLog.Items.First(i => i.StartsWith("Label \"" + text)), @"\((.*)\)$").Groups[1].Value.Split(", ").Select(float.Parse).ToArray();
-		Tap(r[0] + r[2] / 2, r[1] + 30);
-	}
-
 	/// <summary>Picks a player or an NPC of the base with a tap on it, then opens its menu from the bottom-right corner.</summary>
 	static void OpenMenuOf(Character c)
 	{

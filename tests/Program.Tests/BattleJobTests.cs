@@ -37,13 +37,6 @@ public class BattleJobTests : Served
 
 	static void Keys(params KeyCode[] ks) { foreach (var k in ks) BattleTests.Press(k, 5); }
 
-	// Taps the screen at (x, y) in the game's units.
-	static void Tap(int x, int y)
-	{
-		Input.mousePosition = new Vector3(x * UiDrawer.ScaleFactor, Screen.height - y * UiDrawer.ScaleFactor, 0);
-		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
-		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
-	}
 	static void Ok() => GameMain.MessageBox.MainPart.CommitAction();
 
 	// Me in a new room of two of mine (the lobby's "Chiến đấu"); you join it (28, one against one) and are ready; I start:
@@ -210,7 +203,7 @@ public class BattleJobTests : Served
 		you.Send(new Out(49));
 		Until(() => GameplayScreen.BattleFieldRef.IsLocalTurn());
 		// The item bar's only slot: 20 wide, centred, 70 above the bottom.
-		Tap(GameMain.ScreenWidth / 2, GameMain.ScreenHeight - 60);
+		Tap(GameMain.ScreenWidth / 2 * UiDrawer.ScaleFactor, (GameMain.ScreenHeight - 60) * UiDrawer.ScaleFactor);
 		In heal = you.Expect(26, 1);
 		Assert.Equal((1, 0, 0, 1000), (heal.B(), heal.B(), heal.B(), heal.S()));
 		Until(() => Me.TargetBattlefield == 1000);

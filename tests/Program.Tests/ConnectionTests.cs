@@ -118,18 +118,9 @@ public class ConnectionTests : IDisposable
 		Assert.Equal(0, GameClient2.MainThreadQueue.LengthOrZero());
 	}
 
-	byte[] Xor(byte[] b, ref int k)
-	{
-		for (int i = 0; i < b.Length; i++) b[i] ^= key[k++ % key.Length];
-		return b;
-	}
+	byte[] Xor(byte[] b, ref int k) => GameServer.Cipher.Xor(b, key, ref k);
 
-	byte[] Read(int n)
-	{
-		byte[] b = new byte[n];
-		s.ReadExactly(b);
-		return b;
-	}
+	byte[] Read(int n) => GameServer.Cipher.Read(s, n);
 
 	static string Src([CallerFilePath] string f = "") => f;
 }

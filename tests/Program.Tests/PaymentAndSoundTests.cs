@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -166,15 +165,6 @@ public class PaymentAndSoundTests : Served
 	{
 		Pick(0);
 		BattleTests.Frames(1);
-		Tap(GameMain.MessageBox.MainPart.Text);
-	}
-
-	/// <summary>Taps the button whose text is drawn as label: text is drawn about 21 px above the top of its button.</summary>
-	static void Tap(string label)
-	{
-		float[] r = Regex.Match(FrameLog.Items.First(i => i.StartsWith("Label \"" + label + "\"")), @"\((.*)\)$").Groups[1].Value.Split(", ").Select(float.Parse).ToArray();
-		Input.mousePosition = new Vector3(r[0] + r[2] / 2, Screen.height - r[1] - 30, 0);
-		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
-		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		TapLabel(GameMain.MessageBox.MainPart.Text + "\"");
 	}
 }

@@ -79,18 +79,9 @@ public sealed class Peer : IDisposable
 		catch (Exception) { }
 	}
 
-	byte[] Xor(byte[] b, ref int index)
-	{
-		for (int i = 0; i < b.Length; i++) b[i] ^= key[index++ % key.Length];
-		return b;
-	}
+	byte[] Xor(byte[] b, ref int index) => Cipher.Xor(b, key, ref index);
 
-	byte[] Read(int n)
-	{
-		byte[] b = new byte[n];
-		s.ReadExactly(b);
-		return b;
-	}
+	byte[] Read(int n) => Cipher.Read(s, n);
 
 	public void Dispose() => tcp.Close();
 }

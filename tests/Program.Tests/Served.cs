@@ -120,16 +120,29 @@ public abstract class Served : IDisposable
 		Until(() => GameMain.CurrentScreen != form || Message != null);
 	}
 
+	/// <summary>Taps screen pixel (x, y) as the Player does: press for one frame, release the next.</summary>
+	protected static void Tap(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+	}
+
+	/// <summary>
+	/// Taps the box of the first label drawn in the last frame whose text starts with start (ended with a quote: is
+	/// start); text is drawn about 21 px above the top of the box that it belongs to.
+	/// </summary>
+	protected static void TapLabel(string start)
+	{
+		float[] r = System.Text.RegularExpressions.Regex.Match(FrameLog.Items.First(i => i.StartsWith("Label \"" + start)), @"\((.*)\)$").Groups[1].Value.Split(", ").Select(float.Parse).ToArray();
+		Tap(r[0] + r[2] / 2, r[1] + 30);
+	}
+
 	/// <summary>Taps the field whose placeholder or text is drawn as label, types text on its keyboard and hides it.</summary>
 	protected static void TypeInto(string label, string text)
 	{
-		float[] r = System.Text.RegularExpressions.Regex.Match(FrameLog.Items.First(i => i.StartsWith("Label \"" + label + "\"")), @"\((.*)\)$").Groups[1].Value.Split(", ").Select(float.Parse).ToArray();
-		// Text is drawn about 21 px above the top of the box that it belongs to.
-		Input.mousePosition = new Vector3(r[0] + r[2] / 2, Screen.height - r[1] - 30, 0);
 		TouchScreenKeyboard.Current = null;
-		System.Array.Clear(GameBoard.players);
-		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
-		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		TapLabel(label + "\"");
 		BattleTests.Frames(3);
 		Assert.NotNull(TouchScreenKeyboard.Current);
 		TouchScreenKeyboard.Current.text = text;

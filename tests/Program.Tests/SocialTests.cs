@@ -26,13 +26,6 @@ public class SocialTests : Served
 		foreach (int r in rows) { m.SelectedIndex = r; m.Notify(1002, null); }
 	}
 
-	// Taps the screen pixel (x, y) as the Player's tap does.
-	static void Tap(float x, float y)
-	{
-		UnityEngine.Input.mousePosition = new UnityEngine.Vector3(x, UnityEngine.Screen.height - y, 0);
-		UnityEngine.Input.MouseHeld.Add(0); UnityEngine.Input.MouseDown.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseDown.Clear();
-		UnityEngine.Input.MouseHeld.Remove(0); UnityEngine.Input.MouseUp.Add(0); BattleTests.Frames(1); UnityEngine.Input.MouseUp.Clear();
-	}
 
 	// Types text into the open input box.
 	static void Type(string text) => GameMain.InputDialogBox.MainItem.ResetWithText(text);
