@@ -81,11 +81,13 @@ public class BattleJobTests : Served
 		Until(() => { System.Threading.Thread.Sleep(10); return !Battle.IsMoving && !GameBoard.GetHostPlayer().IsAdvancing; });
 	}
 
-	// Fires as the fire key held for n frames does (a longer hold, a stronger shot), with no wind on the stand-in, and
-	// waits for the shot to land.
+	// Aims flat with the aim keys, a degree a press (a room's seat may start the battle aiming up), then fires as the
+	// fire key held for n frames does (a longer hold, a stronger shot), with no wind on the stand-in, and waits for the
+	// shot to land.
 	void Fire(int frames)
 	{
 		OnServer(b => b.WindX = b.WindY = 0);
+		for (int i = 0; i < 200 && GameBoard.GetHostPlayer().Angle != 0; i++) BattleTests.Press(GameBoard.GetHostPlayer().Angle > 0 ? KeyCode.Alpha8 : KeyCode.Alpha2, 1);
 		BattleTests.Press(KeyCode.Alpha5, frames);
 		Until(() => GameplayScreen.Connection.Bullets.LengthOrZero() > 0);
 		Until(() => GameplayScreen.Connection.Bullets.LengthOrZero() == 0, 10000);
