@@ -35,6 +35,7 @@ public class PlatformInfo : MonoBehaviour
         if (Input.GetMouseButtonDown(0)) game.OnPointerPressedAlt(x, y);
         else if (Input.GetMouseButtonUp(0)) game.SetPressPosition(x, y);
         else if (Input.GetMouseButton(0)) game.OnPointerDragged(x, y);
+        else GameMain.IsPointerReleased = false;
         for (int i = 0; i < keys.Length; i++)
         {
             if (Input.GetKeyDown(keys[i]) && held.Add(keys[i])) game.OnKeyPressed(keyCodes[i]);

@@ -87,6 +87,9 @@ public class AccountTests : Served
 		TypeInto("Tên nhân vật", "Hero");
 		GameMain.LoadingView.Notify(1000, null);
 		Until(() => GameMain.CurrentScreen is RegisterScreen);
+		// A tap's release is one frame's: the hidden keyboard stays hidden and the form is drawn on screen.
+		BattleTests.Frames(11);
+		Assert.True(!UnityEngine.TouchScreenKeyboard.visible && Shows("Họ và tên\" (57, 120"));
 		RegisterScreen form = GameMain.MainLayout;
 		foreach (TextInput t in new[] { form.DayInput, form.MonthInput, form.YearInput, form.AddressInput, form.IdNumberInput, form.IssueDateInput, form.IssuePlaceInput, form.ContactInput, form.NameInput }) t.ResetWithText("1");
 		form.NameInput.ShowKeyboard(true);
