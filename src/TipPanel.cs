@@ -8,7 +8,7 @@ internal class TipPanel : GameScreen2 {
         }
         return Instance;
     }
-    public void DrawScreen(UiDrawer drawer) {
+    public override void DrawScreen(UiDrawer drawer) {
         BackgroundScene.DrawOverlay4(drawer);
         drawer.AccumulateOffset(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
         drawer.DrawSpriteWithFlags(GameplayScreen.ButtonTexture, GameMain.HalfWidth, GameMain.HalfHeight - 30, 3, false);

@@ -244,6 +244,8 @@ public class RoomJobTests : Served
 		Choose(0, 0);
 		Until(() => Message != null);
 		Assert.Equal("Hãy hoàn thành huấn luyện trước", Message);
+		// Under the box, the wait screen draws its spinner and tip.
+		Assert.Contains(FrameLog.Items, i => i.StartsWith("Texture res/x3/gui2/busy"));
 	}
 
 	[Fact]
