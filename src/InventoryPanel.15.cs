@@ -250,6 +250,11 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		private void OnLeave()
 		{
+			// The room list closed over the wait screen (no room, or none allowed): back to the lobby.
+			if (this.ViewMode == 8 && GameMain.CurrentScreen is TipPanel)
+			{
+				MainMenuScreen3.GetInstance().Activate();
+			}
 		}
 		/// <summary>
 		/// An empty or null label falls back to the numeric code. For example, code 5 gives

@@ -244,8 +244,13 @@ public class RoomJobTests : Served
 		Choose(0, 0);
 		Until(() => Message != null);
 		Assert.Equal("Hãy hoàn thành huấn luyện trước", Message);
-		// Under the box, the wait screen draws its spinner and tip.
+		// Under the box, the wait screen draws its spinner and tip; the box's OK shows the room list, and closing the
+		// list (a tap beside it) goes back the lobby's way, which enters the base.
 		Assert.Contains(FrameLog.Items, i => i.StartsWith("Texture res/x3/gui2/busy"));
+		Ok();
+		Until(() => P.IsExpanded);
+		Tap(1150, 400);
+		InLobby();
 	}
 
 	[Fact]
