@@ -465,6 +465,7 @@ public class SessionState : GameScreen2, IStateNotifier
 		}
 		if (GameMain.IsCompactLayout)
 		{
+			RightButton = menuButton;
 			if (isRegisterMode)
 			{
 				MiddleButton = RegisterButton;
@@ -802,7 +803,6 @@ public class SessionState : GameScreen2, IStateNotifier
 		if (GameMain.IsCompactLayout)
 		{
 			loginButton.PosX = GameMain.ScreenWidth / 2 + 8;
-			menuButton.PosX = GameMain.ScreenWidth / 2 - GameScreen2.ButtonWidth - 8;
 			if (GameScreen2.ScreenHeight >= 200)
 			{
 				loginButton.PosY = panelY + 110;

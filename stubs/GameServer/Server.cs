@@ -38,7 +38,7 @@ namespace GameServer
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : 19150, httpPort = args.Length > 1 ? int.Parse(args[1]) : 80;
 			Server s = Start(port, httpPort);
-			// Accounts to start with, as name:password (the client's login form has no way to register in its layout).
+			// Accounts to start with, as name:password.
 			foreach (string account in args.Skip(2)) s.AddAccount(account.Split(':')[0], account.Split(':')[1], false);
 			Console.WriteLine("game server on 127.0.0.1:" + s.Port + ", server list on http://127.0.0.1:" + s.HttpPort + "/sv.txt");
 			Thread.Sleep(Timeout.Infinite);

@@ -112,7 +112,12 @@ public class AccountTests : Served
 		{
 			form.UserField.ResetWithText("newuser");
 			form.PasswordField.ResetWithText("secret");
-			form.Notify(1002, null);
+			// The form's right soft key: Menu › Register.
+			BattleTests.Frames(1);
+			TapLabel("Menu\"");
+			BattleTests.Frames(30);
+			TapLabel("Register");
+			Until(() => GameMain.ActiveDisplay == GameMain.MessageBox);
 			GameMain.MessageBox.UpperPart.CommitAction();
 			Until(() => Message == answer);
 			GameMain.ClearActiveDisplay();
