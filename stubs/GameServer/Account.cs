@@ -102,6 +102,15 @@ namespace GameServer
 			Send(o.S(0));
 		}
 
+		/// <summary>The player leaves for the login form: out of the base and any room, and the account is free to log in again.</summary>
+		[Op(-4)]
+		void LogOut(In r)
+		{
+			LeaveBase();
+			LeaveRoom();
+			Account = null;
+		}
+
 		[Op(-58)]
 		void NewGuest(In r)
 		{

@@ -224,6 +224,32 @@ public class BaseTests : Served
 	}
 
 	[Fact]
+	public void ChangingAccountLeavesTheBaseAndTheAccountLogsInAgain()
+	{
+		InBase();
+		var (other, slot) = Other();
+		int mine = GameScreen.ItemLayer;
+		Character.EquippedItems = Character.BagItems = Character.ShopItems = new ItemInfo2[0];
+		Tap(40, 100);
+		Settle();
+		TapLabel("Năng");
+		Settle();
+		// Its last row is below the screen: a drag up brings it in.
+		Input.mousePosition = new Vector3(260, Screen.height - 600, 0);
+		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+		for (int y = 540; y >= 300; y -= 60) { Input.mousePosition = new Vector3(260, Screen.height - y, 0); BattleTests.Frames(1); }
+		Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		Settle();
+		TapLabel("Đổi tài khoản");
+		Until(() => GameMain.CurrentScreen is SessionState);
+		In left = other.Expect(-98, 1);
+		Assert.Equal((mine, false), ((int)left.B(), left.Z()));
+		LogIn("tester");
+		Assert.Same(Lobby, GameMain.CurrentScreen);
+		other.Dispose();
+	}
+
+	[Fact]
 	public void TheBasesGraphicsAndSoundRowsAreKeptAtTheNextStart()
 	{
 		InBase();
