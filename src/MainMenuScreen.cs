@@ -199,6 +199,7 @@ public class MainMenuScreen : GameScreen2, IStateNotifier
         if (actionId == 6)
         {
             SelectedServerIndex = GameMain.MenuStack.SelectedIndex;
+            isServerLinked = false;
             if (GameClient2.GetCurrentSession().IsClosed())
             {
                 GameClient2.GetCurrentSession().AbortPendingReceive();

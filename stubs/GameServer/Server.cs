@@ -102,7 +102,7 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Answers GET /sv.txt with this server as the only entry (name:host:port:flag).</summary>
+		/// <summary>Answers GET /sv.txt with this server twice (name:host:port:flag): by its address and by the name localhost.</summary>
 		void ServeList()
 		{
 			try
@@ -113,7 +113,7 @@ namespace GameServer
 						NetworkStream s = c.GetStream();
 						string request = new StreamReader(s).ReadLine() ?? "";
 						bool found = request.Split(' ').ElementAtOrDefault(1) == "/sv.txt";
-						byte[] body = Encoding.UTF8.GetBytes(found ? "Local:127.0.0.1:" + Port + ":0" : "not found");
+						byte[] body = Encoding.UTF8.GetBytes(found ? "Local:127.0.0.1:" + Port + ":0,localhost:localhost:" + Port + ":0" : "not found");
 						s.Write(Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: text/plain\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
 						s.Write(body);
 						Log("http " + request);

@@ -13,7 +13,7 @@ public class AccountTests : Served
 	public void TheDownloadStoresTheDataMovesTheBarAndOpensTheStartMenu()
 	{
 		Start();
-		Assert.Equal(new[] { "Local" }, MainMenuScreen.ServerNames);
+		Assert.Equal(new[] { "Local", "localhost" }, MainMenuScreen.ServerNames);
 		Assert.Null(GameMain.ActiveDisplay);
 		GameMain.SplashView.Notify(2, null);
 		HashSet<int> phases = new HashSet<int>();
@@ -30,15 +30,23 @@ public class AccountTests : Served
 	public void TheChosenServerIsKeptAtTheNextStart()
 	{
 		StartWithData();
-		MainMenuScreen.ParseServerEntries("Local:127.0.0.1:" + server.Port + ":0, Other:localhost:" + server.Port + ":0");
+		Account("tester");
+		// The first server is linked first, as the data download's connection links it; that connection has ended.
+		SessionState.Connect();
+		Until(() => RmsStorage.PeekFirstByte("svselect") == 0);
+		GameClient2.GetCurrentSession().AbortPendingReceive();
+		System.Threading.Thread.Sleep(100);
 		GameMain.SplashView.Notify(5, null);
+		Assert.Equal(2, GameMain.MenuStack.Items.LengthOrZero());
 		GameMain.MenuStack.SelectedIndex = 1;
 		GameMain.SplashView.Notify(6, null);
 		Until(() => RmsStorage.PeekFirstByte("svselect") == 1);
 		Restart();
 		Assert.Equal(1, MainMenuScreen.SelectedServerIndex);
-		Assert.True(Shows("Máy chủ: Other"));
+		Assert.True(Shows("Máy chủ: localhost"));
 		Assert.Equal(("localhost", server.Port), (GameBootstrap.ServerHost, GameBootstrap.ServerPort));
+		LogIn("tester");
+		Assert.NotNull(Lobby);
 	}
 
 	[Fact]
