@@ -484,6 +484,8 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 				MainMenuScreen3.GetInstance().ShowMenuPage(0, 0);
 				MainMenuScreen3.GetInstance().Activate();
 			} else {
+				// Back in the room only the host's seat keeps its mark: the others are not ready, as on the server after a battle.
+				GameMain.CharacterSelectScreen.MarkCurrentSeats();
 				GameMain.CharacterSelectScreen.RefreshLayout();
 				GameMain.CharacterSelectScreen.Activate();
 			}

@@ -268,6 +268,8 @@ public class BattleJobTests : Served
 		Assert.True(Shows("+10") && Shows("+0"));
 		Battle.Notify(1999, null);
 		Until(() => GameMain.CurrentScreen == Room);
+		// The stand-in has cleared your ready mark for the next battle: so has the room.
+		Assert.False(You.HasTag);
 	}
 
 	[Fact]
