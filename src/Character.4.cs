@@ -68,6 +68,21 @@ public partial class Character
 						MoveByDirection(0);
 					}
 				}
+				// A tap on open ground (GameScreen) walks to its point a step a frame, as a held key does.
+				// The walk ends there, or where a step goes no further, and sends the place as a key walk does.
+				if (IsMovingToTarget)
+				{
+					int fromX = PosX;
+					SetHeading((MoveTargetX < PosX) ? 2 : 0);
+					if (GameHelper.AbsoluteValueB(MoveTargetX - PosX) < BaseSpeed || PosX == fromX)
+					{
+						IsMovingToTarget = false;
+						State = 0;
+						UpdateSprite();
+						GameClient.GetInstance().SendCommand2Coords(PosX, PosY);
+						LastX = (short)PosX;
+					}
+				}
 			}
 			if (GameMain.KeyReleased[2] || GameMain.KeyReleased[8])
 			{

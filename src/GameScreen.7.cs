@@ -143,9 +143,10 @@ public partial class GameScreen : GameScreen2, IStateNotifier
           ActorController.ActivateDash();
         }
       }
-      // A tap sets the selected monster's target to the tapped world point. The release is used up
-      // even when a frozen monster does not move.
-      if (GameBoard.GetSelectedMonster().CanAct() && GameMain.IsPointerReleased && GameMain.IsTapPending)
+      // A tap on open ground (no NPC or player took it) sets the selected monster's target to the
+      // tapped world point, and UpdateState walks it there. The release is used up even when a
+      // frozen monster does not move.
+      if (GameMain.IsPointerReleased && GameMain.IsTapPending)
       {
         if (!GameBoard.GetSelectedMonster().IsFrozen)
         {

@@ -130,6 +130,20 @@ public class BaseTests : Served
 	}
 
 	[Fact]
+	public void ATapOnOpenGroundWalksThereAndTheOthersSeeIt()
+	{
+		InBase();
+		var (other, slot) = Other();
+		int s = UiDrawer.ScaleFactor, x = Me.PosX + 60;
+		Tap((x - ActorController.PositionX) * s, (Me.PosY - 20 - ActorController.PositionY) * s);
+		Until(() => !Me.IsMovingToTarget);
+		Assert.InRange(Me.PosX, x - 4, x + 4);
+		In walk = other.Expect(-98, 2);
+		Assert.Equal((GameScreen.ItemLayer, Me.PosX, Me.PosY), ((sbyte)walk.B(), (int)walk.S(), (int)walk.S()));
+		other.Dispose();
+	}
+
+	[Fact]
 	public void ChatShowsABubbleOverTheSenderOnEveryScreen()
 	{
 		InBase();
