@@ -78,6 +78,7 @@ public partial class Character
 					{
 						IsMovingToTarget = false;
 						State = 0;
+						IsAdvancing = false;
 						UpdateSprite();
 						GameClient.GetInstance().SendCommand2Coords(PosX, PosY);
 						LastX = (short)PosX;
@@ -175,6 +176,9 @@ public partial class Character
 			{
 				State = 0;
 				MoveQueued = false;
+				// The walk ends here: so does the advance that its steps set (SetHeading), as a landing ends
+				// a battle's, and the bottom-right corner opens the menu again.
+				IsAdvancing = false;
 				UpdateSprite();
 				if (!CanAct())
 				{
@@ -219,6 +223,7 @@ public partial class Character
 			{
 				State = 0;
 				MoveQueued = false;
+				IsAdvancing = false;
 				UpdateSprite();
 				if (LastX != PosX && !GameMain.IsPointerDown)
 				{

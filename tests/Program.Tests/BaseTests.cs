@@ -126,6 +126,9 @@ public class BaseTests : Served
 		other.Send(new Out(-98).B(2).S(100).S(330));
 		Until(() => GameBoard.monsters[slot].PosX == 100);
 		Assert.Equal((330, 2), (GameBoard.monsters[slot].PosY, GameBoard.monsters[slot].Direction));
+		// After the walk the bottom-right corner opens the other's menu.
+		OpenMenuOf(GameBoard.monsters[slot]);
+		Assert.Equal(new[] { "Giao dịch", "Thách đấu", "Xem thông tin", "Kết bạn" }, MenuRows);
 		other.Dispose();
 	}
 
