@@ -68,6 +68,22 @@ public partial class Character
 						MoveByDirection(0);
 					}
 				}
+				// A tap on open ground (GameScreen) walks to its point a step a frame, as a held key does.
+				// The walk ends there, or where a step goes no further, and sends the place as a key walk does.
+				if (IsMovingToTarget)
+				{
+					int fromX = PosX;
+					SetHeading((MoveTargetX < PosX) ? 2 : 0);
+					if (GameHelper.AbsoluteValueB(MoveTargetX - PosX) < BaseSpeed || PosX == fromX)
+					{
+						IsMovingToTarget = false;
+						State = 0;
+						IsAdvancing = false;
+						UpdateSprite();
+						GameClient.GetInstance().SendCommand2Coords(PosX, PosY);
+						LastX = (short)PosX;
+					}
+				}
 			}
 			if (GameMain.KeyReleased[2] || GameMain.KeyReleased[8])
 			{
@@ -160,6 +176,9 @@ public partial class Character
 			{
 				State = 0;
 				MoveQueued = false;
+				// The walk ends here: so does the advance that its steps set (SetHeading), as a landing ends
+				// a battle's, and the bottom-right corner opens the menu again.
+				IsAdvancing = false;
 				UpdateSprite();
 				if (!CanAct())
 				{
@@ -204,6 +223,7 @@ public partial class Character
 			{
 				State = 0;
 				MoveQueued = false;
+				IsAdvancing = false;
 				UpdateSprite();
 				if (LastX != PosX && !GameMain.IsPointerDown)
 				{

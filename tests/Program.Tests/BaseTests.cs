@@ -126,6 +126,23 @@ public class BaseTests : Served
 		other.Send(new Out(-98).B(2).S(100).S(330));
 		Until(() => GameBoard.monsters[slot].PosX == 100);
 		Assert.Equal((330, 2), (GameBoard.monsters[slot].PosY, GameBoard.monsters[slot].Direction));
+		// After the walk the bottom-right corner opens the other's menu.
+		OpenMenuOf(GameBoard.monsters[slot]);
+		Assert.Equal(new[] { "Giao dịch", "Thách đấu", "Xem thông tin", "Kết bạn" }, MenuRows);
+		other.Dispose();
+	}
+
+	[Fact]
+	public void ATapOnOpenGroundWalksThereAndTheOthersSeeIt()
+	{
+		InBase();
+		var (other, slot) = Other();
+		int s = UiDrawer.ScaleFactor, x = Me.PosX + 60;
+		Tap((x - ActorController.PositionX) * s, (Me.PosY - 20 - ActorController.PositionY) * s);
+		Until(() => !Me.IsMovingToTarget);
+		Assert.InRange(Me.PosX, x - 4, x + 4);
+		In walk = other.Expect(-98, 2);
+		Assert.Equal((GameScreen.ItemLayer, Me.PosX, Me.PosY), ((sbyte)walk.B(), (int)walk.S(), (int)walk.S()));
 		other.Dispose();
 	}
 
