@@ -235,7 +235,8 @@ namespace GameServer
 		void HireSquad(In r)
 		{
 			bool withGems = r.B() == 1;
-			var squad = Data.Squads.FirstOrDefault(s => s.Id == r.B());
+			int id = r.B();
+			var squad = Data.Squads.FirstOrDefault(s => s.Id == id);
 			int price = withGems ? squad.Gems : squad.Gold;
 			string message = squad.Name == null || price < 0 ? "Không có biệt đội này" : (withGems ? Me.Gems : Me.Coins) < price ? (withGems ? "Không đủ ngọc" : "Không đủ xu") : null;
 			if (message == null)

@@ -246,7 +246,8 @@ namespace GameServer
 		[Op(-105)]
 		void ClanMembers(In r)
 		{
-			Clan c = Server.Clans.FirstOrDefault(x => x.Id == r.I());
+			int id = r.I();
+			Clan c = Server.Clans.FirstOrDefault(x => x.Id == id);
 			Send(c == null ? new Out(-105).B(0) : WriteMembers(new Out(-105), c));
 		}
 
@@ -318,7 +319,8 @@ namespace GameServer
 		[Op(-106, 2)]
 		void AskToJoin(In r)
 		{
-			Clan c = Server.Clans.FirstOrDefault(x => x.Id == r.I());
+			int id = r.I();
+			Clan c = Server.Clans.FirstOrDefault(x => x.Id == id);
 			if (Me == null || Me.Clan != null || c == null || c.Members.Count >= Clan.MaxMembers || c.Messages.Any(m => m.Type == 2 && m.Sender == Me)) return;
 			Post(c, new ClanMessage { Type = 2, Sender = Me });
 		}

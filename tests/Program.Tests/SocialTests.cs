@@ -176,6 +176,12 @@ public class SocialTests : Served
 		}
 	}
 
+	// Another clan, first on the stand-in but ranked after Wolves: requests name Wolves by its id, which is read once.
+	void FirstClan()
+	{
+		lock (server.Lock) server.Clans.Insert(0, new Clan { Id = 99, Name = "Bears", Members = { Account("bear") } });
+	}
+
 	[Fact]
 	public void AClanIsCreatedWithItsEmblemAndName()
 	{
@@ -200,6 +206,7 @@ public class SocialTests : Served
 	{
 		StartWithData();
 		Wolves(Account("boss"));
+		FirstClan();
 		Account("tester");
 		Lobby();
 		using Peer boss = Peer.LogIn(server.Port, "boss");
@@ -266,6 +273,7 @@ public class SocialTests : Served
 	{
 		StartWithData();
 		Wolves(Account("tester"), Account("pup"));
+		FirstClan();
 		Lobby();
 		OpenClan();
 		Tap(190, 20);
