@@ -1253,13 +1253,17 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
     }
 
     /// <summary>
-    /// A turn: the seat whose it is and its place, then the wind. The training's tutorial waits for this player's turn
+    /// A turn: the seat whose it is, its place and its ChatMode (100 while it may use item 100, the battle's "use item"
+    /// button, which BeginPlayerTurn applies), then the wind. The training's tutorial waits for this player's turn
     /// (TrainingTutorial.WaitingForAction). No shot of the new turn is under way: every shot sets Character.IsScrolling,
     /// which stops firing, and only the shooter's own client clears it when the shot lands.
     /// </summary>
     private void ReadTurn(BinaryDataReader reader) {
         Character.IsScrolling = false;
-        GameplayScreen.BattleFieldRef.BeginPlayerTurn(reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo());
+        sbyte seat = reader.ReadSByte();
+        short x = reader.ReadShortTwo(), y = reader.ReadShortTwo();
+        GameBoard.players[seat].ChatMode = reader.ReadSByte();
+        GameplayScreen.BattleFieldRef.BeginPlayerTurn(seat, x, y);
         TrainingTutorial.WaitingForAction = GameplayScreen.BattleFieldRef.IsLocalTurn();
         Listener.OnKeyPair(reader.ReadSByte(), reader.ReadSByte());
     }

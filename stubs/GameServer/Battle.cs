@@ -35,6 +35,8 @@ namespace GameServer
 		List<(int X, int Y)> landing;
 		/// <summary>The players blinded by a smoke bomb: they see again when their turn has passed.</summary>
 		readonly HashSet<int> blind = new HashSet<int>();
+		/// <summary>The players who have used item 100, the "use item" button, in this battle.</summary>
+		readonly HashSet<int> usedItem = new HashSet<int>();
 		Timer timer;
 		int turns;
 		bool over;
@@ -107,8 +109,8 @@ namespace GameServer
 		/// <summary>Whether (x, y) is in a living player other than the shooter (24 wide, 36 high above the feet).</summary>
 		bool Hits(int shooter, int x, int y) => Alive.Any(s => s != shooter && Math.Abs(x - X[s]) <= 12 && y <= Y[s] && y >= Y[s] - 36);
 
-		/// <summary>The turn: [b seat, s x, s y, b wind x, b wind y].</summary>
-		Out WriteTurn(Out o) => o.B(Turn).S(X[Turn]).S(Y[Turn]).B(WindX).B(WindY);
+		/// <summary>The turn: [b seat, s x, s y, b ChatMode (100 until the seat has used item 100, then 0), b wind x, b wind y].</summary>
+		Out WriteTurn(Out o) => o.B(Turn).S(X[Turn]).S(Y[Turn]).B(usedItem.Contains(Turn) ? 0 : 100).B(WindX).B(WindY);
 
 		void Wind()
 		{
@@ -305,18 +307,18 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A backpack item on the player's own turn (index 100, the battle's "use item" button: the first battle item that
-		/// the player carries), to everyone [1, b n, n × (b seat, b effect, s value)]: effect 0 the seat's health now, 1
-		/// its sight (0 blind, 1 seeing), 2 a gain shown over it. "Hồi máu" heals 300, "Tiếp sức" gives 50 energy and
-		/// "Bom khói" blinds the other side.
+		/// A backpack item on the player's own turn (index 100, the battle's "use item" button: once a battle, as "Hồi máu"
+		/// heals), to everyone [1, b n, n × (b seat, b effect, s value)]: effect 0 the seat's health now, 1 its sight (0
+		/// blind, 1 seeing), 2 a gain shown over it. "Hồi máu" heals 300, "Tiếp sức" gives 50 energy and "Bom khói" blinds
+		/// the other side.
 		/// </summary>
 		public void Use(Player p, int index)
 		{
 			int s = Array.IndexOf(Seats, p);
-			Item item = index == 100 ? p.Backpack.FirstOrDefault(i => i.Kind == 10) : index >= 0 && index < p.Backpack.Count ? p.Backpack[index] : null;
-			if (s != Turn || landing != null || item == null) return;
+			Item item = index >= 0 && index < p.Backpack.Count ? p.Backpack[index] : null;
+			if (s != Turn || landing != null || (index == 100 ? !usedItem.Add(s) : item == null)) return;
 			var effects = new List<(int Seat, int Effect, int Value)>();
-			switch (item.Template)
+			switch (index == 100 ? 3 : item.Template)
 			{
 			case 3:
 				Hp[s] = Math.Min(MaxHp[s], Hp[s] + 300);
@@ -334,7 +336,7 @@ namespace GameServer
 				}
 				break;
 			}
-			if (--item.Quantity <= 0) p.Backpack.Remove(item);
+			if (index != 100 && --item.Quantity <= 0) p.Backpack.Remove(item);
 			Out o = new Out(26).B(1).B(effects.Count);
 			foreach (var e in effects) o.B(e.Seat).B(e.Effect).S(e.Value);
 			ToAll(o);

@@ -213,10 +213,29 @@ public class BattleJobTests : Served
 	}
 
 	[Fact]
-	public void TheUseItemButtonsSmokeBombBlindsTheOtherSideUntilItsTurnHasPassed()
+	public void TheUseItemButtonHealsOnBothOnceABattle()
 	{
-		Peer you = InBattle(me => me.Backpack.Insert(0, new Item(8)));
-		Battle.Notify(1002, null);
+		Peer you = InBattle();
+		Fire(12);
+		Assert.InRange(Health(you.Expect(79)).Single(), 700, 999);
+		you.Send(new Out(49));
+		Until(() => GameplayScreen.BattleFieldRef.IsLocalTurn() && Me.IsVisible);
+		// The button: 21 wide, 60 from the right and 50 from the bottom.
+		Tap((GameMain.ScreenWidth - 50) * UiDrawer.ScaleFactor, (GameMain.ScreenHeight - 40) * UiDrawer.ScaleFactor);
+		In heal = you.Expect(26, 1);
+		Assert.Equal((1, 0, 0, 1000), (heal.B(), heal.B(), heal.B(), heal.S()));
+		Until(() => Me.TargetBattlefield == 1000);
+		Battle.Notify(1004, null);
+		you.Expect(49);
+		you.Send(new Out(49));
+		Until(() => GameplayScreen.BattleFieldRef.IsLocalTurn() && !Me.IsVisible);
+	}
+
+	[Fact]
+	public void TheItemBarsSmokeBombBlindsTheOtherSideUntilItsTurnHasPassed()
+	{
+		Peer you = InBattle(me => me.Backpack[0] = new Item(8));
+		Tap(GameMain.ScreenWidth / 2 * UiDrawer.ScaleFactor, (GameMain.ScreenHeight - 60) * UiDrawer.ScaleFactor);
 		In smoke = you.Expect(26, 1);
 		Assert.Equal((1, 1, 1, 0), (smoke.B(), smoke.B(), smoke.B(), smoke.S()));
 		Until(() => You.IsFrozen);
