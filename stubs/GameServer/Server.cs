@@ -207,7 +207,7 @@ namespace GameServer
 
 		void Dispatch(sbyte op, In body)
 		{
-			Server.Log(this + " > " + op + " [" + body.Left + "]");
+			Server.Log(this + " > " + op + " [" + body.Left + "]" + (body.Left == 1 ? " " + body.Peek() : ""));
 			try
 			{
 				if (body.Left > 0 && handlers.TryGetValue((op, body.Peek()), out MethodInfo sub))
