@@ -125,8 +125,8 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			catch (Exception)
 			{
-				GameMain.ShowConfirmMessage(Strings.InvalidAmount);
 				GameMain.ClearActiveDisplay();
+				GameMain.ShowConfirmMessage(Strings.InvalidAmount);
 				GameMain.InputDialogBox.MainItem.SetFieldType(TextInput.FieldTypeDefault);
 				return;
 			}
@@ -134,8 +134,8 @@ public partial class InventoryPanel : IStateNotifier
 			// trade message.
 			if (amount > GameBootstrap.MainHandler.Coins)
 			{
-				GameMain.ShowConfirmMessage(Strings.NotEnoughCoins);
 				GameMain.ClearActiveDisplay();
+				GameMain.ShowConfirmMessage(Strings.NotEnoughCoins);
 				GameMain.InputDialogBox.MainItem.SetFieldType(TextInput.FieldTypeDefault);
 				return;
 			}
@@ -162,8 +162,8 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			catch (Exception)
 			{
-				GameMain.ShowConfirmMessage(Strings.InvalidQuantity);
 				GameMain.ClearActiveDisplay();
+				GameMain.ShowConfirmMessage(Strings.InvalidQuantity);
 				GameMain.InputDialogBox.MainItem.SetFieldType(TextInput.FieldTypeDefault);
 				return;
 			}
@@ -171,8 +171,8 @@ public partial class InventoryPanel : IStateNotifier
 			// 1..5.
 			if (quantity <= 0 || quantity > bagItem.Quantity)
 			{
-				GameMain.ShowConfirmMessage(Strings.InvalidQuantity);
 				GameMain.ClearActiveDisplay();
+				GameMain.ShowConfirmMessage(Strings.InvalidQuantity);
 				GameMain.InputDialogBox.MainItem.SetFieldType(TextInput.FieldTypeDefault);
 				return;
 			}
@@ -418,6 +418,7 @@ public partial class InventoryPanel : IStateNotifier
 		}
 		if (actionId == 1006)
 		{
+			GameMain.ClearActiveDisplay();
 			if (GameMain.InputDialogBox.MainItem.GetTextValue() == string.Empty)
 			{
 				GameMain.ShowConfirmMessage(Strings.TitleEmpty());
@@ -431,7 +432,6 @@ public partial class InventoryPanel : IStateNotifier
 				this.ExpandedPanel.titleText = GameMain.InputDialogBox.MainItem.GetTextValue();
 				GameClient.GetInstance().SendClanSlogan(1, -1, null, 0);
 			}
-			GameMain.ClearActiveDisplay();
 			MessageOverlay.ClearHiddenState();
 		}
 		if (actionId == 1007)

@@ -352,9 +352,16 @@ public class ItemTests : Served
 		P.TabIndex = 0;
 		friend.Send(new Out(-98).B(9).B(4).B(0));
 		Until(() => P.ConfirmMenu.LengthOrZero() == 0);
-		// This side offers its Ngọc (a stack: two of four) and takes it back; the friend sees both.
+		// This side offers its Ngọc (a stack: two of four; nine is refused with a message) and takes it back; the friend
+		// sees both. More gold than owned is refused too.
 		Row(P, BagRow("Ngọc"));
 		P.Notify(7000, Character.BagItems[2]);
+		GameMain.InputDialogBox.MainItem.ResetWithText("9");
+		P.Notify(7004, null);
+		Assert.Equal("InvalidQuantity", Message);
+		GameMain.InputDialogBox.MainItem.ResetWithText("99999");
+		P.Notify(7003, null);
+		Assert.Equal("NotEnoughCoins", Message);
 		GameMain.InputDialogBox.MainItem.ResetWithText("2");
 		P.Notify(7004, null);
 		In offer = friend.Expect(-98, 9);

@@ -184,6 +184,10 @@ public class SocialTests : Served
 		Lobby();
 		OpenClan();
 		Assert.True(Shows("Biệt") && Shows("Xếp") && Shows("Cửa") && Shows("Vật"));
+		// An empty name is refused with a message.
+		Panel.Notify(6002, null);
+		Panel.Notify(1006, null);
+		Assert.Equal("TitleEmpty", Message);
 		Panel.Notify(6002, null);
 		Type("Team");
 		Panel.Notify(1006, null);
