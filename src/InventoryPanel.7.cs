@@ -381,15 +381,15 @@ public partial class InventoryPanel : IStateNotifier
 			break;
 		case 6:
 		{
-			// The stored "graphic" flag equals 1 for high graphics, and the button label shows the
-			// current setting.
-			bool highGraphics = RmsStorage.PeekFirstByte("graphic") == 1;
+			// The stored "graphic" flag equals 1 for low graphics and "dissound" 1 for muted; each row
+			// names what choosing it switches to (commands 28 and 27 flip them).
+			bool lowGraphics = RmsStorage.PeekFirstByte("graphic") == 1;
 			ObjectList menu = new ObjectList("menu rpg");
-			menu.Attach(new MenuButton((!highGraphics) ? "Đồ họa thấp" : "Đồ họa cao", GameMain.AnimationTimer, BottomMargin));
+			menu.Attach(new MenuButton((!lowGraphics) ? "Đồ họa thấp" : "Đồ họa cao", GameMain.AnimationTimer, BottomMargin));
 			// The sound toggle is added only when this session option differs from OptionOne.
 			if (SessionUtility.DefaultOptionFour != SessionUtility.OptionOne)
 			{
-				menu.Attach(new MenuButton((!SessionUtility.IsMuted) ? "Bật âm thanh" : "Tắt âm thanh", GameMain.AnimationTimer, LineTwoY));
+				menu.Attach(new MenuButton((!SessionUtility.IsMuted) ? "Tắt âm thanh" : "Bật âm thanh", GameMain.AnimationTimer, LineTwoY));
 			}
 			menu.Attach(new MenuButton("Fanpage Game", GameMain.AnimationTimer, FanpageCommand));
 			GameMain.MenuStack.OpenList(menu, 0);

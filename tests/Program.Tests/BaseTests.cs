@@ -223,10 +223,18 @@ public class BaseTests : Served
 		other.Dispose();
 	}
 
+	/// <summary>The rows of the base's settings (the panel › "Chức Năng" › "Cấu hình"): each names what it switches to.</summary>
+	static string[] Settings()
+	{
+		Tap(40, 100); Settle(); TapLabel("Năng"); Settle(); TapLabel("Cấu hình"); Settle();
+		return MenuRows;
+	}
+
 	[Fact]
 	public void TheBasesGraphicsAndSoundRowsAreKeptAtTheNextStart()
 	{
 		InBase();
+		Assert.Equal(new[] { "Đồ họa thấp", "Tắt âm thanh", "Fanpage Game" }, Settings());
 		Base.Notify(28, null);
 		Base.Notify(27, null);
 		Assert.True(SessionUtility.IsMuted);
@@ -236,6 +244,7 @@ public class BaseTests : Served
 		Until(() => SessionState.IsDataLoaded);
 		Choose(0, 1);
 		Until(() => GameMain.CurrentScreen == Base);
+		Assert.Equal(new[] { "Đồ họa cao", "Bật âm thanh", "Fanpage Game" }, Settings());
 		Base.Notify(28, null);
 		Base.Notify(27, null);
 		Restart();
