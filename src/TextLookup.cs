@@ -506,8 +506,7 @@ public class TextLookup
 			case 0:
 				return Strings.GetSecondaryText();
 			case 1:
-				Strings.GetFallbackText();
-				break;
+				return Strings.GetFallbackText();
 		}
 		if (index == 2)
 		{

@@ -292,6 +292,12 @@ public class SocialTests : Served
 		Panel.Notify(5002, member);
 		Until(() => Message == "Đã đổi vai trò của pup");
 		Assert.Equal(1, ((TextLookup)Panel.BackpackInventory.ReadAt(1)).Category);
+		// The members (row 0's second button), then pup's row: its info names the deputy's role.
+		GameMain.ClearActiveDisplay();
+		Tap(322, 200);
+		Until(() => Panel.IsMenuMode);
+		Tap(200, 430);
+		Until(() => Shows("GetFallbackText"));
 		Panel.Notify(5001, member);
 		Until(() => Message == "Đã khai trừ pup" && Panel.BackpackInventory.LengthOrZero() == 1);
 		pup.Expect(-110);
