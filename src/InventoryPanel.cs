@@ -863,7 +863,9 @@ public partial class InventoryPanel : IStateNotifier
 			Footer = Strings.FooterText();
 			GameClient.GetInstance().SendSearchClan(string.Empty);
 		}
-		// The selection is cleared last, so the reopened panel starts with nothing selected.
+		// The selection and its buttons are cleared last, so the reopened panel starts with nothing
+		// selected and no button left from the view before it.
 		selectedIndex = -1;
+		ActiveMenu = new ObjectList(string.Empty);
 	}
 }

@@ -320,6 +320,32 @@ public class SocialTests : Served
 		Assert.Equal("tester", wolves.Leader.Name);
 	}
 
+	// The chat view's "Chat" button (its "Chat thế giới" row) is not left to the clan list, where it stood on a clan's row.
+	[Fact]
+	public void NoChatButtonIsLeftInTheClanList()
+	{
+		StartWithData();
+		Wolves(Account("boss"));
+		Account("tester");
+		Lobby();
+		Choose(2, 1);
+		Until(() => Shows("Chat thế giới"));
+		BattleTests.Frames(30);
+		TapLabel("Chat thế giới");
+		Until(() => Shows("Chat\""));
+		Tap(1000, 400);
+		Tap(1000, 400);
+		OpenClan();
+		Until(() => Shows("Wolves"));
+		// The list's header row, then Wolves' row.
+		Tap(100, 290);
+		Tap(265, 350);
+		BattleTests.Frames(1);
+		Assert.False(Shows("Chat thế giới"));
+		Tap(265, 350);
+		Until(() => Shows("UseText"));
+	}
+
 	[Fact]
 	public void TheLeaderChangesTheSlogan()
 	{
