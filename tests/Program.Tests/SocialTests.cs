@@ -190,6 +190,10 @@ public class SocialTests : Served
 		Lobby();
 		OpenClan();
 		Assert.True(Shows("Biệt") && Shows("Xếp") && Shows("Cửa") && Shows("Vật"));
+		// An empty name is refused with a message.
+		Panel.Notify(6002, null);
+		Panel.Notify(1006, null);
+		Assert.Equal("TitleEmpty", Message);
 		Panel.Notify(6002, null);
 		Type("Team");
 		Panel.Notify(1006, null);
@@ -296,6 +300,12 @@ public class SocialTests : Served
 		Panel.Notify(5002, member);
 		Until(() => Message == "Đã đổi vai trò của pup");
 		Assert.Equal(1, ((TextLookup)Panel.BackpackInventory.ReadAt(1)).Category);
+		// The members (row 0's second button), then pup's row: its info names the deputy's role.
+		GameMain.ClearActiveDisplay();
+		Tap(322, 200);
+		Until(() => Panel.IsMenuMode);
+		Tap(200, 430);
+		Until(() => Shows("GetFallbackText"));
 		Panel.Notify(5001, member);
 		Until(() => Message == "Đã khai trừ pup" && Panel.BackpackInventory.LengthOrZero() == 1);
 		pup.Expect(-110);
@@ -316,6 +326,32 @@ public class SocialTests : Served
 		boss.Send(new Out(-109));
 		Until(() => Character.Current.Role == 0 && Panel.BackpackInventory.LengthOrZero() == 2);
 		Assert.Equal("tester", wolves.Leader.Name);
+	}
+
+	// The chat view's "Chat" button (its "Chat thế giới" row) is not left to the clan list, where it stood on a clan's row.
+	[Fact]
+	public void NoChatButtonIsLeftInTheClanList()
+	{
+		StartWithData();
+		Wolves(Account("boss"));
+		Account("tester");
+		Lobby();
+		Choose(2, 1);
+		Until(() => Shows("Chat thế giới"));
+		BattleTests.Frames(30);
+		TapLabel("Chat thế giới");
+		Until(() => Shows("Chat\""));
+		Tap(1000, 400);
+		Tap(1000, 400);
+		OpenClan();
+		Until(() => Shows("Wolves"));
+		// The list's header row, then Wolves' row.
+		Tap(100, 290);
+		Tap(265, 350);
+		BattleTests.Frames(1);
+		Assert.False(Shows("Chat thế giới"));
+		Tap(265, 350);
+		Until(() => Shows("UseText"));
 	}
 
 	[Fact]
