@@ -219,13 +219,7 @@ public class BaseTests : Served
 		InBase();
 		var (other, slot) = Other();
 		int mine = GameScreen.ItemLayer;
-		// The inventory's lists (another subject's replies) are drawn by the panel's first tab.
-		Character.EquippedItems = Character.BagItems = Character.ShopItems = new ItemInfo2[0];
-		// The panel opens from the top-left corner; its last tab ("Chức Năng") has the zone row.
-		Tap(40, 100);
-		Settle();
-		TapLabel("Năng");
-		Settle();
+		OpenFunctions();
 		TapLabel("Đổi khu vực");
 		Until(() => GameMain.MainPanel.ViewMode == 25);
 		Settle();
@@ -240,10 +234,21 @@ public class BaseTests : Served
 		other.Dispose();
 	}
 
+	/// <summary>Opens the base's panel from the top-left corner at its last tab ("Chức Năng").</summary>
+	static void OpenFunctions()
+	{
+		// The inventory's lists (another subject's replies) are drawn by the panel's first tab.
+		Character.EquippedItems = Character.BagItems = Character.ShopItems = new ItemInfo2[0];
+		Tap(40, 100);
+		Settle();
+		TapLabel("Năng");
+		Settle();
+	}
+
 	/// <summary>The rows of the base's settings (the panel › "Chức Năng" › "Cấu hình"): each names what it switches to.</summary>
 	static string[] Settings()
 	{
-		Tap(40, 100); Settle(); TapLabel("Năng"); Settle(); TapLabel("Cấu hình"); Settle();
+		OpenFunctions(); TapLabel("Cấu hình"); Settle();
 		return MenuRows;
 	}
 
@@ -253,11 +258,7 @@ public class BaseTests : Served
 		InBase();
 		var (other, slot) = Other();
 		int mine = GameScreen.ItemLayer;
-		Character.EquippedItems = Character.BagItems = Character.ShopItems = new ItemInfo2[0];
-		Tap(40, 100);
-		Settle();
-		TapLabel("Năng");
-		Settle();
+		OpenFunctions();
 		// Its last row is below the screen: a drag up brings it in.
 		Input.mousePosition = new Vector3(260, Screen.height - 600, 0);
 		Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
