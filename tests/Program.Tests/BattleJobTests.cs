@@ -260,7 +260,13 @@ public class BattleJobTests : Served
 	public void LeavingTakesMeToTheLobbyAndTheOtherSeesMySeatGoAndWins()
 	{
 		Peer you = InBattle();
-		Battle.Notify(1006, null);
+		// F1 › "Chức Năng" › "Thoát", then Yes.
+		BattleTests.Press((KeyCode)282, 30);
+		TapLabel("Năng");
+		BattleTests.Frames(30);
+		TapLabel("Thoát");
+		BattleTests.Frames(30);
+		TapLabel("Yes\"");
 		Until(() => GameMain.CurrentScreen == GameMain.AnimationTimer);
 		Assert.Equal(MyId, you.Expect(15).I());
 		Assert.Equal(1, you.Expect(20, 2).B());
