@@ -102,12 +102,11 @@ namespace GameServer
 			Send(o.S(0));
 		}
 
-		/// <summary>The player leaves for the login form: out of the base and any room, and the account is free to log in again.</summary>
+		/// <summary>The player leaves for the login form as when the connection ends (Left), and the account is free to log in again.</summary>
 		[Op(-4)]
 		void LogOut(In r)
 		{
-			LeaveBase();
-			LeaveRoom();
+			Left();
 			Account = null;
 		}
 
