@@ -329,6 +329,7 @@ public partial class Character
 				{
 					if (IsMovingToTarget || (State == 1) || (State == 0))
 					{
+						IsMovingToTarget = false;
 						State = 0;
 						AdvanceIdleAnimation();
 					}
@@ -527,7 +528,7 @@ public partial class Character
 		{
 			AdvanceAnimation2();
 		}
-		// This is a fallback for an arrival that is never detected. After 200 frames of waiting,
+		// This is a fallback for an arrival that is never detected. After 200 frames of one wait,
 		// the character is placed on the target and the wait is cleared.
 		if (IsMovingToTarget)
 		{
@@ -541,6 +542,10 @@ public partial class Character
 				IsMovingToTarget = false;
 				GameHelper.ReservedHookA();
 			}
+		}
+		else
+		{
+			arrivalTimeout = 0;
 		}
 	}
 

@@ -98,6 +98,19 @@ public partial class Character {
                         State = 0;
                     }
                 }
+                // A tap on open ground (GameplayScreen) walks to its point a step a frame, as a held key does, within
+                // the turn's steps. The walk ends there, or where a step goes no further, and sends the place.
+                if (IsMovingToTarget && !IsAdvancing) {
+                    int fromX = PosX;
+                    Move((MoveTargetX < PosX) ? 2 : 0);
+                    if (GameHelper.AbsoluteValueB(MoveTargetX - PosX) < BaseSpeed || PosX == fromX) {
+                        IsMovingToTarget = false;
+                        State = 0;
+                        UpdateSprite();
+                        GameClient.GetInstance().SendGuiMove((short)PosX, (short)PosY);
+                        LastX = (short)PosX;
+                    }
+                }
             }
             // Releasing either turn key resets idleTimer, which counts the frames the key was
             // held.

@@ -1221,7 +1221,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
 
     /// <summary>
     /// A battle's start: the map, the turn's seconds and the players in their seats, each with its place, most health and
-    /// health; then the first turn. A room's seats keep their players; this player's seat is the one with its id.
+    /// health; then the first turn. Each player is new to the battle; this player's seat is the one with its id.
     /// </summary>
     private void StartBattle(BinaryDataReader reader) {
         sbyte map = reader.ReadSByte(), seconds = reader.ReadSByte();
@@ -1229,7 +1229,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         short[] xs = new short[seats.Length], ys = new short[seats.Length], most = new short[seats.Length], health = new short[seats.Length], steps = new short[seats.Length];
         for (int n = reader.ReadSByte(); n > 0; n--) {
             sbyte seat = reader.ReadSByte();
-            seats[seat] = ReadCharacter(reader, GameBoard.players[seat] ?? new PlayerCharacter());
+            seats[seat] = ReadCharacter(reader, new PlayerCharacter());
             xs[seat] = reader.ReadShortTwo();
             ys[seat] = reader.ReadShortTwo();
             most[seat] = reader.ReadShortTwo();

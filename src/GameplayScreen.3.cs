@@ -525,7 +525,7 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 						CurrentPlayer.SelectFollowIndex(GameBoard.activePlayerIndex);
 					}
 				}
-				if(GameBoard.GetHostPlayer().CanAct()&& GameMain.IsPointerReleased && GameMain.IsTapPending)
+				if(GameMain.IsPointerReleased && GameMain.IsTapPending)
 				{
 
 					// Moves only on the local turn, with steps left and not frozen; a tap still

@@ -147,6 +147,19 @@ public class BattleJobTests : Served
 		Peer you = InBattle();
 		you.Send(new Out(21).S(700).S(400));
 		Until(() => You.PosX == 700, 10000);
+		// Once there, it stays: the wait's fallback (200 frames) does not place it elsewhere.
+		BattleTests.Frames(250);
+		Assert.Equal((700, 400), (You.PosX, You.PosY));
+	}
+
+	[Fact]
+	public void ATapOnOpenGroundOnMyTurnWalksThereAndTheOtherSeesIt()
+	{
+		Peer you = InBattle();
+		Tap((Me.PosX + 60 - ActorController.PositionX) * UiDrawer.ScaleFactor, (Me.PosY - ActorController.PositionY) * UiDrawer.ScaleFactor);
+		Until(() => Me.PosX == 210 && Me.State == 0);
+		In move = you.Expect(21);
+		Assert.Equal((0, 210, 400), (move.B(), move.S(), move.S()));
 	}
 
 	[Fact]
