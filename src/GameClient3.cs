@@ -1470,6 +1470,10 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         Character c = ReadCharacter(reader);
         if (slot == GameScreen.ItemLayer) {
             c = GameBootstrap.MainHandler;
+            // The lobby's idle flourish (Character.10), which the base does not run, ends here: its lock (IsLocked2) would
+            // keep the base's touch input off.
+            c.IdleAction = 0;
+            c.IsLocked2 = false;
         }
         c.Kind = slot;
         c.PosX = reader.ReadShortTwo();

@@ -138,8 +138,6 @@ public class BaseTests : Served
 		InBase();
 		var (other, slot) = Other();
 		int s = UiDrawer.ScaleFactor, x = Me.PosX + 60;
-		// An idle flourish (Character.10: IdleAction 2, at random) locks out touch walks while it lasts.
-		Until(() => !Me.IsLocked2);
 		Tap((x - ActorController.PositionX) * s, (Me.PosY - 20 - ActorController.PositionY) * s);
 		Until(() => !Me.IsMovingToTarget);
 		Assert.InRange(Me.PosX, x - 4, x + 4);
