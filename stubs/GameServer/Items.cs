@@ -346,8 +346,9 @@ namespace GameServer
 			Player partner = Trading(Me) ? Me.Partner : null;
 			if (action == 0 || action == 1)
 			{
+				LeaveTrade();
 				Player other = Server.FindPlayer(r.I());
-				if (other == null || other == Me || !Server.Sessions.Contains(other.Session) || Trading(other) || partner != null)
+				if (other == null || other == Me || !Server.Sessions.Contains(other.Session) || Trading(other))
 					Send(new Out(-98).B(9).B(3).U("Không thể giao dịch lúc này"));
 				else if (action == 0) other.Session.Send(new Out(-98).B(9).B(0).I(Me.Id));
 				else
@@ -392,6 +393,18 @@ namespace GameServer
 				Me.Confirmed = true;
 				if (partner.Confirmed) Exchange(Me, partner);
 			}
+		}
+
+		/// <summary>
+		/// The player's open trade ends for the partner, whose panel closes: when the player leaves, and when it asks for or
+		/// accepts a new trade (its trade row shows only with its own panel closed, and a panel closed by hand sends nothing).
+		/// </summary>
+		partial void LeaveTrade()
+		{
+			if (Me == null || !Trading(Me)) return;
+			Player partner = Me.Partner;
+			Me.Partner = partner.Partner = null;
+			partner.Session.Send(new Out(-98).B(9).B(3).U(Me.Name + " đã hủy giao dịch"));
 		}
 
 		/// <summary>Whether the player is in a trade whose partner is still connected.</summary>

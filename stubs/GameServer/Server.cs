@@ -243,11 +243,13 @@ namespace GameServer
 			LeaveBase();
 			LeaveRoom();
 			LeaveBattle();
+			LeaveTrade();
 		}
 
 		partial void LeaveBase();
 		partial void LeaveRoom();
 		partial void LeaveBattle();
+		partial void LeaveTrade();
 
 		byte[] Xor(byte[] b, ref int index) => Cipher.Xor(b, key, ref index);
 

@@ -400,6 +400,21 @@ public class ItemTests : Served
 	}
 
 	[Fact]
+	public void ATradeClosedByEscapeOnOneSideEndsForTheOtherAtTheNextAskAndTheNewTradeOpens()
+	{
+		using Peer friend = Trade();
+		BattleTests.Press(KeyCode.Escape, 1);
+		Until(() => !P.IsExpanded);
+		GameMain.AnimationTimer.Notify(6, GameBoard.monsters[1]);
+		In ended = friend.Expect(-98, 9);
+		Assert.Equal((3, "tester đã hủy giao dịch"), (ended.B(), ended.U()));
+		Assert.Equal(0, friend.Expect(-98, 9).B());
+		friend.Send(new Out(-98).B(9).B(1).I(GameBootstrap.MainHandler.Id));
+		Until(() => P.ViewMode == InventoryPanel.HitWidth && P.IsExpanded);
+		Assert.Equal(1, friend.Expect(-98, 9).B());
+	}
+
+	[Fact]
 	public void UnlockingEndsTheTradeForBoth()
 	{
 		using Peer friend = Trade();
