@@ -1005,10 +1005,17 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
                 MessageOverlay.ClearHiddenState();
                 break;
             case -105:
-                // The members of a clan picked in the ranking.
+                // The members of a clan picked in the ranking, or on the clan tab by a player without a clan: there they
+                // are listed under the tab's two header rows (InitClanTabs).
                 GameMain.MainPanel.ActiveSubList = ReadClanMembers(reader);
-                GameMain.MainPanel.HasSelection2 = true;
-                GameMain.MainPanel.RefreshCurrentList();
+                if (GameMain.MainPanel.TabIndex == 0) {
+                    GameMain.MainPanel.HasSlots = false;
+                    GameMain.MainPanel.IsMenuMode = true;
+                    GameMain.MainPanel.InitClanTabs();
+                } else {
+                    GameMain.MainPanel.HasSelection2 = true;
+                    GameMain.MainPanel.RefreshCurrentList();
+                }
                 MessageOverlay.ClearHiddenState();
                 break;
             case -118: {

@@ -289,6 +289,25 @@ public class SocialTests : Served
 	}
 
 	[Fact]
+	public void AClanFoundOnTheClanTabShowsItsMembers()
+	{
+		StartWithData();
+		Wolves(Account("boss"), Account("pup"));
+		FirstClan();
+		Account("tester");
+		Lobby();
+		OpenClan();
+		Until(() => Shows("Wolves"));
+		// The list's header row, then Wolves' row, and its UseText.
+		Tap(100, 290);
+		Tap(265, 350);
+		Tap(265, 350);
+		Until(() => Shows("UseText"));
+		TapLabel("UseText");
+		Until(() => Shows("boss") && Shows("pup") && Shows("ClanTitle"));
+	}
+
+	[Fact]
 	public void TheLeaderPromotesAndExpelsAMember()
 	{
 		StartWithData();
