@@ -389,8 +389,10 @@ public class BattleJobTests : Served
 		// The battle's frame, the last shot's power mark on the bar included, is drawn to its end: the HUD.
 		BattleTests.Frames(1);
 		Assert.Contains(FrameLog.Items, i => i.StartsWith("Texture res/x3/gui2/angle0"));
-		OnServer(b => { b.X[1] = 340; b.Hp[1] = 1; });
-		Fire(40);
+		// The computer, at one health, where my short shot lands: near me, even when the computer's shot has left me in
+		// its hole, where a long flat shot stops at the hole's side.
+		OnServer(b => { b.X[1] = b.X[0]; b.Y[1] = b.Y[0]; b.Hp[1] = 1; });
+		Fire(12);
 		Until(() => Message != null, 10000);
 		Assert.Equal("Xin chúc mừng, bạn đã hoàn thành phần chơi luyện tập", Message);
 		lock (server.Lock) Assert.True(server.FindAccount("me").TrainingDone);
