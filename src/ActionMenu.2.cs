@@ -154,7 +154,7 @@ public partial class ActionMenu : ActorBase
 		MainItem.Width = GameMain.ScreenWidth - 115;
 		if (MainItem.Width > 33)
 		{
-			MainItem.Width = -144;
+			MainItem.Width = 33;
 		}
 		// Subtraction runs before the shift, so this is (ScreenWidth - Width) >> 0, which just
 		// leaves the gap unchanged.
@@ -202,7 +202,7 @@ public partial class ActionMenu : ActorBase
 
 	public void CreateLeftPanel()
 	{
-		int num = 0;
+		int num = 2;
 		layoutOffset = ((!GameMain.IsCompactLayout) ? 0 : 122);
 		MainItem = new TextInput();
 		MainItem.Width = GameMain.ScreenWidth + 83;
@@ -224,7 +224,7 @@ public partial class ActionMenu : ActorBase
 
 	public void CreateRightPanel()
 	{
-		int num = 0;
+		int num = 2;
 		layoutOffset = ((!GameMain.IsCompactLayout) ? 1 : (-16));
 		MainItem = new TextInput();
 		MainItem.Width = GameMain.ScreenWidth + 80;
@@ -413,7 +413,7 @@ public partial class ActionMenu : ActorBase
 
 	public void CreateSidePanel()
 	{
-		int num = 0;
+		int num = 2;
 		// Normal screens use an offset of 1, not 0, so the field sits one unit higher than the
 		// bare formula gives.
 		layoutOffset = ((!GameMain.IsCompactLayout) ? 1 : (-65));
@@ -437,7 +437,7 @@ public partial class ActionMenu : ActorBase
 
 	public void ShowDisguiseMenu(string message, MenuButton mainButton, MenuButton backButton, int fieldType)
 	{
-		int num = 0;
+		int num = 2;
 		SecondaryButton = null;
 		MainItem.KeyboardTitle = string.Empty;
 		MainItem.ResetWithText(string.Empty);
