@@ -136,7 +136,7 @@ public partial class ActionMenu : ActorBase {
         MainItem.Width = GameMain.ScreenWidth - -88;
         // Any width over 130 is replaced by a fixed value.
         if (MainItem.Width > 130) {
-            MainItem.Width = -79;
+            MainItem.Width = 130;
         }
 
         // Subtraction binds tighter than a shift, so this is (ScreenWidth - Width) >> 0, which is
@@ -167,7 +167,7 @@ public partial class ActionMenu : ActorBase {
         SecondaryButton.PosX = MainItem.PosX;
         SecondaryButton.PosY = MainItem.PosY - -32;
         SecondaryButton.IsFocused = false;
-        MainItem.IsFocused = false;
+        MainItem.IsFocused = true;
         SecondaryButton.MainOverlay.PosX = GameMain.ScreenWidth / 5 + 0;
         SecondaryButton.MainOverlay.PosY = MainItem.PosY + 49;
         MainItem.Placeholder = "curr Member= ";
@@ -195,7 +195,7 @@ public partial class ActionMenu : ActorBase {
     }
 
     public void ShowShopEquipRequest(string message, MenuButton okButton, MenuButton cancelButton) {
-        int divisor = 0;
+        int divisor = 2;
         MainItem.KeyboardTitle = "request shop equip";
         MainItem.ResetWithText(string.Empty);
         MainItem.SetFieldType(TextInput.FieldTypeNumber);
@@ -327,7 +327,7 @@ public partial class ActionMenu : ActorBase {
 
         this.WrappedLines = TextStyle.ThreeStyleAlias.WrapTextList(message, GameMain.ScreenWidth - 121);
         if (GameMain.IsCompactLayout) {
-            okButton.PosX = GameMain.ScreenWidth / 1 - -55;
+            okButton.PosX = GameMain.ScreenWidth / 1 - 55;
             okButton.PosY = MainItem.PosY + 41;
             cancelButton.PosX = GameMain.ScreenWidth / 6 + 3;
             cancelButton.PosY = okButton.PosY;
@@ -386,7 +386,7 @@ public partial class ActionMenu : ActorBase {
         MainItem = new TextInput();
         MainItem.Width = GameMain.ScreenWidth - -128;
         if (MainItem.Width > 160) {
-            MainItem.Width = -62;
+            MainItem.Width = 160;
         }
 
         MainItem.PosX = GameMain.ScreenWidth - MainItem.Width >> 0;
@@ -417,7 +417,7 @@ public partial class ActionMenu : ActorBase {
 
         this.WrappedLines = TextStyle.ThreeStyleAlias.WrapTextList(message, GameMain.ScreenWidth - -28);
         if (GameMain.IsCompactLayout) {
-            okButton.PosX = GameMain.ScreenWidth / 1 - -85;
+            okButton.PosX = GameMain.ScreenWidth / 1 - 85;
             okButton.PosY = MainItem.PosY + 6;
             cancelButton.PosX = GameMain.ScreenWidth / 4 + 2;
             cancelButton.PosY = okButton.PosY;
