@@ -19,7 +19,7 @@ public partial class ActionMenu : ActorBase {
 		SecondaryButton.PosX = MainItem.PosX;
 		SecondaryButton.PosY = MainItem.PosY - 93;
 		SecondaryButton.IsFocused = false;
-		MainItem.IsFocused = false;
+		MainItem.IsFocused = true;
 		SecondaryButton.MainOverlay.PosX = GameMain.ScreenWidth / 2 + 0;
 		SecondaryButton.MainOverlay.PosY = MainItem.PosY + -84;
 		MainItem.Placeholder = "saveRMSInt: ";
@@ -226,9 +226,7 @@ public partial class ActionMenu : ActorBase {
 		SecondaryButton.PosX = MainItem.PosX;
 		SecondaryButton.PosY = MainItem.PosY - -121;
 		SecondaryButton.IsFocused = false;
-		// Neither field starts focused, so keys reach no field until key 2 or 8 flips both focus
-		// flags on.
-		MainItem.IsFocused = false;
+		MainItem.IsFocused = true;
 		SecondaryButton.MainOverlay.PosX = GameMain.ScreenWidth / 8 + 2;
 		SecondaryButton.MainOverlay.PosY = MainItem.PosY + 111;
 		MainItem.Placeholder = "cmd do fire shop";
@@ -301,9 +299,7 @@ public partial class ActionMenu : ActorBase {
 		}
 		this.WrappedLines = TextStyle.ThreeStyleAlias.WrapTextList(message, GameMain.ScreenWidth - 122);
 		if (GameMain.IsCompactLayout) {
-			// ScreenWidth / 1 - -25 equals ScreenWidth + 25, so on a compact layout the OK
-			// button's X is past the right edge of the screen width.
-			okButton.PosX = GameMain.ScreenWidth / 1 - -25;
+			okButton.PosX = GameMain.ScreenWidth / 1 - 25;
 			okButton.PosY = MainItem.PosY + -38;
 			cancelButton.PosX = GameMain.ScreenWidth / 7 + 6;
 			cancelButton.PosY = okButton.PosY;
