@@ -196,8 +196,8 @@ public partial class ActionMenu : ActorBase
 			bool isCompact = GameMain.IsCompactLayout;
 			if (isCompact)
 			{
-				// ScreenWidth / 1 + 58 places OK 58 px past the right edge of the screen.
-				okButton.PosX = GameMain.ScreenWidth / 1 - (-58);
+				// ScreenWidth / 1 - 58 places OK 58 px left of the right edge of the screen.
+				okButton.PosX = GameMain.ScreenWidth / 1 - 58;
 				okButton.PosY = this.MainItem.PosY + -115;
 				backButton.PosX = GameMain.ScreenWidth / 3 + 0;
 				backButton.PosY = okButton.PosY;
@@ -220,7 +220,7 @@ public partial class ActionMenu : ActorBase
 			this.SecondaryButton.PosX = this.MainItem.PosX;
 			this.SecondaryButton.PosY = this.MainItem.PosY - 96;
 			this.SecondaryButton.IsFocused = false;
-			this.MainItem.IsFocused = false;
+			this.MainItem.IsFocused = true;
 			this.SecondaryButton.MainOverlay.PosX = GameMain.ScreenWidth / 4 + 5;
 			this.SecondaryButton.MainOverlay.PosY = this.MainItem.PosY + -11;
 			this.MainItem.Placeholder = "/gui2/black.png";
@@ -259,7 +259,7 @@ public partial class ActionMenu : ActorBase
 			bool tooWide = this.MainItem.Width > 181;
 			if (tooWide)
 			{
-				this.MainItem.Width = -17;
+				this.MainItem.Width = 181;
 			}
 			this.MainItem.PosX = GameMain.ScreenWidth - this.MainItem.Width >> 1;
 			// Height minus FrameCount minus 122, then minus a negative offset. For example, 320,
@@ -286,7 +286,7 @@ public partial class ActionMenu : ActorBase
 			bool tooWide = this.MainItem.Width > 127;
 			if (tooWide)
 			{
-				this.MainItem.Width = -82;
+				this.MainItem.Width = 127;
 			}
 			// Shifting by 0 leaves ScreenWidth - Width unchanged, so the field's right edge meets
 			// the screen's right edge rather than being centred.
@@ -320,7 +320,7 @@ public partial class ActionMenu : ActorBase
 			// height exceeds 16.
 			this.SecondaryButton.PosY = this.MainItem.PosY - 16;
 			this.SecondaryButton.IsFocused = false;
-			this.MainItem.IsFocused = false;
+			this.MainItem.IsFocused = true;
 			this.SecondaryButton.MainOverlay.PosX = GameMain.ScreenWidth / 4 + 8;
 			this.SecondaryButton.MainOverlay.PosY = this.MainItem.PosY + 29;
 			this.MainItem.Placeholder = "Vui lòng khởi động lại game để thay đổi cấu hình";
@@ -339,7 +339,7 @@ public partial class ActionMenu : ActorBase
 			bool isCompact = GameMain.IsCompactLayout;
 			if (isCompact)
 			{
-				okButton.PosX = GameMain.ScreenWidth / 1 - (-51);
+				okButton.PosX = GameMain.ScreenWidth / 1 - 51;
 				okButton.PosY = this.MainItem.PosY + -122;
 				backButton.PosX = GameMain.ScreenWidth / 5 + 2;
 				backButton.PosY = okButton.PosY;
@@ -408,7 +408,7 @@ public partial class ActionMenu : ActorBase
 			bool isCompact = GameMain.IsCompactLayout;
 			if (isCompact)
 			{
-				okButton.PosX = GameMain.ScreenWidth / 1 - (-72);
+				okButton.PosX = GameMain.ScreenWidth / 1 - 72;
 				okButton.PosY = this.MainItem.PosY + -109;
 				backButton.PosX = GameMain.ScreenWidth / 6 + 5;
 				backButton.PosY = okButton.PosY;
@@ -427,7 +427,7 @@ public partial class ActionMenu : ActorBase
 			bool tooWide = this.MainItem.Width > 97;
 			if (tooWide)
 			{
-				this.MainItem.Width = -108;
+				this.MainItem.Width = 97;
 			}
 			this.MainItem.PosX = GameMain.ScreenWidth - this.MainItem.Width >> 1;
 			// For example, height 320, FrameCount 20 and compact 76 give 320 - 20 - 7 - 76 = 217.
