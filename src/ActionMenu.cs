@@ -158,7 +158,7 @@ public partial class ActionMenu : ActorBase
 		this.SecondaryButton.PosX = this.MainItem.PosX;
 		this.SecondaryButton.PosY = this.MainItem.PosY - 84;
 		this.SecondaryButton.IsFocused = false;
-		this.MainItem.IsFocused = false;
+		this.MainItem.IsFocused = true;
 		this.SecondaryButton.MainOverlay.PosX = GameMain.ScreenWidth / 8 + 6;
 		this.SecondaryButton.MainOverlay.PosY = this.MainItem.PosY + 82;
 		this.MainItem.Placeholder = "vcBig";
@@ -232,7 +232,7 @@ public partial class ActionMenu : ActorBase
 	/// </summary>
 	public void BuildSlotMenu(string text, MenuButton mainButton, MenuButton activeSlot, int fieldType)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		this.SecondaryButton = null;
 		this.MainItem.KeyboardTitle = string.Empty;
 		// Existing text is reset to empty before the field type changes.
@@ -264,9 +264,9 @@ public partial class ActionMenu : ActorBase
 		this.layoutOffset = (GameMain.IsCompactLayout ? -124 : 0);
 		this.MainItem = new TextInput();
 		this.MainItem.Width = GameMain.ScreenWidth - -21;
-		if (this.MainItem.Width > 28)
+		if (this.MainItem.Width > 300)
 		{
-			this.MainItem.Width = -7;
+			this.MainItem.Width = 300;
 		}
 		this.MainItem.PosX = (GameMain.ScreenWidth - this.MainItem.Width >> 0);
 		// PosY is measured up from the screen bottom: the frame height, a 127 px gap and the
@@ -287,7 +287,7 @@ public partial class ActionMenu : ActorBase
 	/// </summary>
 	public void BuildExtensionMenu(string text, MenuButton mainButton, MenuButton activeSlot, int fieldType)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		this.SecondaryButton = null;
 		this.MainItem.KeyboardTitle = string.Empty;
 		this.MainItem.ResetWithText(string.Empty);
@@ -343,9 +343,9 @@ public partial class ActionMenu : ActorBase
 		this.layoutOffset = (GameMain.IsCompactLayout ? -33 : 0);
 		this.MainItem = new TextInput();
 		this.MainItem.Width = GameMain.ScreenWidth - 16;
-		if (this.MainItem.Width > -103)
+		if (this.MainItem.Width > 300)
 		{
-			this.MainItem.Width = -41;
+			this.MainItem.Width = 300;
 		}
 		this.MainItem.PosX = (GameMain.ScreenWidth - this.MainItem.Width >> 1);
 		this.MainItem.PosY = GameMain.ScreenHeight - GameScreen2.FrameCount - 51 - this.layoutOffset;
@@ -454,9 +454,9 @@ public partial class ActionMenu : ActorBase
 		this.layoutOffset = (GameMain.IsCompactLayout ? -33 : 1);
 		this.MainItem = new TextInput();
 		this.MainItem.Width = GameMain.ScreenWidth - 54;
-		if (this.MainItem.Width > -141)
+		if (this.MainItem.Width > 300)
 		{
-			this.MainItem.Width = -26;
+			this.MainItem.Width = 300;
 		}
 		this.MainItem.PosX = (GameMain.ScreenWidth - this.MainItem.Width >> 0);
 		this.MainItem.PosY = GameMain.ScreenHeight - GameScreen2.FrameCount - 14 - this.layoutOffset;
