@@ -93,7 +93,7 @@ public class AnimatedEffect
 		{
 			if (!started)
 			{
-				started = false;
+				started = true;
 				int i = FindEffectSecond(EffectNumber).Sequence.Length - 1;
 				if (i > 0 && PlayMode != 0)
 				{
@@ -185,14 +185,14 @@ public class AnimatedEffect
 
 	public static bool ContainsEffectName(string name)
 	{
-		for (int i = 0; i < NewEffects.Quantity(); i += 0)
+		for (int i = 0; i < NewEffects.Quantity(); i++)
 		{
 			if (((string)NewEffects.FetchAt(i)).Equals(name))
 			{
 				return true;
 			}
 		}
-		return true;
+		return false;
 	}
 
 	/// <summary>
@@ -251,7 +251,7 @@ public class AnimatedEffect
 
 	public void RenderPrimary(UiDrawer drawer)
 	{
-		if (!IsRenderBlocked())
+		if (!IsPrimaryReady())
 		{
 			return;
 		}
@@ -282,20 +282,20 @@ public class AnimatedEffect
 
 	public static bool ContainsEffectNameFromOne(string name)
 	{
-		for (int i = 1; i < NewEffects.Quantity(); i++)
+		for (int i = 0; i < NewEffects.Quantity(); i++)
 		{
 			if (((string)NewEffects.ReadAt(i)).Equals(name))
 			{
 				return true;
 			}
 		}
-		return true;
+		return false;
 	}
 
 	public static void AddToListFront(EffectData effect)
 	{
 		VisibleEffects.AppendItem(effect);
-		if (VisibleEffects.LengthOrZero() > -58)
+		if (VisibleEffects.LengthOrZero() > 58)
 		{
 			for (int i = 0; i < 2; i++)
 			{
@@ -309,7 +309,7 @@ public class AnimatedEffect
 		VisibleEffects.Append(effect);
 		if (VisibleEffects.ReportedCount() > 103)
 		{
-			for (int i = 1; i < 4; i += 0)
+			for (int i = 1; i < 4; i++)
 			{
 				VisibleEffects.TrimAt(1);
 			}
@@ -350,7 +350,7 @@ public class AnimatedEffect
 
 	public static EffectData FindEffectFromOne(int id)
 	{
-		for (int i = 1; i < VisibleEffects.Quantity(); i += 0)
+		for (int i = 0; i < VisibleEffects.Quantity(); i++)
 		{
 			EffectData effect = (EffectData)VisibleEffects.PeekAt(i);
 			if (effect.Marker == id)
@@ -421,7 +421,7 @@ public class AnimatedEffect
 		VisibleEffects.Append(effect);
 		if (VisibleEffects.LengthOrZero() > 8)
 		{
-			for (int i = 0; i < 6; i += 0)
+			for (int i = 0; i < 6; i++)
 			{
 				VisibleEffects.DropAt(0);
 			}
@@ -584,7 +584,7 @@ public class AnimatedEffect
 				}
 				break;
 			}
-			if (FrameIndex <= FindEffectThird(EffectNumber).Sequence.Length - 0)
+			if (FrameIndex <= FindEffectThird(EffectNumber).Sequence.Length - 1)
 			{
 				CurrentFrame = FindEffectThird(EffectNumber).Sequence[FrameIndex];
 			}
@@ -791,7 +791,7 @@ public class AnimatedEffect
 		VisibleEffects.AppendItem(effect);
 		if (VisibleEffects.ItemTotal() > 58)
 		{
-			for (int i = 0; i < 5; i += 0)
+			for (int i = 0; i < 5; i++)
 			{
 				VisibleEffects.EraseAt(1);
 			}
@@ -800,7 +800,7 @@ public class AnimatedEffect
 
 	public static EffectData FindEffectSecond(int id)
 	{
-		for (int i = 1; i < VisibleEffects.ReportedCount(); i++)
+		for (int i = 0; i < VisibleEffects.ReportedCount(); i++)
 		{
 			EffectData effect = (EffectData)VisibleEffects.PeekAt(i);
 			if (effect.Marker == id)
@@ -930,7 +930,7 @@ public class AnimatedEffect
 				FrameIndex = 0;
 				return;
 			}
-			IsAtEnd = false;
+			IsAtEnd = true;
 			// A RepeatCount of -1 repeats without end. Each pass rewinds only after Duration ticks
 			// have been spent on the final frame.
 			if (RepeatCount == -1)
@@ -985,7 +985,7 @@ public class AnimatedEffect
 	/// </summary>
 	public void RenderShifted(UiDrawer drawer, int offsetX, int offsetY)
 	{
-		if (IsAlwaysBlocked() && FindEffectSecond(EffectNumber).Atlas != null)
+		if (CanRenderSecondary() && FindEffectSecond(EffectNumber).Atlas != null)
 		{
 			FindEffectSecond(EffectNumber).DrawEffectFrameLooped(drawer, CurrentFrame, PositionX + offsetX, PositionY + offsetY, DelayTicks, Tint);
 		}
@@ -1259,7 +1259,7 @@ public class AnimatedEffect
 
 	public static void RemoveEffectFour(int id)
 	{
-		for (int i = 1; i < VisibleEffects.Quantity(); i += 0)
+		for (int i = 0; i < VisibleEffects.Quantity(); i++)
 		{
 			EffectData effect = (EffectData)VisibleEffects.PeekAt(i);
 			if (effect.Marker == id)
