@@ -78,10 +78,16 @@ public class AnimatedTextPanel : ActorBase {
     }
     public void ShowTextCompactNow() {
         ShowTextCompact(Strings.GetTipMarker(), null, null, null);
+        if (this.Text == null) {
+            return;
+        }
         GameMain.ActiveDisplay = this;
     }
     public void RestartTextCompact() {
         ShowTextCompact(Strings.GetTipMarker(), null, null, null);
+        if (this.Text == null) {
+            return;
+        }
         GameMain.ActiveDisplay = this;
     }
     public override void Draw(UiDrawer drawer) {
