@@ -87,7 +87,7 @@ public class AudioManager
         {
             return true;
         }
-        return EffectSource.GetComponent<AudioSource>().isPlaying;
+        return !EffectSource.GetComponent<AudioSource>().isPlaying;
     }
 
     /// <summary>
