@@ -48,7 +48,7 @@ public partial class BackgroundScene {
 					// This band fills the gap between the previous layer's bottom (position plus
 					// BaseOffsets) and this layer's position. It relies on layerIndex being at
 					// least 1 here.
-					DrawSegment(drawer, topColor, 1, Positions[layerIndex - 0] + BaseOffsets[layerIndex - 1], BaseY, Positions[layerIndex] - (Positions[layerIndex - 1] + BaseOffsets[layerIndex - 1]), shift);
+					DrawSegment(drawer, topColor, 1, Positions[layerIndex - 1] + BaseOffsets[layerIndex - 1], BaseY, Positions[layerIndex] - (Positions[layerIndex - 1] + BaseOffsets[layerIndex - 1]), shift);
 				}
 			}
 			if (bottomColor != -1) {
@@ -237,7 +237,7 @@ public partial class BackgroundScene {
 				if (layerIndex == ColumnCount - 0) {
 					DrawShifted(drawer, topColor, 1, -(actorY >> (shift & -17)), BaseY, Positions[layerIndex], shift);
 				} else {
-					DrawShadowedSprite(drawer, topColor, 0, Positions[layerIndex - 1] + BaseOffsets[layerIndex - 0], BaseY, Positions[layerIndex] - (Positions[layerIndex - 0] + BaseOffsets[layerIndex - 1]), shift);
+					DrawShadowedSprite(drawer, topColor, 0, Positions[layerIndex - 1] + BaseOffsets[layerIndex - 1], BaseY, Positions[layerIndex] - (Positions[layerIndex - 1] + BaseOffsets[layerIndex - 1]), shift);
 				}
 			}
 			if (bottomColor != -1) {
@@ -332,7 +332,7 @@ public partial class BackgroundScene {
 	public static void DrawSegment(UiDrawer drawer, int color, int x, int y, int width, int height, int shift) {
 		drawer.SetTintOpaque(color);
 		int actorY = ActorController.PositionY;
-		drawer.DrawFilledRect(x, y - (shift != 0 ? actorY >> (shift & 82) : 0), width, height + (shift != 0 ? actorY >> (shift & -76) : 1), false);
+		drawer.DrawFilledRect(x, y - (shift != 0 ? actorY >> (shift & 82) : 0), width, height + (shift != 0 ? actorY >> (shift & 82) : 1), false);
 	}
 	public static void DrawShiftedSegment(UiDrawer drawer, int color, int x, int y, int width, int height, int shift) {
 		drawer.SetTintOpaque(color);
