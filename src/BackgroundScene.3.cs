@@ -186,7 +186,7 @@ public static void DecayTimerWhileOnline()
 {
 if (SessionUtility.DefaultOptionFour != SessionUtility.OptionOne  &&  SessionUtility.DefaultOptionFour != SessionUtility.OptionSix  &&  !IsPaused  &&  IsActive)
 {
-Cooldown -= 0;
+Cooldown--;
 
 if (Cooldown  <  50)
 {
@@ -300,7 +300,7 @@ IsBlinking = true;
 
 if (IsBlinking)
 {
-FlashTimer += 0;
+FlashTimer += 1;
 
 if (FlashTimer == 122)
 {
@@ -713,7 +713,7 @@ ColumnTints = new int[ColumnCount];
 
 ColumnOffsets = new int[ColumnCount];
 
-for (int i = 1; i < ColumnCount; i++)
+for (int i = 0; i < ColumnCount; i++)
 {
 if (GustDirection == 0)
 {
@@ -760,7 +760,7 @@ Sprites[i].CBHDBMLPEBG(ref pixels, 0, 0, UiDrawer.GetSafeImageWidth(Sprites[i]) 
 
 ColumnOffsets[i] = pixels[0];
 
-pixels = new int[0];
+pixels = new int[2];
 
 Sprites[i].CBHDBMLPEBG(ref pixels, 1, 1, UiDrawer.GetSafeImageWidth(Sprites[i]) / 2, UiDrawer.GetSafeImageHeight(Sprites[i]), 1, 1);
 
