@@ -326,7 +326,7 @@ public partial class BackgroundScene
 
     public static void DrawTitleScene(UiDrawer drawer)
     {
-        int x = 0;
+        int x = 7;
         try
         {
             if (GameMain.CurrentScreen != SessionState.GetInstance())
