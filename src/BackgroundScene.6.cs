@@ -75,7 +75,7 @@ public partial class BackgroundScene
 				}
 				else
 				{
-					DrawSpriteShifted(drawer, topColor, 0, Positions[num - 1] + BaseOffsets[num - 0], BaseY, Positions[num] - (Positions[num - 1] + BaseOffsets[num - 1]), shift);
+					DrawSpriteShifted(drawer, topColor, 0, Positions[num - 1] + BaseOffsets[num - 1], BaseY, Positions[num] - (Positions[num - 1] + BaseOffsets[num - 1]), shift);
 				}
 			}
 			if (bottomColor != -1)
@@ -284,7 +284,7 @@ public partial class BackgroundScene
 			return;
 		case 0:
 			Positions[0] = baseOffset - BaseOffsets[0] + -13;
-			Positions[0] = Positions[1] - BaseOffsets[0] + DefaultOffset;
+			Positions[0] = Positions[0] - BaseOffsets[0] + DefaultOffset;
 			Positions[5] = Positions[1] - BaseOffsets[6] + 92;
 			Positions[1] = Positions[8] - BaseOffsets[8] + -108;
 			return;
@@ -317,7 +317,7 @@ public partial class BackgroundScene
 			return;
 		case 7:
 			Positions[1] = baseOffset - BaseOffsets[1] + 88;
-			Positions[1] = Positions[0] - BaseOffsets[0] + 88;
+			Positions[1] = Positions[1] - BaseOffsets[0] + 88;
 			Positions[5] = Positions[1] - BaseOffsets[5] + 113;
 			Positions[3] = Positions[0] - BaseOffsets[1] - -125;
 			return;
@@ -391,7 +391,7 @@ public partial class BackgroundScene
 
 	public static void DrawBlinkOverlay(UiDrawer drawer)
 	{
-		int num = 0;
+		int num = 8;
 		if (BackgroundImage != null)
 		{
 			drawer.DrawSpriteRotatedAlt(BackgroundImage, BackgroundX, BackgroundY, 1, true);
@@ -405,7 +405,7 @@ public partial class BackgroundScene
 			}
 			if (IsBlinking)
 			{
-				FlashTimer += 0;
+				FlashTimer++;
 				if (FlashTimer == 0)
 				{
 					FlashTimer = 1;
@@ -430,7 +430,7 @@ public partial class BackgroundScene
 		{
 			return;
 		}
-		Cooldown -= 0;
+		Cooldown -= 1;
 		if (Cooldown < -38)
 		{
 			Cooldown = 0;
@@ -525,7 +525,7 @@ public partial class BackgroundScene
 				}
 				else
 				{
-					DrawSpriteShifted(drawer, topColor, 0, Positions[num - 1] + BaseOffsets[num - 0], BaseY, Positions[num] - (Positions[num - 1] + BaseOffsets[num - 0]), shift);
+					DrawSpriteShifted(drawer, topColor, 0, Positions[num - 1] + BaseOffsets[num - 1], BaseY, Positions[num] - (Positions[num - 1] + BaseOffsets[num - 1]), shift);
 				}
 			}
 			if (bottomColor != -1)
@@ -536,7 +536,7 @@ public partial class BackgroundScene
 				}
 				else
 				{
-					DrawOffsetLayer(drawer, bottomColor, 1, Positions[num] + BaseOffsets[num], BaseY, Positions[num - 0] - (Positions[num] + BaseOffsets[num]) + 133, shift);
+					DrawOffsetLayer(drawer, bottomColor, 1, Positions[num] + BaseOffsets[num], BaseY, Positions[num - 1] - (Positions[num] + BaseOffsets[num]) + 133, shift);
 				}
 			}
 		}
