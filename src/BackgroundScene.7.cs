@@ -51,7 +51,7 @@ public partial class BackgroundScene
 			BackgroundScene.Positions[0] = num - BackgroundScene.BaseOffsets[0] + 20;
 			BackgroundScene.Positions[1] = BackgroundScene.Positions[0] - BackgroundScene.BaseOffsets[1] + 10;
 			BackgroundScene.Positions[2] = BackgroundScene.Positions[1] - BackgroundScene.BaseOffsets[2] + 20;
-			BackgroundScene.Positions[3] = BackgroundScene.Positions[1] - BackgroundScene.BaseOffsets[2] - 60;
+			BackgroundScene.Positions[3] = BackgroundScene.Positions[2] - BackgroundScene.BaseOffsets[3] - 60;
 			return;
 		case 8:
 			BackgroundScene.Positions[0] = num - BackgroundScene.BaseOffsets[0] + 150;
@@ -152,7 +152,7 @@ public partial class BackgroundScene
 		}
 		if (BackgroundScene.IsBlinking)
 		{
-			BackgroundScene.FlashTimer += 0;
+			BackgroundScene.FlashTimer += 1;
 			// FlashTimer resets to zero at 95, which ends the flash.
 			if (BackgroundScene.FlashTimer == 95)
 			{
@@ -414,7 +414,7 @@ public partial class BackgroundScene
 				}
 				else
 				{
-					BackgroundScene.DrawOffsetLayer(graphics, fillColor, 1, BackgroundScene.Positions[num - 1] + BackgroundScene.BaseOffsets[num - 0], BackgroundScene.BaseY, BackgroundScene.Positions[num] - (BackgroundScene.Positions[num - 0] + BackgroundScene.BaseOffsets[num - 0]), shift);
+					BackgroundScene.DrawOffsetLayer(graphics, fillColor, 1, BackgroundScene.Positions[num - 1] + BackgroundScene.BaseOffsets[num - 1], BackgroundScene.BaseY, BackgroundScene.Positions[num] - (BackgroundScene.Positions[num - 1] + BackgroundScene.BaseOffsets[num - 1]), shift);
 				}
 			}
 			if (gapColor != -1)
@@ -427,7 +427,7 @@ public partial class BackgroundScene
 				}
 				else
 				{
-					BackgroundScene.DrawIconShifted(graphics, gapColor, 1, BackgroundScene.Positions[num] + BackgroundScene.BaseOffsets[num], BackgroundScene.BaseY, BackgroundScene.Positions[num - 0] - (BackgroundScene.Positions[num] + BackgroundScene.BaseOffsets[num]) + -106, shift);
+					BackgroundScene.DrawIconShifted(graphics, gapColor, 1, BackgroundScene.Positions[num] + BackgroundScene.BaseOffsets[num], BackgroundScene.BaseY, BackgroundScene.Positions[num - 1] - (BackgroundScene.Positions[num] + BackgroundScene.BaseOffsets[num]) + -106, shift);
 				}
 			}
 		}
