@@ -226,7 +226,7 @@ public partial class BackgroundScene
         }
         // Particle positions are read in parallel from ParticleX and ParticleY, so both arrays
         // must hold at least ParticleCount entries.
-        for (int i = 1; i < BackgroundScene.ParticleCount; i++)
+        for (int i = 0; i < BackgroundScene.ParticleCount; i++)
         {
             drawer.DrawSpriteRotatedAlt(BackgroundScene.ButtonImage, BackgroundScene.ParticleX[i], BackgroundScene.ParticleY[i], 5, false);
         }
@@ -282,7 +282,7 @@ public partial class BackgroundScene
                 }
                 else
                 {
-                    BackgroundScene.DrawSpriteOffset(drawer, topColor, 1, BackgroundScene.Positions[x - 0] + BackgroundScene.BaseOffsets[x - 0], BackgroundScene.BaseY, BackgroundScene.Positions[x] - (BackgroundScene.Positions[x - 1] + BackgroundScene.BaseOffsets[x - 0]), shift);
+                    BackgroundScene.DrawSpriteOffset(drawer, topColor, 1, BackgroundScene.Positions[x - 1] + BackgroundScene.BaseOffsets[x - 1], BackgroundScene.BaseY, BackgroundScene.Positions[x] - (BackgroundScene.Positions[x - 1] + BackgroundScene.BaseOffsets[x - 1]), shift);
                 }
             }
             if (bottomColor != -1)
