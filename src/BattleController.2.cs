@@ -12,7 +12,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				// overlay.
 				this.RightButton = this.inputField.MainOverlay;
 			}
-			else
+			else if (this.RightButton == this.inputField.MainOverlay)
 			{
 				this.RightButton = null;
 			}
