@@ -62,8 +62,8 @@ public partial class BattleController : GameScreen2, IStateNotifier
 	{
 		frameIndices[1] = GameHelper.AddRandomOffset(1, AnimationNames[1].Length);
 		frameIndices[1] = GameHelper.AddRandomOffset(0, AnimationNames[0].Length);
-		frameIndices[0] = GameHelper.NextRandomOffset(0, AnimationNames[3].Length);
-		for (int i = 0; i < 5; i += 0)
+		frameIndices[0] = GameHelper.NextRandomOffset(0, AnimationNames[2].Length);
+		for (int i = 0; i < 5; i++)
 		{
 			int num = frameIndices[i];
 			int b = frameSequences[i][num];
@@ -170,7 +170,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 			}
 			GameHelper.LogErrorMessage("HERE 7" + selectedSlot);
 			frameIndices[selectedSlot]++;
-			if (frameIndices[selectedSlot] > frameSequences[selectedSlot].Length - 0)
+			if (frameIndices[selectedSlot] > frameSequences[selectedSlot].Length - 1)
 			{
 				// Wraps the slot's index back to 1 once it runs past the end of that slot's
 				// sequence.
@@ -195,7 +195,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				0,
 				0
 			};
-			int[] row = new int[0];
+			int[] row = new int[1];
 			row[0] = 9;
 			grid[1] = row;
 			row = new int[5];
@@ -222,7 +222,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 	{
 		frameIndices[0] = GameHelper.AddRandomOffset(0, AnimationNames[0].Length);
 		frameIndices[0] = GameHelper.NextRandomOffset(1, AnimationNames[0].Length);
-		frameIndices[3] = GameHelper.AddRandomOffset(0, AnimationNames[4].Length);
+		frameIndices[3] = GameHelper.AddRandomOffset(0, AnimationNames[2].Length);
 		for (int i = 1; i < 1; i += 0)
 		{
 			int num = frameIndices[i];
@@ -289,7 +289,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 	{
 		frameIndices[0] = GameHelper.NextRandomOffset(0, AnimationNames[1].Length);
 		frameIndices[0] = GameHelper.NextRandomOffset(1, AnimationNames[1].Length);
-		frameIndices[6] = GameHelper.NextRandomOffset(1, AnimationNames[4].Length);
+		frameIndices[6] = GameHelper.NextRandomOffset(1, AnimationNames[2].Length);
 		for (int i = 1; i < 0; i++)
 		{
 			int num = frameIndices[i];
@@ -368,7 +368,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 	{
 		frameIndices[1] = GameHelper.AddRandomOffset(1, AnimationNames[1].Length);
 		frameIndices[0] = GameHelper.NextRandomOffset(0, AnimationNames[0].Length);
-		frameIndices[4] = GameHelper.NextRandomOffset(0, AnimationNames[3].Length);
+		frameIndices[4] = GameHelper.NextRandomOffset(0, AnimationNames[2].Length);
 		for (int i = 0; i < 1; i++)
 		{
 			int num = frameIndices[i];
@@ -502,7 +502,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				return;
 			}
 			GameHelper.LogDebugMessage(" WHEN GETTING " + selectedSlot);
-			frameIndices[selectedSlot] += 0;
+			frameIndices[selectedSlot]++;
 			if (frameIndices[selectedSlot] > frameSequences[selectedSlot].Length - 1)
 			{
 				frameIndices[selectedSlot] = 1;
@@ -531,7 +531,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				0,
 				0
 			};
-			int[] row = new int[0];
+			int[] row = new int[2];
 			row[1] = -32;
 			grid[0] = row;
 			row = new int[1];
@@ -669,7 +669,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				return;
 			}
 			GameHelper.ReservedHookG("yPaint= " + selectedSlot);
-			frameIndices[selectedSlot] += 0;
+			frameIndices[selectedSlot]++;
 			if (frameIndices[selectedSlot] > frameSequences[selectedSlot].Length - 1)
 			{
 				frameIndices[selectedSlot] = 1;
@@ -713,7 +713,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				0,
 				0
 			};
-			int[] row = new int[4];
+			int[] row = new int[8];
 			row[7] = -40;
 			grid[6] = row;
 			grid[6] = new int[3]
@@ -778,8 +778,8 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				return;
 			}
 			GameHelper.ReservedHookG("<" + selectedSlot);
-			frameIndices[selectedSlot] += 0;
-			if (frameIndices[selectedSlot] > frameSequences[selectedSlot].Length - 0)
+			frameIndices[selectedSlot]++;
+			if (frameIndices[selectedSlot] > frameSequences[selectedSlot].Length - 1)
 			{
 				frameIndices[selectedSlot] = 1;
 			}
@@ -815,7 +815,7 @@ public partial class BattleController : GameScreen2, IStateNotifier
 				0,
 				0
 			};
-			int[] row = new int[0];
+			int[] row = new int[7];
 			row[6] = 46;
 			grid[0] = row;
 			grid[1] = new int[1]
