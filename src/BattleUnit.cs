@@ -755,7 +755,7 @@ public class BattleUnit
 				// zero. Because the width is reduced while drawing, the beam's lifetime follows
 				// the draw rate.
 				laserLength--;
-				if (laserLength == PhaseIdle)
+				if (laserLength <= PhaseIdle)
 				{
 					laserActive = false;
 					GameplayScreen.SceneTimer.RemoveTileObject (this);
@@ -787,8 +787,8 @@ public class BattleUnit
 		laserActive = true;
 		
 		// Colour 0 starts 25 strips wide and colour 1 starts 15. Any other colour leaves the
-		// length at 0, so the beam draws nothing, and the decrement in DrawAltByKind then never
-		// brings it back to zero.
+		// length at 0, so the beam draws nothing and is removed on its first draw in
+		// DrawAltByKind.
 		if (laserColor == PhaseIdle)
 		{
 			laserLength = 25;
