@@ -87,7 +87,7 @@ public partial class BlockMixer : ImageMath
 		output[offset + stride] = ColorBlender.MixThreeToOne(pixels[4], pixels[0]);
 		output[offset + stride + 1] = ColorBlender.MixSevenToOne(pixels[4], pixels[0]);
 		output[offset + stride + 2] = ColorBlender.MixSevenToOne(pixels[4], pixels[1]);
-		output[offset + stride + 3] = ColorBlender.MixSevenToOne(pixels[4], pixels[1]);
+		output[offset + stride + 3] = ColorBlender.MixThreeToOne(pixels[4], pixels[1]);
 		output[offset + stride + stride] = ColorBlender.MixThreeToOne(pixels[4], pixels[6]);
 		output[offset + stride + stride + 1] = ColorBlender.MixSevenToOne(pixels[4], pixels[6]);
 		output[offset + stride + stride + 2] = ColorBlender.MixSevenToOne(pixels[4], pixels[8]);
