@@ -83,8 +83,16 @@ public class BossEnemy : Character
 
 	public BossEnemy(int id, sbyte kind, int x, int y, bool isLocal, int direction, sbyte action, int health)
 	{
-		// The constructor body reads Action, PosX and PosY, not its parameters, so it relies on
-		// the base constructor having already stored them.
+		// Character's constructor stores none of these, so they are set here before the checks
+		// below read Action, PosX and PosY.
+		Id = id;
+		Kind = kind;
+		PosX = x;
+		PosY = y;
+		IsLocal = isLocal;
+		Direction = direction;
+		Action = action;
+		CurrentBattlefield = health;
 		if (Action == 11)
 		{
 			new BattleEffect(PosX, PosY, 1);
