@@ -99,7 +99,7 @@ public partial class Character
 		{
 			Die();
 		}
-		if (!flag)
+		if (flag)
 		{
 			GameplayScreen.ResetPlayerTurn();
 		}
