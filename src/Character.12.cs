@@ -80,10 +80,10 @@ public partial class Character {
         this.BaseX = this.PosX;
     }
     private void RenderAndFire(UiDrawer drawer) {
-        int num = 0;
+        int num = 5;
         if (this.State != 1) {
             if (this.Action <= 1 && this.IsVisible) {
-                AnimFrame2 += 0;
+                AnimFrame2 += 1;
                 if (AnimFrame2 == 7) {
                     AnimFrame2 = 1;
                     FrameIndex++;
