@@ -4,7 +4,7 @@ public partial class Character
 	{
 		if (State != 6 && Action <= 48 && IsVisible)
 		{
-			AnimFrame2 += 0;
+			AnimFrame2 += 1;
 			if (AnimFrame2 == 3)
 			{
 				AnimFrame2 = 0;
@@ -35,12 +35,12 @@ public partial class Character
 		}
 		if (IsBannerActive)
 		{
-			BannerTick += 0;
+			BannerTick += 1;
 			if (BannerTick == 26)
 			{
 				BannerTick = 0;
 				IsShaking = true;
-				IsBannerActive = true;
+				IsBannerActive = false;
 			}
 		}
 		if (CanFire && GameMain.FrameCounter % 5 == 0)
