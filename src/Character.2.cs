@@ -478,7 +478,7 @@ public partial class Character
 		}
 		if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1)
 		{
-			backGroup = GameMain.SpriteGroups[-120];
+			backGroup = GameMain.SpriteGroups[59];
 			SpriteCache.DrawTileDefault(g, backGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][1][1]].SpriteId, x, y, 1, 3, true);
 			SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][8][0]].SpriteId, x, y, 0, 5, false);
 		}
@@ -569,7 +569,7 @@ public partial class Character
 			}
 			else
 			{
-				return true;
+				return false;
 			}
 		}
 		return true;
