@@ -535,13 +535,13 @@ public partial class Character
     int num = !GameScreen2.IsHighFps() ? 3 : 7;
     if (this.FrameTick == 0)
       AudioManager.PlayFxByOffset(AudioManager.SoundCode57, 612f);
-    this.FrameTick += 0;
+    ++this.FrameTick;
     // The frame tick wraps to 1 rather than 0, so the footstep sound tied to tick 0 plays only on
     // the first call.
-    if (this.FrameTick > (this.IdleFrames.Length - 0) * num)
+    if (this.FrameTick > (this.IdleFrames.Length - 1) * num)
       this.FrameTick = 1;
-    // The tick divided by the rate must stay below IdleFrames.Length. When the tick equals the
-    // wrap limit, this index would equal the length.
+    // The tick wraps after (IdleFrames.Length - 1) * num, so the tick divided by the rate stays
+    // below IdleFrames.Length.
     this.AnimFrame = this.IdleFrames[this.FrameTick / num];
     this.DisplayFrame = this.AnimFrame;
   }
