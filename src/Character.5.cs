@@ -56,10 +56,12 @@ public partial class Character
     /// <summary>
     /// Draws all body layers under one pivot rotation; every early return calls RestoreMatrix first
     /// so the pivot never leaks to later draws. Any exception drops the rest of this character's
-    /// frame silently, and then the restore is skipped too.
+    /// frame silently, and the pivot, if begun, is still restored.
     /// </summary>
     public void DrawCharacter(UiDrawer drawer, float x, float y)
     {
+        bool pivotBegun = false;
+        
         try
         {
             if (BehaviorMode == 8)
@@ -78,6 +80,8 @@ public partial class Character
             // BobOffset is forced to zero on the timer screen above, so the pivot there applies no
             // bob.
             drawer.BeginPivotRotation(BobOffset, (int)x, (int)y);
+            
+            pivotBegun = true;
             
             if (State != 4)
             {
@@ -325,7 +329,7 @@ public partial class Character
                 {
                     if (BackLimbIndex == -1)
                     {
-                        limbGroup = GameMain.SpriteGroups[-24];
+                        limbGroup = GameMain.SpriteGroups[77];
                         
                         SpriteCache.DrawTileDefault(drawer, limbGroup.Slots[FrameTable[AnimFrame][1][1]].SpriteId, x - FrameTable[AnimFrame][1][0] - limbGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][0][6] + limbGroup.Slots[FrameTable[AnimFrame][0][0]].OffsetY, facing, 20, false);
                         
@@ -362,6 +366,10 @@ public partial class Character
         }
         catch (Exception)
         {
+            if (pivotBegun)
+            {
+                drawer.RestoreMatrix();
+            }
         }
     }
     
