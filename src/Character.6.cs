@@ -372,9 +372,9 @@ public partial class Character {
         }
     }
     public void FaceToward(int currentX, int targetX) {
-        // Direction 0 faces toward lower X and Direction 2 toward higher X. Equal positions give
+        // Direction 0 faces toward higher X and Direction 2 toward lower X. Equal positions give
         // 2.
-        if (currentX > targetX) {
+        if (currentX < targetX) {
             Direction = 0;
             return;
         }
