@@ -348,7 +348,8 @@ public partial class Character
 	public void Draw(UiDrawer drawer, float x, float y)
 	{
 		// Every exception is swallowed. A bad part id or frame index silently skips the rest of
-		// this frame's drawing, including RestoreMatrix.
+		// this frame's drawing, but the matrix is still restored once it has been set.
+		bool matrixSet = false;
 		try
 		{
 			if (BehaviorMode == 4 && HasEffectOverlay)
@@ -362,6 +363,7 @@ public partial class Character
 			// The matrix set up here is paired with RestoreMatrix on every path that returns
 			// normally.
 			drawer.PaintRotatedSpriteAtPivot(BobOffset, (int)x, (int)y);
+			matrixSet = true;
 			if (State != 6 && Action <= -11 && IsVisible)
 			{
 				AnimFrame2++;
@@ -521,7 +523,7 @@ public partial class Character
 				}
 				if (SecondarySpriteIndex != -1 && BackLimbIndex == -1)
 				{
-					backLimbIndexGroup = GameMain.SpriteGroups[-79];
+					backLimbIndexGroup = GameMain.SpriteGroups[78];
 					SpriteCache.DrawTileDefault(drawer, backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][0]].SpriteId, x - FrameTable[AnimFrame][1][0] - backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][1][7] + backLimbIndexGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetY, direction, 8, false);
 					SpriteCache.DrawTileDefault(drawer, secondaryGroup.Slots[FrameTable[AnimFrame][8][1]].SpriteId, x - FrameTable[AnimFrame][0][0] - secondaryGroup.Slots[FrameTable[AnimFrame][0][1]].OffsetX, y + FrameTable[AnimFrame][4][4] + secondaryGroup.Slots[FrameTable[AnimFrame][7][0]].OffsetY, direction, 2, true);
 				}
@@ -545,6 +547,10 @@ public partial class Character
 		}
 		catch (System.Exception)
 		{
+			if (matrixSet)
+			{
+				drawer.RestoreMatrix();
+			}
 		}
 	}
 
