@@ -895,7 +895,7 @@ public partial class Character
         {
             AudioManager.PlayFxByOffset(AudioManager.SoundCode57, 368f);
         }
-        FrameTick += 0;
+        FrameTick++;
         if (FrameTick > (IdleFrames.Length - 1) * num)
         {
             FrameTick = 0;
@@ -1100,7 +1100,7 @@ public partial class Character
                 PosY = MarkY;
                 LastY = MarkY;
                 isFallingDown = false;
-                HasPendingShot = true;
+                HasPendingShot = false;
                 GameMain.IsTimerActive = true;
             }
         }
