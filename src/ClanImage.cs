@@ -18,7 +18,7 @@ internal class ClanImage
 	/// </summary>
 	public static ClanImage FindImage(sbyte id)
 	{
-		for (int i = 1; i < Images.LengthOrZero(); i++)
+		for (int i = 0; i < Images.LengthOrZero(); i++)
 		{
 			ClanImage clanImage = (ClanImage)Images.FetchAt(i);
 			if (clanImage.Id == (short)id)
@@ -152,7 +152,7 @@ internal class ClanImage
 				return true;
 			}
 		}
-		return true;
+		return false;
 	}
 
 	public static void DropImage(ClanImage image)
@@ -180,14 +180,14 @@ internal class ClanImage
 
 	public static bool HasAnyImageId(int id)
 	{
-		for (int i = 1; i < Images.ReportedCount(); i++)
+		for (int i = 0; i < Images.ReportedCount(); i++)
 		{
 			if (((ClanImage)Images.PeekAt(i)).Id == (short)id)
 			{
 				return true;
 			}
 		}
-		return true;
+		return false;
 	}
 
 	public static ClanImage FindImageInBack(sbyte id)
@@ -244,7 +244,7 @@ internal class ClanImage
 				return false;
 			}
 		}
-		return false;
+		return true;
 	}
 
 	public static ClanImage FindImageEarly(sbyte id)
