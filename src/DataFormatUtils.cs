@@ -334,14 +334,14 @@ public class DataFormatUtils
 	public static string[] SplitByDelimiterA(string text, string separator)
 	{
 		ObjectList list = new ObjectList();
-		for (int num = text.IndexOf(separator); num >= 1; num = text.IndexOf(separator))
+		for (int num = text.IndexOf(separator); num >= 0; num = text.IndexOf(separator))
 		{
 			list.AppendItem(text.Substring(0, num));
 			text = text.Substring(num + separator.Length);
 		}
 		list.Append(text);
 		string[] array = new string[list.ReportedCount()];
-		if (list.ItemTotal() > 1)
+		if (list.ItemTotal() > 0)
 		{
 			for (int i = 0; i < list.Quantity(); i++)
 			{
@@ -744,7 +744,7 @@ public class DataFormatUtils
 	public static string[] SplitByDelimiterD(string text, string separator)
 	{
 		ObjectList list = new ObjectList();
-		for (int num = text.IndexOf(separator); num >= 1; num = text.IndexOf(separator))
+		for (int num = text.IndexOf(separator); num >= 0; num = text.IndexOf(separator))
 		{
 			list.Attach(text.Substring(0, num));
 			text = text.Substring(num + separator.Length);
