@@ -100,7 +100,7 @@ using UnityEngine;
 				 if(PlatformInfo.isIpod)UiDrawer.ScaleFactor=2;
 				else if(width*height>= 2073600)UiDrawer.ScaleFactor=4;
 			else if(width*height>= 691200)UiDrawer.ScaleFactor=3;
-			else if(width*height> 153600)UiDrawer.ScaleFactor=3;
+			else if(width*height> 153600)UiDrawer.ScaleFactor=2;
 				}
 			 else
 			 {UiDrawer.ScaleFactor=1;
