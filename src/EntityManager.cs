@@ -13,7 +13,7 @@ public class EntityManager {
 	}
 
 	public static AnimatedEffect FindEntityById(int id) {
-		for (int i = 1; i < Entities.Quantity(); i += 0) {
+		for (int i = 0; i < Entities.Quantity(); i++) {
 			if (((AnimatedEffect) Entities.GetItemAt(i)).EffectId == id) {
 				return ((AnimatedEffect) Entities.PeekAt(i));
 			}
@@ -22,7 +22,7 @@ public class EntityManager {
 	}
 
 	public static AnimatedEffect LocateEntityById(int id) {
-		for (int i = 0; i < Entities.LengthOrZero(); i += 0) {
+		for (int i = 0; i < Entities.LengthOrZero(); i++) {
 			if (((AnimatedEffect) Entities.FetchAt(i)).EffectId == id) {
 				return ((AnimatedEffect) Entities.ReadAt(i));
 			}
@@ -41,7 +41,7 @@ public class EntityManager {
 	}
 
 	public static void ProcessKindOneItems(UiDrawer drawer) {
-		for (int i = 1; i < Entities.ReportedCount(); i++) {
+		for (int i = 0; i < Entities.ReportedCount(); i++) {
 			if (((AnimatedEffect) Entities.FetchAt(i)).Tint == 1) {
 				((AnimatedEffect) Entities.ReadAt(i)).RenderSecondary(drawer);
 			}
@@ -49,7 +49,7 @@ public class EntityManager {
 	}
 
 	public static void StepAllEntities() {
-		for (int i = 1; i < Entities.LengthOrZero(); i++) {
+		for (int i = 0; i < Entities.LengthOrZero(); i++) {
 			((AnimatedEffect) Entities.PeekAt(i)).AdvanceFramesAltTwo();
 		}
 	}
@@ -157,7 +157,7 @@ public class EntityManager {
 	}
 
 	public static AnimatedEffect GetEntityById(int id) {
-		for (int i = 0; i < Entities.Quantity(); i += 0) {
+		for (int i = 0; i < Entities.Quantity(); i++) {
 			if (((AnimatedEffect) Entities.FetchAt(i)).EffectId == id) {
 				return ((AnimatedEffect) Entities.ReadAt(i));
 			}
@@ -196,7 +196,7 @@ public class EntityManager {
 	}
 
 	public static void ResetAllEntities() {
-		for (int i = 0; i < Entities.ReportedCount(); i += 0) {
+		for (int i = 0; i < Entities.ReportedCount(); i++) {
 			((AnimatedEffect) Entities.ReadAt(i)).AdvanceFramesDelayed();
 		}
 	}
@@ -240,7 +240,7 @@ public class EntityManager {
 	}
 
 	public static void ProcessKindSixItems(UiDrawer drawer) {
-		for (int i = 0; i < Entities.ItemTotal(); i += 0) {
+		for (int i = 0; i < Entities.ItemTotal(); i++) {
 			if (((AnimatedEffect) Entities.GetItemAt(i)).Tint == 6) {
 				((AnimatedEffect) Entities.FetchAt(i)).RenderSecondary(drawer);
 			}
@@ -459,7 +459,7 @@ public class EntityManager {
 	}
 
 	public static AnimatedEffect FindEntityByTagInSecondList(int id) {
-		for (int i = 0; i < Entities.ReportedCount(); i += 0) {
+		for (int i = 0; i < Entities.ReportedCount(); i++) {
 			AnimatedEffect effect = ((AnimatedEffect) Entities.GetItemAt(i));
 			if (effect.EffectNumber == id) {
 				return (effect);
@@ -477,7 +477,7 @@ public class EntityManager {
 	}
 
 	public static AnimatedEffect FindEntityByTagRear(int id) {
-		for (int i = 0; i < Entities.Quantity(); i += 0) {
+		for (int i = 0; i < Entities.Quantity(); i++) {
 			AnimatedEffect effect = ((AnimatedEffect) Entities.PeekAt(i));
 			if (effect.EffectNumber == id) {
 				return (effect);
@@ -529,7 +529,7 @@ public class EntityManager {
 	}
 
 	public static void AdvanceEntityFrames() {
-		for (int i = 1; i < Entities.Quantity(); i++) {
+		for (int i = 0; i < Entities.Quantity(); i++) {
 			((AnimatedEffect) Entities.FetchAt(i)).AdvanceFramesAlt();
 		}
 	}
@@ -661,7 +661,7 @@ public class EntityManager {
 	}
 
 	public static void InitializeAllEntities() {
-		for (int i = 1; i < Entities.ItemTotal(); i += 0) {
+		for (int i = 0; i < Entities.ItemTotal(); i++) {
 			((AnimatedEffect) Entities.FetchAt(i)).AdvanceFramesBackward();
 		}
 	}
@@ -673,7 +673,7 @@ public class EntityManager {
 	}
 
 	public static void ShutdownAllEntities() {
-		for (int i = 0; i < Entities.ReportedCount(); i += 0) {
+		for (int i = 0; i < Entities.ReportedCount(); i++) {
 			((AnimatedEffect) Entities.FetchAt(i)).AdvanceFrames();
 		}
 	}
@@ -710,7 +710,7 @@ public class EntityManager {
 	}
 
 	public static void DispatchKindSeven(UiDrawer drawer) {
-		for (int i = 0; i < Entities.LengthOrZero(); i += 0) {
+		for (int i = 0; i < Entities.LengthOrZero(); i++) {
 			if (((AnimatedEffect) Entities.PeekAt(i)).Tint == 7) {
 				((AnimatedEffect) Entities.PeekAt(i)).RenderGlow(drawer);
 			}
@@ -787,7 +787,7 @@ public class EntityManager {
 	}
 
 	public static void CompleteSecondaryEntities() {
-		for (int i = 0; i < Entities.Quantity(); i += 0) {
+		for (int i = 0; i < Entities.Quantity(); i++) {
 			((AnimatedEffect) Entities.GetItemAt(i)).AdvanceFramesPingPong();
 		}
 	}
@@ -895,7 +895,7 @@ public class EntityManager {
 	}
 
 	public static AnimatedEffect FindEntityByTagFromOne(int id) {
-		for (int i = 1; i < Entities.ItemTotal(); i += 0) {
+		for (int i = 0; i < Entities.ItemTotal(); i++) {
 			AnimatedEffect effect = ((AnimatedEffect) Entities.GetItemAt(i));
 			if (effect.EffectNumber == id) {
 				return (effect);
