@@ -27,6 +27,7 @@ public class FloatingText : WorkItem {
         TimeToLive = timeToLive;
     }
     public void Requeue(int timeToLive, int x, int y, string text) {
+        followCharacter = false;
         Layout(timeToLive, x, y, text);
         base.Requeue();
     }
