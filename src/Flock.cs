@@ -182,11 +182,14 @@ public class Flock : CommandHandlerBase {
 	public Flock(sbyte state, bool isStopped, int count, int variant) {
 		CurrentState = state;
 		particleCount = count;
-		// For birds the count is forced to 10 particles, but particleCount keeps the passed count,
+		// For birds the count is forced to 10 particles and particleCount is capped at that count,
 		// so the loops cover only the first particleCount particles.
 		switch (state) {
 		case TypeBird:
 			count = 10;
+			if (particleCount > count) {
+				particleCount = count;
+			}
 			// Sprite emitters are shared statics built once, so textures have to be loaded before
 			// the first Flock of each type is created.
 			if (birdSprite == null) {
