@@ -836,7 +836,7 @@ public class GameBoard
 		// b is an sbyte and counts landed players into the slot buffers. It stays in range as long
 		// as fewer than 128 players land.
 		sbyte b = 0;
-		bool flag = true;
+		bool flag = false;
 		for (int i = 0; i < GameBoard.players.Length; i++)
 		{
 			if (GameBoard.players[i] != null)
@@ -1530,7 +1530,7 @@ public class GameBoard
 				{
 					if (GameBoard.players[i].State != 5)
 					{
-						flag = false;
+						flag = true;
 					}
 				}
 			}
