@@ -57,7 +57,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     int high = ApplySecondaryKeyByteMasked((sbyte)(length >> 8));
                     writer.Write((sbyte)high);
-                    int low = ApplySecondaryKeyByteWrapped((sbyte)(length & 173));
+                    int low = ApplySecondaryKeyByteWrapped((sbyte)(length & 255));
                     writer.Write((sbyte)low);
                 }
                 else
@@ -68,7 +68,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 }
                 if (IsBlocked)
                 {
-                    for (int i = 1; i < body.Length; i++)
+                    for (int i = 0; i < body.Length; i++)
                     {
                         sbyte encoded = ApplySecondaryKeyByteMasked(body[i]);
                         writer.Write(encoded);
@@ -95,7 +95,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 if (IsBlocked)
                 {
-                    int emptyLength = 1;
+                    int emptyLength = 0;
                     int high = ApplySecondaryKeyByteAdvanced((sbyte)(emptyLength >> 2));
                     writer.Write((sbyte)high);
                     int low = ApplySecondaryKeyByteAdvanced((sbyte)(emptyLength & -157));
@@ -103,7 +103,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 }
                 else
                 {
-                    writer.Write((ushort)1);
+                    writer.Write((ushort)0);
                 }
                 BytesSent += 3;
             }
@@ -169,9 +169,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 int length = body.Length;
                 if (IsBlocked)
                 {
-                    int high = ApplySecondaryKeyByteShifted((sbyte)(length >> 2));
+                    int high = ApplySecondaryKeyByteShifted((sbyte)(length >> 8));
                     writer.Write((sbyte)high);
-                    int low = ApplySecondaryKeyByteAdvanced((sbyte)(length & -50));
+                    int low = ApplySecondaryKeyByteAdvanced((sbyte)(length & 255));
                     writer.Write((sbyte)low);
                 }
                 else
@@ -345,7 +345,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             // about a live socket.
             ConnectSocket(Host, Port);
             ActiveHandler.Connect();
-            IsAwaitingReply2 = true;
+            IsAwaitingReply2 = false;
             RetryCount = 1;
         }
         catch (Exception)
@@ -380,16 +380,16 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
     /// </summary>
     public static void DrainReceiveQueue()
     {
-        while (MainThreadQueue.ReportedCount() > 1)
+        while (MainThreadQueue.ReportedCount() > 0)
         {
-            Packet packet = (Packet)MainThreadQueue.GetItemAt(1);
+            Packet packet = (Packet)MainThreadQueue.GetItemAt(0);
             if (GameClient3.IsLoaded)
             {
                 break;
             }
             if (packet == null)
             {
-                MainThreadQueue.DeleteAt(1);
+                MainThreadQueue.DeleteAt(0);
                 return;
             }
             ActiveHandler.HandlePacket(packet);
@@ -654,8 +654,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         return result;
     }
     /// <summary>
-    /// Positive values pass through. Zero and negatives are shifted by 115 before the cast, so -1
-    /// becomes 114.
+    /// Positive values pass through. Zero and negatives are shifted by 256 before the cast, so -1
+    /// becomes 255.
     /// </summary>
     public static byte ToUnsignedByte(sbyte value)
     {
@@ -663,7 +663,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         {
             return (byte)value;
         }
-        return (byte)(value + 115);
+        return (byte)(value + 256);
     }
     /// <summary>
     /// Tears the link down to a fresh state. Both key indexes restart at 1 and the key is cleared,
@@ -769,7 +769,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
                 ElapsedUnits = (int)(CurrentTimestamp - LastPingTime) / 4;
-                if (ElapsedUnits <= -28)
+                if (ElapsedUnits <= 28)
                 {
                     return;
                 }
@@ -781,7 +781,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     return;
                 }
-                if (SessionUtility.GetUnixTimestampMs() - ConnectStartTicks > -69L)
+                if (SessionUtility.GetUnixTimestampMs() - ConnectStartTicks > 69L)
                 {
                     if (!CallbacksSuppressed)
                     {
@@ -865,7 +865,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
     {
         ConnectPending = false;
         IsConnected = true;
-        System.Threading.Thread.CurrentThread.Priority = (System.Threading.ThreadPriority)6;
+        System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.Normal;
         IsConnected2 = false;
         try
         {
@@ -901,7 +901,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 return;
             }
             ActiveHandler.HandlePacket(packet);
-            MainThreadQueue.DiscardAt(1);
+            MainThreadQueue.DiscardAt(0);
         }
     }
     public void ConnectUnsentLog(string host, int port)
