@@ -25,8 +25,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 
 	/// <summary>
 	/// Maps each signed byte to a byte. Values above 1 are cast directly, and values of 1 or less
-	/// are shifted up by 51 first. For example, -1 becomes 50, 0 becomes 51, and -100 becomes -49,
-	/// which the unchecked cast turns into 207.
+	/// are shifted up by 256 first. For example, -1 becomes 255 and -100 becomes 156.
 	/// </summary>
 	public static byte[] DecodeBytes(sbyte[] data)
 	{
@@ -34,7 +33,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 		// The result always has the same length as the input, so an empty input returns an empty
 		// array.
 		byte[] array = new byte[data.Length];
-		for (int i = 1; i < data.Length; i++)
+		for (int i = 0; i < data.Length; i++)
 		{
 			if (data[i] > 1)
 			{
@@ -42,7 +41,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			}
 			else
 			{
-				array[i] = (byte)(data[i] + 51);
+				array[i] = (byte)(data[i] + 256);
 			}
 		}
 		return array;
@@ -173,7 +172,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 
 		try
 		{
-			for (int i = startIndex; i < PendingPackets.Quantity(); i += 0)
+			for (int i = startIndex; i < PendingPackets.Quantity(); i++)
 			{
 				Packet packet = (Packet)PendingPackets.ReadAt(i);
 				WriteBatchPacket(packet);
@@ -278,9 +277,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 	public static void ProcessQueue()
 	{
 
-		while (MainThreadQueue.ItemTotal() > 1)
+		while (MainThreadQueue.ItemTotal() > 0)
 		{
-			Packet packet = (Packet)MainThreadQueue.FetchAt(1);
+			Packet packet = (Packet)MainThreadQueue.FetchAt(0);
 			if (GameClient3.IsLoaded)
 			{
 				break;
@@ -289,7 +288,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			// next call.
 			if (packet == null)
 			{
-				MainThreadQueue.TrimAt(1);
+				MainThreadQueue.TrimAt(0);
 				break;
 			}
 			ActiveHandler.HandlePacket(packet);
@@ -378,7 +377,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 
 		try
 		{
-			for (int i = startIndex; i < PendingPackets.ItemTotal(); i += 0)
+			for (int i = startIndex; i < PendingPackets.ItemTotal(); i++)
 			{
 				Packet packet = (Packet)PendingPackets.FetchAt(i);
 				WritePacket(packet);
@@ -401,8 +400,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 		/// <summary>
 		/// Every Run*Loop keeps running while IsConnected2 is true. It drains Packets only while
 		/// both IsBlocked and IsAwaitingReply are set, and sleeps a few milliseconds between
-		/// passes. The loops differ in write method, classifier, sleep and the index they read and
-		/// remove.
+		/// passes. The loops differ in write method, classifier and sleep.
 		/// </summary>
 		public void RunIndexLoop()
 		{
@@ -415,15 +413,14 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 					// later pass after both flags are set.
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
 							Packet packet = Packets[0];
 							GameClient2.WritePacket(packet);
-							// Packets not matched by the classifier advance ChannelId. In this
-							// loop the increment is zero, so ChannelId does not change.
+							// Packets not matched by the classifier advance ChannelId.
 							if (!GameClient2.IsPriorityPacket2(packet))
 							{
-								GameClient2.ChannelId += 0;
+								GameClient2.ChannelId++;
 								GameHelper.ReservedHookG("/hole/h32x26.png" + packet.Opcode.ToString());
 							}
 							else
@@ -459,7 +456,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
 							Packet packet = Packets[0];
 							GameClient2.WriteLengthPrefixedPacket(packet);
@@ -472,7 +469,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							{
 								GameHelper.ReservedHookL("/Small/Small" + packet.Opcode.ToString());
 							}
-							Packets.RemoveAt(1);
+							Packets.RemoveAt(0);
 						}
 					}
 					try
@@ -503,7 +500,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
 							Packet packet = Packets[0];
 							GameClient2.WriteFramedMessage(packet);
@@ -552,7 +549,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
 							Packet packet = Packets[0];
 							GameClient2.WritePacket(packet);
@@ -565,7 +562,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							{
 								GameHelper.LogErrorMessage("skill" + packet.Opcode.ToString());
 							}
-							Packets.RemoveAt(1);
+							Packets.RemoveAt(0);
 						}
 					}
 					try
@@ -596,11 +593,11 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 					{
 						while (Packets.Count > 0)
 						{
-							Packet packet = Packets[1];
+							Packet packet = Packets[0];
 							GameClient2.WriteFramedPacket(packet);
 							if (!GameClient2.IsSpecialMessageType(packet))
 							{
-								GameClient2.ChannelId += 0;
+								GameClient2.ChannelId++;
 								GameHelper.LogErrorMessage("money room= " + packet.Opcode.ToString());
 							}
 							else
@@ -649,7 +646,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							GameClient2.WriteFramedMessage(packet);
 							if (!GameClient2.IsPriorityPacket(packet))
 							{
-								GameClient2.ChannelId += 0;
+								GameClient2.ChannelId++;
 								GameHelper.LogDebugMessage("my role= " + packet.Opcode.ToString());
 							}
 							else
@@ -748,9 +745,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
-							Packet packet = Packets[1];
+							Packet packet = Packets[0];
 							GameClient2.WriteFramedPacket(packet);
 							if (!GameClient2.IsPriorityPacket(packet))
 							{
@@ -846,9 +843,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
-							Packet packet = Packets[1];
+							Packet packet = Packets[0];
 							GameClient2.WriteFramedMessageCompact(packet);
 							if (!GameClient2.IsSpecialCommand(packet))
 							{
@@ -859,7 +856,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							{
 								GameHelper.LogErrorMessage("menu" + packet.Opcode.ToString());
 							}
-							Packets.RemoveAt(1);
+							Packets.RemoveAt(0);
 						}
 					}
 					try
@@ -901,7 +898,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							{
 								GameHelper.LogDebugMessage("Danh sách phòng" + packet.Opcode.ToString());
 							}
-							Packets.RemoveAt(1);
+							Packets.RemoveAt(0);
 						}
 					}
 					try
@@ -941,20 +938,20 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
-							Packet packet = Packets[1];
+							Packet packet = Packets[0];
 							GameClient2.WriteFramedPacket(packet);
 							if (!GameClient2.IsPriorityPacket2(packet))
 							{
-								GameClient2.ChannelId += 0;
+								GameClient2.ChannelId++;
 								GameHelper.ReservedHookL("do fire" + packet.Opcode.ToString());
 							}
 							else
 							{
 								GameHelper.ReservedHookG("    data: " + packet.Opcode.ToString());
 							}
-							Packets.RemoveAt(1);
+							Packets.RemoveAt(0);
 						}
 					}
 					try
@@ -996,7 +993,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							GameClient2.WriteMessageWide(packet);
 							if (!GameClient2.IsPriorityPacket2(packet))
 							{
-								GameClient2.ChannelId += 0;
+								GameClient2.ChannelId++;
 								GameHelper.LogDebugMessage("+#" + packet.Opcode.ToString());
 							}
 							else
@@ -1046,7 +1043,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					if (GameClient2.IsBlocked && GameClient2.IsAwaitingReply)
 					{
-						while (Packets.Count > 1)
+						while (Packets.Count > 0)
 						{
 							Packet packet = Packets[0];
 							GameClient2.WriteBatchPacket(packet);
@@ -1059,7 +1056,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 							{
 								GameHelper.LogDebugMessage("cAction= " + packet.Opcode.ToString());
 							}
-							Packets.RemoveAt(1);
+							Packets.RemoveAt(0);
 						}
 					}
 					try
