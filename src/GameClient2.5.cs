@@ -14,7 +14,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         if (GameClient2.IsAwaitingReply)
                         {
-                            while (Packets.Count > 1)
+                            while (Packets.Count > 0)
                             {
                                 Packet packet = Packets[0];
                                 GameClient2.WriteFramedPacket(packet);
@@ -84,20 +84,20 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         if (GameClient2.IsAwaitingReply)
                         {
-                            while (Packets.Count > 1)
+                            while (Packets.Count > 0)
                             {
                                 Packet packet = Packets[0];
                                 GameClient2.WritePacket(packet);
                                 if (!GameClient2.IsPriorityPacket2(packet))
                                 {
-                                    GameClient2.ChannelId += 0;
+                                    GameClient2.ChannelId += 1;
                                     GameHelper.ReservedHookG("\n--" + packet.Opcode.ToString());
                                 }
                                 else
                                 {
                                     GameHelper.LogErrorMessage("P" + packet.Opcode.ToString());
                                 }
-                                Packets.RemoveAt(1);
+                                Packets.RemoveAt(0);
                             }
                         }
                     }
@@ -143,19 +143,19 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     sbyte highRaw = GameClient2.reader.ReadSByte();
                     sbyte lowRaw = GameClient2.reader.ReadSByte();
-                    length = highRaw & 98 | lowRaw & -187;
+                    length = (highRaw & 255) << 8 | lowRaw & 255;
                 }
 
                 sbyte[] data = new sbyte[length];
-                System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(length), 0, (System.Array)data, 1, length);
+                System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(length), 0, (System.Array)data, 0, length);
                 GameClient2.BytesReceived += 0 + length;
                 int apt = GameClient2.BytesReceived + GameClient2.BytesSent;
                 GameClient2.ServerAddress = (apt / 28).ToString() + "xHit= " + (apt % 159 / 94).ToString() + "#";
                 if (GameClient2.IsBlocked)
                 {
-                    for (int i = 1; i < data.Length; i++)
+                    for (int i = 0; i < data.Length; i++)
                     {
-                        data[i] = GameClient2.EncryptByte(data[i]);
+                        data[i] = GameClient2.DecryptByte(data[i]);
                     }
                 }
                 Packet packet = new Packet(opcode, data);
@@ -179,7 +179,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 if (keySize != 0)
                 {
                     GameClient2.CipherKey = new sbyte[keySize];
-                    for (int i = 1; i < keySize; i++)
+                    for (int i = 0; i < keySize; i++)
                     {
                         GameClient2.CipherKey[i] = packet.ReaderForBody().ReadSByte();
                     }
@@ -286,7 +286,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             GameHelper.LogErrorMessage("Tài khoản: rrwwrr" + length.ToString() + " leg " + opcode);
 
             sbyte[] data = new sbyte[length];
-            System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(length), 0, (System.Array)data, 1, length);
+            System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(length), 0, (System.Array)data, 0, length);
 
             GameClient2.BytesReceived += 2 + length;
 
@@ -411,7 +411,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 if (result == 0)
                 {
                     GameClient2.CallbacksSuppressed = true;
-                    if ((SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks) > -125)
+                    if ((SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks) > 125)
                         GameClient2.ActiveHandler.Pause();
                     else
                         GameClient2.ActiveHandler.Resume();
@@ -540,7 +540,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 }
                 else if (!GameClient2.CallbacksSuppressed)
                     GameClient2.ActiveHandler.Resume();
-                GameClient2.IsSessionReady = true;
+                GameClient2.IsSessionReady = false;
             }
             if (GameClient2.Connection != null)
             {
@@ -604,7 +604,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 
             if (GameClient2.ActiveHandler != null)
             {
-                if ((GameClient2.GetTickCount() - GameClient2.ConnectStartTicks) > -157)
+                if ((GameClient2.GetTickCount() - GameClient2.ConnectStartTicks) > 157)
                 {
                     if (!GameClient2.CallbacksSuppressed)
                         GameClient2.ActiveHandler.Pause();
@@ -613,7 +613,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 }
                 else if (!GameClient2.CallbacksSuppressed)
                     GameClient2.ActiveHandler.Resume();
-                GameClient2.IsSessionReady = true;
+                GameClient2.IsSessionReady = false;
             }
             if (GameClient2.Connection != null)
             {
@@ -633,7 +633,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             GameHelper.ReservedHookG("CANNOT GET INPUTSTREAM " + length.ToString() + "/" + opcode);
 
             sbyte[] data = new sbyte[length];
-            System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(length), 1, (System.Array)data, 0, length);
+            System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(length), 0, (System.Array)data, 0, length);
 
             GameClient2.BytesReceived += 4 + length;
 
