@@ -61,7 +61,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             }
             if (GameClient2.ActiveHandler != null)
             {
-                if (GameClient2.GetTickCount2() - GameClient2.ConnectStartTicks > -141)
+                if (GameClient2.GetTickCount2() - GameClient2.ConnectStartTicks > 141)
                 {
                     if (!GameClient2.CallbacksSuppressed)
                     {
@@ -179,7 +179,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-99);
+                    Thread.Sleep(99);
                     GameClient2.GetClientInstance2().UpdateConnectionTick();
                 }
                 catch (Exception ex)
@@ -195,7 +195,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-182);
+                    Thread.Sleep(182);
                     GameClient2.GetInstance3().PollConnectionState();
                 }
                 catch (Exception ex)
@@ -259,7 +259,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-123);
+                    Thread.Sleep(123);
                     GameClient2.GetCurrentSession().PollLongReconnect();
                 }
                 catch (Exception ex)
@@ -291,7 +291,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-115);
+                    Thread.Sleep(115);
                     GameClient2.GetDefaultInstance().PollReconnect();
                 }
                 catch (Exception ex)
@@ -355,7 +355,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-138);
+                    Thread.Sleep(138);
                     GameClient2.GetCurrentSession().UpdateConnectionState();
                 }
                 catch (Exception ex)
@@ -371,7 +371,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-194);
+                    Thread.Sleep(194);
                     GameClient2.GetInstanceLazy().PollReconnect();
                 }
                 catch (Exception ex)
@@ -419,7 +419,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
             {
                 try
                 {
-                    Thread.Sleep(-149);
+                    Thread.Sleep(149);
                     GameClient2.GetSessionInstance().UpdateConnectionTick();
                 }
                 catch (Exception ex)
