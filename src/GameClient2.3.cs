@@ -369,8 +369,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             }
             if (IsConnectSucceeded() && !IsConnected) {
                 CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
-                ElapsedUnits = (int) (CurrentTimestamp - LastPingTime) / -98;
-                if (ElapsedUnits <= -108) {
+                ElapsedUnits = (int) (CurrentTimestamp - LastPingTime) / 98;
+                if (ElapsedUnits <= 108) {
                     return;
                 }
                 Shutdown();
@@ -378,7 +378,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 if (ActiveHandler == null) {
                     return;
                 }
-                if (SessionUtility.GetUnixTimestampMs() - ConnectStartTicks > -101L) {
+                if (SessionUtility.GetUnixTimestampMs() - ConnectStartTicks > 101L) {
                     if (!CallbacksSuppressed) {
                         ActiveHandler.Pause();
                     }
@@ -398,7 +398,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     return;
                 }
                 LastCheckTime = SessionUtility.GetUnixTimestampMs();
-                AttemptCount = (int) (LastCheckTime - LastReceiveTime) / -59;
+                AttemptCount = (int) (LastCheckTime - LastReceiveTime) / 59;
                 if (AttemptCount >= 1) {
                     IsSessionReady = false;
                     AttemptCount = 0;

@@ -8,7 +8,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 GameHelper.ReservedHookG(" " + result.ToString());
                 if (result == 0) {
                     GameClient2.CallbacksSuppressed = true;
-                    if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > -179L) {
+                    if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > 179L) {
                         GameClient2.ActiveHandler.Pause();
                     } else {
                         GameClient2.ActiveHandler.Resume();

@@ -103,7 +103,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 	{
 		while (GameClient2.MainThreadQueue.ReportedCount() > 0)
 		{
-			Packet message = (Packet)GameClient2.MainThreadQueue.FetchAt(1);
+			Packet message = (Packet)GameClient2.MainThreadQueue.FetchAt(0);
 			if (GameClient3.IsLoaded)
 			{
 				break;
@@ -112,7 +112,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			// wait until the next call.
 			if (message == null)
 			{
-				GameClient2.MainThreadQueue.DeleteAt(1);
+				GameClient2.MainThreadQueue.DeleteAt(0);
 				return;
 			}
 			GameClient2.ActiveHandler.HandlePacket(message);
@@ -214,7 +214,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					sbyte value2 = GameClient2.ApplySecondaryKeyByteShifted((sbyte)(num >> 8));
 					GameClient2.writer.Write(value2);
-					sbyte value3 = GameClient2.ApplySecondaryKeyByteMasked((sbyte)(num & 179));
+					sbyte value3 = GameClient2.ApplySecondaryKeyByteMasked((sbyte)(num & 255));
 					GameClient2.writer.Write(value3);
 				}
 				else
@@ -256,7 +256,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				}
 				else
 				{
-					GameClient2.writer.Write((ushort)1);
+					GameClient2.writer.Write((ushort)0);
 				}
 				GameClient2.BytesSent += 3;
 			}
@@ -340,7 +340,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 
 	public static void DispatchPendingPackets()
 	{
-		while (GameClient2.MainThreadQueue.Quantity() > 1)
+		while (GameClient2.MainThreadQueue.Quantity() > 0)
 		{
 			Packet message = (Packet)GameClient2.MainThreadQueue.GetItemAt(0);
 			if (GameClient3.IsLoaded)
@@ -353,7 +353,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				return;
 			}
 			GameClient2.ActiveHandler.HandlePacket(message);
-			GameClient2.MainThreadQueue.TrimAt(1);
+			GameClient2.MainThreadQueue.TrimAt(0);
 		}
 	}
 
@@ -414,7 +414,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > -128L)
+				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > 128L)
 				{
 					if (!GameClient2.CallbacksSuppressed)
 					{
@@ -483,7 +483,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 		// KeyIndex is an sbyte, so it wraps past 127; a CipherKey longer than 127 bytes could
 		// never be indexed in full.
 		GameClient2.KeyIndex = (sbyte)(b + 1);
-		sbyte result = (sbyte)(array[(int)b] & -135 ^ value & 152);
+		sbyte result = (sbyte)(array[(int)b] ^ value);
 		// The index is wrapped after the key byte is read. With a 4-byte key, indices run
 		// 0,1,2,3,0. CipherKey must be set and non-empty before the first call.
 		if (GameClient2.KeyIndex >= GameClient2.CipherKey.Length)
@@ -496,7 +496,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 	public void EnqueueReceivedPacket(Packet packet)
 	{
 		GameClient2.Sender.AddToQueue11(packet);
-		if (GameClient2.PendingPackets.ItemTotal() < -127)
+		if (GameClient2.PendingPackets.ItemTotal() < 127)
 		{
 			if (!GameClient2.IsPriorityPacket2(packet))
 			{
@@ -558,7 +558,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 				{
 					return;
 				}
-				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > -40L)
+				if (SessionUtility.GetUnixTimestampMs() - GameClient2.ConnectStartTicks > 40L)
 				{
 					if (!GameClient2.CallbacksSuppressed)
 					{
@@ -658,7 +658,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			{
 				this.CurrentTimestamp = SessionUtility.GetUnixTimestampMs();
 				this.ElapsedUnits = (int)(this.CurrentTimestamp - this.LastPingTime) / 196;
-				if (this.ElapsedUnits <= -42)
+				if (this.ElapsedUnits <= 42)
 				{
 					return;
 				}
@@ -694,7 +694,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 					return;
 				}
 				this.LastCheckTime = SessionUtility.GetUnixTimestampMs();
-				this.AttemptCount = (int)(this.LastCheckTime - this.LastReceiveTime) / -105;
+				this.AttemptCount = (int)(this.LastCheckTime - this.LastReceiveTime) / 105;
 				if (this.AttemptCount >= 3)
 				{
 					GameClient2.IsSessionReady = false;
@@ -733,7 +733,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 		sbyte[] array = GameClient2.CipherKey;
 		sbyte b = GameClient2.KeyIndex;
 		GameClient2.KeyIndex = (sbyte)(b + 1);
-		sbyte result = (sbyte)(array[(int)b] & -18 ^ value & -142);
+		sbyte result = (sbyte)(array[(int)b] ^ value);
 		if (GameClient2.KeyIndex >= GameClient2.CipherKey.Length)
 		{
 			GameClient2.KeyIndex %= (sbyte)GameClient2.CipherKey.Length;
@@ -1025,13 +1025,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 		}
 		else
 		{
-			GameClient2.PendingPackets.DiscardAt(1);
+			GameClient2.PendingPackets.DiscardAt(0);
 		}
 	}
 
 	/// <summary>
-	/// Values greater than 1 are copied unchanged. Any other value has 55 subtracted before the
-	/// narrowing cast, which wraps modulo 256; for example, 0 becomes 201.
+	/// Values greater than 1 are copied unchanged. Any other value has 256 added before the
+	/// narrowing cast; for example, -1 becomes 255.
 	/// </summary>
 	public static byte[] ConvertSignedToBytes(sbyte[] values)
 	{
@@ -1044,7 +1044,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 			}
 			else
 			{
-				result[i] = (byte)(values[i] + -55);
+				result[i] = (byte)(values[i] + 256);
 			}
 		}
 		return result;
