@@ -4,14 +4,14 @@ using UnityEngine;
 public partial class GameClient3 : IStateNotifier, ISessionController
 {
 	/// <summary>
-	/// Decoding starts at offset 1 with the full array length as count; any failure is logged and
+	/// Decoding starts at offset 0 with the full array length as count; any failure is logged and
 	/// yields null, so callers must handle a null texture.
 	/// </summary>
 	private Texture2 DecodeChatPacket(sbyte[] data)
 	{
 		try
 		{
-			return Texture2.CreateImage(data, 1, data.Length);
+			return Texture2.CreateImage(data, 0, data.Length);
 		}
 		catch (Exception ex)
 		{
@@ -53,7 +53,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 	{
 		try
 		{
-			return Texture2.CreateImage(data, 1, data.Length);
+			return Texture2.CreateImage(data, 0, data.Length);
 		}
 		catch (Exception ex)
 		{
@@ -156,7 +156,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 	{
 		try
 		{
-			return Texture2.CreateImage(data, 1, data.Length);
+			return Texture2.CreateImage(data, 0, data.Length);
 		}
 		catch (Exception ex)
 		{

@@ -470,9 +470,8 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 	{
 		try
 		{
-			// The second argument differs between decoders: 1 here, 0 in DecodeImage. Any failure
-			// is logged and the method returns null, so callers must check for null.
-			return Texture2.CreateImage(data, 1, data.Length);
+			// Any failure is logged and the method returns null, so callers must check for null.
+			return Texture2.CreateImage(data, 0, data.Length);
 		}
 		catch (System.Exception ex)
 		{

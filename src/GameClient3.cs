@@ -133,12 +133,12 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
     }
 
     /// <summary>
-    /// Decoding starts at offset 1 with length data.Length. An empty array or a failed decode
+    /// Decoding starts at offset 0 with length data.Length. An empty array or a failed decode
     /// yields null.
     /// </summary>
     private Texture2 ParseShopEquipRequest(sbyte[] data) {
         try {
-            return Texture2.CreateImage(data, 1, data.Length);
+            return Texture2.CreateImage(data, 0, data.Length);
         } catch (System.Exception ex) {
             LifecycleHooks.OnCommit("request shop equip" + ex.StackTrace);
         }
