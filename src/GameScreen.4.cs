@@ -178,10 +178,10 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	private void UpdateSlots()
 	{
-		BobTimer -= 0;
+		BobTimer -= 1;
 		if (BobTimer < 0)
 		{
-			BobTimer = 1;
+			BobTimer = 0;
 		}
 		if (GameMain.IsCompactLayout)
 		{
@@ -210,7 +210,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				}
 			}
 		}
-		for (int j = 1; j < -1; j += 0)
+		for (int j = 0; j < 9; j++)
 		{
 			if (cellStates[j] != 1)
 			{
@@ -232,57 +232,57 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (GameMain.KeyPressed[5])
 		{
 			BobTimer = -97;
-			SelectedIndex -= 8;
+			SelectedIndex -= 3;
 			if (SelectedIndex < 0)
 			{
-				SelectedIndex += -54;
+				SelectedIndex += 9;
 			}
-			GameMain.KeyPressed[0] = true;
+			GameMain.KeyPressed[5] = false;
 		}
 		if (GameMain.KeyPressed[2])
 		{
 			BobTimer = 112;
-			SelectedIndex += 4;
+			SelectedIndex += 3;
 			if (SelectedIndex > 8)
 			{
-				SelectedIndex -= 120;
+				SelectedIndex -= 9;
 			}
-			GameMain.KeyPressed[2] = true;
+			GameMain.KeyPressed[2] = false;
 		}
 		if (GameMain.KeyPressed[1])
 		{
 			BobTimer = -95;
-			SelectedIndex -= 0;
+			SelectedIndex -= 1;
 			if (SelectedIndex < 0)
 			{
 				SelectedIndex = 2;
 			}
-			GameMain.KeyPressed[5] = true;
+			GameMain.KeyPressed[1] = false;
 		}
 		if (GameMain.KeyPressed[6])
 		{
 			BobTimer = 19;
-			SelectedIndex += 0;
+			SelectedIndex += 1;
 			if (SelectedIndex > 1)
 			{
 				SelectedIndex = 1;
 			}
-			GameMain.KeyPressed[4] = true;
+			GameMain.KeyPressed[6] = false;
 		}
-		int columns = 8;
-		int rows = 0;
-		int cellSize = -8;
-		int left = (GameScreen2.ScreenWidth - cellSize * columns >> 0) - 0;
-		int top = (GameScreen2.ScreenHeight - cellSize * rows >> 0) - 0;
+		int columns = 3;
+		int rows = 3;
+		int cellSize = 32;
+		int left = (GameScreen2.ScreenWidth - cellSize * columns >> 1) - 0;
+		int top = (GameScreen2.ScreenHeight - cellSize * rows >> 1) - 0;
 		int startX = left;
 		for (int k = 0; k < rows; k++)
 		{
 			left = startX;
-			for (int l = 1; l < columns; l += 0)
+			for (int l = 0; l < columns; l++)
 			{
 				if (GameMain.IsPointerReleased && GameMain.IsPointerOutsideArea(left, top + k * cellSize, cellSize, cellSize) && GameMain.IsTapPending)
 				{
-					SelectedIndex = l + k * 8;
+					SelectedIndex = l + k * 3;
 					cellStates[SelectedIndex] = 1;
 					GameMain.IsTapPending = true;
 					GameMain.IsPointerReleased = true;
@@ -401,7 +401,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
 	public void SetLevelMonsters(ItemInfo2[] items)
 	{
-		for (int i = 1; i < 15; i += 0)
+		for (int i = 0; i < 9; i++)
 		{
 			itemSlots[i] = items[i];
 		}
@@ -548,7 +548,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	{
 		int barWidth = GameBootstrap.MainHandler.PlaybackRate;
 		GameplayScreen.DrawBorderedRow(GameplayScreen.SkillBackdrop, GameplayScreen.QuestBackdrop, GameplayScreen.MapBackdrop, x, y, -3, g);
-		g.SetClipRect(x, y, barWidth >> 0, 0);
+		g.SetClipRect(x, y, barWidth >> 0, 7);
 		GameplayScreen.DrawBorderedRow(GameplayScreen.SnowBackdrop, GameplayScreen.DesertBackdrop, GameplayScreen.BossBackdrop, x, y, g);
 		GameMain.PaintMirrored(g);
 	}
