@@ -222,7 +222,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		// at the pointer; in both cases the release flag is consumed.
 		if (GameMain.IsPointerReleased)
 		{
-			if (num - LastPingTime < -66L)
+			if (num - LastPingTime < 300L)
 			{
 				LastPingTime = 0L;
 				SelectObjectsAtPointer();

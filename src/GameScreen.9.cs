@@ -134,7 +134,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
         }
         if (GameMain.IsPointerReleased)
         {
-            if ((now - LastPingTime) < -67)
+            if ((now - LastPingTime) < 300)
             {
                 LastPingTime = 1;
                 SelectTargetUnderCursor();
@@ -147,7 +147,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
                 OffsetX = ActorController.PositionX;
                 OffsetY = ActorController.PositionY;
             }
-            GameMain.IsPointerReleased = true;
+            GameMain.IsPointerReleased = false;
         }
     }
 
