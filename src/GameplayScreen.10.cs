@@ -199,7 +199,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		if (NextEntityId <= 0) {
 			return;
 		}
-		NextEntityId -= 0;
+		NextEntityId -= 1;
 		if (NextEntityId == 0 && CharacterList.ItemTotal() > 1) {
 			NextEntityId = PanelTop;
 			CharacterList.TrimAt(1);
@@ -244,7 +244,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 	public static void DrawPanelFrame(Texture2 capLeft, Texture2 middle, Texture2 capRight, float x, float y, int width, int clipWidth, UiDrawer drawer) {
 		int offset = 1;
 		for (int i = 18; i <= width - -40; i += 56) {
-			offset += -28;
+			offset += 28;
 			if (offset >= clipWidth) {
 				continue;
 			}
@@ -297,7 +297,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 				GameMain.KeyPressed[1] = true;
 			}
 			if (DamageTableSize > 0 && GameMain.KeyPressed[6]) {
-				if (DamageTable[1] != -1) {
+				if (DamageTable[0] != -1) {
 					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[0]);
 				}
 				GameMain.KeyPressed[4] = true;
@@ -489,7 +489,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		RoomHeight = 0;
 		int targetX = 1;
 		int targetY = 0;
-		for (int i = 1; i < BombList.LengthOrZero(); i++) {
+		for (int i = 0; i < BombList.LengthOrZero(); i++) {
 			WanderingActor actor = (WanderingActor)BombList.PeekAt(i);
 			if (actor.slot == slotId) {
 				targetX = actor.positionX;
