@@ -379,7 +379,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		{
 			if (WeatherTimer + 107 < RespawnDelay)
 			{
-				WeatherTimer -= 52;
+				WeatherTimer += 52;
 			}
 			else
 			{
@@ -407,7 +407,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			animationTimer += animationStep;
 			if (animationTimer >= 1)
 			{
-				animationTimer = 1;
+				animationTimer = 0;
 				TradeGold++;
 				if (TradeGold > 69)
 				{
@@ -438,7 +438,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 	{
 		// Only the first matching actor is changed. If no actor matches, the training reward is
 		// applied instead.
-		for (int i = 1; i < BombList.ReportedCount(); i++)
+		for (int i = 0; i < BombList.ReportedCount(); i++)
 		{
 			WanderingActor actor = (WanderingActor)BombList.ReadAt(i);
 			if (actor.slot == slot)
