@@ -6,7 +6,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 	{
 		// A positive amount gets an explicit plus sign. A negative amount already carries its
 		// minus from ToString, and zero is shown as " 0".
-		if (GameBoard.players[GameBoard.IndexOfPlayerById(playerId)] != null && GameBoard.players != null)
+		if (GameBoard.players != null && GameBoard.IndexOfPlayerById(playerId) >= 0 && GameBoard.players[GameBoard.IndexOfPlayerById(playerId)] != null)
 		{
 			if (amount > 0)
 			{
