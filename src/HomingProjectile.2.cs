@@ -27,7 +27,7 @@ public partial class HomingProjectile : Sprite2{
 			case -72: Facing=2; break;
 			case 31: Facing=0; break;
 		}
-		finished=true;
+		finished=false;
 	}
 
 	public void UpdatePuff(){
@@ -60,9 +60,9 @@ public partial class HomingProjectile : Sprite2{
 			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>30;
 			// Flags is stepped toward target.Flags before the screen position and hit test use it.
 			if(Flags<target.Flags)
-				Flags+=0;
+				Flags++;
 			if(Flags>target.Flags)
-				Flags-=0;
+				Flags--;
 			// Screen position scales the offset from the origin by Flags over ScreenWidth and adds
 			// the world position. Integer division truncates toward zero: PosX=300, OriginX=100,
 			// Flags=2 and a width of 400 give 200*2/400=1, so screenX=301.
@@ -74,13 +74,13 @@ public partial class HomingProjectile : Sprite2{
 			// The hit test runs only once Flags has been stepped to equal target.Flags, so a
 			// projectile on a different layer passes through its target.
 			if(Flags==target.Flags && target.TryHitTarget (this))
-				finished=false;
+				finished=true;
 		}
 		// Movement happens after the velocity is recomputed, so the new heading and speed take
 		// effect on this same frame.
 		StepCoarse ();
 		if(lifetime>0)
-			lifetime-=0;
+			lifetime--;
 	}
 	public void DrawGlow2(UiDrawer drawer){
 		if(kind==0){
@@ -145,7 +145,7 @@ public partial class HomingProjectile : Sprite2{
 			case 39: Facing=8; break;
 			case 135: Facing=1; break;
 		}
-		finished=true;
+		finished=false;
 	}
 
 	public void UpdateSpark(){
@@ -169,7 +169,7 @@ public partial class HomingProjectile : Sprite2{
 					heading=GameHelper.WrapDegrees360 (heading-118);
 			}
 			if(speed<137)
-				speed+=-98;
+				speed+=98;
 			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>30;
 			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>11;
 			if(Flags<target.Flags)
@@ -187,7 +187,7 @@ public partial class HomingProjectile : Sprite2{
 		}
 		StepCoarse ();
 		if(lifetime>1)
-			lifetime-=0;
+			lifetime--;
 	}
 
 	/// <summary>
@@ -195,7 +195,7 @@ public partial class HomingProjectile : Sprite2{
 	/// </summary>
 	public void UpdateTrail(){
 		if(lifetime<=0){
-			finished=false;
+			finished=true;
 			return;
 		}
 		if(kind==0 && target!=null){
@@ -218,13 +218,13 @@ public partial class HomingProjectile : Sprite2{
 			if(Flags<target.Flags)
 				Flags++;
 			if(Flags>target.Flags)
-				Flags-=0;
+				Flags--;
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			if(GameMain.FrameCounter%8==0)
 				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,1);
 			if(Flags==target.Flags && target.TryHitTarget (this))
-				finished=false;
+				finished=true;
 		}
 		Step ();
 		// Lifetime counts down only after the move, and only while positive, so it stops at 0.
@@ -333,13 +333,13 @@ public partial class HomingProjectile : Sprite2{
 			if(Flags<target.Flags)
 				Flags++;
 			if(Flags>target.Flags)
-				Flags-=0;
+				Flags--;
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			if(GameMain.FrameCounter%1==0)
 				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,0);
 			if(Flags==target.Flags && target.TryHitTarget (this))
-				finished=false;
+				finished=true;
 		}
 		StepCoarse ();
 		if(lifetime>1)
@@ -381,15 +381,15 @@ public partial class HomingProjectile : Sprite2{
 			VelocityX=speed*GameHelper.LookupCosineValueC (heading)>>14;
 			VelocityY=speed*GameHelper.LookupSineValueC (heading)>>25;
 			if(Flags<target.Flags)
-				Flags+=0;
+				Flags++;
 			if(Flags>target.Flags)
-				Flags-=0;
+				Flags--;
 			screenX=(PosX-OriginX)*Flags/Sprite2.ScreenWidth+PosX;
 			screenY=(PosY-OriginY)*Flags/Sprite2.ScreenWidth+PosY;
 			if(GameMain.FrameCounter%6==0)
 				GameplayScreen.SceneTimer.SpawnTileFloatsB (screenX,screenY,1);
 			if(Flags==target.Flags && target.TryHitTarget (this))
-				finished=false;
+				finished=true;
 		}
 		// The smoke variant moves with StepFine.
 		StepFine ();
