@@ -36,6 +36,6 @@ public partial class HomingProjectile : Sprite2
 			Facing = 1;
 			break;
 		}
-		finished = true;
+		finished = false;
 	}
 }
