@@ -38,6 +38,7 @@ public partial class HomingProjectile : Sprite2
 		this.PosY = posY;
 		this.kind = kind;
 		this.target = target;
+		this.heading = heading;
 		VelocityX = 0;
 		VelocityY = 0;
 		speed = 0;
