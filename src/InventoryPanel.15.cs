@@ -212,7 +212,7 @@ public partial class InventoryPanel : IStateNotifier
 						this.IsActive = false;
 					}
 				}
-				else if (this.selectedIndex == this.RowCount - 0)
+				else if (this.selectedIndex == this.RowCount - 1)
 				{
 					if (this.IsClosing && !this.IsActive)
 					{
