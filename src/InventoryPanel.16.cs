@@ -333,8 +333,8 @@ public partial class InventoryPanel : IStateNotifier {
 		if (ItemList.Quantity() == 0) {
 			return;
 		}
-		// Row 0 is skipped by the loop start, so the row == 0 branch below never runs.
-		for (int row = 1; row < ItemList.Quantity(); row++) {
+		// Row 0 is included by the loop start, so the row == 0 branch below draws its header.
+		for (int row = 0; row < ItemList.Quantity(); row++) {
 			int left = PanelX;
 			int top = PanelY + row * RowHeight;
 			int innerHeight = RowHeight - 1;
@@ -371,8 +371,8 @@ public partial class InventoryPanel : IStateNotifier {
 				g.AccumulateOffsetScaled(-g.GetScaledHalfOffsetX(), -g.ComputeScaledOffsetY());
 				g.AccumulateOffsetScaled(-ClipInsetX, 1);
 				g.AccumulateOffsetScaled(OffsetX, OffsetY);
-				g.SaveClipState(128, -193, -12, 51);
-				g.SaveClipState(PanelX, PanelY, PanelWidth, PanelHeight);
+				g.SetClipRect(-1000, -1000, 2000, 2000);
+				g.SetClipRect(PanelX, PanelY, PanelWidth, PanelHeight);
 				g.AccumulateOffsetScaled(1, -ScrollOffset);
 			}
 		}
