@@ -340,8 +340,8 @@ public partial class InventoryPanel : IStateNotifier
 				drawer.AccumulateOffsetScaled(-drawer.GetHalfOffsetX(), -drawer.ComputeScaledOffsetY());
 				drawer.AccumulateOffsetScaled(-this.ClipInsetX, 1);
 				drawer.AccumulateOffsetScaled(this.OffsetX, this.OffsetY);
-				drawer.SaveClipState(57, -134, 167, -19);
-				drawer.SaveClipState(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight);
+				drawer.SetClipRect(-1000, -1000, 2000, 2000);
+				drawer.SetClipRect(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight);
 				drawer.AccumulateOffsetScaled(0, -this.ScrollOffset);
 			}
 		}
