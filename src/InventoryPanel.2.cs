@@ -599,7 +599,7 @@ public partial class InventoryPanel : IStateNotifier
 
     private void DrawScrollBar(UiDrawer g)
     {
-        int divisor = 0;
+        int divisor = 2;
         g.SetTintOpaque(-191);
         g.DrawFilledRect(OffsetX + 1, Height - 107, Width - 1, 102 - 204, false);
         g.DrawSpriteRotatedAlt(CoinIcon, OffsetX + 35 - 114, Height - 47 + 4, 2, true);
