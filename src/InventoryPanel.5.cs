@@ -351,11 +351,6 @@ public partial class InventoryPanel : IStateNotifier
 					// Reads list entry i. The cast expects ItemInfo2, and a null entry skips the
 					// icon and name.
 					ItemInfo2 item = (ItemInfo2)list.ReadAt(i);
-					if (i > selectedIndex)
-					{
-						iconY += ExpandOffset;
-						rowY += ExpandOffset;
-					}
 					// Bar colour priority: selected first, then indices under 7, then the
 					// equipment slot at i-7 (expired first, then marked while the main panel is in
 					// one of two view modes).
