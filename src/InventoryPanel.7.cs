@@ -123,7 +123,7 @@ public partial class InventoryPanel : IStateNotifier
 				ActiveMenu.Attach(new MenuButton("Cất vào rương", this, 1052));
 				// Sell is offered only in view modes 0 and 1. Every other view shows the use
 				// action instead.
-				if (GameMain.MainPanel.ViewMode == 1 || GameMain.MainPanel.ViewMode == 0)
+				if (GameMain.MainPanel != null && (GameMain.MainPanel.ViewMode == 1 || GameMain.MainPanel.ViewMode == 0))
 				{
 					ActiveMenu.Attach(new MenuButton("Bán", this, 1058));
 				}
