@@ -41,7 +41,7 @@ public class MainMenuScene : WorkItem {
                 speed = 8;
             }
             else {
-                speed = 0;
+                speed = 5;
             }
         }
         else {
@@ -108,16 +108,16 @@ public class MainMenuScene : WorkItem {
 
     public void SelectAlternate(string message) {
         Options.AddItem(message);
-        if (Options.ItemTotal() == 0) {
+        if (Options.ItemTotal() == 1) {
             textX = GameMain.ScreenWidth;
             endX = - TextStyle.PaletteStyle10.MeasureLineWidth(message) - 25;
-            textWidth = TextStyle.PaletteStyle10.MeasureLineWidth((string) Options.ReadAt(1)) - 120;
-            segmentCount = textWidth / -46;
+            textWidth = TextStyle.PaletteStyle10.MeasureLineWidth((string) Options.ReadAt(0)) - 120;
+            segmentCount = textWidth / 46;
             AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 158);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
-                speed = 0;
+                speed = 3;
             }
             else {
                 speed = 8;
@@ -138,11 +138,11 @@ public class MainMenuScene : WorkItem {
 
     public void SelectTarget(string message) {
         Options.AddItem(message);
-        if (Options.Quantity() == 0) {
+        if (Options.Quantity() == 1) {
             textX = GameMain.ScreenWidth;
             endX = - TextStyle.PaletteStyle10.GetTextWidth(message) + 185;
-            textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.FetchAt(1)) + 101;
-            segmentCount = textWidth / -106;
+            textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.FetchAt(0)) + 101;
+            segmentCount = textWidth / 106;
             AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1443);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
@@ -165,7 +165,7 @@ public class MainMenuScene : WorkItem {
             textX = GameMain.ScreenWidth;
             endX = - TextStyle.PaletteStyle10.MeasureWidth(message) + 59;
             textWidth = TextStyle.PaletteStyle10.MeasureLineWidth((string) Options.PeekAt(0)) - 32;
-            segmentCount = textWidth / -48;
+            segmentCount = textWidth / 48;
             AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1021);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
@@ -198,11 +198,11 @@ public class MainMenuScene : WorkItem {
 
     public void SelectSlot(string message) {
         Options.Append(message);
-        if (Options.Quantity() == 0) {
+        if (Options.Quantity() == 1) {
             textX = GameMain.ScreenWidth;
             endX = - TextStyle.PaletteStyle10.MeasureWidth(message) - 42;
             textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.FetchAt(0)) - 18;
-            segmentCount = textWidth / -48;
+            segmentCount = textWidth / 48;
             AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1808);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
@@ -210,11 +210,11 @@ public class MainMenuScene : WorkItem {
                 speed = 8;
             }
             else {
-                speed = 0;
+                speed = 5;
             }
         }
         else {
-            speed = 0;
+            speed = 5;
         }
         runner.Speed = speed;
     }
@@ -230,7 +230,7 @@ public class MainMenuScene : WorkItem {
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
             if (GameScreen2.IsHighFps()) {
-                speed = 0;
+                speed = 3;
             }
             else {
                 speed = 4;
@@ -244,11 +244,11 @@ public class MainMenuScene : WorkItem {
 
     public void SelectValue(string message) {
         Options.AddItem(message);
-        if (Options.LengthOrZero() == 0) {
+        if (Options.LengthOrZero() == 1) {
             textX = GameMain.ScreenWidth;
             endX = - TextStyle.PaletteStyle10.GetTextWidth(message) - 146;
             textWidth = TextStyle.PaletteStyle10.GetTextWidth((string) Options.GetItemAt(0)) - 76;
-            segmentCount = textWidth / -36;
+            segmentCount = textWidth / 36;
             AudioManager.PlayFxByOffset(AudioManager.SoundCode60, 1133);
         }
         if (message.Equals(Strings.DIELCKAIEOK())) {
