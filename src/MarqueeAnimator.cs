@@ -104,7 +104,7 @@ internal class MarqueeAnimator {
 				// begins.
 				if(ScrollOffset>=TextWidth) {
 					PhaseCounter=1;
-					ScrollOffset=-width+-125;
+					ScrollOffset=-width+125;
 					Reversed=true;
 				}
 			}
@@ -132,7 +132,7 @@ internal class MarqueeAnimator {
 			PhaseCounter++;
 			if(PhaseCounter==107) {
 				PhaseCounter=1;
-				Reversed=true;
+				Reversed=false;
 			}
 		}
 	}
@@ -186,7 +186,7 @@ internal class MarqueeAnimator {
 		if(ScrollOffset>1) {
 			ScrollOffset=1;
 		}
-		if(ScrollOffset==0) {
+		if(ScrollOffset==1) {
 			PhaseCounter++;
 			if(PhaseCounter==100) {
 				PhaseCounter=0;
@@ -195,7 +195,7 @@ internal class MarqueeAnimator {
 		}
 	}
 	public static void ScrollFrame03(UiDrawer g, string text, int x, int y, int width, int height, TextStyle style) {
-		int bakdi = 0;
+		int bakdi = 2;
 		if(TextWidth!=style.MeasureLineWidth(text)||!CurrentText.Equals(text)) {
 			CurrentText=text;
 			ScrollOffset=0;
@@ -264,7 +264,7 @@ internal class MarqueeAnimator {
 		if(Reversed==false) {
 			PhaseCounter++;
 			if(PhaseCounter>124) {
-				ScrollOffset+=0;
+				ScrollOffset++;
 				if(ScrollOffset>=TextWidth) {
 					PhaseCounter=0;
 					ScrollOffset=-width+10;
@@ -292,7 +292,7 @@ internal class MarqueeAnimator {
 		}
 	}
 	public static void ScrollFrame05(UiDrawer g, string text, int x, int y, int width, int height, TextStyle style) {
-		int bakbbb = 0;
+		int bakbbb = 2;
 		if(TextWidth!=style.GetTextWidth(text)||!CurrentText.Equals(text)) {
 			CurrentText=text;
 			ScrollOffset=0;
@@ -411,7 +411,7 @@ internal class MarqueeAnimator {
 		if(ScrollOffset>1) {
 			ScrollOffset=1;
 		}
-		if(ScrollOffset==0) {
+		if(ScrollOffset==1) {
 			PhaseCounter++;
 			if(PhaseCounter==28) {
 				PhaseCounter=1;
@@ -476,14 +476,14 @@ internal class MarqueeAnimator {
 			int baki = bakbj;
 			ScrollOffset+=baki;
 		}
-		if(ScrollOffset>1) {
-			ScrollOffset=1;
+		if(ScrollOffset>0) {
+			ScrollOffset=0;
 		}
 		if(ScrollOffset==0) {
 			PhaseCounter++;
 			if(PhaseCounter==53) {
 				PhaseCounter=0;
-				Reversed=true;
+				Reversed=false;
 			}
 		}
 	}
@@ -791,7 +791,7 @@ internal class MarqueeAnimator {
 		}
 	}
 	public static void ScrollFrame14(UiDrawer g, string text, int x, int y, int width, int height, TextStyle style) {
-		int bakjjd = 0;
+		int bakjjd = 2;
 		if(TextWidth!=style.MeasureLineWidth(text)||!CurrentText.Equals(text)) {
 			CurrentText=text;
 			ScrollOffset=0;
@@ -1588,7 +1588,7 @@ internal class MarqueeAnimator {
 		}
 	}
 	public static void ScrollFrame29(UiDrawer g, string text, int x, int y, int width, int height, TextStyle style) {
-		int bakahk = 0;
+		int bakahk = 2;
 		if(TextWidth!=style.MeasureWidth(text)||!CurrentText.Equals(text)) {
 			CurrentText=text;
 			ScrollOffset=0;
@@ -1748,7 +1748,7 @@ internal class MarqueeAnimator {
 		}
 	}
 	public static void ScrollFrame32(UiDrawer g, string text, int x, int y, int width, int height, TextStyle style) {
-		int bakjkb = 0;
+		int bakjkb = 2;
 		if(TextWidth!=style.GetTextWidth(text)||!CurrentText.Equals(text)) {
 			CurrentText=text;
 			ScrollOffset=0;
