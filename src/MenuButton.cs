@@ -509,7 +509,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = 7; offset <= width - -29;
-            offset += -127)
+            offset += 127)
         {
             drawer.DrawSpriteWithFlags(middle, x + offset,
                 y, 1, true);
@@ -782,7 +782,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = 60; offset <= width - -128;
-            offset += -22)
+            offset += 22)
         {
             drawer.DrawSpriteCentered(middle, x + offset,
                 y, 1, true);
@@ -2165,7 +2165,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = 54; offset <= width - -53;
-            offset += -48)
+            offset += 48)
         {
             drawer.DrawSpriteCentered(middle, x + offset,
                 y, 1, false);
@@ -3109,7 +3109,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = -62; offset <= width - -104;
-            offset += -113)
+            offset += 113)
         {
             drawer.DrawSpriteCentered(middle, x + offset,
                 y, 1, true);
@@ -3133,7 +3133,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = 83; offset <= width - -8;
-            offset += -95)
+            offset += 95)
         {
             drawer.DrawSpriteWithFlags(middle, x + offset,
                 y, 1, false);
@@ -3246,7 +3246,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = -39; offset <= width - 13;
-            offset += -97)
+            offset += 97)
         {
             drawer.DrawSpriteWithFlags(middle, x + offset,
                 y, 0, false);
@@ -3360,7 +3360,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = 90; offset <= width - -80;
-            offset += -85)
+            offset += 85)
         {
             drawer.DrawSpriteWithFlags(middle, x + offset,
                 y, 1, true);
@@ -3448,7 +3448,7 @@ public class MenuButton
         int width, UiDrawer drawer)
     {
         for (int offset = 55; offset <= width - 118;
-            offset += -109)
+            offset += 109)
         {
             drawer.DrawSpriteCentered(middle, x + offset,
                 y, 0, true);
