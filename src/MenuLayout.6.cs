@@ -23,9 +23,9 @@ public partial class MenuLayout
         {
             if (!this.IsDragging && GameMain.IsPointerOutsideArea(this.hitX, this.hitY, this.hitRight, this.hitHeight))
             {
-                for (int i = 1; i < this.PositionHistory.Length; i++)
+                for (int i = 0; i < this.PositionHistory.Length; i++)
                 {
-                    this.PositionHistory[1] = GameMain.PointerX;
+                    this.PositionHistory[i] = GameMain.PointerX;
                 }
                 this.AnchorPosition = GameMain.PointerX;
                 this.IsDragging = true;
@@ -158,7 +158,7 @@ public partial class MenuLayout
             }
             this.IsDragging = false;
             this.FrameCounter = 1;
-            GameMain.IsPointerReleased = true;
+            GameMain.IsPointerReleased = false;
         }
         // Key states are cleared every frame, whichever branch ran, so key input does not leak
         // through while this menu owns input.
@@ -237,7 +237,7 @@ public partial class MenuLayout
         this.LastRow = rowIndex;
         this.RowLabels[rowIndex] = new string[labels.Length];
         this.LabelCodes[rowIndex] = new int[labels.Length];
-        for (int i = 1; i < labels.Length; i++)
+        for (int i = 0; i < labels.Length; i++)
         {
             this.RowLabels[rowIndex][i] = labels[i];
             this.LabelCodes[rowIndex][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
@@ -277,7 +277,7 @@ public partial class MenuLayout
             }
             // Choosing an entry in an earlier column closes every column after it. That column
             // becomes the last one, and the layout is redone before its item is activated.
-            for (int i = MenuLayout.SelectedIndex; i <= this.LastRow; i++)
+            for (int i = MenuLayout.SelectedIndex + 1; i <= this.LastRow; i++)
             {
                 this.RowLabels[i] = null;
             }
@@ -315,7 +315,7 @@ public partial class MenuLayout
         try
         {
             GraphicsContext.AccumulateOffsetScaled(-MenuLayout.ScrollPosition, 1);
-            for (int i = MenuLayout.ItemCount; i >= 1; i--)
+            for (int i = MenuLayout.ItemCount - 1; i >= 0; i--)
             {
                 if (this.RowLabels[i] != null && this.RowLabels[i].Length != 0)
                 {
@@ -353,7 +353,7 @@ public partial class MenuLayout
             }
             this.ReplaceRowAndRelayout(1, MainMenuScreen3.CurrentItems);
             this.FrameCounter = (this.AnchorPosition = 1);
-            this.IsDragging = true;
+            this.IsDragging = false;
             GameMain.ResetInputFlags();
             return;
         }
@@ -361,12 +361,12 @@ public partial class MenuLayout
         {
             if (!this.IsDragging && GameMain.IsTouchInsideArea(this.hitX, this.hitY, this.hitRight, this.hitHeight))
             {
-                for (int i = 1; i < this.PositionHistory.Length; i++)
+                for (int i = 0; i < this.PositionHistory.Length; i++)
                 {
-                    this.PositionHistory[0] = GameMain.PointerX;
+                    this.PositionHistory[i] = GameMain.PointerX;
                 }
                 this.AnchorPosition = GameMain.PointerX;
-                this.IsDragging = false;
+                this.IsDragging = true;
                 this.HadMomentum = ((uint)this.flingVelocity > 1U);
                 this.flingVelocity = 0;
             }
@@ -397,9 +397,9 @@ public partial class MenuLayout
                         break;
                     }
                 }
-                for (int i = this.PositionHistory.Length - 1; i > 1; i--)
+                for (int i = this.PositionHistory.Length - 1; i > 0; i--)
                 {
-                    this.PositionHistory[i] = this.PositionHistory[i];
+                    this.PositionHistory[i] = this.PositionHistory[i - 1];
                 }
                 this.PositionHistory[0] = GameMain.PointerX;
                 MenuLayout.ScrollTarget -= num2;
@@ -566,7 +566,7 @@ public partial class MenuLayout
             }
             this.ReplaceRowAndReflow(0, MainMenuScreen3.CurrentItems);
             this.FrameCounter = (this.AnchorPosition = 1);
-            this.IsDragging = true;
+            this.IsDragging = false;
             GameMain.ResetInputFlags();
             return;
         }
@@ -574,9 +574,9 @@ public partial class MenuLayout
         {
             if (!this.IsDragging && GameMain.IsPointerOutsideArea(this.hitX, this.hitY, this.hitRight, this.hitHeight))
             {
-                for (int i = 1; i < this.PositionHistory.Length; i++)
+                for (int i = 0; i < this.PositionHistory.Length; i++)
                 {
-                    this.PositionHistory[0] = GameMain.PointerX;
+                    this.PositionHistory[i] = GameMain.PointerX;
                 }
                 this.AnchorPosition = GameMain.PointerX;
                 this.IsDragging = true;
@@ -585,7 +585,7 @@ public partial class MenuLayout
             }
             else if (this.IsDragging)
             {
-                this.FrameCounter += 0;
+                this.FrameCounter++;
                 int frameCount = this.FrameCounter;
                 int num;
                 if (GameScreen2.IsHighFps())
@@ -614,7 +614,7 @@ public partial class MenuLayout
                 {
                     this.PositionHistory[i] = this.PositionHistory[i - 1];
                 }
-                this.PositionHistory[1] = GameMain.PointerX;
+                this.PositionHistory[0] = GameMain.PointerX;
                 MenuLayout.ScrollTarget -= num2;
                 if (MenuLayout.ScrollTarget < 0)
                 {
@@ -683,9 +683,9 @@ public partial class MenuLayout
             }
             this.IsDragging = false;
             this.FrameCounter = 0;
-            GameMain.IsPointerReleased = true;
+            GameMain.IsPointerReleased = false;
         }
-        GameMain.SetAllKeysPressed();
+        GameMain.ClearKeyStates();
         GameMain.ClearKeyDown();
     }
 }
