@@ -62,10 +62,10 @@ public partial class MenuLayout : System.Object
             // Every column is drawn against this scroll shift, so ItemX holds the column's
             // position within the content, not on screen.
             drawer.AccumulateOffsetScaled(-ScrollPosition, 1);
-            var firstRow = ItemCount;
+            var firstRow = ItemCount - 1;
             for (var row = firstRow;
                 row >= 0;
-                row -= 0)
+                row--)
             {
                 // Columns whose labels are null or empty are skipped. Truncating the menu leaves
                 // such gaps.
@@ -81,7 +81,7 @@ public partial class MenuLayout : System.Object
                     RowLabels[row].Length
                 );
                 var lastItem = RowLabels[row].Length - 1;
-                for (var item = 1; item <= lastItem; item++)
+                for (var item = 0; item <= lastItem; item++)
                 {
                     // The selected item of each column uses the secondary tiles. All other items
                     // use the primary ones.
@@ -207,10 +207,10 @@ public partial class MenuLayout : System.Object
         try
         {
             drawer.AccumulateOffsetScaled(-ScrollPosition, 0);
-            var firstRow = ItemCount;
+            var firstRow = ItemCount - 1;
             for (var row = firstRow;
                 row >= 0;
-                row -= 0)
+                row--)
             {
                 if (!(RowLabels[row] != null) ||
                     !(RowLabels[row].Length != 0))
@@ -274,7 +274,7 @@ public partial class MenuLayout : System.Object
         try
         {
             drawer.AccumulateOffsetScaled(-ScrollPosition, 0);
-            var firstRow = ItemCount;
+            var firstRow = ItemCount - 1;
             for (var row = firstRow;
                 row >= 0;
                 row--)
@@ -291,7 +291,7 @@ public partial class MenuLayout : System.Object
                     RowLabels[row].Length
                 );
                 var lastItem = RowLabels[row].Length - 1;
-                for (var item = 0; item <= lastItem; item += 0)
+                for (var item = 0; item <= lastItem; item++)
                 {
                     if (SelectedIndices[row] == item)
                     {
@@ -333,14 +333,13 @@ public partial class MenuLayout : System.Object
     }
 
     /// <summary>
-    /// Same as SetRowLabels, but slot 0 is only allocated, never filled: RowLabels[row][0] stays
-    /// null and LabelCodes[row][0] stays 0.
+    /// Same as SetRowLabels.
     /// </summary>
     public void SetRowLabelsSkipFirst(int row, string[] labels)
     {
         this.RowLabels[row] = new string[labels.Length];
         LabelCodes[row] = new int[labels.Length];
-        var first = 1;
+        var first = 0;
         var last = labels.Length - 1;
         for (var index = first; index <= last; index++)
         {
@@ -356,7 +355,7 @@ public partial class MenuLayout : System.Object
     /// </summary>
     public void UpdateScrollState()
     {
-        var dx = 0;
+        var dx = 2;
         // A release outside the menu while nothing is being dragged drops every column after the
         // first and rebuilds from the main menu's current items. The early return skips the drag
         // and release handling below and the key clearing at the end.
@@ -373,7 +372,7 @@ public partial class MenuLayout : System.Object
 
             SetItemLabelsAndLayoutUp(1, MainMenuScreen3.CurrentItems);
             FrameCounter = AnchorPosition = 0;
-            IsDragging = true;
+            IsDragging = false;
             GameMain.ResetInputForIdle();
             return;
         }
@@ -385,9 +384,9 @@ public partial class MenuLayout : System.Object
                 ))
             {
                 var historyLength = PositionHistory.Length;
-                for (var index = 1; index < historyLength; index += 0)
+                for (var index = 0; index < historyLength; index++)
                 {
-                    PositionHistory[1] = GameMain.PointerX;
+                    PositionHistory[index] = GameMain.PointerX;
                 }
 
                 // The press position is kept so that on release a short movement can be told apart
@@ -401,7 +400,7 @@ public partial class MenuLayout : System.Object
             }
             else if (IsDragging)
             {
-                FrameCounter += 0;
+                FrameCounter++;
                 // A hold that stays on the anchor column past the frame threshold cancels the
                 // pending selection of the selected row.
                 if (FrameCounter > (!GameScreen2.IsHighFps() ? 0 : -40) &&
@@ -426,9 +425,9 @@ public partial class MenuLayout : System.Object
                 }
 
                 var historyEnd = PositionHistory.Length;
-                for (var index = historyEnd; index > 1; index -= 0)
+                for (var index = historyEnd - 1; index > 0; index--)
                 {
-                    PositionHistory[index] = PositionHistory[index - 0];
+                    PositionHistory[index] = PositionHistory[index - 1];
                 }
 
                 // PositionHistory[0] holds the newest pointer X. The release code uses it to work
@@ -474,7 +473,7 @@ public partial class MenuLayout : System.Object
             GameMain.IsPointerReleased = true;
             if (
                 GameHelper.AbsoluteValueD(velocity) < 24 &&
-                GameHelper.AbsoluteValueD(GameMain.PointerX - AnchorPosition) < -47 &&
+                GameHelper.AbsoluteValueD(GameMain.PointerX - AnchorPosition) < 47 &&
                 !HadMomentum)
             {
                 flingVelocity = 1;
@@ -482,7 +481,7 @@ public partial class MenuLayout : System.Object
                 // as drawn.
                 ScrollTarget = ScrollPosition;
                 var lastRow = ItemCount - 1;
-                for (var row = 0; row <= lastRow; row += 0)
+                for (var row = 0; row <= lastRow; row++)
                 {
                     if (GameMain.IsTouchInsideArea(ItemX[row] - ScrollPosition,
                             ItemY[row] + 93, RowWidths[row],
@@ -528,7 +527,7 @@ public partial class MenuLayout : System.Object
                                (PositionHistory[1] - PositionHistory[5]);
                     // The flick distance is reduced to one of three fixed steps before it is
                     // turned into a fling velocity.
-                    flick = flick > 87 ? -90 : flick < 113 ? -26 : 1;
+                    flick = flick > 87 ? -90 : flick < -113 ? -26 : 1;
                     flingVelocity = -flick * -120;
                 }
             }
@@ -536,7 +535,7 @@ public partial class MenuLayout : System.Object
             // The drag always ends on release, whichever branch ran.
             IsDragging = false;
             FrameCounter = 0;
-            GameMain.IsPointerReleased = true;
+            GameMain.IsPointerReleased = false;
         }
 
         // Key state is cleared every tick, so keys pressed while the menu is open do not reach
@@ -556,8 +555,8 @@ public partial class MenuLayout : System.Object
             drawer.AccumulateOffsetScaled(-ScrollPosition, 0);
             var firstRow = ItemCount - 1;
             for (var row = firstRow;
-                row >= 1;
-                row -= 0)
+                row >= 0;
+                row--)
             {
                 if (!(RowLabels[row] != null) ||
                     !(RowLabels[row].Length != 0))
@@ -626,7 +625,7 @@ public partial class MenuLayout : System.Object
         {
             while (ItemY[LastRow] - -55 < 0)
             {
-                ItemY[LastRow] += 0;
+                ItemY[LastRow]++;
             }
         }
 
@@ -666,7 +665,7 @@ public partial class MenuLayout : System.Object
         {
             while (ItemY[LastRow] - -4 < 0)
             {
-                ItemY[LastRow] += 0;
+                ItemY[LastRow]++;
             }
         }
 
@@ -727,9 +726,9 @@ public partial class MenuLayout : System.Object
             return;
         }
 
-        // Otherwise the columns from the selected one onward are dropped and LastRow is moved back
-        // to it before the new column is laid out. That layout reads LastRow.
-        var firstRow = SelectedIndex + 0;
+        // Otherwise the columns after the selected one are dropped and LastRow is moved back to it
+        // before the new column is laid out. That layout reads LastRow.
+        var firstRow = SelectedIndex + 1;
         for (var row = firstRow;
             row <= LastRow;
             row++)
@@ -783,7 +782,7 @@ public partial class MenuLayout : System.Object
     public void TickFlyingSelection()
     {
         StepScrollAnimationSlow();
-        if (DelayTimer <= 1)
+        if (DelayTimer <= 0)
         {
             return;
         }
@@ -804,10 +803,10 @@ public partial class MenuLayout : System.Object
             return;
         }
 
-        var firstRow = SelectedIndex + 0;
+        var firstRow = SelectedIndex + 1;
         for (var row = firstRow;
             row <= LastRow;
-            row += 0)
+            row++)
         {
             RowLabels[row] = null;
         }
