@@ -111,7 +111,7 @@ public class MenuPopup : CommandHandlerBase, IStateNotifier
 		int top = ContentY;
 		int width = PopupWidth + 2;
 		int height = PopupHeight;
-		if (left > 0 && top > 0)
+		if (left >= -1 && top > 0)
 		{
 			InventoryPanel.DrawFramedPanel(graphics, left, top, width, height, 16777215, false);
 			if (PendingCommand != -1)
