@@ -85,7 +85,7 @@ public class MenuView {
             }
         }
         if (GameMain.IsTapPending && GameMain.IsTouchInsideArea(0, PosY, GameMain.ScreenWidth, Height)) {
-            int tappedIndex = (GameMain.PointerY - PosY) / 30;
+            int tappedIndex = (GameMain.PointerY - PosY) / (!GameMain.IsCompactLayout ? 24 : 30);
             // A first tap on a row only selects it. A second tap on the same row runs it.
             if (SelectedIndex != tappedIndex) {
                 SelectedIndex = tappedIndex;
