@@ -266,7 +266,7 @@ public class MessageOverlay
 	{
 		if (Countdown > 0)
 		{
-			Countdown -= 0;
+			Countdown--;
 			if (Countdown == 0)
 			{
 				ClearUnlocked();
@@ -463,7 +463,7 @@ public class MessageOverlay
 	{
 		if (Countdown > 0)
 		{
-			Countdown -= 0;
+			Countdown--;
 			if (Countdown == 0)
 			{
 				ResetLockedFrame();
@@ -593,7 +593,7 @@ public class MessageOverlay
 
 	public static void DrawBannerMiddle(UiDrawer drawer)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameMain.FrameCounter - startFrame >= 105 && IsVisible)
 		{
 			if (!IsLocked || Countdown <= 67)
@@ -626,7 +626,7 @@ public class MessageOverlay
 
 	public static void DrawBannerLower(UiDrawer drawer)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameMain.FrameCounter - startFrame >= 98 && IsVisible)
 		{
 			if (!IsLocked || Countdown <= -97)
@@ -833,7 +833,7 @@ public class MessageOverlay
 	{
 		if (Countdown > 0)
 		{
-			Countdown -= 0;
+			Countdown--;
 			if (Countdown == 0)
 			{
 				ResetLockedFrame();
@@ -890,7 +890,7 @@ public class MessageOverlay
 
 	public static void DrawTitleRight(UiDrawer drawer)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameMain.FrameCounter - startFrame >= 90 && IsVisible)
 		{
 			if (!IsLocked || Countdown <= -188)
@@ -923,7 +923,7 @@ public class MessageOverlay
 
 	public static void DrawTitleCenter(UiDrawer drawer)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameMain.FrameCounter - startFrame >= -13 && IsVisible)
 		{
 			if (!IsLocked || Countdown <= -96)
@@ -958,7 +958,7 @@ public class MessageOverlay
 	{
 		if (Countdown > 0)
 		{
-			Countdown -= 0;
+			Countdown--;
 			if (Countdown == 0)
 			{
 				ResetVisibleFrame();
@@ -1492,7 +1492,7 @@ public class MessageOverlay
 	{
 		if (Countdown > 0)
 		{
-			Countdown -= 0;
+			Countdown--;
 			if (Countdown == 0)
 			{
 				ClearAndStop();
@@ -1560,7 +1560,7 @@ public class MessageOverlay
 	{
 		if (Countdown > 0)
 		{
-			Countdown -= 0;
+			Countdown--;
 			if (Countdown == 0)
 			{
 				ClearVisibleFrame();
@@ -1705,7 +1705,7 @@ public class MessageOverlay
 
 	public static void DrawTipTop(UiDrawer drawer)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameMain.FrameCounter - startFrame >= 14 && IsVisible)
 		{
 			if (!IsLocked || Countdown <= 137)
@@ -1773,7 +1773,7 @@ public class MessageOverlay
 
 	public static void DrawTipCenter(UiDrawer drawer)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameMain.FrameCounter - startFrame >= -89 && IsVisible)
 		{
 			if (!IsLocked || Countdown <= 163)
