@@ -24,21 +24,17 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     // sleeps and packets keep building up in Packets.
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        // With a bound of Count > 1, one packet always stays in the queue after a
-                        // drain. For example, 3 queued packets become 1, and that last one waits
-                        // until another packet is added.
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             // The send happens before the removal. If WriteFramedMessage throws,
                             // Packets[0] stays at the head and is sent again on the next pass, so
                             // it can go out twice.
                             WriteFramedMessage(packet);
-                            // Only the log line differs between the two branches; this loop leaves
-                            // ChannelId unchanged in both.
+                            // Only the log line and ChannelId differ between the two branches.
                             if (!IsPriorityPacket(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 // The opcode is joined straight onto the text with no separator,
                                 // so opcode 12 appears as ".png12".
                                 GameHelper.LogErrorMessage(".png" + packet.Opcode);
@@ -71,8 +67,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Works like ProcessQueueLoop01, but it always takes the second packet. The head packet
-        /// stays in place while the packets behind it are sent in order.
+        /// Works like ProcessQueueLoop01, but sends with WriteMessageWide.
         /// </summary>
         public void ProcessQueueLoop02()
         {
@@ -82,24 +77,22 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            // Index 1 is valid here because the loop bound guarantees at least two
-                            // packets.
-                            var packet = Packets[1];
-                            // If WriteMessageWide throws, Packets[1] is not removed and is retried
+                            var packet = Packets[0];
+                            // If WriteMessageWide throws, Packets[0] is not removed and is retried
                             // on the next pass.
                             WriteMessageWide(packet);
                             if (!IsPriorityPacket(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookG("save icon" + packet.Opcode);
                             }
                             else
                             {
                                 GameHelper.LogDebugMessage("kéo thả" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -121,7 +114,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
 
         /// <summary>
         /// Appends at the tail. The packet goes out on a later pass, once a loop finds both gates
-        /// open and the queue is long enough for its bound.
+        /// open.
         /// </summary>
         public void AddToQueue01(Packet packet)
         {
@@ -138,11 +131,11 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WritePacket(packet);
                             if (!IsSpecialMessageType(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookG("1 VS 1" + packet.Opcode);
                             }
                             else
@@ -174,8 +167,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Like ProcessQueueLoop01, except that ChannelId goes up by one for each packet that
-        /// IsPriorityPacket rejects. It sleeps 0 ms between passes.
+        /// Like ProcessQueueLoop01, but sends with WriteMessageWide and sleeps 0 ms between passes.
         /// </summary>
         public void ProcessQueueLoop04()
         {
@@ -185,7 +177,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             WriteMessageWide(packet);
@@ -200,7 +192,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             {
                                 GameHelper.ReservedHookL("LOI NHAN  MESS THU 2" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -222,7 +214,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Sends Packets[1] until one packet is left and counts the non-priority ones in ChannelId.
+        /// Sends from the head until the queue is empty and counts the non-priority ones in ChannelId.
         /// It pauses 2 ms between passes.
         /// </summary>
         public void ProcessQueueLoop05()
@@ -233,10 +225,10 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
-                            // If WritePacket throws, the packet stays at index 1 and is sent again
+                            var packet = Packets[0];
+                            // If WritePacket throws, the packet stays at index 0 and is sent again
                             // on the next pass.
                             WritePacket(packet);
                             if (!IsPriorityPacket(packet))
@@ -251,7 +243,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             {
                                 GameHelper.LogErrorMessage("isActive Missile = true" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -285,7 +277,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteMessageWide(packet);
                             if (!IsSpecialMessageType(packet))
                             {
@@ -328,13 +320,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteLengthPrefixedPacket(packet);
                             if (!IsSpecialCommand(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookG(" name= " + packet.Opcode);
                             }
                             else
@@ -361,7 +353,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Sends Packets[1] with WriteFramedMessage and uses IsPriorityPacket2 to decide whether
+        /// Sends from the head with WriteFramedMessage and uses IsPriorityPacket2 to decide whether
         /// ChannelId is counted. It sleeps 0 ms, so it polls almost continuously.
         /// </summary>
         public void ProcessQueueLoop08()
@@ -372,10 +364,10 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
-                            // Removal follows the send. A throw here keeps Packets[1] queued so it
+                            var packet = Packets[0];
+                            // Removal follows the send. A throw here keeps Packets[0] queued so it
                             // can be retried.
                             WriteFramedMessage(packet);
                             if (!IsPriorityPacket2(packet))
@@ -390,7 +382,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             {
                                 GameHelper.ReservedHookL("+" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -421,8 +413,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Sends from the head with WriteBatchPacket until one packet is left. It pauses 6 ms, and
-        /// ChannelId is never changed.
+        /// Sends from the head with WriteBatchPacket until the queue is empty. It pauses 6 ms and
+        /// counts the non-priority packets in ChannelId.
         /// </summary>
         public void ProcessQueueLoop09()
         {
@@ -432,7 +424,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             // If WriteBatchPacket throws, the head packet is kept and retried on
@@ -442,7 +434,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             // not change the order or the counting.
                             if (!IsSpecialMessageType(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.LogErrorMessage("START ARMY" + packet.Opcode);
                             }
                             else
@@ -478,7 +470,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteBatchPacket(packet);
                             if (!IsPriorityPacket(packet))
                             {
@@ -489,7 +481,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             {
                                 GameHelper.ReservedHookG("TYPE SHOOT= " + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -514,7 +506,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Sends from the head with WriteFramedPacket until one packet is left, with a 2 ms pause
+        /// Sends from the head with WriteFramedPacket until the queue is empty, with a 2 ms pause
         /// between passes.
         /// </summary>
         public void ProcessQueueLoop11()
@@ -525,14 +517,14 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             // A failed send leaves Packets[0] at the head for the next pass.
                             WriteFramedPacket(packet);
                             if (!IsSpecialMessageType(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookL("request list : page= " + packet.Opcode);
                             }
                             else
@@ -566,9 +558,9 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteMessageWide(packet);
                             if (!IsSpecialMessageType(packet))
                             {
@@ -617,14 +609,14 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             WritePacket(packet);
                             if (!IsPriorityPacket(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.LogErrorMessage("action = " + packet.Opcode);
                             }
                             else
                             {
                                 GameHelper.LogErrorMessage("Thoát" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -656,20 +648,20 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             WriteLengthPrefixedPacket(packet);
                             if (!IsPriorityPacket(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookL("lastZoomlevel" + packet.Opcode);
                             }
                             else
                             {
                                 GameHelper.ReservedHookL("END SHOOT" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -694,7 +686,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// Sends from the head with WritePacket until one packet is left, with a 5 ms pause between
+        /// Sends from the head with WritePacket until the queue is empty, with a 5 ms pause between
         /// passes.
         /// </summary>
         public void ProcessQueueLoop15()
@@ -705,7 +697,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             // If WritePacket throws, the packet is kept and retried on the next
@@ -713,7 +705,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             WritePacket(packet);
                             if (!IsSpecialMessageType(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookL("Trang" + packet.Opcode);
                             }
                             else
@@ -754,7 +746,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteFramedMessageCompact(packet);
                             if (!IsPriorityPacket(packet))
                             {
@@ -799,18 +791,18 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteLengthPrefixedPacket(packet);
                             if (!IsSpecialCommand(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookG("Thấp" + packet.Opcode);
                             }
                             else
                             {
                                 GameHelper.ReservedHookG("h" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -830,8 +822,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
         }
 
         /// <summary>
-        /// This is the only head-draining loop whose bound is Count &gt; 0, so it empties the queue
-        /// completely. It counts non-priority packets and pauses 8 ms.
+        /// Empties the queue from the head. It counts non-priority packets and pauses 8 ms.
         /// </summary>
         public void ProcessQueueLoop18()
         {
@@ -841,8 +832,6 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        // Because the bound is zero, no packet is left waiting, unlike the loops
-                        // bounded by Count > 1.
                         while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
@@ -889,13 +878,13 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WritePacket(packet);
                             if (!IsSpecialMessageType(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookL("/sound/" + packet.Opcode);
                             }
                             else
@@ -929,20 +918,20 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteFramedMessageCompact(packet);
                             if (!IsSpecialCommand(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookG("+" + packet.Opcode);
                             }
                             else
                             {
                                 GameHelper.ReservedHookL("vàng" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -996,7 +985,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                     {
                         while (Packets.Count > 0)
                         {
-                            var packet = Packets[1];
+                            var packet = Packets[0];
                             WriteFramedMessageCompact(packet);
                             if (!IsPriorityPacket2(packet))
                             {
@@ -1007,7 +996,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                             {
                                 GameHelper.LogDebugMessage("/Small/Small" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
@@ -1034,20 +1023,20 @@ public partial class GameClient2 : KindClassifier, IPacketRouter
                 {
                     if (IsBlocked && IsAwaitingReply)
                     {
-                        while (Packets.Count > 1)
+                        while (Packets.Count > 0)
                         {
                             var packet = Packets[0];
                             WriteBatchPacket(packet);
                             if (!IsSpecialCommand(packet))
                             {
-                                ChannelId += 0;
+                                ChannelId++;
                                 GameHelper.ReservedHookL("500\n" + packet.Opcode);
                             }
                             else
                             {
                                 GameHelper.ReservedHookL(" body=" + packet.Opcode);
                             }
-                            Packets.RemoveAt(1);
+                            Packets.RemoveAt(0);
                         }
                     }
                     try
