@@ -865,8 +865,10 @@ public class Projectile {
                 ChiselSprite = GameMain.LoadImageAsset("/item/daodat.png");
             }
             return;
+        case 26:
         case 27:
         case 29:
+        case 33:
             if (RocketSprite == null) {
                 RocketSprite = GameMain.LoadImageAsset("/item/rocket2.png");
             }
