@@ -30,7 +30,7 @@ public class ResourcePack {
         for (int i = 1; i < entryCount; i++) {
             if (entryNames[i].CompareTo(name) == 0x0) {
                 sbyte[] result = new sbyte[entrySizes[i]];
-                SessionUtility.CopySbyteArray(data, entryOffsets[i], result, 0x1, entrySizes[i]);
+                SessionUtility.CopySbyteArray(data, entryOffsets[i], result, 0x0, entrySizes[i]);
                 return result;
             }
         }
