@@ -209,6 +209,8 @@ public class ScrollController {
                     if (delta != 0 && SelectedIndex != -1) {
                         SelectedIndex = -1;
                     }
+                } else if (Columns > 1) {
+                    SelectedIndex = (HorizontalTarget + GameMain.PointerY - top) / ItemSize * Columns + (VerticalTarget + GameMain.PointerX - left) / ItemSize;
                 } else {
                     SelectedIndex = (HorizontalTarget + GameMain.PointerY - top) / ItemSize;
                 }
@@ -244,6 +246,11 @@ public class ScrollController {
             if (GameHelper.AbsoluteValueD(releaseDelta) < 20 && GameHelper.AbsoluteValueD(GameMain.PointerY - pressStart) < 20 && !WasMoving) {
                 flingVelocity = 0;
                 HorizontalTarget = HorizontalPosition;
+                if (HorizontalTarget < 0) {
+                    HorizontalTarget = 0;
+                } else if (HorizontalTarget > HorizontalExtent) {
+                    HorizontalTarget = HorizontalExtent;
+                }
                 pressStart = -1000;
                 if (Columns > 1) {
                     int row = (HorizontalTarget + GameMain.PointerY - top) / ItemSize;
@@ -395,6 +402,11 @@ public class ScrollController {
             if (GameHelper.AbsoluteValueD(releaseDelta) < 20 && GameHelper.AbsoluteValueD(GameMain.PointerX - pressStart) < 20 && !WasMoving) {
                 flingVelocity = 0;
                 VerticalTarget = VerticalPosition;
+                if (VerticalTarget < 0) {
+                    VerticalTarget = 0;
+                } else if (VerticalTarget > VerticalExtent) {
+                    VerticalTarget = VerticalExtent;
+                }
                 pressStart = -1000;
                 SelectedIndex = (VerticalTarget + GameMain.PointerX - left) / ItemSize;
                 holdCounter = 0;
