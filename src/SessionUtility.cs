@@ -780,9 +780,8 @@ public class SessionUtility
 
             for (int k = destinationIndex + length; k < array.Length; k++)
             {
-                // destinationIndex + k - length reduces to reading destination[k - length], the
-                // element displaced by the insertion.
-                array[k] = destination[destinationIndex + k - length];
+                // Reading destination[k - length] gives the element displaced by the insertion.
+                array[k] = destination[k - length];
             }
 
             destination = array;
