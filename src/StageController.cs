@@ -658,14 +658,14 @@ public class StageController
 	}
 
 	/// <summary>
-	/// Iterating by index while ProcessBulletRemoval detaches from the same list skips every other
-	/// bullet.
+	/// ProcessBulletRemoval detaches from the same list, so the front bullet is taken each time
+	/// until the list is empty.
 	/// </summary>
 	public void ApplyToAllBullets(int x, int y, int angle, int speed, sbyte ownerIndex)
 	{
-		for (int i = 0; i < this.Bullets.LengthOrZero(); i++)
+		while (this.Bullets.LengthOrZero() > 0)
 		{
-			Projectile bullet = (Projectile)this.Bullets.ReadAt(i);
+			Projectile bullet = (Projectile)this.Bullets.ReadAt(0);
 			this.ProcessBulletRemoval(bullet, true, x, y, angle, speed, ownerIndex);
 		}
 	}
