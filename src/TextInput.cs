@@ -690,10 +690,11 @@ public class TextInput : IStateNotifier
 	{
 		if (caretPos > 0 && text.Length > 0)
 		{
-			// This truncates everything from the caret on, not only the one character, and then
-			// keeps the native keyboard's text in step.
-			text = text.Substring(0, caretPos - 1);
+			// This removes the one character before the caret and then keeps the native
+			// keyboard's text in step.
+			text = text.Substring(0, caretPos - 1) + text.Substring(caretPos);
 			caretPos--;
+			lastKey = -1984;
 			UpdateScrollOffset(0);
 			UpdateMaskedText();
 			if (ActiveKeyboard != null)
@@ -845,8 +846,8 @@ public class TextInput : IStateNotifier
 					char c2 = vowelTones[num2];
 					if (c == c2)
 					{
-						toneBaseIndex = num2;
-						toneStep = 0;
+						toneBaseIndex = num2 - num2 % 6;
+						toneStep = num2 % 6;
 						toneCharIndex = num - 1;
 						return;
 					}
@@ -856,8 +857,8 @@ public class TextInput : IStateNotifier
 			return;
 		}
 		// Later presses within the time window step through the six forms. Example: with a base at
-		// index 0, steps 0..5 give a, á, à, ả, ã, ạ, then wrap. The index counts from wherever the
-		// match landed, so a vowel that is not a group's first entry steps into the next group.
+		// index 0, steps 0..5 give a, á, à, ả, ã, ạ, then wrap. The index counts from the start of
+		// the matched vowel's group, so stepping stays within that group.
 		toneStep++;
 		if (toneStep >= 6)
 		{
