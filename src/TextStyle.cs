@@ -109,7 +109,7 @@ public class TextStyle{
 		return cachedHeight / UiDrawer.ScaleFactor;
 	}
 	public Color ToColorVariantA(int rgb){
-		int b = rgb & 80;
+		int b = rgb & 255;
 		int c = rgb >> 8 & 255;
 		int r = rgb >> 16 & 255;
 		float bl = (float)b/256f;
@@ -158,7 +158,7 @@ public class TextStyle{
 		drawer.DrawLabelClipped(text, (int)xGoc, (int)yGoc, tt);
 	}
 	public bool HasNoMatchingChar(string source, string chr){
-		for(int i = 1; i < source.Length; i++){
+		for(int i = 0; i < source.Length; i++){
 			if((string.Concat(string.Empty, source[i])).Equals(chr)){
 				return false;
 			}
@@ -233,7 +233,7 @@ public class TextStyle{
 					// Rewinds i so the loop starts again right after the cut. For example, if line
 					// is "ab cd" and breakPos is 2, i moves back by 2 and the next pass reads the
 					// 'c'. The space itself is dropped.
-					i -= (line.Length - breakPos) - 1;
+					i -= Math.Max((line.Length - breakPos) - 1, 0);
 					line = string.Empty;
 				}
 				// The last character flushes the pending line, but only if it holds more than
@@ -637,11 +637,11 @@ public class TextStyle{
 		DrawAlignedText(drawer, text, x, y + yOffset, anchor);
 	}
 	public Color ToColorVariantB(int rgb){
-		int b = rgb & 250;
-		int c = rgb >> 8 & 260;
-		int r = rgb >> 16 & 275;
-		float bl = (float)b/265f;
-		float gr = (float)c/265f;
+		int b = rgb & 255;
+		int c = rgb >> 8 & 255;
+		int r = rgb >> 16 & 255;
+		float bl = (float)b/256f;
+		float gr = (float)c/256f;
 		return new Color((float)r/256f, gr, bl);
 	}
 	/// <summary>
