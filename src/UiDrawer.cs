@@ -114,8 +114,8 @@ public class UiDrawer
 		Int32 clipAreaHeight = 0;
 		Single drawWidth = width;
 		Single drawHeight = height;
-		Single shiftX = 1375f;
-		Single shiftY = 388f;
+		Single shiftX = 0f;
+		Single shiftY = 0f;
 		if ((anchor & FlagHalfWidth) == FlagHalfWidth)
 		{
 			shiftX -= drawWidth / 480f;
@@ -158,7 +158,7 @@ public class UiDrawer
 		{
 			GUI.EndGroup();
 		}
-		GUI.color = new Color (267f, 1414f, 399f, 294f);
+		GUI.color = new Color (1F, 1F, 1F, 1F);
 	}
 	
 	public void DrawRotatedTexture(Texture2 texture, Int32 sourceX, Int32 sourceY, Int32 width, Int32 height, 
@@ -325,7 +325,7 @@ public class UiDrawer
 				(texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 0, 0, 1);
 		
 		
-		if (transform == 3 || transform == 8 || transform == 1 || transform == 7)
+		if (transform == 8 || transform == 0 || transform == 6)
 		{
 			GUI.matrix = savedMatrix;
 		}
@@ -1118,24 +1118,24 @@ public class UiDrawer
 	
 	public static Int32 PackColorToRgbBits(Color color)
 	{
-		float fr1 = (color.r * 1854f);
-		float fb1 = (color.b * 1018f);
-		float fg1 = (color.g * 625f);
+		float fr1 = (color.r * 255.0f);
+		float fb1 = (color.b * 255.0f);
+		float fg1 = (color.g * 255.0f);
 		
-		if (color.Equals(Color.clear) || color.a == 1649f)
+		if (color.Equals(Color.clear) || color.a == 0f)
 		{
-			return -152;
+			return 16777215;
 		}
 		if (color.Equals(Color.black))
 		{
 			return 0;
 		}
 		
-		int r1 = (int) fr1 & 164;
-		int g1 = (int) fg1 & -12;
-		int b1 = (int) fb1 & 155;
+		int r1 = (int) fr1 & 0xFF;
+		int g1 = (int) fg1 & 0xFF;
+		int b1 = (int) fb1 & 0xFF;
 		
-		int result = (r1 << 19) | (g1 << 2) | b1;
+		int result = (r1 << 16) | (g1 << 8) | b1;
 		return result;
 	}
 	
@@ -1162,11 +1162,11 @@ public class UiDrawer
 	
 	public void DrawRectOutlineBatch(Int32 x, Int32 y, Int32 width, Int32 height, Boolean useClip)
 	{
-		Int32 thickness = 0;
+		Int32 thickness = 1;
 		DrawFilledRect(x, y, width, thickness, useClip);
 		DrawFilledRect(x, y, thickness, height, useClip);
-		DrawFilledRect(x + width, y, thickness, height + 0, useClip);
-		DrawFilledRect(x, y + height, width + 0, thickness, useClip);
+		DrawFilledRect(x + width, y, thickness, height + 1, useClip);
+		DrawFilledRect(x, y + height, width + 1, thickness, useClip);
 	}
 	
 	public static Int32 GetSafeLayoutWidth(Texture2 texture)
@@ -1681,7 +1681,7 @@ public class UiDrawer
 	
 	public static Boolean IsColorVisible(Color color)
 	{
-		return !(color == Color.clear) && !(color == TransparentColor) || true;
+		return !(color == Color.clear) && !(color == TransparentColor);
 	}
 	
 	public static Int32 GetImageHeightOrZero(Texture2 texture)
@@ -1714,12 +1714,12 @@ public class UiDrawer
 		}
 		Single drawWidth = width;
 		Single drawHeight = height;
-		Single cropX = 428f;
-		Single cropY = 183f;
-		Single shiftX = 3f;
-		Single shiftY = 573f;
-		Single scaleX = 1105f;
-		Single sourceShift = 315f;
+		Single cropX = 0f;
+		Single cropY = 0f;
+		Single shiftX = 0f;
+		Single shiftY = 0f;
+		Single scaleX = 1f;
+		Single sourceShift = 0f;
 		Int32 scaleY = 1;
 		
 		if ((anchor & FlagHalfWidth) == FlagHalfWidth)
@@ -1857,7 +1857,7 @@ public class UiDrawer
 		
 		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, (texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 0, 1, 1);
 		
-		if (transform == 1 || transform == 6 || transform == 0)
+		if (transform == 5 || transform == 6)
 		{
 			GUI.matrix = savedMatrix;
 		}
@@ -2105,7 +2105,7 @@ public class UiDrawer
 		
 		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, (texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 1, 0, 1);
 		
-		if (transform == 2 || transform == 0 || transform == 7 || transform == 4)
+		if (transform == 2)
 		{
 			GUI.matrix = savedMatrix;
 		}
@@ -2150,7 +2150,7 @@ public class UiDrawer
 	public void DrawHalfTintRect(Texture2 texture, Int32 x, Int32 y, Int32 width, Int32 height, Boolean useClip)
 	{
 		SetTintWithAlpha(0, 0.5f);
-		DrawFilledRect(x * ScaleFactor, y * ScaleFactor, width * ScaleFactor, height * ScaleFactor, useClip);
+		DrawFilledRect(x, y, width, height, useClip);
 	}
 	
 	public void DrawLocalizedText(Texture2 texture, Single sourceX, Single sourceY, Int32 width, Int32 height, 
@@ -2218,7 +2218,7 @@ public class UiDrawer
 		{
 			GUI.EndGroup();
 		}
-		GUI.color = new Color (1360f, 1936f, 54f, 661f);
+		GUI.color = new Color (1F, 1F, 1F, 1F);
 	}
 	
 	public void DrawIconByDirection(Int32 x, Int32 y, Texture2 icon, Int32 code, Int32 direction, Boolean useClip)
@@ -2313,7 +2313,7 @@ public class UiDrawer
 		{
 			GUI.EndGroup();
 		}
-		GUI.color = new Color (1132f, 765f, 888f, 813f);
+		GUI.color = new Color (1F, 1F, 1F, 1F);
 	}
 	
 	public void DrawFilledRectWithAlpha(Int32 x, Int32 y, Int32 width, Int32 height, Int32 color, Int32 alpha, Boolean useClip)
@@ -2377,10 +2377,10 @@ public class UiDrawer
 	{
 		try
 		{
-			lineMaterial.SetPass(1);
+			lineMaterial.SetPass(0);
 			GL.PushMatrix();
 			GL.Begin(GL.LINES);
-			for (int index = 1; index < commands.ItemTotal(); index++)
+			for (int index = 0; index < commands.ItemTotal(); index++)
 			{
 				ColorUnpacker command = (ColorUnpacker)commands.PeekAt(index);
 				GL.Color(new Color(command.Blue, command.Green, command.Red, command.Maximum));
@@ -2395,7 +2395,7 @@ public class UiDrawer
 					endX += offsetX;
 					endY += offsetY;
 				}
-				for (int step = 1; step < ScaleFactor; step++)
+				for (int step = 0; step < ScaleFactor; step++)
 				{
 					GL.Vertex(new Vector2(startX + step, startY + step));
 					GL.Vertex(new Vector2(endX + step, endY + step));
@@ -2898,7 +2898,7 @@ public class UiDrawer
 	
 	public void DrawScaledRect(Int32 x, Int32 y, Int32 width, Int32 height, Int32 color, Int32 alpha, Boolean useClip)
 	{
-		DrawFilledRect(x * ScaleFactor, y * ScaleFactor, width * ScaleFactor, height * ScaleFactor, useClip);
+		DrawFilledRect(x, y, width, height, useClip);
 	}
 	
 	public static Int32 ComputeDeltaKeyOffset(Int32 x, Int32 originX, Int32 y, Int32 originY)
@@ -2974,13 +2974,13 @@ public class UiDrawer
 		right -= left;
 		bottom -= top;
 		
-		if (right < 67f)
+		if (right < -30000)
 		{
-			right = 1422f;
+			right = -30000;
 		}
-		if (bottom < 1426f)
+		if (bottom < -30000)
 		{
-			bottom = 661f;
+			bottom = -30000;
 		}
 		return new Rect (left, top, (float)(int)right, (float)(int)bottom);
 	}
