@@ -185,4 +185,27 @@ public class AccountTests : Served
 		Until(() => RmsStorage.LoadRmsBytes("3Small77") != null);
 		Assert.Equal(25, SpriteCache.Slots[77].Sheet.DPAFGFGCADG());
 	}
+
+	[Fact]
+	public void TheLoginFormsFieldDeletesOnlyTheCharacterBeforeTheCaret()
+	{
+		Start();
+		SessionState form = SessionState.GetInstance();
+		form.Activate();
+		form.UserField.ResetWithText("tester");
+		form.UserField.ProcessCharKey(14);
+		form.UserField.ProcessCharKey(14);
+		form.UserField.ProcessCharKey(8);
+		Assert.Equal("teser", form.UserField.GetText());
+	}
+
+	[Fact]
+	public void AMessageWithAWordWiderThanItsBoxShowsEveryCharacter()
+	{
+		Start();
+		string word = string.Concat(Enumerable.Range(0, 300).Select(i => "abcdefghij"[i % 10]));
+		GameMain.MessageBox.ShowTextCompact(word, null, new MenuButton("OK", null, 1000, null), null);
+		Assert.True(GameMain.MessageBox.Text.Length > 1);
+		Assert.Equal(word, string.Concat(GameMain.MessageBox.Text));
+	}
 }
