@@ -155,7 +155,7 @@ public class SessionState : GameScreen2, IStateNotifier
 		
 		if (actionId == 1003) {
 			if (GameMain.CurrentScreen == Instance) {
-				GameMain.InputDialogBox.ShowConfirmMenu(Strings.PhoneLabel() + "/" + Strings.EmailLabel(), new MenuButton(string.Empty, (IStateNotifier)this, 1004, (object)null), new MenuButton(Strings.Back(), (IStateNotifier)this, 1005, (object)null), TextInput.FieldTypeDefault);
+				GameMain.InputDialogBox.ShowConfirmMenu(Strings.PhoneLabel() + "/" + Strings.EmailLabel(), new MenuButton(string.Empty, this, 1004, null), new MenuButton(Strings.Back(), this, 1005, null), TextInput.FieldTypeDefault);
 				GameMain.InputDialogBox.Update();
 				GameMain.InputDialogBox.MainItem.SetFocusedFlag(false);
 			} else {
@@ -223,10 +223,10 @@ public class SessionState : GameScreen2, IStateNotifier
 		
 		if (actionId == 1001) {
 			ObjectList menuMain = new ObjectList();
-			menuMain.Attach(new MenuButton(Strings.Register(), (IStateNotifier)this, 1002, (object)null));
-			menuMain.Attach(new MenuButton(Strings.Keypad(), (IStateNotifier)this, 1007, (object)null));
+			menuMain.Attach(new MenuButton(Strings.Register(), this, 1002, null));
+			menuMain.Attach(new MenuButton(Strings.Keypad(), this, 1007, null));
 			if (MainMenuScreen.ServerNames.Length > 1) {
-				menuMain.Attach(new MenuButton(Strings.ChangeServer(), (IStateNotifier)this, 1008, (object)null));
+				menuMain.Attach(new MenuButton(Strings.ChangeServer(), this, 1008, null));
 			}
 			GameMain.MenuStack.OpenList(menuMain, 0);
 		}
@@ -291,7 +291,7 @@ public class SessionState : GameScreen2, IStateNotifier
 		}
 		
 		if (actionId == 4000) {
-			String userpass = (string)UserField.GetTextValue();
+			String userpass = UserField.GetTextValue();
 			Register(userpass);
 		}
 		
@@ -300,7 +300,7 @@ public class SessionState : GameScreen2, IStateNotifier
 		}
 		
 		if (actionId == 3000) {
-			GameMain.ShowConfirmDialog(Strings.LogoutConfirm(), new MenuButton(Strings.Yes(), (IStateNotifier)this, 10019, (object)null), new MenuButton(Strings.No(), (IStateNotifier)this, 10020, (object)null));
+			GameMain.ShowConfirmDialog(Strings.LogoutConfirm(), new MenuButton(Strings.Yes(), this, 10019, null), new MenuButton(Strings.No(), this, 10020, null));
 		}
 		
 		if (actionId == 3001) {
@@ -341,7 +341,7 @@ public class SessionState : GameScreen2, IStateNotifier
 			GameMain.ShowConfirmMessage(Strings.UserNameTooShort());
 		}
 		else {
-			GameMain.MessageBox.ShowTextCompact(Strings.RegisterConfirm() + Strings.UserName() + ": " + UserField.GetTextValue() + "\n" + Strings.Password() + ": " + PasswordField.GetTextValue(), new MenuButton(Strings.Agree(), (IStateNotifier)this, 4000, (object)null), (MenuButton)null, new MenuButton(Strings.Cancel(), (IStateNotifier)GameMain.Instance, 8882, (object)null));
+			GameMain.MessageBox.ShowTextCompact(Strings.RegisterConfirm() + Strings.UserName() + ": " + UserField.GetTextValue() + "\n" + Strings.Password() + ": " + PasswordField.GetTextValue(), new MenuButton(Strings.Agree(), this, 4000, null), null, new MenuButton(Strings.Cancel(), GameMain.Instance, 8882, null));
 			GameMain.ActiveDisplay = GameMain.MessageBox;
 		}
 	}
@@ -664,7 +664,7 @@ public class SessionState : GameScreen2, IStateNotifier
 		PaintLoginPanel(g);
 		
 		if (IsLoading) {
-			GameMain.MessageBox.ShowTextCompact(Strings.Loading() + " " + LoadingPercent + "%", (MenuButton)null, (MenuButton)null, (MenuButton)null);
+			GameMain.MessageBox.ShowTextCompact(Strings.Loading() + " " + LoadingPercent + "%", null, null, null);
 		}
 		
 		GameMain.PaintBackground(g);
@@ -767,8 +767,8 @@ public class SessionState : GameScreen2, IStateNotifier
 		BattleMap.mapHeight = GameMain.ScreenHeight;
 		fieldWidth = ((GameMain.ScreenWidth < 200) ? 140 : 160);
 		fieldOffset = ((GameMain.ScreenWidth - fieldWidth) >> 1) + 29;
-		ReturnButton = new MenuButton(Strings.Return(), (IStateNotifier)this, 10021, (object)null);
-		RegisterButton = new MenuButton(Strings.Register(), (IStateNotifier)this, 1002, (object)null);
+		ReturnButton = new MenuButton(Strings.Return(), this, 10021, null);
+		RegisterButton = new MenuButton(Strings.Register(), this, 1002, null);
 		UserField = new TextInput();
 		UserField.PosY = GameMain.HalfHeight - GameScreen2.FrameCount - 9;
 		UserField.Width = fieldWidth;
@@ -798,8 +798,8 @@ public class SessionState : GameScreen2, IStateNotifier
 		ResetFieldPositions();
 		LogoMaxY = ((GameMain.ScreenWidth < 200) ? (UserField.PosY - 20) : (panelY - 30));
 		focusIndex = 0;
-		loginButton = new MenuButton(Strings.Login(), (IStateNotifier)this, 1000, (object)null);
-		menuButton = new MenuButton("Menu", (IStateNotifier)this, 1001, (object)null);
+		loginButton = new MenuButton(Strings.Login(), this, 1000, null);
+		menuButton = new MenuButton("Menu", this, 1001, null);
 		if (GameMain.IsCompactLayout)
 		{
 			loginButton.PosX = GameMain.ScreenWidth / 2 + 8;
@@ -813,14 +813,14 @@ public class SessionState : GameScreen2, IStateNotifier
 			RegisterButton.PosX = GameMain.ScreenWidth / 2 - 84;
 			RegisterButton.PosY = menuButton.PosY;
 		}
-		nextButton = new MenuButton(Strings.Next(), (IStateNotifier)this, 1009, (object)null);
+		nextButton = new MenuButton(Strings.Next(), this, 1009, null);
 		if (!GameMain.IsCompactLayout && UiDrawer.ScaleFactor == 1)
 		{
-			MiddleButton = new MenuButton(Strings.MoreOptions(), (IStateNotifier)this, 1010, (object)null);
+			MiddleButton = new MenuButton(Strings.MoreOptions(), this, 1010, null);
 		}
-		guideButton = new MenuButton(Strings.Guide(), (IStateNotifier)this, 1011, (object)null);
-		aboutButton = new MenuButton(Strings.About(), (IStateNotifier)this, 1012, (object)null);
-		exitButton = new MenuButton(Strings.ExitGame(), (IStateNotifier)this, 1013, (object)null);
+		guideButton = new MenuButton(Strings.Guide(), this, 1011, null);
+		aboutButton = new MenuButton(Strings.About(), this, 1012, null);
+		exitButton = new MenuButton(Strings.ExitGame(), this, 1013, null);
 		AllowSkip = false;
 		AllowFocusNavigation = true;
 		LogoY = LogoMaxY + 2;
@@ -834,10 +834,10 @@ public class SessionState : GameScreen2, IStateNotifier
 		{
 			RightButton = null;
 		}
-		serverButton = new MenuButton(Strings.ChooseServer(), (IStateNotifier)this, 2008, (object)null);
+		serverButton = new MenuButton(Strings.ChooseServer(), this, 2008, null);
 		serverButton.PosX = GameMain.ScreenWidth / 2 - 84;
 		serverButton.PosY = loginButton.PosY;
-		forgotPasswordButton = new MenuButton(Strings.ForgotPassword(), (IStateNotifier)this, 1003, (object)null);
+		forgotPasswordButton = new MenuButton(Strings.ForgotPassword(), this, 1003, null);
 		forgotPasswordButton.PosX = GameMain.ScreenWidth / 2 + 3;
 		forgotPasswordButton.PosY = loginButton.PosY;
 		MiddleButton = serverButton;
