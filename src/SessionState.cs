@@ -291,8 +291,7 @@ public class SessionState : GameScreen2, IStateNotifier
 		}
 		
 		if (actionId == 4000) {
-			String userpass = UserField.GetTextValue();
-			Register(userpass);
+			Register(UserField.GetTextValue());
 		}
 		
 		if (actionId == 10021) {
