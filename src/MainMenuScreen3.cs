@@ -275,8 +275,7 @@ public class MainMenuScreen3 : GameScreen2, IStateNotifier {
         if (visibleRowCount >= ItemRowHeights.Length) {
             visibleRowCount = ItemRowHeights.Length;
         }
-        int listBottom = visibleRowCount * rowHeight + 35;
-        listHeight = listBottom;
+        listHeight = visibleRowCount * rowHeight + 35;
         // The list box height is capped at 154 px on normal layouts, or at the screen height below
         // listTop when compact.
         if (listHeight > (GameMain.IsCompactLayout ? GameMain.ScreenHeight - GameScreen2.ButtonHeight + 15 - listTop : 154)) {
