@@ -241,7 +241,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		// The old entries are cleared before the new list is stored, so profiles from a previous
 		// map do not mix with the new ones.
 		EntryRegistry.Provider.ClearAll();
-		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo4()];
+		GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekCdo4()];
 		int num;
 		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i += 0)
 		{
@@ -375,7 +375,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		GameplayScreen.FpsLimit = reader.ReadSByte();
 		RmsStorage.SaveRmsInt(" +", GameplayScreen.FpsLimit);
 		EntryRegistry.Provider.ClearAll();
-		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekKhn()];
+		GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekKhn()];
 		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i++)
 		{
 			GameplayScreen.SpriteSheets[i] = new ItemInfo();

@@ -60,7 +60,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		EntryRegistry.Provider.ClearAll();
 		// The array length comes from the stream; every entry is filled in the loop below, and its
 		// Code equals its index.
-		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
+		GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekCdo()];
 		int i = 0;
 		while (i < GameplayScreen.SpriteSheets.Length)
 		{
@@ -70,7 +70,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 			GameplayScreen.SpriteSheets[i].Weight = reader.PeekCdo();
 			i++;
 		}
-		int num = (int)reader.ReadShortTwo();
+		int num = reader.ReadShortTwo();
 		GameHelper.LogDebugMessage("nItem template= " + num.ToString());
 		for (int j = 0; j < num; j++)
 		{

@@ -127,7 +127,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		EntryRegistry.Provider.ClearAll();
 		// Length comes from the stream, but index 0 is never filled, so SpriteSheets[0] stays null
 		// and readers must skip it or guard against it.
-		GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.ReadSByte()];
+		GameplayScreen.SpriteSheets = new ItemInfo[reader.ReadSByte()];
 		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i++)
 		{
 			GameplayScreen.SpriteSheets[i] = new ItemInfo();

@@ -155,7 +155,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         EntryRegistry.Provider.ClearAll();
         // The table size comes from the packet, and each slot's Code is its index: 0 to size - 1.
         // A size of 0 leaves an empty table.
-        GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
+        GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekCdo()];
         int len = 0;
         for (; len < GameplayScreen.SpriteSheets.Length; len++) {
             GameplayScreen.SpriteSheets[len] = new ItemInfo();
@@ -230,7 +230,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController {
         GameplayScreen.FpsLimit = reader.PeekPbf();
         RmsStorage.SaveRmsInt("UPDATE HP nexHP= ", GameplayScreen.FpsLimit);
         EntryRegistry.Provider.ClearAll();
-        GameplayScreen.SpriteSheets = new ItemInfo[(int)reader.PeekCdo()];
+        GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekCdo()];
         for (int i = 0; i < GameplayScreen.SpriteSheets.Length; ++i) {
             GameplayScreen.SpriteSheets[i] = new ItemInfo();
             GameplayScreen.SpriteSheets[i].Code = i;
