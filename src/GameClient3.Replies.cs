@@ -192,7 +192,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		catch (System.Exception ex)
 		{
-			((object)ex.StackTrace).ToString();
+			ex.StackTrace.ToString();
 		}
 	}
 
@@ -347,7 +347,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		catch (System.Exception ex)
 		{
-			((object)ex.StackTrace).ToString();
+			ex.StackTrace.ToString();
 		}
 	}
 
@@ -593,7 +593,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		catch (System.Exception ex)
 		{
-			((object)ex.StackTrace).ToString();
+			ex.StackTrace.ToString();
 		}
 	}
 
