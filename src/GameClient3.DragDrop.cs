@@ -83,8 +83,8 @@ public partial class GameClient3 : IStateNotifier,
 
 			// Reference comparison: on any screen other than the gameplay instance, the flag is
 			// forced on.
-			if ((object)GameMain.CurrentScreen
-					!= (object)GameplayScreen.Instance)
+			if (GameMain.CurrentScreen
+					!= GameplayScreen.Instance)
 			{
 				GameplayScreen.IsVsyncEnabled = true;
 			}
