@@ -76,8 +76,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		{
 			// The constructor arguments are evaluated left to right, so their order matches the
 			// field order in the stream.
-			CharacterProfile item = new CharacterProfile((short)j, reader.PeekCdo(), reader.PeekCdo(), reader.ReadStringFromDdk(), reader.ReadStringFromDdk(), reader.PeekCdo(), reader.PeekCdo(), reader.ReadShortTwo(), reader.ReadShortTwo(), false);
-			EntryRegistry.RemoveItem(item);
+			EntryRegistry.RemoveItem(new CharacterProfile((short)j, reader.PeekCdo(), reader.PeekCdo(), reader.ReadStringFromDdk(), reader.ReadStringFromDdk(), reader.PeekCdo(), reader.PeekCdo(), reader.ReadShortTwo(), reader.ReadShortTwo(), false));
 		}
 	}
 }
