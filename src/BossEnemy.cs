@@ -75,7 +75,7 @@ public class BossEnemy : Character
 
 	private int jumpSpeed = 18;
 
-	public static Texture2 CFCPBMPAJHD, PGOEPPKBCDI, GIPBKNJMHLF, GJINOMIDJEN, KNHJAFJFIBG, EFEPBMAJJEJ, PDDICKNHIMJ, EANJFKEPLIH, PENPNCGFBNJ;
+	public static Texture2 NameTagSprite, SlotSprite, CoinSprite, BossBodySprite, FlickerSprite, BlinkSprite, BossTopSprite, StarSprite, SparkSprite;
 
 	private int EFPALIPCMKK, NPGECBKLPNF, HIIHPACHLCO, BIJIMKOGNPC, DEFCHGINJJH;
 
@@ -164,7 +164,7 @@ public class BossEnemy : Character
 	public void DrawNameTag(UiDrawer g)
 	{
 		int offsetY = ((State != 5) ? pulseOffset : 0);
-		g.DrawSpriteWithFlags(CFCPBMPAJHD, PosX, PosY + offsetY, 33, false);
+		g.DrawSpriteWithFlags(NameTagSprite, PosX, PosY + offsetY, 33, false);
 	}
 
 	public void DrawFlagSprite(UiDrawer g, int variant)
@@ -189,7 +189,7 @@ public class BossEnemy : Character
 		}
 		for (int j = 0; j < 3; j++)
 		{
-			g.DrawSpriteWithFlags(PGOEPPKBCDI, slotX[j], slotY[j], 3, false);
+			g.DrawSpriteWithFlags(SlotSprite, slotX[j], slotY[j], 3, false);
 		}
 		if (PowerLevel == PowerLow)
 		{
@@ -726,7 +726,7 @@ public class BossEnemy : Character
 	public void DrawCoinSprite(UiDrawer g)
 	{
 		int offsetY = ((State != 5) ? pulseOffset : 0);
-		g.DrawSpriteWithFlags(GIPBKNJMHLF, PosX, PosY + offsetY, 33, false);
+		g.DrawSpriteWithFlags(CoinSprite, PosX, PosY + offsetY, 33, false);
 	}
 
 	public void UpdateTurnState()
@@ -782,8 +782,8 @@ public class BossEnemy : Character
 
 	public void DrawAntennaFrame(UiDrawer g)
 	{
-		g.DrawSpriteWithFlags(GJINOMIDJEN, PosX, PosY + pulseOffset, 33, false);
-		g.DrawSpriteScaledRotated(KNHJAFJFIBG, 0, eyeFrame * 23, 4, 23, 0, PosX - 8, PosY - 18 + pulseOffset, 33, false);
+		g.DrawSpriteWithFlags(BossBodySprite, PosX, PosY + pulseOffset, 33, false);
+		g.DrawSpriteScaledRotated(FlickerSprite, 0, eyeFrame * 23, 4, 23, 0, PosX - 8, PosY - 18 + pulseOffset, 33, false);
 		// The eye frame toggles on every draw call, not on a timer.
 		if (eyeFrame == 0)
 		{
@@ -795,11 +795,11 @@ public class BossEnemy : Character
 		}
 		if (GameMain.FrameCounter % 2 == 0)
 		{
-			g.DrawSpriteWithFlags(EFEPBMAJJEJ, PosX + 10, PosY - 35 + pulseOffset, 33, false);
-			g.DrawSpriteWithFlags(EFEPBMAJJEJ, PosX + 34, PosY - 35 + pulseOffset, 33, false);
+			g.DrawSpriteWithFlags(BlinkSprite, PosX + 10, PosY - 35 + pulseOffset, 33, false);
+			g.DrawSpriteWithFlags(BlinkSprite, PosX + 34, PosY - 35 + pulseOffset, 33, false);
 		}
-		g.DrawSpriteWithFlags(PDDICKNHIMJ, PosX - 5, PosY - 43 + pulseOffset, 33, false);
-		g.DrawSpriteScaledRotated(KNHJAFJFIBG, 0, eyeFrame * 23, 4, 23, 0, PosX, PosY - 46 + pulseOffset, 33, false);
+		g.DrawSpriteWithFlags(BossTopSprite, PosX - 5, PosY - 43 + pulseOffset, 33, false);
+		g.DrawSpriteScaledRotated(FlickerSprite, 0, eyeFrame * 23, 4, 23, 0, PosX, PosY - 46 + pulseOffset, 33, false);
 		int[] starX = new int[3]
 		{
 			PosX,
@@ -819,7 +819,7 @@ public class BossEnemy : Character
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			g.DrawSpriteScaledRotated(EANJFKEPLIH, 0, i * 12, 14, 12, 0, starX[i], starY[i] + pulseOffset, 0, false);
+			g.DrawSpriteScaledRotated(StarSprite, 0, i * 12, 14, 12, 0, starX[i], starY[i] + pulseOffset, 0, false);
 		}
 	}
 
@@ -903,8 +903,8 @@ public class BossEnemy : Character
 				{
 					sparkFrame = 1;
 				}
-				g.DrawSpriteScaledRotated(PENPNCGFBNJ, 0, 10 * sparkFrame, 5, 10, 0, PosX - 5, PosY + 2, UiDrawer.FlagHalfWidth | UiDrawer.FlagSnapBottom, false);
-				g.DrawSpriteScaledRotated(PENPNCGFBNJ, 0, 10 * sparkFrame, 5, 10, 0, PosX + 5, PosY + 2, UiDrawer.FlagHalfWidth | UiDrawer.FlagSnapBottom, false);
+				g.DrawSpriteScaledRotated(SparkSprite, 0, 10 * sparkFrame, 5, 10, 0, PosX - 5, PosY + 2, UiDrawer.FlagHalfWidth | UiDrawer.FlagSnapBottom, false);
+				g.DrawSpriteScaledRotated(SparkSprite, 0, 10 * sparkFrame, 5, 10, 0, PosX + 5, PosY + 2, UiDrawer.FlagHalfWidth | UiDrawer.FlagSnapBottom, false);
 			}
 			base.DrawBotEntity(g);
 		}
