@@ -77,9 +77,9 @@ public class BossEnemy : Character
 
 	public static Texture2 NameTagSprite, SlotSprite, CoinSprite, BossBodySprite, FlickerSprite, BlinkSprite, BossTopSprite, StarSprite, SparkSprite;
 
-	private int EFPALIPCMKK, NPGECBKLPNF, HIIHPACHLCO, BIJIMKOGNPC, DEFCHGINJJH;
+	private int markerFrame, NPGECBKLPNF, HIIHPACHLCO, BIJIMKOGNPC, DEFCHGINJJH;
 
-	private bool DOOCJLAKBMJ, GAENAIOOONA, ECFNPDNFDFE;
+	private bool jumpActive, GAENAIOOONA, isStationary;
 
 	public BossEnemy(int id, sbyte kind, int x, int y, bool isLocal, int direction, sbyte action, int health)
 	{
@@ -99,7 +99,7 @@ public class BossEnemy : Character
 		}
 		if (Action == 13 || Action == 14)
 		{
-			ECFNPDNFDFE = true;
+			isStationary = true;
 		}
 		if (Action == 16 || Action == 17 || Action == 19 || Action == 18 || Action == 21 || Action == 20 || Action == 22 || Action == 24 || Action == 25 || Action == 26)
 		{
@@ -193,23 +193,23 @@ public class BossEnemy : Character
 		}
 		if (PowerLevel == PowerLow)
 		{
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 1, PosX + 1, PosY, 33, false);
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 0, PosX, PosY - 22, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 1, PosX + 1, PosY, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 0, PosX, PosY - 22, 33, false);
 		}
 		if (PowerLevel == PowerMid)
 		{
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 3, PosX, PosY, 33, false);
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 2, PosX, PosY - 22, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 3, PosX, PosY, 33, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 2, PosX, PosY - 22, 33, false);
 		}
 		if (PowerLevel == PowerHigh)
 		{
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 4, PosX, PosY, 40, false);
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 5, PosX + 22, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 4, PosX, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 5, PosX + 22, PosY, 40, false);
 		}
 		if (PowerLevel == PowerMax)
 		{
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 6, PosX, PosY, 40, false);
-			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, EFPALIPCMKK * 22, 41, 22, 7, PosX + 22, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 6, PosX, PosY, 40, false);
+			g.DrawSpriteScaledRotated(GameplayScreen.MarkerImage, 0, markerFrame * 22, 41, 22, 7, PosX + 22, PosY, 40, false);
 		}
 		if (HasPendingShot)
 		{
@@ -317,7 +317,7 @@ public class BossEnemy : Character
 			}
 			break;
 		case 14:
-			if (DOOCJLAKBMJ)
+			if (jumpActive)
 			{
 				// Jump arc: moves up 18, 17, ... 1 px, a total of 171 px over 18 frames, then
 				// resets the speed for the next jump.
@@ -325,7 +325,7 @@ public class BossEnemy : Character
 				jumpSpeed--;
 				if (jumpSpeed == 0)
 				{
-					DOOCJLAKBMJ = false;
+					jumpActive = false;
 					jumpSpeed = 18;
 					IsAdvancing = true;
 				}
@@ -340,7 +340,7 @@ public class BossEnemy : Character
 			}
 			// The local unit walks toward SavedX one step per frame; the break skips the blink
 			// update so the walk animation frame set by UpdateTurnState survives.
-			if (IsLocal && !ECFNPDNFDFE)
+			if (IsLocal && !isStationary)
 			{
 				if (SavedX < PosX && !IsAdvancing)
 				{
@@ -600,24 +600,24 @@ public class BossEnemy : Character
 				}
 				if (walkTick < 2)
 				{
-					EFPALIPCMKK = 0;
+					markerFrame = 0;
 				}
 				else
 				{
-					EFPALIPCMKK = 1;
+					markerFrame = 1;
 				}
 			}
 			else if (State == 5)
 			{
-				EFPALIPCMKK = 3;
+				markerFrame = 3;
 			}
 			else if (State == 8)
 			{
-				EFPALIPCMKK = 2;
+				markerFrame = 2;
 			}
 			else
 			{
-				EFPALIPCMKK = 0;
+				markerFrame = 0;
 			}
 			if (IsReturning)
 			{
@@ -886,7 +886,7 @@ public class BossEnemy : Character
 		}
 		else if (Action == 14)
 		{
-			if (GAENAIOOONA || DOOCJLAKBMJ)
+			if (GAENAIOOONA || jumpActive)
 			{
 				sparkTick++;
 				if (sparkTick == 10)
