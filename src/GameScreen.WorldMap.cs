@@ -201,7 +201,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 	}
 
-	public void JIENDEDNDOK(int commandId, object data) {
+	public void HandleMenuCommand(int commandId, object data) {
 		if (commandId == 136) {
 			MenuPopup.Current = null;
 			MainMenuScreen3.GetInstance().OpenWebPageQuiet("Đồ họa cao");
