@@ -212,7 +212,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (commandId == 2) {
 			Character target = (Character)data;
 			if (GameBoard.IndexOfMonsterByIdFrom1(target.Id) != -1) {
-				GameMain.ShowBlockDialog(":" + target.Name + "Phong phó bang", new MenuButton(Strings.ECNHHMKNMGP(), (IStateNotifier)this, 2, (object)null), new MenuButton(Strings.GOELHOLLALC(), (IStateNotifier)this, 0, (object)null));
+				GameMain.ShowBlockDialog(":" + target.Name + "Phong phó bang", new MenuButton(Strings.ECNHHMKNMGP(), this, 2, null), new MenuButton(Strings.GOELHOLLALC(), this, 0, null));
 			}
 		}
 		if (commandId == 1) {
@@ -281,13 +281,13 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == 31) {
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 6) {
+			if (MainMenuScreen3.MenuItems[MainMenuScreen3.MenuShop].Length == 6) {
 				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
 		if (commandId == 104) {
 			MenuPopup.Current = null;
-			if (MainMenuScreen3.MenuItems[(int)MainMenuScreen3.MenuShop].Length == 7) {
+			if (MainMenuScreen3.MenuItems[MainMenuScreen3.MenuShop].Length == 7) {
 				MainMenuScreen3.GetInstance().OpenRechargeMenu(0);
 			}
 		}
@@ -312,11 +312,11 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == -120) {
 			ObjectList menu = new ObjectList("Chat");
-			menu.Attach(new MenuButton(Strings.JGIHELLAFFN(), (IStateNotifier)this, 60, (object)null));
-			menu.Append(new MenuButton("n", (IStateNotifier)this, -69, (object)null));
-			menu.AddItem(new MenuButton(", name=", (IStateNotifier)this, 26, (object)null));
-			menu.AppendItem(new MenuButton("Tin nhắn", (IStateNotifier)this, -123, (object)null));
-			menu.AppendItem(new MenuButton("IDDB= ", (IStateNotifier)this, 90, (object)null));
+			menu.Attach(new MenuButton(Strings.JGIHELLAFFN(), this, 60, null));
+			menu.Append(new MenuButton("n", this, -69, null));
+			menu.AddItem(new MenuButton(", name=", this, 26, null));
+			menu.AppendItem(new MenuButton("Tin nhắn", this, -123, null));
+			menu.AppendItem(new MenuButton("IDDB= ", this, 90, null));
 			GameMain.MenuStack.OpenList(menu, 0);
 		}
 		if (commandId == -85) {
@@ -383,7 +383,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				GameHelper.RecordEventEntry("", 1);
 			}
 			GameHelper.AppendLogEntry("Chơi quá 180 phút mỗi ngày ", enabled ? 1 : 1);
-			GameMain.ShowConfirmMessage("FLY  x= ", new MenuButton(Strings.NPIAMKCFPBG(), (IStateNotifier)this, 9, (object)null));
+			GameMain.ShowConfirmMessage("FLY  x= ", new MenuButton(Strings.NPIAMKCFPBG(), this, 9, null));
 		}
 		if (commandId == 63) {
 			PlatformInfo.RequestQuit();
@@ -408,7 +408,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			MessageOverlay.BeginSourceSubtitle();
 			isIdle = false;
 			if (!GameMain.IsCompactLayout) {
-				HudBar = new MenuButton("/gui2/cmd.png", (IStateNotifier)this, 39, (object)null);
+				HudBar = new MenuButton("/gui2/cmd.png", this, 39, null);
 				HudBar.IsPressed = true;
 				HudBar.PosX = GameMain.ScreenWidth / 8 - GameScreen2.ButtonWidth / 8;
 				int rows = 2;
