@@ -344,13 +344,13 @@ public class BossEnemy : Character
 			{
 				if (SavedX < PosX && !IsAdvancing)
 				{
-					Move(2);
+					Move(DirectionLeft);
 					UpdateTurnState();
 					break;
 				}
 				if (SavedX > PosX && !IsAdvancing)
 				{
-					Move(0);
+					Move(DirectionRight);
 					UpdateTurnState();
 					break;
 				}
@@ -426,11 +426,11 @@ public class BossEnemy : Character
 			{
 				if (PosX < lineCount)
 				{
-					Direction = 0;
+					Direction = DirectionRight;
 				}
 				else
 				{
-					Direction = 2;
+					Direction = DirectionLeft;
 				}
 			}
 			break;
@@ -714,12 +714,12 @@ public class BossEnemy : Character
 		else if (PlayerX > PosX + 50)
 		{
 			AnimTimer = 0;
-			Direction = 0;
+			Direction = DirectionRight;
 		}
 		else if (PlayerX < PosX - 50)
 		{
 			AnimTimer = 0;
-			Direction = 2;
+			Direction = DirectionLeft;
 		}
 	}
 
