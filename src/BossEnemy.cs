@@ -225,8 +225,7 @@ public class BossEnemy : Character
 	public override void Update()
 	{
 		base.Update();
-		sbyte action = Action;
-		switch (action)
+		switch (Action)
 		{
 		case 23:
 			// On map kind 7 while GameClient3 is busy, the drop snaps to rest and the notification
