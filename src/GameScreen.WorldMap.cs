@@ -70,7 +70,6 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		TextStyle textStyle = TextStyle.PaletteStyle13;
 		TextStyle outlineStyle = TextStyle.PaletteStyle14;
 		int centerX = GameMain.HalfWidth;
-		_ = GameBootstrap.MainHandler;
 		int top = 2;
 		graphics.DrawSpriteWithFlags(InventoryPanel.CoinIcon, centerX - 50, top, 0, false);
 		textStyle.DrawTextWithStyle(graphics, GameBootstrap.MainHandler.CoinText, centerX - 28, top + 2, 0, outlineStyle);
