@@ -102,7 +102,7 @@ public class GameHelper {
 	public static Texture2 TryLoadImage(string path) {
 		Texture2 image = null;
 		try {
-			image = Texture2.FLHFAOKJPCC(path);
+			image = Texture2.CreateImage(path);
 		} catch (System.Exception) {
 		}
 
@@ -339,7 +339,7 @@ public class GameHelper {
 		path = GameMain.StripPngExtension(path);
 		Texture2 image = null;
 		try {
-			image = Texture2.FLHFAOKJPCC(path);
+			image = Texture2.CreateImage(path);
 		} catch (System.Exception) {
 			try {
 				string[] parts = SplitStringFromEnd(path, "/", 0);
@@ -383,7 +383,7 @@ public class GameHelper {
 	public static Texture2 LoadImageOrLogA(string path) {
 		Texture2 image = null;
 		try {
-			image = Texture2.FLHFAOKJPCC(path);
+			image = Texture2.CreateImage(path);
 		} catch (System.Exception) {
 		}
 
@@ -465,7 +465,7 @@ public class GameHelper {
 	public static Texture2 LoadImageOrLogB(string path) {
 		Texture2 image = null;
 		try {
-			image = Texture2.FLHFAOKJPCC(path);
+			image = Texture2.CreateImage(path);
 		} catch (System.Exception) {
 		}
 

@@ -300,7 +300,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception ex)
         {
@@ -852,7 +852,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception ex)
         {
@@ -923,7 +923,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception ex)
         {
@@ -1095,7 +1095,7 @@ public class GameMain : IStateNotifier
         int num = image.DPAFGFGCADG();
         int[] array = new int[num * num];
         image.CBHDBMLPEBG(ref array, 0, num, 0, frame * num, num, num);
-        return Texture2.GCEANGAILEA(array, num, num, false);
+        return Texture2.CreateRGBImage(array, num, num, false);
     }
 
     public static GameMain GetMainInstance()
@@ -1155,7 +1155,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception ex)
         {
@@ -1298,7 +1298,7 @@ public class GameMain : IStateNotifier
         int num = image.DPAFGFGCADG();
         int[] array = new int[num * num];
         image.CBHDBMLPEBG(ref array, 0, num, 0, frame * num, num, num);
-        return Texture2.GCEANGAILEA(array, num, num, true);
+        return Texture2.CreateRGBImage(array, num, num, true);
     }
 
     public static void ResetInputFlags()
@@ -1333,7 +1333,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception)
         {
@@ -1924,7 +1924,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception)
         {
@@ -2110,7 +2110,7 @@ public class GameMain : IStateNotifier
         Texture2 image = null;
         try
         {
-            image = Texture2.FLHFAOKJPCC(path);
+            image = Texture2.CreateImage(path);
         }
         catch (Exception)
         {

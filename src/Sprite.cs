@@ -151,16 +151,16 @@ public class Sprite
 		{
 			if (UiDrawer.ScaleFactor == 0)
 			{
-				image = Texture2.GCEANGAILEA(pixels, width, height, true);
+				image = Texture2.CreateRGBImage(pixels, width, height, true);
 			}
 			else if (!PlatformInfo.isWindowsPhone)
 			{
 				scaledPixels = ImageMath.ScaleBuffer(UiDrawer.ScaleFactor, pixels, width, height);
-				image = Texture2.GCEANGAILEA(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
+				image = Texture2.CreateRGBImage(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
 			}
 			else
 			{
-				image = Texture2.GCEANGAILEA(pixels, width, height, true);
+				image = Texture2.CreateRGBImage(pixels, width, height, true);
 			}
 			scaledPixels = null;
 		}
@@ -178,16 +178,16 @@ public class Sprite
 		{
 			if (UiDrawer.ScaleFactor == 1)
 			{
-				image = Texture2.GCEANGAILEA(pixels, width, height, true);
+				image = Texture2.CreateRGBImage(pixels, width, height, true);
 			}
 			else if (!PlatformInfo.isWindowsPhone)
 			{
 				scaledPixels = ImageMath.ScaleBuffer(UiDrawer.ScaleFactor, pixels, width, height);
-				image = Texture2.GCEANGAILEA(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
+				image = Texture2.CreateRGBImage(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
 			}
 			else
 			{
-				image = Texture2.GCEANGAILEA(pixels, width, height, true);
+				image = Texture2.CreateRGBImage(pixels, width, height, true);
 			}
 			scaledPixels = null;
 		}
@@ -285,7 +285,7 @@ public class Sprite
 		else if (!PlatformInfo.isWindowsPhone)
 		{
 			scaledPixels = ImageMath.ScaleBuffer(UiDrawer.ScaleFactor, pixels, width, height);
-			image = Texture2.GCEANGAILEA(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
+			image = Texture2.CreateRGBImage(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
 		}
 		if (!isVisible)
 		{
@@ -417,16 +417,16 @@ public class Sprite
 		{
 			if (UiDrawer.ScaleFactor == 1)
 			{
-				image = Texture2.GCEANGAILEA(pixels, width, height, true);
+				image = Texture2.CreateRGBImage(pixels, width, height, true);
 			}
 			else if (!PlatformInfo.isWindowsPhone)
 			{
 				scaledPixels = ImageMath.ScaleBuffer(UiDrawer.ScaleFactor, pixels, width, height);
-				image = Texture2.GCEANGAILEA(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
+				image = Texture2.CreateRGBImage(scaledPixels, width * UiDrawer.ScaleFactor, height * UiDrawer.ScaleFactor, true);
 			}
 			else
 			{
-				image = Texture2.GCEANGAILEA(pixels, width, height, true);
+				image = Texture2.CreateRGBImage(pixels, width, height, true);
 			}
 			scaledPixels = null;
 		}

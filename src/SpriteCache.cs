@@ -82,7 +82,7 @@ public class SpriteCache {
     public static void InitFallbackC() {
         SessionUtility.ReleaseMemory7();
         // A one-pixel image, created before any slot needs a fallback.
-        FallbackImage = Texture2.GCEANGAILEA(new int[]{8912896}, 1, 1, true);
+        FallbackImage = Texture2.CreateRGBImage(new int[]{8912896}, 1, 1, true);
     }
     public static void ResetInstanceD() {
         Instance = null;

@@ -17,7 +17,7 @@ public class Texture2
 	}
 
 	/// <summary>Loads a Resources image; throws when there is none, so callers fall back to saved bytes.</summary>
-	public static Texture2 FLHFAOKJPCC(string path)
+	public static Texture2 CreateImage(string path)
 	{
 		Texture2D texture = (Texture2D)Resources.Load(path, typeof(Texture2D));
 		if (texture == null)
@@ -36,13 +36,13 @@ public class Texture2
 		return texture.LoadImage(bytes) ? new Texture2(texture) : null;
 	}
 
-	public static Texture2 FLHFAOKJPCC(int width, int height)
+	public static Texture2 CreateImage(int width, int height)
 	{
 		return new Texture2(new Texture2D(width, height));
 	}
 
 	/// <summary>Image from ARGB ints in top-down rows; without processAlpha every pixel is opaque.</summary>
-	public static Texture2 GCEANGAILEA(int[] argb, int width, int height, bool processAlpha)
+	public static Texture2 CreateRGBImage(int[] argb, int width, int height, bool processAlpha)
 	{
 		Color[] pixels = new Color[width * height];
 		for (int i = 0; i < pixels.Length; i++)
@@ -51,7 +51,7 @@ public class Texture2
 			pixels[i] = BLLIGNBPLEH(c);
 			pixels[i].a = processAlpha ? (c >> 24 & 255) / 255f : 1f;
 		}
-		Texture2 image = FLHFAOKJPCC(width, height);
+		Texture2 image = CreateImage(width, height);
 		image.NMFNHLDJIBI.SetPixels(pixels);
 		image.NMFNHLDJIBI.Apply();
 		return image;
@@ -61,7 +61,7 @@ public class Texture2
 	/// The region (x, y, width, height) of source under UiDrawer's transform codes: 1 flips rows, 2 flips
 	/// columns, 3 both; 5 turns 90° clockwise, 6 turns 270°, 4 and 7 mirror columns then turn 270° and 90°.
 	/// </summary>
-	public static Texture2 FLHFAOKJPCC(Texture2 source, int x, int y, int width, int height, int transform)
+	public static Texture2 CreateImage(Texture2 source, int x, int y, int width, int height, int transform)
 	{
 		int[] rgb = new int[width * height], result = new int[width * height];
 		source.CBHDBMLPEBG(ref rgb, 0, width, x, y, width, height);
@@ -73,7 +73,7 @@ public class Texture2
 				result[transform < 4 ? row * width + col : col * height + row] = rgb[j * width + i];
 			}
 		}
-		return transform < 4 ? GCEANGAILEA(result, width, height, true) : GCEANGAILEA(result, height, width, true);
+		return transform < 4 ? CreateRGBImage(result, width, height, true) : CreateRGBImage(result, height, width, true);
 	}
 
 	/// <summary>Reads pixels (x, y, width, height), y from the top, as ARGB ints into rgb[offset + row * scan + col].</summary>

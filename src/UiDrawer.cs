@@ -105,7 +105,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.FLHFAOKJPCC (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
 			CacheTexture (key, cached);
 		}
 		Int32 clipLeft = 1;
@@ -407,7 +407,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.FLHFAOKJPCC (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
 			CacheTexture (key, cached);
 		}
 		Int32 clipLeft = 0;
@@ -1492,7 +1492,7 @@ public class UiDrawer
 				pixels[index].b = newB;
 			}
 		}
-		Texture2 result = Texture2.FLHFAOKJPCC(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
+		Texture2 result = Texture2.CreateImage(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
 		result.NMFNHLDJIBI.SetPixels(pixels);
 		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
 		result.NMFNHLDJIBI.Apply();
@@ -2168,7 +2168,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.FLHFAOKJPCC (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
 			CacheTexture (key, cached);
 		}
 		Int32 clipLeft = 0;
@@ -2263,7 +2263,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.FLHFAOKJPCC (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
 			CacheTextureSmall (key, cached);
 		}
 		Int32 clipLeft = 1;
@@ -2689,7 +2689,7 @@ public class UiDrawer
 				pixels[index].b = newB;
 			}
 		}
-		Texture2 result = Texture2.FLHFAOKJPCC(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
+		Texture2 result = Texture2.CreateImage(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
 		result.NMFNHLDJIBI.SetPixels(pixels);
 		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
 		result.NMFNHLDJIBI.Apply();

@@ -16,7 +16,7 @@ public class Texture2Tests
 		Directory.SetCurrentDirectory(dir);
 		try
 		{
-			Texture2 image = Texture2.FLHFAOKJPCC("img/t");
+			Texture2 image = Texture2.CreateImage("img/t");
 			Assert.Equal(new[] { 2, 2, 2 / UiDrawer.ScaleFactor, 2 / UiDrawer.ScaleFactor }, new[] { image.ICJDGMEEFDG(), image.DPJPJEAECLL(), image.DPAFGFGCADG(), image.EMDKEOFPLLF() });
 			int[] rgb = new int[4];
 			image.CBHDBMLPEBG(ref rgb, 0, 2, 0, 0, 2, 2);
@@ -31,7 +31,7 @@ public class Texture2Tests
 	[Fact]
 	public void MissingPathThrows()
 	{
-		Assert.ThrowsAny<Exception>(() => Texture2.FLHFAOKJPCC("no/such/image"));
+		Assert.ThrowsAny<Exception>(() => Texture2.CreateImage("no/such/image"));
 	}
 
 	[Fact]
@@ -58,7 +58,7 @@ public class Texture2Tests
 		{
 			argb[i] = -16777216 | (i % 4 == 0 || i < 4 ? 'z' : "abcdef"[(i / 4 - 1) * 3 + i % 4 - 1]);
 		}
-		Texture2 region = Texture2.FLHFAOKJPCC(Texture2.GCEANGAILEA(argb, 4, 3, true), 1, 1, 3, 2, transform);
+		Texture2 region = Texture2.CreateImage(Texture2.CreateRGBImage(argb, 4, 3, true), 1, 1, 3, 2, transform);
 		int[] rgb = new int[6];
 		region.CBHDBMLPEBG(ref rgb, 0, width, 0, 0, width, 6 / width);
 		Assert.Equal(width, region.ICJDGMEEFDG());
