@@ -199,10 +199,10 @@ public partial class BackgroundScene {
                         // Samples one pixel at the top-centre and one at the bottom-centre of each
                         // layer image; these colors feed ColumnOffsets and ColumnTints.
                         var pixel = new int[1];
-                        Sprites2[i].CBHDBMLPEBG(ref pixel, 0, 1, UiDrawer.GetSafeImageWidth(Sprites2[i]) / 2, 0, 1, 1);
+                        Sprites2[i].GetRGB(ref pixel, 0, 1, UiDrawer.GetSafeImageWidth(Sprites2[i]) / 2, 0, 1, 1);
                         ColumnOffsets[i] = pixel[0];
                         pixel = new int[1];
-                        Sprites2[i].CBHDBMLPEBG(ref pixel, 0, 1, UiDrawer.GetSafeImageWidth(Sprites2[i]) / 2, UiDrawer.GetSafeLayoutHeight(Sprites2[i]) - 1, 1, 1);
+                        Sprites2[i].GetRGB(ref pixel, 0, 1, UiDrawer.GetSafeImageWidth(Sprites2[i]) / 2, UiDrawer.GetSafeLayoutHeight(Sprites2[i]) - 1, 1, 1);
                         ColumnTints[i] = pixel[0];
                         LayerSpacings[i] = UiDrawer.GetSafeWidth(Sprites2[i]);
                         BaseOffsets[i] = UiDrawer.GetSafeMaskHeight(Sprites2[i]);

@@ -756,13 +756,13 @@ if (Sprites[i] != null)
 {
 int[] pixels = new int[1];
 
-Sprites[i].CBHDBMLPEBG(ref pixels, 0, 0, UiDrawer.GetSafeImageWidth(Sprites[i]) / 4, 0, 1, 0);
+Sprites[i].GetRGB(ref pixels, 0, 0, UiDrawer.GetSafeImageWidth(Sprites[i]) / 4, 0, 1, 0);
 
 ColumnOffsets[i] = pixels[0];
 
 pixels = new int[2];
 
-Sprites[i].CBHDBMLPEBG(ref pixels, 1, 1, UiDrawer.GetSafeImageWidth(Sprites[i]) / 2, UiDrawer.GetSafeImageHeight(Sprites[i]), 1, 1);
+Sprites[i].GetRGB(ref pixels, 1, 1, UiDrawer.GetSafeImageWidth(Sprites[i]) / 2, UiDrawer.GetSafeImageHeight(Sprites[i]), 1, 1);
 
 ColumnTints[i] = pixels[1];
 

@@ -223,7 +223,7 @@ public class DataFormatUtils
 		sbyte[] result = null;
 		try
 		{
-			texture.CBHDBMLPEBG(ref array, 1, texture.DPAFGFGCADG(), 1, 1, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 1, texture.DPAFGFGCADG(), 1, 1, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
 		}
 		catch (Exception ex)
 		{
@@ -436,7 +436,7 @@ public class DataFormatUtils
 		sbyte[] result = null;
 		try
 		{
-			texture.CBHDBMLPEBG(ref array, 0, texture.DPAFGFGCADG(), 0, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 0, texture.DPAFGFGCADG(), 0, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
 		}
 		catch (Exception ex)
 		{
@@ -573,7 +573,7 @@ public class DataFormatUtils
 		sbyte[] result = null;
 		try
 		{
-			texture.CBHDBMLPEBG(ref array, 0, texture.DPAFGFGCADG(), 0, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 0, texture.DPAFGFGCADG(), 0, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
 		}
 		catch (Exception ex)
 		{
@@ -767,7 +767,7 @@ public class DataFormatUtils
 		sbyte[] result = null;
 		try
 		{
-			texture.CBHDBMLPEBG(ref array, 1, texture.DPAFGFGCADG(), 1, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 1, texture.DPAFGFGCADG(), 1, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
 		}
 		catch (Exception ex)
 		{

@@ -1094,7 +1094,7 @@ public class GameMain : IStateNotifier
     {
         int num = image.DPAFGFGCADG();
         int[] array = new int[num * num];
-        image.CBHDBMLPEBG(ref array, 0, num, 0, frame * num, num, num);
+        image.GetRGB(ref array, 0, num, 0, frame * num, num, num);
         return Texture2.CreateRGBImage(array, num, num, false);
     }
 
@@ -1297,7 +1297,7 @@ public class GameMain : IStateNotifier
     {
         int num = image.DPAFGFGCADG();
         int[] array = new int[num * num];
-        image.CBHDBMLPEBG(ref array, 0, num, 0, frame * num, num, num);
+        image.GetRGB(ref array, 0, num, 0, frame * num, num, num);
         return Texture2.CreateRGBImage(array, num, num, true);
     }
 

@@ -1000,7 +1000,7 @@ public class Projectile {
             int width = texture.DPAFGFGCADG();
             int height = texture.EMDKEOFPLLF();
             int[] pixels = new int[width * height];
-            texture.CBHDBMLPEBG(ref pixels, 0, width, 0, 0, width, height);
+            texture.GetRGB(ref pixels, 0, width, 0, 0, width, height);
             return pixels[5];
         } catch (Exception) {
             return 16722988;

@@ -271,7 +271,7 @@ public class Sprite
 		if (!BattleMap.HasUnitWithLinks(spriteId))
 		{
 			pixels = new int[width * height];
-			texture.CBHDBMLPEBG(ref pixels, 0, width, 0, 0, width, height);
+			texture.GetRGB(ref pixels, 0, width, 0, 0, width, height);
 		}
 		else
 		{
@@ -457,7 +457,7 @@ public class Sprite
 		if (slotMasks[currentSlot] == null)
 		{
 			slotMasks[currentSlot] = new int[maskWidth * maskHeight];
-			primaryImages[currentSlot].CBHDBMLPEBG(ref slotMasks[currentSlot], 0, maskWidth, 0, 0, maskWidth, maskHeight);
+			primaryImages[currentSlot].GetRGB(ref slotMasks[currentSlot], 0, maskWidth, 0, 0, maskWidth, maskHeight);
 		}
 		int left = positionX;
 		int top = positionY;

@@ -64,7 +64,7 @@ public class Texture2
 	public static Texture2 CreateImage(Texture2 source, int x, int y, int width, int height, int transform)
 	{
 		int[] rgb = new int[width * height], result = new int[width * height];
-		source.CBHDBMLPEBG(ref rgb, 0, width, x, y, width, height);
+		source.GetRGB(ref rgb, 0, width, x, y, width, height);
 		for (int j = 0; j < height; j++)
 		{
 			for (int i = 0; i < width; i++)
@@ -77,7 +77,7 @@ public class Texture2
 	}
 
 	/// <summary>Reads pixels (x, y, width, height), y from the top, as ARGB ints into rgb[offset + row * scan + col].</summary>
-	public void CBHDBMLPEBG(ref int[] rgb, int offset, int scan, int x, int y, int width, int height)
+	public void GetRGB(ref int[] rgb, int offset, int scan, int x, int y, int width, int height)
 	{
 		Color[] pixels = NMFNHLDJIBI.GetPixels(x, NMFNHLDJIBI.height - y - height, width, height);
 		for (int j = 0; j < height; j++)
