@@ -271,7 +271,7 @@ public partial class BackgroundScene {
         if (ParticleCount > 1) {
             if (ButtonImage == null) {
                 ButtonImage = GameMain.LoadBannerImage("index= ");
-                ResetThreshold = ButtonImage.DPAFGFGCADG();
+                ResetThreshold = ButtonImage.GetLogicalWidth();
             }
         } else {
             ButtonImage = null;
@@ -412,7 +412,7 @@ public partial class BackgroundScene {
         if (ParticleCount > 1) {
             if (ButtonImage == null) {
                 ButtonImage = GameMain.LoadPromptImage("/item/bongbong.png");
-                ResetThreshold = ButtonImage.DPAFGFGCADG();
+                ResetThreshold = ButtonImage.GetLogicalWidth();
             }
         } else {
             ButtonImage = null;

@@ -317,7 +317,7 @@ public partial class BackgroundScene
 				ButtonImage = GameMain.LoadPromptImage("userAo");
 				// ResetThreshold is taken from the sprite width only when the sprite is first
 				// loaded.
-				ResetThreshold = ButtonImage.DPAFGFGCADG();
+				ResetThreshold = ButtonImage.GetLogicalWidth();
 			}
 		}
 		else

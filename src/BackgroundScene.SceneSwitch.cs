@@ -356,7 +356,7 @@ if (ButtonImage == null)
 {
 ButtonImage = GameMain.LoadPromptImage("/gui2/btn0mid.png");
 
-ResetThreshold = ButtonImage.DPAFGFGCADG();
+ResetThreshold = ButtonImage.GetLogicalWidth();
 
 }
 

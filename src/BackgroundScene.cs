@@ -308,7 +308,7 @@ public partial class BackgroundScene
 				BackgroundScene.ButtonImage = GameMain.LoadPromptImage("http://wap.example?info=checkupdate&game=3&version=");
 				// ResetThreshold must be taken from the loaded picture, because UpdateFogPositions
 				// wraps puffs by this width.
-				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.DPAFGFGCADG();
+				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.GetLogicalWidth();
 			}
 		}
 		else
@@ -387,7 +387,7 @@ public partial class BackgroundScene
 			if (BackgroundScene.ButtonImage == null)
 			{
 				BackgroundScene.ButtonImage = GameMain.LoadImageAsset("/gui2/fog1.png");
-				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.DPAFGFGCADG();
+				BackgroundScene.ResetThreshold = BackgroundScene.ButtonImage.GetLogicalWidth();
 			}
 		}
 		else

@@ -219,11 +219,11 @@ public class DataFormatUtils
 
 	public static sbyte[] ReadPixelBytesInverted(Texture2 texture)
 	{
-		int[] array = new int[texture.DPAFGFGCADG() * texture.EMDKEOFPLLF()];
+		int[] array = new int[texture.GetLogicalWidth() * texture.GetLogicalHeight()];
 		sbyte[] result = null;
 		try
 		{
-			texture.GetRGB(ref array, 1, texture.DPAFGFGCADG(), 1, 1, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 1, texture.GetLogicalWidth(), 1, 1, texture.GetLogicalWidth(), texture.GetLogicalHeight());
 		}
 		catch (Exception ex)
 		{
@@ -432,11 +432,11 @@ public class DataFormatUtils
 
 	public static sbyte[] ReadPixelActionBytes(Texture2 texture)
 	{
-		int[] array = new int[texture.DPAFGFGCADG() * texture.EMDKEOFPLLF()];
+		int[] array = new int[texture.GetLogicalWidth() * texture.GetLogicalHeight()];
 		sbyte[] result = null;
 		try
 		{
-			texture.GetRGB(ref array, 0, texture.DPAFGFGCADG(), 0, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 0, texture.GetLogicalWidth(), 0, 0, texture.GetLogicalWidth(), texture.GetLogicalHeight());
 		}
 		catch (Exception ex)
 		{
@@ -569,11 +569,11 @@ public class DataFormatUtils
 
 	public static sbyte[] ReadPixelArrayBytes(Texture2 texture)
 	{
-		int[] array = new int[texture.DPAFGFGCADG() * texture.EMDKEOFPLLF()];
+		int[] array = new int[texture.GetLogicalWidth() * texture.GetLogicalHeight()];
 		sbyte[] result = null;
 		try
 		{
-			texture.GetRGB(ref array, 0, texture.DPAFGFGCADG(), 0, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 0, texture.GetLogicalWidth(), 0, 0, texture.GetLogicalWidth(), texture.GetLogicalHeight());
 		}
 		catch (Exception ex)
 		{
@@ -763,11 +763,11 @@ public class DataFormatUtils
 
 	public static sbyte[] ReadIconPixelBytes(Texture2 texture)
 	{
-		int[] array = new int[texture.DPAFGFGCADG() * texture.EMDKEOFPLLF()];
+		int[] array = new int[texture.GetLogicalWidth() * texture.GetLogicalHeight()];
 		sbyte[] result = null;
 		try
 		{
-			texture.GetRGB(ref array, 1, texture.DPAFGFGCADG(), 1, 0, texture.DPAFGFGCADG(), texture.EMDKEOFPLLF());
+			texture.GetRGB(ref array, 1, texture.GetLogicalWidth(), 1, 0, texture.GetLogicalWidth(), texture.GetLogicalHeight());
 		}
 		catch (Exception ex)
 		{

@@ -866,7 +866,7 @@ public class GameMain : IStateNotifier
                 {
                     GameHelper.LogDebugMessage("+#" + data.Length.ToString());
                     image = Texture2.CreateImage(data, 0, data.Length);
-                    GameHelper.LogErrorMessage(text + "\n" + "Nhập khu vực" + image.EMDKEOFPLLF().ToString() + image.DPAFGFGCADG().ToString());
+                    GameHelper.LogErrorMessage(text + "\n" + "Nhập khu vực" + image.GetLogicalHeight().ToString() + image.GetLogicalWidth().ToString());
                     data = null;
                 }
             }
@@ -937,7 +937,7 @@ public class GameMain : IStateNotifier
                 {
                     GameHelper.LogDebugMessage("--data lent= " + data.Length.ToString());
                     image = Texture2.CreateImage(data, 0, data.Length);
-                    GameHelper.LogDebugMessage("rms path= " + text + "img w= " + image.DPAFGFGCADG().ToString() + " imgH= " + image.EMDKEOFPLLF().ToString());
+                    GameHelper.LogDebugMessage("rms path= " + text + "img w= " + image.GetLogicalWidth().ToString() + " imgH= " + image.GetLogicalHeight().ToString());
                     data = null;
                 }
             }
@@ -1092,7 +1092,7 @@ public class GameMain : IStateNotifier
 
     public static Texture2 CreateFrameCopy(Texture2 image, int frame)
     {
-        int num = image.DPAFGFGCADG();
+        int num = image.GetLogicalWidth();
         int[] array = new int[num * num];
         image.GetRGB(ref array, 0, num, 0, frame * num, num, num);
         return Texture2.CreateRGBImage(array, num, num, false);
@@ -1295,7 +1295,7 @@ public class GameMain : IStateNotifier
 
     public static Texture2 CreateRotatedImage(Texture2 image, int frame)
     {
-        int num = image.DPAFGFGCADG();
+        int num = image.GetLogicalWidth();
         int[] array = new int[num * num];
         image.GetRGB(ref array, 0, num, 0, frame * num, num, num);
         return Texture2.CreateRGBImage(array, num, num, true);

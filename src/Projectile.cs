@@ -674,8 +674,8 @@ public class Projectile {
             frameWidth = sheet.BaseIndex;
             frameHeight = sheet.ElementStride;
         } else if (sprite != null) {
-            frameWidth = sprite.DPAFGFGCADG();
-            frameHeight = sprite.EMDKEOFPLLF();
+            frameWidth = sprite.GetLogicalWidth();
+            frameHeight = sprite.GetLogicalHeight();
         } else {
             frameWidth = 2;
             frameHeight = 2;
@@ -997,8 +997,8 @@ public class Projectile {
 
     public int SpriteSample(Texture2 texture) {
         try {
-            int width = texture.DPAFGFGCADG();
-            int height = texture.EMDKEOFPLLF();
+            int width = texture.GetLogicalWidth();
+            int height = texture.GetLogicalHeight();
             int[] pixels = new int[width * height];
             texture.GetRGB(ref pixels, 0, width, 0, 0, width, height);
             return pixels[5];

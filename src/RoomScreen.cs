@@ -260,7 +260,7 @@ public class RoomScreen : GameScreen2, IStateNotifier
 			bool flag2 = SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode] != null && SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode].Sheet != null;
 			if (flag2)
 			{
-				num = 10 + SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode].Sheet.EMDKEOFPLLF();
+				num = 10 + SpriteCache.Slots[(int)BattleMap.FindMapDataByMapId((int)RoomScreen.SelectedPage).SpawnCode].Sheet.GetLogicalHeight();
 			}
 			// A map id with no map data makes the lookups throw. The random-map picture and
 			// "Unknown" are drawn instead.

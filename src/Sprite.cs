@@ -47,12 +47,12 @@ public class Sprite
 	
 	public static int PrimaryHeightOf(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int PrimaryHeightFor(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public void DrawNormal(UiDrawer g)
@@ -72,7 +72,7 @@ public class Sprite
 	
 	public static int SecondaryWidthOf(int type)
 	{
-		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return secondaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public int GetPixel(int x, int y)
@@ -97,7 +97,7 @@ public class Sprite
 	
 	public static int PrimaryAltWidthOf(int type)
 	{
-		return primaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return primaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public int GetPixelAt(int x, int y)
@@ -107,7 +107,7 @@ public class Sprite
 	
 	public static int PrimaryHeightAt(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public void MarkDirty(int holeX, int holeY, int holeType)
@@ -117,32 +117,32 @@ public class Sprite
 	
 	public static int PrimaryWidthOf(int type)
 	{
-		return primaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return primaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public static int PrimaryHeightIn(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int SecondaryWidthIn(int type)
 	{
-		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return secondaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public static int SecondaryAltWidthOf(int type)
 	{
-		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return secondaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public static int SecondaryHeightOf(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int SecondaryWidthFor(int type)
 	{
-		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return secondaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public void ApplyPendingChanges()
@@ -169,7 +169,7 @@ public class Sprite
 	
 	public static int SecondaryHeightFor(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public void CommitPendingImage()
@@ -244,7 +244,7 @@ public class Sprite
 	
 	public static int PrimaryHeightTo(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public void ClearDirty(int holeX, int holeY, int holeType)
@@ -266,8 +266,8 @@ public class Sprite
 	{
 		isVisible = SessionUtility.ShowTutorial;
 		image = texture;
-		width = texture.ICJDGMEEFDG();
-		height = texture.DPJPJEAECLL();
+		width = texture.GetPixelWidth();
+		height = texture.GetPixelHeight();
 		if (!BattleMap.HasUnitWithLinks(spriteId))
 		{
 			pixels = new int[width * height];
@@ -300,7 +300,7 @@ public class Sprite
 	
 	public static int SecondaryHeightWith(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static sbyte MapToSlot(int type)
@@ -393,22 +393,22 @@ public class Sprite
 	
 	public static int SecondaryHeightIn(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int PrimaryHeightBy(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int SecondaryHeightBy(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int SecondaryHeightAt(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public void FlushPendingImage()
@@ -435,25 +435,25 @@ public class Sprite
 	
 	public static int SecondaryAltWidthFor(int type)
 	{
-		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return secondaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public static int PrimaryWidthFor(int type)
 	{
-		return primaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return primaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public static int SecondaryHeightTo(int type)
 	{
-		return secondaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return secondaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public void StampCoordTile(int holeX, int holeY, int holeType)
 	{
 		GameHelper.LogDebugMessage("bx= " + holeX.ToString() + " by=" + holeY.ToString());
 		currentSlot = MapToSlot(holeType);
-		maskWidth = primaryImages[currentSlot].ICJDGMEEFDG();
-		maskHeight = primaryImages[currentSlot].DPJPJEAECLL();
+		maskWidth = primaryImages[currentSlot].GetPixelWidth();
+		maskHeight = primaryImages[currentSlot].GetPixelHeight();
 		if (slotMasks[currentSlot] == null)
 		{
 			slotMasks[currentSlot] = new int[maskWidth * maskHeight];
@@ -536,16 +536,16 @@ public class Sprite
 	
 	public static int PrimaryHeightFrom(int type)
 	{
-		return primaryImages[MapToSlot(type)].DPJPJEAECLL();
+		return primaryImages[MapToSlot(type)].GetPixelHeight();
 	}
 	
 	public static int SecondaryAltWidthAt(int type)
 	{
-		return secondaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return secondaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 	
 	public static int PrimaryAltWidthAt(int type)
 	{
-		return primaryImages[MapToSlot(type)].ICJDGMEEFDG();
+		return primaryImages[MapToSlot(type)].GetPixelWidth();
 	}
 }

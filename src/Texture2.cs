@@ -90,22 +90,22 @@ public class Texture2
 		}
 	}
 
-	public int ICJDGMEEFDG()
+	public int GetPixelWidth()
 	{
 		return NMFNHLDJIBI.width;
 	}
 
-	public int DPJPJEAECLL()
+	public int GetPixelHeight()
 	{
 		return NMFNHLDJIBI.height;
 	}
 
-	public int DPAFGFGCADG()
+	public int GetLogicalWidth()
 	{
 		return NMFNHLDJIBI.width / UiDrawer.ScaleFactor;
 	}
 
-	public int EMDKEOFPLLF()
+	public int GetLogicalHeight()
 	{
 		return NMFNHLDJIBI.height / UiDrawer.ScaleFactor;
 	}

@@ -341,8 +341,8 @@ public class UiDrawer
 	{
 		x *= ScaleFactor ;
 		y *= ScaleFactor ;
-		GUI.DrawTexture(new Rect (x - texture.ICJDGMEEFDG() * 2 / 2, y - texture.DPJPJEAECLL() * 2 / 2, texture.ICJDGMEEFDG() * 2, texture.DPJPJEAECLL() * 2), texture.NMFNHLDJIBI);
-		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x - texture.GetPixelWidth() * 2 / 2, y - texture.GetPixelHeight() * 2 / 2, texture.GetPixelWidth() * 2, texture.GetPixelHeight() * 2), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 	}
 	
 	public void DrawImageAt(Texture2 texture, Int32 x, Int32 y)
@@ -351,7 +351,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 		}
 	}
 	/// <summary>
@@ -384,7 +384,7 @@ public class UiDrawer
 		y *= ScaleFactor;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 		}
 	}
 	/// <summary>
@@ -626,7 +626,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.DPAFGFGCADG();
+			return texture.GetLogicalWidth();
 		}
 		else
 		{
@@ -945,7 +945,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.DPJPJEAECLL();
+			return texture.GetPixelHeight();
 		}
 		else
 		{
@@ -1173,7 +1173,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.ICJDGMEEFDG();
+			return texture.GetPixelWidth();
 		}
 		else
 		{
@@ -1197,7 +1197,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.EMDKEOFPLLF();
+			return texture.GetLogicalHeight();
 		}
 		else
 		{
@@ -1344,7 +1344,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.ICJDGMEEFDG();
+			return texture.GetPixelWidth();
 		}
 		else
 		{
@@ -1492,7 +1492,7 @@ public class UiDrawer
 				pixels[index].b = newB;
 			}
 		}
-		Texture2 result = Texture2.CreateImage(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
+		Texture2 result = Texture2.CreateImage(source.GetPixelWidth(), source.GetPixelHeight());
 		result.NMFNHLDJIBI.SetPixels(pixels);
 		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
 		result.NMFNHLDJIBI.Apply();
@@ -1688,7 +1688,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.EMDKEOFPLLF();
+			return texture.GetLogicalHeight();
 		}
 		return 0;
 	}
@@ -1877,8 +1877,8 @@ public class UiDrawer
 	{
 		x *= ScaleFactor ;
 		y *= ScaleFactor ;
-		GUI.DrawTexture(new Rect (x - texture.ICJDGMEEFDG() * 6 / 4, y - texture.DPJPJEAECLL() * 4 / 4, texture.ICJDGMEEFDG() * 7, texture.DPJPJEAECLL() * 2), texture.NMFNHLDJIBI);
-		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x - texture.GetPixelWidth() * 6 / 4, y - texture.GetPixelHeight() * 4 / 4, texture.GetPixelWidth() * 7, texture.GetPixelHeight() * 2), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 	}
 	
 	public void SetTintFromRgb(Int32 rgb, Int32 extraA, Int32 extraB)
@@ -2129,7 +2129,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 		}
 	}
 	
@@ -2143,7 +2143,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 		}
 	}
 	
@@ -2511,7 +2511,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.ICJDGMEEFDG(), texture.DPJPJEAECLL()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
 		}
 	}
 	
@@ -2582,7 +2582,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.EMDKEOFPLLF();
+			return texture.GetLogicalHeight();
 		}
 		return 1;
 	}
@@ -2596,7 +2596,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.DPJPJEAECLL();
+			return texture.GetPixelHeight();
 		}
 		return 1;
 	}
@@ -2689,7 +2689,7 @@ public class UiDrawer
 				pixels[index].b = newB;
 			}
 		}
-		Texture2 result = Texture2.CreateImage(source.ICJDGMEEFDG(), source.DPJPJEAECLL());
+		Texture2 result = Texture2.CreateImage(source.GetPixelWidth(), source.GetPixelHeight());
 		result.NMFNHLDJIBI.SetPixels(pixels);
 		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
 		result.NMFNHLDJIBI.Apply();
@@ -2780,7 +2780,7 @@ public class UiDrawer
 	{
 		if (texture != null)
 		{
-			return texture.DPJPJEAECLL();
+			return texture.GetPixelHeight();
 		}
 		return 0;
 	}

@@ -183,7 +183,7 @@ public class AccountTests : Served
 		LogIn("tester");
 		SpriteCache.LoadSlotFromSmall(77);
 		Until(() => RmsStorage.LoadRmsBytes("3Small77") != null);
-		Assert.Equal(25, SpriteCache.Slots[77].Sheet.DPAFGFGCADG());
+		Assert.Equal(25, SpriteCache.Slots[77].Sheet.GetLogicalWidth());
 	}
 
 	[Fact]

@@ -180,7 +180,7 @@ public class BattleJobTests : Served
 		Texture2 image = (Texture2)typeof(Sprite).GetField("image", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(piece);
 		int[] pixel = new int[1];
 		image.GetRGB(ref pixel, 0, 1, 3 * (x % 200) + 1, 1, 1, 1);
-		Assert.Equal((600, 0), (image.ICJDGMEEFDG(), pixel[0] >>> 24));
+		Assert.Equal((600, 0), (image.GetPixelWidth(), pixel[0] >>> 24));
 		int hp = Health(you.Expect(79)).Single() - 10000;
 		Assert.InRange(hp, 700, 999);
 		Until(() => You.TargetBattlefield == hp);

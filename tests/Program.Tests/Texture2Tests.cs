@@ -17,7 +17,7 @@ public class Texture2Tests
 		try
 		{
 			Texture2 image = Texture2.CreateImage("img/t");
-			Assert.Equal(new[] { 2, 2, 2 / UiDrawer.ScaleFactor, 2 / UiDrawer.ScaleFactor }, new[] { image.ICJDGMEEFDG(), image.DPJPJEAECLL(), image.DPAFGFGCADG(), image.EMDKEOFPLLF() });
+			Assert.Equal(new[] { 2, 2, 2 / UiDrawer.ScaleFactor, 2 / UiDrawer.ScaleFactor }, new[] { image.GetPixelWidth(), image.GetPixelHeight(), image.GetLogicalWidth(), image.GetLogicalHeight() });
 			int[] rgb = new int[4];
 			image.GetRGB(ref rgb, 0, 2, 0, 0, 2, 2);
 			Assert.Equal(new[] { unchecked((int)0xFFFF0000), unchecked((int)0xFF00FF00), unchecked((int)0xFF0000FF), 0x00FFFFFF }, rgb);
@@ -37,7 +37,7 @@ public class Texture2Tests
 	[Fact]
 	public void CreateImageDecodesPngAndGivesNullOnBadBytes()
 	{
-		Assert.Equal(2, Texture2.CreateImage((sbyte[])(Array)Png, 0, Png.Length).ICJDGMEEFDG());
+		Assert.Equal(2, Texture2.CreateImage((sbyte[])(Array)Png, 0, Png.Length).GetPixelWidth());
 		Assert.Null(Texture2.CreateImage(new sbyte[] { 1, 2, 3, 4 }, 0, 4));
 	}
 
@@ -61,7 +61,7 @@ public class Texture2Tests
 		Texture2 region = Texture2.CreateImage(Texture2.CreateRGBImage(argb, 4, 3, true), 1, 1, 3, 2, transform);
 		int[] rgb = new int[6];
 		region.GetRGB(ref rgb, 0, width, 0, 0, width, 6 / width);
-		Assert.Equal(width, region.ICJDGMEEFDG());
+		Assert.Equal(width, region.GetPixelWidth());
 		Assert.Equal(expected, string.Concat(Array.ConvertAll(rgb, c => (char)(c & 255))));
 		Assert.All(rgb, c => Assert.Equal(255, c >>> 24));
 	}
