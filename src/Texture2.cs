@@ -7,13 +7,13 @@ using UnityEngine;
 /// </summary>
 public class Texture2
 {
-	public Texture2D NMFNHLDJIBI;
+	public Texture2D Texture;
 
 	public Color LNDGHILCNEP = Color.white;
 
 	Texture2(Texture2D texture)
 	{
-		NMFNHLDJIBI = texture;
+		Texture = texture;
 	}
 
 	/// <summary>Loads a Resources image; throws when there is none, so callers fall back to saved bytes.</summary>
@@ -52,8 +52,8 @@ public class Texture2
 			pixels[i].a = processAlpha ? (c >> 24 & 255) / 255f : 1f;
 		}
 		Texture2 image = CreateImage(width, height);
-		image.NMFNHLDJIBI.SetPixels(pixels);
-		image.NMFNHLDJIBI.Apply();
+		image.Texture.SetPixels(pixels);
+		image.Texture.Apply();
 		return image;
 	}
 
@@ -79,7 +79,7 @@ public class Texture2
 	/// <summary>Reads pixels (x, y, width, height), y from the top, as ARGB ints into rgb[offset + row * scan + col].</summary>
 	public void GetRGB(ref int[] rgb, int offset, int scan, int x, int y, int width, int height)
 	{
-		Color[] pixels = NMFNHLDJIBI.GetPixels(x, NMFNHLDJIBI.height - y - height, width, height);
+		Color[] pixels = Texture.GetPixels(x, Texture.height - y - height, width, height);
 		for (int j = 0; j < height; j++)
 		{
 			for (int i = 0; i < width; i++)
@@ -92,22 +92,22 @@ public class Texture2
 
 	public int GetPixelWidth()
 	{
-		return NMFNHLDJIBI.width;
+		return Texture.width;
 	}
 
 	public int GetPixelHeight()
 	{
-		return NMFNHLDJIBI.height;
+		return Texture.height;
 	}
 
 	public int GetLogicalWidth()
 	{
-		return NMFNHLDJIBI.width / UiDrawer.ScaleFactor;
+		return Texture.width / UiDrawer.ScaleFactor;
 	}
 
 	public int GetLogicalHeight()
 	{
-		return NMFNHLDJIBI.height / UiDrawer.ScaleFactor;
+		return Texture.height / UiDrawer.ScaleFactor;
 	}
 
 	/// <summary>The colour of a 0xRRGGBB int.</summary>

@@ -105,7 +105,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).Texture ;
 			CacheTexture (key, cached);
 		}
 		Int32 clipLeft = 1;
@@ -321,8 +321,8 @@ public class UiDrawer
 		}
 		
 		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), 
-			texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, 
-				(texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 0, 0, 1);
+			texture.Texture, new Rect ((sourceX + cropX + sourceShift) / texture.Texture.width, 
+				(texture.Texture.height - drawHeight - (sourceY + cropY)) / texture.Texture.height, drawWidth / texture.Texture.width , drawHeight / texture.Texture.height), 0, 0, 0, 1);
 		
 		
 		if (transform == 8 || transform == 0 || transform == 6)
@@ -341,8 +341,8 @@ public class UiDrawer
 	{
 		x *= ScaleFactor ;
 		y *= ScaleFactor ;
-		GUI.DrawTexture(new Rect (x - texture.GetPixelWidth() * 2 / 2, y - texture.GetPixelHeight() * 2 / 2, texture.GetPixelWidth() * 2, texture.GetPixelHeight() * 2), texture.NMFNHLDJIBI);
-		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x - texture.GetPixelWidth() * 2 / 2, y - texture.GetPixelHeight() * 2 / 2, texture.GetPixelWidth() * 2, texture.GetPixelHeight() * 2), texture.Texture);
+		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 	}
 	
 	public void DrawImageAt(Texture2 texture, Int32 x, Int32 y)
@@ -351,7 +351,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 		}
 	}
 	/// <summary>
@@ -384,7 +384,7 @@ public class UiDrawer
 		y *= ScaleFactor;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 		}
 	}
 	/// <summary>
@@ -407,7 +407,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).Texture ;
 			CacheTexture (key, cached);
 		}
 		Int32 clipLeft = 0;
@@ -825,7 +825,7 @@ public class UiDrawer
 		// vertical start is measured up from the bottom: (textureHeight - drawHeight - (sourceY +
 		// cropY)) / textureHeight. For a 64 px texture, sourceY 16 and drawHeight 16, v = (64 - 16
 		// - 16) / 64 = 0.5.
-		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, (texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 0, 0, 0);
+		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.Texture, new Rect ((sourceX + cropX + sourceShift) / texture.Texture.width, (texture.Texture.height - drawHeight - (sourceY + cropY)) / texture.Texture.height, drawWidth / texture.Texture.width , drawHeight / texture.Texture.height), 0, 0, 0, 0);
 		
 		
 		if (transform == AnchorCenter || transform == AnchorBottomRight || transform == AnchorBottomLeft || transform == AnchorMiddleRight)
@@ -842,7 +842,7 @@ public class UiDrawer
 		height *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x + offsetX, y + offsetY, flip != 0 ? -width : width, height), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x + offsetX, y + offsetY, flip != 0 ? -width : width, height), texture.Texture);
 		}
 	}
 	
@@ -968,7 +968,7 @@ public class UiDrawer
 		height *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x + offsetX, y + offsetY, flip != 0 ? -width : width, height), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x + offsetX, y + offsetY, flip != 0 ? -width : width, height), texture.Texture);
 		}
 	}
 	
@@ -1450,7 +1450,7 @@ public class UiDrawer
 		Single red = redByte / 256.0f;
 		
 		Color tint = new Color (red, green, blue);
-		Color[] pixels = source.NMFNHLDJIBI.GetPixels();
+		Color[] pixels = source.Texture.GetPixels();
 		Single tintR = tint.r;
 		Single tintG = tint.g;
 		Single tintB = tint.b ;
@@ -1493,9 +1493,9 @@ public class UiDrawer
 			}
 		}
 		Texture2 result = Texture2.CreateImage(source.GetPixelWidth(), source.GetPixelHeight());
-		result.NMFNHLDJIBI.SetPixels(pixels);
-		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
-		result.NMFNHLDJIBI.Apply();
+		result.Texture.SetPixels(pixels);
+		Texture2.DNPKGEKMDKI(result.Texture);
+		result.Texture.Apply();
 		return result;
 	}
 	
@@ -1658,7 +1658,7 @@ public class UiDrawer
 			}
 		}
 		
-		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, (texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 0, 0, 0);
+		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.Texture, new Rect ((sourceX + cropX + sourceShift) / texture.Texture.width, (texture.Texture.height - drawHeight - (sourceY + cropY)) / texture.Texture.height, drawWidth / texture.Texture.width , drawHeight / texture.Texture.height), 0, 0, 0, 0);
 		
 		// This condition must stay the same as the one that saved the matrix above.
 		if (transform == 5 || transform == 6 || transform == 4 || transform == 7)
@@ -1855,7 +1855,7 @@ public class UiDrawer
 			}
 		}
 		
-		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, (texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 0, 1, 1);
+		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.Texture, new Rect ((sourceX + cropX + sourceShift) / texture.Texture.width, (texture.Texture.height - drawHeight - (sourceY + cropY)) / texture.Texture.height, drawWidth / texture.Texture.width , drawHeight / texture.Texture.height), 0, 0, 1, 1);
 		
 		if (transform == 5 || transform == 6)
 		{
@@ -1877,8 +1877,8 @@ public class UiDrawer
 	{
 		x *= ScaleFactor ;
 		y *= ScaleFactor ;
-		GUI.DrawTexture(new Rect (x - texture.GetPixelWidth() * 6 / 4, y - texture.GetPixelHeight() * 4 / 4, texture.GetPixelWidth() * 7, texture.GetPixelHeight() * 2), texture.NMFNHLDJIBI);
-		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+		GUI.DrawTexture(new Rect (x - texture.GetPixelWidth() * 6 / 4, y - texture.GetPixelHeight() * 4 / 4, texture.GetPixelWidth() * 7, texture.GetPixelHeight() * 2), texture.Texture);
+		GUI.DrawTexture(new Rect (x + offsetX, y + offsetY, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 	}
 	
 	public void SetTintFromRgb(Int32 rgb, Int32 extraA, Int32 extraB)
@@ -2103,7 +2103,7 @@ public class UiDrawer
 			}
 		}
 		
-		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.NMFNHLDJIBI, new Rect ((sourceX + cropX + sourceShift) / texture.NMFNHLDJIBI.width, (texture.NMFNHLDJIBI.height - drawHeight - (sourceY + cropY)) / texture.NMFNHLDJIBI.height, drawWidth / texture.NMFNHLDJIBI.width , drawHeight / texture.NMFNHLDJIBI.height), 0, 1, 0, 1);
+		Graphics.DrawTexture(new Rect (x + cropX + extraX + nudgeX, y + cropY + nudgeY + extraY, drawWidth * scaleX, drawHeight * scaleY), texture.Texture, new Rect ((sourceX + cropX + sourceShift) / texture.Texture.width, (texture.Texture.height - drawHeight - (sourceY + cropY)) / texture.Texture.height, drawWidth / texture.Texture.width , drawHeight / texture.Texture.height), 0, 1, 0, 1);
 		
 		if (transform == 2)
 		{
@@ -2129,7 +2129,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 		}
 	}
 	
@@ -2143,7 +2143,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 		}
 	}
 	
@@ -2168,7 +2168,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).Texture ;
 			CacheTexture (key, cached);
 		}
 		Int32 clipLeft = 0;
@@ -2263,7 +2263,7 @@ public class UiDrawer
 		cached = (Texture2D)TextureCache[key];
 		if (cached == null)
 		{
-			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).NMFNHLDJIBI ;
+			cached = Texture2.CreateImage (texture, (Int32)sourceX, (Int32)sourceY, width, height, transform).Texture ;
 			CacheTextureSmall (key, cached);
 		}
 		Int32 clipLeft = 1;
@@ -2511,7 +2511,7 @@ public class UiDrawer
 		y *= ScaleFactor ;
 		if (texture != null)
 		{
-			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.NMFNHLDJIBI);
+			Graphics.DrawTexture(new Rect (x, y, texture.GetPixelWidth(), texture.GetPixelHeight()), texture.Texture);
 		}
 	}
 	
@@ -2643,7 +2643,7 @@ public class UiDrawer
 		Single red = redByte / 256.0f;
 		
 		Color tint = new Color (red, green, blue);
-		Color[] pixels = source.NMFNHLDJIBI.GetPixels();
+		Color[] pixels = source.Texture.GetPixels();
 		Single tintR = tint.r;
 		Single tintG = tint.g;
 		Single tintB = tint.b;
@@ -2690,9 +2690,9 @@ public class UiDrawer
 			}
 		}
 		Texture2 result = Texture2.CreateImage(source.GetPixelWidth(), source.GetPixelHeight());
-		result.NMFNHLDJIBI.SetPixels(pixels);
-		Texture2.DNPKGEKMDKI(result.NMFNHLDJIBI);
-		result.NMFNHLDJIBI.Apply();
+		result.Texture.SetPixels(pixels);
+		Texture2.DNPKGEKMDKI(result.Texture);
+		result.Texture.Apply();
 		return result;
 	}
 	
