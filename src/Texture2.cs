@@ -9,7 +9,7 @@ public class Texture2
 {
 	public Texture2D Texture;
 
-	public Color LNDGHILCNEP = Color.white;
+	public Color DrawColor = Color.white;
 
 	Texture2(Texture2D texture)
 	{

@@ -92,7 +92,7 @@ public class UiDrawer
 	public void DrawCachedSprite(Texture2 texture, Single sourceX, Single sourceY, Int32 width, Int32 height, 
 		Int32 transform, Int32 x, Int32 y, Int32 anchor)
 	{
-		GUI.color = texture.LNDGHILCNEP ;
+		GUI.color = texture.DrawColor ;
 		if (offsetEnabled)
 		{
 			x += offsetX;
@@ -395,7 +395,7 @@ public class UiDrawer
 	public void DrawGlyphCached(Texture2 texture, Single sourceX, Single sourceY, Int32 width, Int32 height, 
 		Int32 transform, Int32 x, Int32 y, Int32 anchor)
 	{
-		GUI.color = texture.LNDGHILCNEP ;
+		GUI.color = texture.DrawColor ;
 		if (offsetEnabled)
 		{
 			x += offsetX;
@@ -2156,7 +2156,7 @@ public class UiDrawer
 	public void DrawLocalizedText(Texture2 texture, Single sourceX, Single sourceY, Int32 width, Int32 height, 
 		Int32 transform, Int32 x, Int32 y, Int32 anchor)
 	{
-		GUI.color = texture.LNDGHILCNEP ;
+		GUI.color = texture.DrawColor ;
 		if (offsetEnabled)
 		{
 			x += offsetX;
@@ -2251,7 +2251,7 @@ public class UiDrawer
 	public void DrawCommandLabel(Texture2 texture, Single sourceX, Single sourceY, Int32 width, Int32 height, 
 		Int32 transform, Int32 x, Int32 y, Int32 anchor)
 	{
-		GUI.color = texture.LNDGHILCNEP ;
+		GUI.color = texture.DrawColor ;
 		if (offsetEnabled)
 		{
 			x += offsetX;
