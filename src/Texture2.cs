@@ -48,7 +48,7 @@ public class Texture2
 		for (int i = 0; i < pixels.Length; i++)
 		{
 			int c = argb[(height - 1 - i / width) * width + i % width];
-			pixels[i] = BLLIGNBPLEH(c);
+			pixels[i] = ColorFromRgb(c);
 			pixels[i].a = processAlpha ? (c >> 24 & 255) / 255f : 1f;
 		}
 		Texture2 image = CreateImage(width, height);
@@ -111,13 +111,13 @@ public class Texture2
 	}
 
 	/// <summary>The colour of a 0xRRGGBB int.</summary>
-	public static Color BLLIGNBPLEH(int rgb)
+	public static Color ColorFromRgb(int rgb)
 	{
 		return new Color((rgb >> 16 & 255) / 255f, (rgb >> 8 & 255) / 255f, (rgb & 255) / 255f);
 	}
 
 	/// <summary>Called between SetPixels and Apply on a new texture; the stand-in has no texture settings to make.</summary>
-	public static void DNPKGEKMDKI(Texture2D texture)
+	public static void ConfigureTexture(Texture2D texture)
 	{
 	}
 }

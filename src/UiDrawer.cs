@@ -360,8 +360,8 @@ public class UiDrawer
 	/// </summary>
 	public static Int32 BlendPackedColor(Single amount, Int32 fromColor, Int32 toColor)
 	{
-		Color target = Texture2.BLLIGNBPLEH(toColor);
-		Color source = Texture2.BLLIGNBPLEH(fromColor);
+		Color target = Texture2.ColorFromRgb(toColor);
+		Color source = Texture2.ColorFromRgb(fromColor);
 		return PackColorToInt (Color.Lerp (source, target, amount));
 	}
 	
@@ -479,8 +479,8 @@ public class UiDrawer
 	
 	public static Int32 BlendColorsClamped(Single amount, Int32 fromColor, Int32 toColor)
 	{
-		Color target = Texture2.BLLIGNBPLEH(toColor);
-		Color source = Texture2.BLLIGNBPLEH(fromColor);
+		Color target = Texture2.ColorFromRgb(toColor);
+		Color source = Texture2.ColorFromRgb(fromColor);
 		return PackColorToRgbBits (Color.Lerp(source, target, amount));
 	}
 	
@@ -1494,7 +1494,7 @@ public class UiDrawer
 		}
 		Texture2 result = Texture2.CreateImage(source.GetPixelWidth(), source.GetPixelHeight());
 		result.Texture.SetPixels(pixels);
-		Texture2.DNPKGEKMDKI(result.Texture);
+		Texture2.ConfigureTexture(result.Texture);
 		result.Texture.Apply();
 		return result;
 	}
@@ -2691,7 +2691,7 @@ public class UiDrawer
 		}
 		Texture2 result = Texture2.CreateImage(source.GetPixelWidth(), source.GetPixelHeight());
 		result.Texture.SetPixels(pixels);
-		Texture2.DNPKGEKMDKI(result.Texture);
+		Texture2.ConfigureTexture(result.Texture);
 		result.Texture.Apply();
 		return result;
 	}
