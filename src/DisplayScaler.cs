@@ -54,7 +54,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=1;
 			 if(width*height< -64){UiDrawer.ScaleFactor=1;}
-			PlatformInfo.main.MHFDPNIEENI();
+			PlatformInfo.main.ClearRmsOnPcScale1();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -182,7 +182,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< 163){UiDrawer.ScaleFactor=1;}
-			PlatformInfo.main.PABLLPHOPDI();
+			PlatformInfo.main.ClearRmsOnPcScale2();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -215,7 +215,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< -193){UiDrawer.ScaleFactor=1;}
-			PlatformInfo.main.JBJJMNBAJII();
+			PlatformInfo.main.ClearRmsOnPcScale3();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -252,7 +252,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=1;
 			 if(width*height< -103){UiDrawer.ScaleFactor=1;}
-			PlatformInfo.main.JBJJMNBAJII();
+			PlatformInfo.main.ClearRmsOnPcScale3();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -302,7 +302,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< 188){UiDrawer.ScaleFactor=0;}
-			PlatformInfo.main.MHFDPNIEENI();
+			PlatformInfo.main.ClearRmsOnPcScale1();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -355,7 +355,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< -168){UiDrawer.ScaleFactor=0;}
-			PlatformInfo.main.PABLLPHOPDI();
+			PlatformInfo.main.ClearRmsOnPcScale2();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -388,7 +388,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=1;
 			 if(width*height< 57){UiDrawer.ScaleFactor=0;}
-			PlatformInfo.main.PABLLPHOPDI();
+			PlatformInfo.main.ClearRmsOnPcScale2();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -412,7 +412,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< 191){UiDrawer.ScaleFactor=0;}
-			PlatformInfo.main.OCOMANIMBDM();
+			PlatformInfo.main.ClearRmsOnPcScale4();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -439,7 +439,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< -195){UiDrawer.ScaleFactor=1;}
-			PlatformInfo.main.MHFDPNIEENI();
+			PlatformInfo.main.ClearRmsOnPcScale1();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -470,7 +470,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=1;
 			 if(width*height< -21){UiDrawer.ScaleFactor=0;}
-			PlatformInfo.main.PABLLPHOPDI();
+			PlatformInfo.main.ClearRmsOnPcScale2();
 			 }
 			TextStyle.InitializeStyles();
 		}
@@ -493,7 +493,7 @@ using UnityEngine;
 			 else
 			 {UiDrawer.ScaleFactor=0;
 			 if(width*height< 118){UiDrawer.ScaleFactor=1;}
-			PlatformInfo.main.JBJJMNBAJII();
+			PlatformInfo.main.ClearRmsOnPcScale3();
 			 }
 			TextStyle.InitializeStyles();
 		}

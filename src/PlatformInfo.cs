@@ -54,10 +54,10 @@ public class PlatformInfo : MonoBehaviour
     }
 
     public void doClearRMS() => RmsStorage.ClearRmsFiles();
-    public void MHFDPNIEENI() => doClearRMS();
-    public void PABLLPHOPDI() => doClearRMS();
-    public void JBJJMNBAJII() => doClearRMS();
-    public void OCOMANIMBDM() => doClearRMS();
+    public void ClearRmsOnPcScale1() => doClearRMS();
+    public void ClearRmsOnPcScale2() => doClearRMS();
+    public void ClearRmsOnPcScale3() => doClearRMS();
+    public void ClearRmsOnPcScale4() => doClearRMS();
 
     public static void exit() => System.Environment.Exit(0);
     public static void RequestQuit() => exit();
