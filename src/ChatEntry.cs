@@ -35,7 +35,7 @@ public class ChatEntry {
 	public string[] Actions;
 	public object ClanData;
 	public int ClanId;
-	public int ONDPOOHAILN;
+	public int DetailTextIndex;
 
 	/// <summary>
 	/// The newest entry goes on top, as in the world chat list; a notify raises the unread count.

@@ -475,7 +475,7 @@ public partial class InventoryPanel : IStateNotifier
 		public void ShowItemDetail(ChatEntry chatEntry)
 		{
 			string text = "|0|" + chatEntry.SenderName;
-			text = text + "\n|1|" + TextLookup.ResolveText34(chatEntry.ONDPOOHAILN);
+			text = text + "\n|1|" + TextLookup.ResolveText34(chatEntry.DetailTextIndex);
 			for (int i = 0; i < this.BackpackInventory.LengthOrZero(); i++)
 			{
 				TextLookup entry = (TextLookup)this.BackpackInventory.ReadAt(i);
