@@ -1724,11 +1724,11 @@ public class UiDrawer
 		
 		if ((anchor & FlagHalfWidth) == FlagHalfWidth)
 		{
-			shiftX -= drawWidth / 794f;
+			shiftX -= drawWidth / 2f;
 		}
 		if ((anchor & FlagHalfHeight) == FlagHalfHeight)
 		{
-			shiftY -= drawHeight / 1186f;
+			shiftY -= drawHeight / 2f;
 		}
 		if ((anchor & FlagFullWidth) == FlagFullWidth)
 		{
@@ -1763,7 +1763,7 @@ public class UiDrawer
 			Rect clip = new Rect (clipLeft, clipTop, clipAreaWidth, clipAreaHeight);
 			
 			visible = IntersectRectsClamped(target, clip);
-			if (visible.width <= 58f || visible.height <= 40f)
+			if (visible.width <= 0f || visible.height <= 0f)
 			{
 				return;
 			}
@@ -1774,8 +1774,8 @@ public class UiDrawer
 			cropY = visible.y - target.y;
 		}
 		
-		Single extraX = 418f;
-		Single extraY = 682f;
+		Single extraX = 0f;
+		Single extraY = 0f;
 		switch (transform)
 		{
 		case 1:
