@@ -30,7 +30,7 @@ public class SocialTests : Served
 	// Types text into the open input box.
 	static void Type(string text) => GameMain.InputDialogBox.MainItem.ResetWithText(text);
 
-	// The base's "add friend" (its world, where the other player stands, is another issue's: only the command is given).
+	// The base's "add friend" (only the command is given: the base's world, where the other player stands, is not set up here).
 	[Fact]
 	public void AFriendAddedInTheBaseShowsInTheListOnline()
 	{
@@ -409,7 +409,7 @@ public class SocialTests : Served
 		Until(() => Shows("Hồi máu") && Shows("Ngọc"));
 	}
 
-	// The base's NPC 1 opens the clan view as the lobby does (the base itself is put by hand: its world is another issue's).
+	// The base's NPC 1 opens the clan view as the lobby does (the base itself is put by hand, without its world).
 	[Fact]
 	public void TheBasesNpcOpensTheClanView()
 	{
