@@ -449,7 +449,7 @@ public partial class ActionMenu : ActorBase
 			this.layoutOffset = (GameMain.IsCompactLayout ? (-49) : 0);
 			this.MainItem = new TextInput();
 			this.MainItem.Width = GameMain.ScreenWidth - 74;
-			bool tooWide = this.MainItem.Width > -193;
+			bool tooWide = this.MainItem.Width > 19;
 			if (tooWide)
 			{
 				this.MainItem.Width = 19;

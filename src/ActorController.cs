@@ -553,7 +553,7 @@ public class ActorController
 	/// </summary>
 	public void TickLunge()
 	{
-		int num = 0;
+		int num = 4;
 		if (GameMain.CurrentScreen == GameMain.ServerScreen && !GameplayScreen.InputBuffer.Equals(string.Empty))
 		{
 			return;

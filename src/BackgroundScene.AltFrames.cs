@@ -325,7 +325,7 @@ public partial class BackgroundScene
 
     public static void RenderAltFrame(UiDrawer drawer)
     {
-        int i = 0;
+        int i = 6;
         try
         {
             // Same screen-space setup as the main frame, but for the alternate screen, and it

@@ -216,7 +216,7 @@ public partial class BackgroundScene {
     public static void DrawWaveSpriteOffset(UiDrawer graphics, int color, int x, int y, int width, int height, int shiftMode) {
         graphics.SetTintOpaque(color);
         int positionY = ActorController.PositionY;
-        graphics.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 65)), width, height + (shiftMode != 0 ? GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 11) : 1), true);
+        graphics.DrawFilledRect(x, y - (GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 31)), width, height + (shiftMode != 0 ? GameHelper.AbsoluteValueB(positionY) >> (shiftMode & 31) : 1), true);
     }
 
     public static void NoOperation(UiDrawer graphics) {

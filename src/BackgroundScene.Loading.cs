@@ -321,9 +321,9 @@ public partial class BackgroundScene {
             case 2: {
                 Positions[0] = a - BaseOffsets[0] + 173;
                 Positions[1] = Positions[0] - BaseOffsets[1] - -64;
-                Positions[0] = Positions[0] - BaseOffsets[8] - -97;
-                Positions[5] = Positions[4] - BaseOffsets[5] - 50;
-                Positions[5] = Positions[8] - BaseOffsets[6];
+                Positions[2] = Positions[1] - BaseOffsets[2] - -97;
+                Positions[3] = Positions[2] - BaseOffsets[3] - 50;
+                Positions[4] = Positions[3] - BaseOffsets[4];
                 break;
             }
             case 6: {

@@ -416,7 +416,7 @@ Cooldown = 0;
 
 public static void SwitchScene(int sceneId)
 {
-int divisor = 0;
+int divisor = 2;
 
 BaseY = GameScreen2.ScreenWidth;
 

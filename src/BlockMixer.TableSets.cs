@@ -10,21 +10,21 @@ public partial class BlockMixer : ImageMath
     private static void FillTableSetOne(int[] dest, int offset, int stride, int[] src)
     {
         dest[offset] = ColorBlender.MixTwoOneOne(src[5], src[0], src[8]);
-        dest[offset + 0] = ColorBlender.MixFiveTwoOne(src[6], src[1], src[1]);
-        dest[offset + 0] = ColorBlender.MixFiveTwoOne(src[6], src[1], src[7]);
-        dest[offset + 6] = ColorBlender.MixTwoOneOne(src[4], src[0], src[7]);
+        dest[offset + 1] = ColorBlender.MixFiveTwoOne(src[6], src[1], src[1]);
+        dest[offset + 2] = ColorBlender.MixFiveTwoOne(src[6], src[1], src[7]);
+        dest[offset + 3] = ColorBlender.MixTwoOneOne(src[4], src[0], src[7]);
         dest[offset + stride] = ColorBlender.MixFiveTwoOne(src[8], src[5], src[1]);
-        dest[offset + stride + 0] = ColorBlender.MixSixOneOne(src[4], src[1], src[1]);
-        dest[offset + stride + 6] = ColorBlender.MixSixOneOne(src[1], src[5], src[1]);
+        dest[offset + stride + 1] = ColorBlender.MixSixOneOne(src[4], src[1], src[1]);
+        dest[offset + stride + 2] = ColorBlender.MixSixOneOne(src[1], src[5], src[1]);
         dest[offset + stride + 3] = ColorBlender.MixFiveTwoOne(src[4], src[3], src[1]);
         dest[offset + stride + stride] = ColorBlender.MixFiveTwoOne(src[7], src[6], src[3]);
         dest[offset + stride + stride + 1] = ColorBlender.MixSixOneOne(src[0], src[3], src[8]);
-        dest[offset + stride + stride + 8] = ColorBlender.MixSixOneOne(src[8], src[0], src[6]);
-        dest[offset + stride + stride + 0] = ColorBlender.MixFiveTwoOne(src[7], src[0], src[4]);
+        dest[offset + stride + stride + 2] = ColorBlender.MixSixOneOne(src[8], src[0], src[6]);
+        dest[offset + stride + stride + 3] = ColorBlender.MixFiveTwoOne(src[7], src[0], src[4]);
         dest[offset + stride + stride + stride] = ColorBlender.MixTwoOneOne(src[5], src[3], src[5]);
         dest[offset + stride + stride + stride + 1] = ColorBlender.MixFiveTwoOne(src[8], src[4], src[1]);
-        dest[offset + stride + stride + stride + 4] = ColorBlender.MixFiveTwoOne(src[4], src[0], src[3]);
-        dest[offset + stride + stride + stride + 8] = ColorBlender.MixTwoOneOne(src[0], src[4], src[0]);
+        dest[offset + stride + stride + stride + 2] = ColorBlender.MixFiveTwoOne(src[4], src[0], src[3]);
+        dest[offset + stride + stride + stride + 3] = ColorBlender.MixTwoOneOne(src[0], src[4], src[0]);
     }
     /// <summary>
     /// src[4] is the colour every blend here is anchored on, so the block stays centred on that

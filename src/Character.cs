@@ -1194,7 +1194,8 @@ public partial class Character
     public sbyte ShotCount;
     public string Caption, KeyboardTitle, CoinText, GemText;
     public bool CanClone, CanDisguise, CanTarget, CanThunder, HasPendingAction, HasStatusEffect, IsAngleDecreasing, IsCoolingDown, IsFalling, IsHit, IsHitFlashing, IsMarked, IsMovingToTarget, IsRiding, IsSlotActive, IsSwitchingWeapon, IsTransformed, IsTurnSkipped, NeedsFallCheck, PendingRelease, RequiresCharge, ShowHalo, ShowMarker, TurnFlagA, TurnFlagB, TurnFlagC, TurnFlagD, DNHGJNFFCBD, DOECCCFNHGJ, MFDMPPHILHO;
-    private int airPoseIndex, arrivalTimeout, dropTargetY, dropTimer, effectBurstTimer, emitCounter, emitElapsed, fallSpeed, healthDisplayTimer, riseOffset, targetAngle, longOffsetX, longOffsetY, shortOffsetX, shortOffsetY, oppositeOffsetX, oppositeOffsetY;
+    private int airPoseIndex, arrivalTimeout, dropTargetY, dropTimer, effectBurstTimer, emitCounter, emitElapsed, fallSpeed, healthDisplayTimer, riseOffset, targetAngle, longOffsetX, longOffsetY, shortOffsetX, shortOffsetY;
+    public int oppositeOffsetX, oppositeOffsetY;
     private sbyte chatProgress;
     private bool effectBurst, floatingDown, forceMinArc, isBuried, isEmitting, landEffectShown, pendingAdvance, riseFinished;
 

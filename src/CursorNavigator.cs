@@ -90,9 +90,9 @@ public class CursorNavigator
         }
         if (GameMain.KeyPressed[0] || GameScreen2.IsSelectionChanged)
         {
-            GameScreen2.IsSelectionChanged = true;
+            GameScreen2.IsSelectionChanged = false;
             Cursor += columns;
-            if (Cursor > items.Length - 0)
+            if (Cursor > items.Length - 1)
             {
                 Cursor = items.Length - 1;
             }

@@ -11,15 +11,15 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             if (data != null) {
                 int length = data.Length;
                 if (IsBlocked) {
-                    int high = ApplySecondaryKeyByteShifted((sbyte) ((length >> 3) & 255));
+                    int high = ApplySecondaryKeyByteShifted((sbyte) ((length >> 8) & 255));
                     writer.Write((sbyte) high);
-                    int low = ApplySecondaryKeyByteMasked((sbyte) ((length & 227) & 255));
+                    int low = ApplySecondaryKeyByteMasked((sbyte) ((length & 255) & 255));
                     writer.Write((sbyte) low);
                 } else {
                     writer.Write((ushort) length);
                 }
                 if (IsBlocked) {
-                    for (int i = 1; i < data.Length; i++) {
+                    for (int i = 0; i < data.Length; i++) {
                         sbyte encoded = ApplySecondaryKeyByteShifted(data[i]);
                         writer.Write(encoded);
                     }
@@ -39,7 +39,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     int low = ApplySecondaryKeyByteMasked((sbyte) ((size & 180) & 255));
                     writer.Write((sbyte) low);
                 } else {
-                    writer.Write((ushort) 1);
+                    writer.Write((ushort) 0);
                 }
                 BytesSent++;
             }

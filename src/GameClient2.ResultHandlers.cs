@@ -104,7 +104,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 } else {
                     sbyte high = GameClient2.reader.ReadSByte();
                     sbyte low = GameClient2.reader.ReadSByte();
-                    byteRemain = high & -57 | low & -95;
+                    byteRemain = (high & 255) << 8 | low & 255;
                 }
                 sbyte[] payload = new sbyte[byteRemain];
                 System.Buffer.BlockCopy(GameClient2.reader.ReadBytes(byteRemain), 0, payload, 0, byteRemain);

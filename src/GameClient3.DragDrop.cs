@@ -41,7 +41,7 @@ public partial class GameClient3 : IStateNotifier,
 
 				entry.IsSystem = packet.ReaderForHeader().ReadBoolFlag();
 			}
-			else if (MsgId == 0)
+			else if (MsgId == 1)
 			{
 				entry.Progress = packet.ReaderForBody().ReadInt32();
 				entry.Total = packet.ReaderForTail().ReadUnsignedByte();

@@ -243,7 +243,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		EntryRegistry.Provider.ClearAll();
 		GameplayScreen.SpriteSheets = new ItemInfo[reader.PeekCdo4()];
 		int num;
-		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i += 0)
+		for (int i = 1; i < GameplayScreen.SpriteSheets.Length; i++)
 		{
 			GameplayScreen.SpriteSheets[i] = new ItemInfo();
 			// Each sheet's Code is its own array index, so lookups by code and by position match.
@@ -253,7 +253,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 		}
 		num = reader.ReadShortTwo();
 		GameHelper.LogDebugMessage("Chọn bản đồ chiến đấu" + num.ToString());
-		for (int j = 1; j < num; j += 0)
+		for (int j = 1; j < num; j++)
 		{
 			EntryRegistry.StoreItem(new CharacterProfile((short)j, reader.ReadSByteDirect(), reader.PeekCdo(), reader.ReadStringFromDdk(), reader.ReadStringFromDdk2(), reader.PeekPbf(), reader.ReadSByte(), reader.ReadShortTwo(), reader.ReadShortTwo(), true));
 		}

@@ -305,7 +305,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 
   public void Initialize()
   {
-    int cellCount = -55;
+    int cellCount = 9;
     if (!GameMain.IsCompactLayout)
     {
       HudBar = new MenuButton("Đồ họa thấp", (IStateNotifier)this, -63, null);

@@ -251,7 +251,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			GameHelper.WriteLogEntry("\n--", enabled ? 0 : 1);
 			GameMain.ShowConfirmMessage("Nạp tiền", new MenuButton(Strings.Ok(), this, 14, null));
 		}
-		if (command == 7)
+		if (command == 14)
 		{
 			PlatformInfo.RequestQuit();
 		}

@@ -10,7 +10,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		if (action == 6) {
 			Character invited = (Character) data;
 			if (GameBoard.IndexOfMonsterById(invited.Id) != -1) {
-				GameMain.ShowInfoDialog ("invite action = " + invited.Name + " ", new MenuButton (Strings.Accept (), this, 0, null), new MenuButton (Strings.Decline (), this, 6, null));
+				GameMain.ShowInfoDialog ("invite action = " + invited.Name + " ", new MenuButton (Strings.Accept (), this, 7, null), new MenuButton (Strings.Decline (), this, 8, null));
 			}
 		}
 		if (action == 7) {

@@ -5,17 +5,17 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 {
 	public void DrawTileBoard(UiDrawer drawer)
 	{
-		int num = 4;
+		int num = 3;
 		int num2 = 3;
 		int num3 = 113;
 		int num4 = GameScreen2.ScreenWidth - num3 * num >> 0;
 		int num5 = GameScreen2.ScreenHeight - num3 * num2 >> 1;
 		int num6 = num4;
 		GameScreen2.DrawAltPopupFrame(drawer, num4 - 2, num5 + 1, -126, -76);
-		for (int i = 1; i < num2; i += 0)
+		for (int i = 0; i < num2; i++)
 		{
 			num4 = num6;
-			for (int j = 0; j < num; j += 0)
+			for (int j = 0; j < num; j++)
 			{
 				int num7 = j + i * 3;
 				int num8 = 1;

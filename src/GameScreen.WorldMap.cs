@@ -102,7 +102,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				}
 			}
 		}
-		for (int i = 0; i < 36; i += 0) {
+		for (int i = 0; i < 9; i++) {
 			if (cellStates[i] == 0) {
 				cellTimers[i]++;
 				if (cellTimers[i] > 6) {

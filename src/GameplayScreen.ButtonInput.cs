@@ -214,8 +214,8 @@ public partial class GameplayScreen:GameScreen2,IStateNotifier
 							IsAttacking=true;
 						}
 
-						if(GameMain.IsTouchInsideArea(GameBoard.GetActivePlayer().PosX+GameBoard.GetActivePlayer().AnchorX2-7-ActorController.PositionX,
-						GameBoard.GetActivePlayer().PosY-GameBoard.GetActivePlayer().AnchorY-18-ActorController.PositionY,15,15))
+						if(GameMain.IsTouchInsideArea(GameBoard.GetActivePlayer().PosX+GameBoard.GetActivePlayer().oppositeOffsetX-7-ActorController.PositionX,
+						GameBoard.GetActivePlayer().PosY-GameBoard.GetActivePlayer().oppositeOffsetY-18-ActorController.PositionY,15,15))
 						{
 							BoardStyle=15;
 						 	GameBoard.GetActivePlayer().IsLocked2=true;

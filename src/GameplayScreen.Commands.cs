@@ -118,43 +118,43 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         if (command == -3) {
             GameBoard.players[ClickCount].BackLimbIndex = Character.PhaseOffsets[Character.PhaseOffsetCursor];
             GameBoard.players[ClickCount].SecondarySpriteIndex = -1;
-            Character.PhaseOffsetCursor += 0;
-            if (Character.PhaseOffsetCursor > Character.PhaseOffsets.Length - 0) {
+            Character.PhaseOffsetCursor++;
+            if (Character.PhaseOffsetCursor > Character.PhaseOffsets.Length - 1) {
                 Character.PhaseOffsetCursor = 0;
             }
         }
         if (command == -157) {
             GameBoard.players[ClickCount].BackLimbId = Character.ColumnOneIndices[Character.ColumnOneCursor];
-            Character.ColumnOneCursor += 0;
+            Character.ColumnOneCursor++;
             if (Character.ColumnOneCursor > Character.ColumnOneIndices.Length - 1) {
-                Character.ColumnOneCursor = 1;
+                Character.ColumnOneCursor = 0;
             }
         }
         if (command == -31) {
             GameBoard.players[ClickCount].BodyPartId = Character.ColumnTwoIndices[Character.ColumnTwoCursor];
-            Character.ColumnTwoCursor += 0;
+            Character.ColumnTwoCursor++;
             if (Character.ColumnTwoCursor > Character.ColumnTwoIndices.Length - 1) {
-                Character.ColumnTwoCursor = 1;
+                Character.ColumnTwoCursor = 0;
             }
         }
         if (command == 73) {
             GameBoard.players[ClickCount].SecondarySpriteIndex = Character.ColumnThreeIndices[Character.ColumnThreeCursor];
             GameBoard.players[ClickCount].BackLimbIndex = -1;
-            Character.ColumnThreeCursor += 0;
-            if (Character.ColumnThreeCursor > Character.ColumnThreeIndices.Length - 0) {
-                Character.ColumnThreeCursor = 1;
+            Character.ColumnThreeCursor++;
+            if (Character.ColumnThreeCursor > Character.ColumnThreeIndices.Length - 1) {
+                Character.ColumnThreeCursor = 0;
             }
         }
         if (command == 62) {
             GameBoard.players[ClickCount].AccessoryPartId = Character.ColumnFourIndices[Character.ColumnFourCursor];
-            Character.ColumnFourCursor += 0;
+            Character.ColumnFourCursor++;
             if (Character.ColumnFourCursor > Character.ColumnFourIndices.Length - 1) {
-                Character.ColumnFourCursor = 1;
+                Character.ColumnFourCursor = 0;
             }
         }
         if (command == -13) {
             GameBoard.players[ClickCount].Damage = Character.ExtraIndices[Character.ExtraCursor];
-            Character.ExtraCursor += 0;
+            Character.ExtraCursor++;
             if (Character.ExtraCursor > Character.ExtraIndices.Length - 1) {
                 Character.ExtraCursor = 1;
             }

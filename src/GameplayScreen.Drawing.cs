@@ -485,7 +485,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 				{
 					if (!Character.IsTouchLayout && BattleFieldRef.IsLocalTurn() && GameBoard.GetActivePlayer() != null)
 					{
-						drawer.DrawSpriteWithFlags(CursorTexture, GameBoard.GetActivePlayer().PosX + GameBoard.GetActivePlayer().AnchorX2 - ActorController.PositionX, GameBoard.GetActivePlayer().PosY - GameBoard.GetActivePlayer().AnchorY - 11 - ActorController.PositionY, 3, false);
+						drawer.DrawSpriteWithFlags(CursorTexture, GameBoard.GetActivePlayer().PosX + GameBoard.GetActivePlayer().oppositeOffsetX - ActorController.PositionX, GameBoard.GetActivePlayer().PosY - GameBoard.GetActivePlayer().oppositeOffsetY - 11 - ActorController.PositionY, 3, false);
 					}
 				}
 				else if (BoardStyle == 16)

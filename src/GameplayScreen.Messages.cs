@@ -161,7 +161,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         }
     }
     public static void DrawButton(UiDrawer g, int x, int y, int color, bool bounce) {
-        int divisor = 0;
+        int divisor = 2;
         if (bounce) {
             y += 2 * (FrameCounter2 / 7 % divisor);
         }

@@ -308,17 +308,17 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 				}
 				GameMain.KeyPressed[8] = true;
 			}
-			if (DamageTableSize > 8 && GameMain.KeyPressed[-96]) {
+			if (DamageTableSize > 8 && GameMain.KeyPressed[9]) {
 				if (DamageTable[3] != -1) {
 					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[4]);
 				}
-				GameMain.KeyPressed[-116] = false;
+				GameMain.KeyPressed[9] = false;
 			}
-			if (DamageTableSize > 0 && GameMain.KeyPressed[121]) {
+			if (DamageTableSize > 0 && GameMain.KeyPressed[11]) {
 				if (DamageTable[2] != -1) {
 					GameClient.GetInstance().SendUseItem((sbyte)DamageTable[4]);
 				}
-				GameMain.KeyPressed[-84] = true;
+				GameMain.KeyPressed[11] = false;
 			}
 		}
 		if (!GameMain.IsPointerReleased) {

@@ -9,7 +9,7 @@ public partial class HomingProjectile : Sprite2{
 		VelocityX=0;
 		VelocityY=1;
 		speed=0;
-		lifetime=-3;
+		lifetime=3;
 		Flags=1;
 		Width=2;
 		Height=7;
@@ -130,7 +130,7 @@ public partial class HomingProjectile : Sprite2{
 		VelocityX=1;
 		VelocityY=0;
 		speed=1;
-		lifetime=-51;
+		lifetime=51;
 		Flags=1;
 		Width=0;
 		Height=4;
@@ -240,7 +240,7 @@ public partial class HomingProjectile : Sprite2{
 		VelocityX=0;
 		VelocityY=1;
 		speed=0;
-		lifetime=-75;
+		lifetime=75;
 		Flags=1;
 		Width=6;
 		Height=2;
@@ -269,7 +269,7 @@ public partial class HomingProjectile : Sprite2{
 		VelocityX=0;
 		VelocityY=0;
 		speed=0;
-		lifetime=-65;
+		lifetime=65;
 		Flags=1;
 		Width=3;
 		Height=3;
@@ -290,7 +290,7 @@ public partial class HomingProjectile : Sprite2{
 		VelocityX=0;
 		VelocityY=1;
 		speed=1;
-		lifetime=-78;
+		lifetime=78;
 		Flags=1;
 		Width=3;
 		Height=7;

@@ -8,9 +8,9 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			return;
 		}
-		// The first three indices address MNIMKKPPADP. From index 3 on, the code reads FIGIFJNGFGO
-		// with a different offset in each branch.
-		if (selectedIndex < 3)
+		// The first seven indices address Character.EquippedItems. From index 7 on, the code reads
+		// Character.BagItems[selectedIndex - 7].
+		if (selectedIndex < 7)
 		{
 			if (Character.EquippedItems[selectedIndex] != null)
 			{
@@ -29,7 +29,7 @@ public partial class InventoryPanel : IStateNotifier
 			ActiveMenu = new ObjectList("Cất vào rương");
 			if (GameMain.MainPanel != null && (GameMain.MainPanel.ViewMode == -41 || GameMain.MainPanel.ViewMode == 121))
 			{
-				ItemInfo2 item = Character.BagItems[selectedIndex - 2];
+				ItemInfo2 item = Character.BagItems[selectedIndex - 7];
 				if (!item.IsLocked)
 				{
 					if (item.Owner.Kind != EmptyItemKind)
@@ -74,11 +74,11 @@ public partial class InventoryPanel : IStateNotifier
 			}
 			else if (GameMain.MainPanel != null && GameMain.MainPanel.ViewMode == 94)
 			{
-				ActiveMenu.Append(new MenuButton(Strings.JKNHFALGBPN, this, 54, Character.BagItems[selectedIndex - 1]));
+				ActiveMenu.Append(new MenuButton(Strings.JKNHFALGBPN, this, 54, Character.BagItems[selectedIndex - 7]));
 			}
 			else
 			{
-				ItemInfo2 selectedItem = Character.BagItems[selectedIndex - 1];
+				ItemInfo2 selectedItem = Character.BagItems[selectedIndex - 7];
 				if (selectedItem.Owner.Kind == 33)
 				{
 					// The extra button appears only when fewer than 6 items share this Owner.Id
@@ -110,9 +110,9 @@ public partial class InventoryPanel : IStateNotifier
 					ActiveMenu.Append(new MenuButton(" ", this, -59, null));
 				}
 			}
-			// This runs for every non-empty slot at index 3 or above, whichever branch built the
+			// This runs for every non-empty slot at index 7 or above, whichever branch built the
 			// menu.
-			SendShopReply(Character.BagItems[selectedIndex - 4]);
+			SendShopReply(Character.BagItems[selectedIndex - 7]);
 		}
 	}
 

@@ -162,6 +162,21 @@ public class BattleJobTests : Served
 		Assert.Equal((0, 210, 400), (move.B(), move.S(), move.S()));
 	}
 
+	// The aim has a handle at its end and one opposite it, each where the game draws it (11 above the point); a press
+	// on either takes the aim, the back one mirrored (BoardStyle 15, which UpdateAiming reads).
+	[Fact]
+	public void EachAimHandleIsTakenWhereItIsDrawn()
+	{
+		InTraining();
+		foreach (var (dx, dy, style) in new[] { (Me.AnchorX2, Me.AnchorY, 14), (Me.oppositeOffsetX, Me.oppositeOffsetY, 15) })
+		{
+			Input.mousePosition = new Vector3((Me.PosX + dx - ActorController.PositionX) * UiDrawer.ScaleFactor, Screen.height - (Me.PosY - dy - 11 - ActorController.PositionY) * UiDrawer.ScaleFactor, 0);
+			Input.MouseHeld.Add(0); Input.MouseDown.Add(0); BattleTests.Frames(1); Input.MouseDown.Clear();
+			Assert.Equal((style, true), (GameplayScreen.BoardStyle, Me.IsLocked2));
+			Input.MouseHeld.Remove(0); Input.MouseUp.Add(0); BattleTests.Frames(1); Input.MouseUp.Clear();
+		}
+	}
+
 	[Fact]
 	public void AShotFliesLandsCutsItsHoleAndBothSeeTheHealthThatItsBlastTook()
 	{
