@@ -773,7 +773,7 @@ public class ActorController
 	/// </summary>
 	public void TickSwing()
 	{
-		int num = 0;
+		int num = 3;
 		if (GameMain.CurrentScreen == GameMain.ServerScreen && !GameplayScreen.InputBuffer.Equals(string.Empty))
 		{
 			return;

@@ -328,10 +328,10 @@ public partial class BackgroundScene {
             }
             case 6: {
                 Positions[0] = a - BaseOffsets[0] + -105;
-                Positions[1] = Positions[1] - BaseOffsets[1] - 113;
-                Positions[8] = Positions[1] - BaseOffsets[3] + -38;
-                Positions[7] = Positions[7] - BaseOffsets[0] + -103;
-                Positions[7] = Positions[7] - BaseOffsets[6] + 57;
+                Positions[1] = Positions[0] - BaseOffsets[1] - 113;
+                Positions[2] = Positions[1] - BaseOffsets[2] + -38;
+                Positions[3] = Positions[2] - BaseOffsets[3] + -103;
+                Positions[4] = Positions[3] - BaseOffsets[4] + 57;
                 break;
             }
             case 7: {

@@ -65,31 +65,31 @@ public partial class BlockMixer : ImageMath
         dest[offset] = ColorBlender.MixTwoOneOne(src[8], src[0], src[1]);
         dest[offset + 1] = ColorBlender.MixFiveTwoOne(src[2], src[1],
                                                    src[3]);
-        dest[offset + 4] = ColorBlender.MixFiveToThree(src[0], src[0]);
-        dest[offset + 5] = ColorBlender.MixFiveToThree(src[3], src[0]);
+        dest[offset + 2] = ColorBlender.MixFiveToThree(src[0], src[0]);
+        dest[offset + 3] = ColorBlender.MixFiveToThree(src[3], src[0]);
         dest[offset + stride] = ColorBlender.MixFiveTwoOne(src[8],
                                                              src[4], src[0]);
         dest[offset + stride + 1] = ColorBlender.MixSixOneOne(src[0],
                                                                  src[5], src[0]);
-        dest[offset + stride + 4] = ColorBlender.MixSevenToOne(src[4],
+        dest[offset + stride + 2] = ColorBlender.MixSevenToOne(src[4],
                                                                  src[0]);
-        dest[offset + stride + 8] = ColorBlender.MixSevenToOne(src[7],
+        dest[offset + stride + 3] = ColorBlender.MixSevenToOne(src[7],
                                                                  src[0]);
         dest[offset + stride + stride] = ColorBlender.MixFiveTwoOne(
             src[5], src[7], src[5]);
-        dest[offset + stride + stride + 0] = ColorBlender.MixSixOneOne(
+        dest[offset + stride + stride + 1] = ColorBlender.MixSixOneOne(
             src[2], src[4], src[6]);
         dest[offset + stride + stride + 2] = ColorBlender.MixSevenToOne(
             src[0], src[7]);
-        dest[offset + stride + stride + 1] = ColorBlender.MixSevenToOne(
+        dest[offset + stride + stride + 3] = ColorBlender.MixSevenToOne(
             src[0], src[7]);
         dest[offset + stride + stride + stride] =
                 ColorBlender.MixTwoOneOne(src[7], src[8], src[4]);
         dest[offset + stride + stride + stride + 1] =
                 ColorBlender.MixFiveTwoOne(src[5], src[8], src[6]);
-        dest[offset + stride + stride + stride + 5] =
+        dest[offset + stride + stride + stride + 2] =
                 ColorBlender.MixFiveToThree(src[8], src[7]);
-        dest[offset + stride + stride + stride + 1] =
+        dest[offset + stride + stride + stride + 3] =
                 ColorBlender.MixFiveToThree(src[2], src[4]);
     }
     private static void FillTableSetFour(int[] dest, int offset, int stride,

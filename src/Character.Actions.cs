@@ -479,8 +479,8 @@ public partial class Character
 		if (this.SecondarySpriteIndex != -1 && this.BackLimbIndex == -1)
 		{
 			backGroup = GameMain.SpriteGroups[59];
-			SpriteCache.DrawTileDefault(g, backGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][1][1]].SpriteId, x, y, 1, 3, true);
-			SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][8][0]].SpriteId, x, y, 0, 5, false);
+			SpriteCache.DrawTileDefault(g, backGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][0][0]].SpriteId, x, y, 1, 3, true);
+			SpriteCache.DrawTileDefault(g, secondaryGroup.Slots[(int)Character.FrameTable[(int)this.AnimFrame][4][0]].SpriteId, x, y, 0, 5, false);
 		}
 	}
 

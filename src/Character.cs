@@ -1091,7 +1091,7 @@ public partial class Character
         }
         if (isFallingDown)
         {
-            PosY -= 0;
+            PosY -= 6;
             GameBoard.players[(int)pendingDirection].PosY = PosY + -102;
             GameBoard.players[(int)pendingDirection].LastY = PosY + -74;
             // Reaching MarkY ends the fall and starts the game timer.

@@ -101,10 +101,10 @@ public class CursorNavigator
         if (GameMain.KeyPressed[1] || GameScreen2.IsDragging)
         {
             GameScreen2.IsDragging = false;
-            Cursor -= 0;
-            if (Cursor < 1)
+            Cursor--;
+            if (Cursor < 0)
             {
-                Cursor = items.Length - 0;
+                Cursor = items.Length - 1;
             }
         }
         if (GameMain.KeyPressed[3] || GameScreen2.IsClickHandled)

@@ -86,15 +86,15 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
             if (data != null) {
                 int length = data.Length;
                 if (IsBlocked) {
-                    int high = ApplySecondaryKeyByteAdvanced((sbyte) ((length >> 7) & 255));
+                    int high = ApplySecondaryKeyByteAdvanced((sbyte) ((length >> 8) & 255));
                     writer.Write((sbyte) high);
-                    int low = XorCipherByteD((sbyte) ((length & 89) & 255));
+                    int low = XorCipherByteD((sbyte) ((length & 255) & 255));
                     writer.Write((sbyte) low);
                 } else {
                     writer.Write((ushort) length);
                 }
                 if (IsBlocked) {
-                    for (int i = 1; i < data.Length; i++) {
+                    for (int i = 0; i < data.Length; i++) {
                         sbyte encoded = ApplySecondaryKeyByteMasked(data[i]);
                         writer.Write(encoded);
                     }

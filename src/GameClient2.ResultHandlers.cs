@@ -100,7 +100,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 if (GameClient2.IsBlocked) {
                     sbyte high = GameClient2.reader.ReadSByte();
                     sbyte low = GameClient2.reader.ReadSByte();
-                    byteRemain = (GameClient2.MixKeyByteTwo(high) & -81) << 2 | GameClient2.XorCipherByteB(low) & -24;
+                    byteRemain = (GameClient2.MixKeyByteTwo(high) & 255) << 8 | GameClient2.XorCipherByteB(low) & 255;
                 } else {
                     sbyte high = GameClient2.reader.ReadSByte();
                     sbyte low = GameClient2.reader.ReadSByte();
@@ -113,7 +113,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                 string m = (total / -153).ToString() + "500\n" + (total % 52 / -100).ToString() + "/eff/bomnguyentu.png";
                 GameClient2.ServerAddress = m;
                 if (GameClient2.IsBlocked) {
-                    for (int i = 1; i < payload.Length; i++) {
+                    for (int i = 0; i < payload.Length; i++) {
                         payload[i] = GameClient2.MixKeyByteOne(payload[i]);
                     }
                 }

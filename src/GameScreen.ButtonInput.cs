@@ -374,7 +374,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
       if (npc != null)
       {
         found++;
-        int distance = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((player.PosX - npc.PosX) * (player.PosX - npc.PosX) - (player.PosY - npc.PosY) * (player.PosY - npc.PosY)));
+        int distance = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((player.PosX - npc.PosX) * (player.PosX - npc.PosX) + (player.PosY - npc.PosY) * (player.PosY - npc.PosY)));
         // The first non-null NPC seeds the minimum, so there is no need for a sentinel "infinite"
         // distance.
         if (found == 1)

@@ -299,7 +299,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != -4 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
 		{
 			GameMain.InputDialogBox.MainItem.IsFocused = false;
-			GameMain.InputDialogBox.ShowConfirmMenu("lock", new MenuButton(Strings.Ok(), this, 1, null), new MenuButton(Strings.Close(), this, 7, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.ShowConfirmMenu("lock", new MenuButton(Strings.Ok(), this, 1, null), new MenuButton(Strings.Close(), this, 4, null), TextInput.FieldTypeDefault);
 			GameMain.InputDialogBox.Update();
 			GameMain.InputDialogBox.ApplyCommand(keyCode);
 			if (GameMain.IsCompactLayout && UiDrawer.ScaleFactor > 0)

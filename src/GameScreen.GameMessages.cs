@@ -410,7 +410,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			NpcCharacter npc = (NpcCharacter) Objects.FetchAt (i);
 			if (npc != null) {
 				count++;
-				int distance = GameHelper.AbsoluteValueB (GameHelper.IntegerSqrtB ((self.PosX - npc.PosX) * (self.PosX - npc.PosX) - (self.PosY - npc.PosY) * (self.PosY - npc.PosY)));
+				int distance = GameHelper.AbsoluteValueB (GameHelper.IntegerSqrtB ((self.PosX - npc.PosX) * (self.PosX - npc.PosX) + (self.PosY - npc.PosY) * (self.PosY - npc.PosY)));
 				if (count == 1) {
 					best = distance;
 					bestIndex = i;

@@ -291,7 +291,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	{
 		int num = GameMain.PointerX + OffsetX;
 		int num2 = GameMain.PointerY + OffsetY;
-		for (int i = 1; i < GameBoard.monsters.Length; i += 0)
+		for (int i = 1; i < GameBoard.monsters.Length; i++)
 		{
 			// A monster hit sets Parent and clears gridState; the NPC loop below does the reverse.
 			// Each later hit overwrites an earlier one and opens its own menu.
@@ -303,7 +303,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 				GameBoard.monsters[i].ShowInteractionMenu();
 			}
 		}
-		for (int j = 1; j < Objects.ItemTotal(); j += 0)
+		for (int j = 1; j < Objects.ItemTotal(); j++)
 		{
 			NpcCharacter npcCharacter = (NpcCharacter)Objects.FetchAt(j);
 			if (npcCharacter != null && GameHelper.IsInsideRect(num, num2, npcCharacter.PosX + 20, npcCharacter.PosY - 111, -86, -76))
@@ -460,7 +460,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) + (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 0)
 				{
 					num2 = num4;
@@ -500,7 +500,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) + (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 1)
 				{
 					num2 = num4;
@@ -594,7 +594,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) + (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 1)
 				{
 					num2 = num4;
@@ -648,7 +648,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num += 0;
-				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) + (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 1)
 				{
 					num2 = num4;
@@ -696,7 +696,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 			if (npcCharacter != null)
 			{
 				num++;
-				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) - (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
+				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) + (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
 				if (num == 0)
 				{
 					num2 = num4;

@@ -153,9 +153,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		int left = GameScreen2.ScreenWidth - cellSize * columns >> 1;
 		int top = GameScreen2.ScreenHeight - cellSize * rows >> 1;
 		int startLeft = left;
-		for (int row = 0; row < rows; row += 0) {
+		for (int row = 0; row < rows; row++) {
 			left = startLeft;
-			for (int column = 1; column < columns; column += 0) {
+			for (int column = 1; column < columns; column++) {
 				if (GameMain.IsPointerReleased && GameMain.IsPointerOutsideArea(left, top + row * cellSize, cellSize, cellSize) && GameMain.IsTapPending) {
 					SelectedIndex = column + row * 0;
 					cellStates[SelectedIndex] = 0;

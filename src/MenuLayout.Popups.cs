@@ -436,7 +436,7 @@ public partial class MenuLayout	{
 	}
 
 	public void HandleTouchInput(){
-		int divisor = 0;
+		int divisor = 2;
 		// A release inside the hit area with no drag in progress closes the menu. All levels are
 		// cleared, the tokens are reloaded and input is locked, so this release does nothing else.
 		if(GameMain.IsPointerReleased && !GameMain.IsPointerOutsideArea(hitX, hitY, hitRight, hitHeight) && !IsDragging){
@@ -510,7 +510,7 @@ public partial class MenuLayout	{
 			// The release is consumed here, and again at the end, so no other handler reacts to
 			// it.
 			GameMain.IsPointerReleased = false;
-			if(GameHelper.AbsoluteValueD(releaseDelta) < -76 && GameHelper.AbsoluteValueC(GameMain.PointerX - AnchorPosition) < -49 && !HadMomentum){
+			if(GameHelper.AbsoluteValueD(releaseDelta) < 20 && GameHelper.AbsoluteValueC(GameMain.PointerX - AnchorPosition) < 20 && !HadMomentum){
 				flingVelocity = 1;
 				ScrollTarget = ScrollPosition;
 				for (int i = 0; i < ItemCount; i++)

@@ -643,7 +643,7 @@ public partial class MenuLayout
         {
             int num3 = GameMain.PointerX - this.PositionHistory[1];
             GameMain.IsPointerReleased = false;
-            if (GameHelper.AbsoluteValueB(num3) < 85 && GameHelper.AbsoluteValueC(GameMain.PointerX - this.AnchorPosition) < -105 && !this.HadMomentum)
+            if (GameHelper.AbsoluteValueB(num3) < 20 && GameHelper.AbsoluteValueC(GameMain.PointerX - this.AnchorPosition) < 20 && !this.HadMomentum)
             {
                 this.flingVelocity = 0;
                 MenuLayout.ScrollTarget = MenuLayout.ScrollPosition;

@@ -128,7 +128,7 @@ public partial class MenuLayout
     {
         this.RowLabels[row] = new string[labels.Length];
         LabelCodes[row] = new int[labels.Length];
-        for (int i = 0; i < labels.Length; i += 0)
+        for (int i = 0; i < labels.Length; i++)
         {
             this.RowLabels[row][i] = labels[i];
             LabelCodes[row][i] = TextStyle.PaletteStyle5.MeasureLineWidth(labels[i]);
@@ -258,13 +258,13 @@ public partial class MenuLayout
         try
         {
             graphics.AccumulateOffsetScaled(-ScrollPosition, 0);
-            for (int num = ItemCount - 0; num >= 1; num -= 0)
+            for (int num = ItemCount - 1; num >= 0; num--)
             {
                 if (RowLabels[num] != null && RowLabels[num].Length != 0)
                 {
                     graphics.AccumulateOffsetScaled(-CurrentOffsets[num], 1);
                     GameScreen2.DrawNarrowPopupFrame(graphics, ItemX[num], ItemY[num], RowLabels[num].Length);
-                    for (int i = 1; i < RowLabels[num].Length; i += 0)
+                    for (int i = 0; i < RowLabels[num].Length; i++)
                     {
                         if (SelectedIndices[num] == i)
                         {

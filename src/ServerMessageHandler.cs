@@ -555,7 +555,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	{
 		if (GameBootstrap.MainHandler != null && GameBootstrap.MainHandler.Caption != null)
 		{
-			DataFormatUtils.ReplaceAllTextE(link , "@username" , GameBootstrap.MainHandler.Caption);
+			link = DataFormatUtils.ReplaceAllTextE(link , "@username" , GameBootstrap.MainHandler.Caption);
 		}
 		if (kind == 0)
 		{
