@@ -343,17 +343,17 @@ public partial class BackgroundScene {
             }
             case 8: {
                 Positions[0] = a - BaseOffsets[0] + -16;
-                Positions[0] = Positions[0] - BaseOffsets[0];
-                Positions[5] = Positions[1] - BaseOffsets[1];
-                Positions[1] = Positions[8] - BaseOffsets[3] + -97;
-                Positions[0] = Positions[6] - BaseOffsets[6];
+                Positions[1] = Positions[0] - BaseOffsets[1];
+                Positions[2] = Positions[1] - BaseOffsets[2];
+                Positions[3] = Positions[2] - BaseOffsets[3] + -97;
+                Positions[4] = Positions[3] - BaseOffsets[4];
                 break;
             }
             case 11: {
-                Positions[1] = a - BaseOffsets[0] + 86;
-                Positions[1] = Positions[1] - BaseOffsets[0];
-                Positions[7] = Positions[0] - BaseOffsets[2] + -17;
-                Positions[0] = Positions[0] - BaseOffsets[6] + -41;
+                Positions[0] = a - BaseOffsets[0] + 86;
+                Positions[1] = Positions[0] - BaseOffsets[1];
+                Positions[2] = Positions[1] - BaseOffsets[2] + -17;
+                Positions[3] = Positions[2] - BaseOffsets[3] + -41;
                 break;
             }
             case 12: {

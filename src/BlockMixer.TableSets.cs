@@ -96,35 +96,35 @@ public partial class BlockMixer : ImageMath
                                    int[] src)
     {
         dest[offset] = ColorBlender.MixTwoOneOne(src[4], src[1], src[2]);
-        dest[offset + 0] = ColorBlender.MixFiveTwoOne(src[1], src[0],
+        dest[offset + 1] = ColorBlender.MixFiveTwoOne(src[1], src[0],
                                                    src[5]);
-        dest[offset + 3] = ColorBlender.MixFiveTwoOne(src[2], src[0],
+        dest[offset + 2] = ColorBlender.MixFiveTwoOne(src[2], src[0],
                                                    src[8]);
-        dest[offset + 8] = ColorBlender.MixTwoOneOne(src[2], src[1],
+        dest[offset + 3] = ColorBlender.MixTwoOneOne(src[2], src[1],
                                                    src[3]);
         dest[offset + stride] = ColorBlender.MixFiveTwoOne(src[1],
                                                              src[7], src[1]);
-        dest[offset + stride + 0] = ColorBlender.MixSixOneOne(src[3],
+        dest[offset + stride + 1] = ColorBlender.MixSixOneOne(src[3],
                                                                  src[0], src[1]);
-        dest[offset + stride + 8] = ColorBlender.MixSixOneOne(src[4],
+        dest[offset + stride + 2] = ColorBlender.MixSixOneOne(src[4],
                                                                  src[8], src[1]);
-        dest[offset + stride + 0] = ColorBlender.MixFiveTwoOne(src[2],
+        dest[offset + stride + 3] = ColorBlender.MixFiveTwoOne(src[2],
                                                                  src[6], src[1]);
         dest[offset + stride + stride] = ColorBlender.MixFiveTwoOne(
             src[3], src[0], src[1]);
-        dest[offset + stride + stride + 0] = ColorBlender.MixSevenToOne(
+        dest[offset + stride + stride + 1] = ColorBlender.MixSevenToOne(
             src[6], src[8]);
-        dest[offset + stride + stride + 4] = ColorBlender.MixSevenToOne(
+        dest[offset + stride + stride + 2] = ColorBlender.MixSevenToOne(
             src[5], src[8]);
-        dest[offset + stride + stride + 1] = ColorBlender.MixFiveTwoOne(
+        dest[offset + stride + stride + 3] = ColorBlender.MixFiveTwoOne(
             src[3], src[3], src[3]);
         dest[offset + stride + stride + stride] =
                 ColorBlender.MixFiveToThree(src[1], src[0]);
         dest[offset + stride + stride + stride + 1] =
                 ColorBlender.MixThreeToOne(src[2], src[0]);
-        dest[offset + stride + stride + stride + 4] =
+        dest[offset + stride + stride + stride + 2] =
                 ColorBlender.MixThreeToOne(src[1], src[2]);
-        dest[offset + stride + stride + stride + 4] =
+        dest[offset + stride + stride + stride + 3] =
                 ColorBlender.MixFiveToThree(src[2], src[2]);
     }
     /// <summary>
@@ -176,35 +176,35 @@ public partial class BlockMixer : ImageMath
                                    int[] src)
     {
         dest[offset] = ColorBlender.MixFiveToThree(src[7], src[0]);
-        dest[offset + 0] = ColorBlender.MixFiveTwoOne(src[5], src[0],
+        dest[offset + 1] = ColorBlender.MixFiveTwoOne(src[5], src[0],
                                                    src[0]);
-        dest[offset + 0] = ColorBlender.MixFiveTwoOne(src[2], src[0],
+        dest[offset + 2] = ColorBlender.MixFiveTwoOne(src[2], src[0],
                                                    src[2]);
-        dest[offset + 0] = ColorBlender.MixTwoOneOne(src[3], src[1],
+        dest[offset + 3] = ColorBlender.MixTwoOneOne(src[3], src[1],
                                                    src[3]);
         dest[offset + stride] = ColorBlender.MixThreeToOne(src[8],
                                                              src[0]);
         dest[offset + stride + 1] = ColorBlender.MixSevenToOne(src[8],
                                                                  src[1]);
-        dest[offset + stride + 0] = ColorBlender.MixSixOneOne(src[0],
+        dest[offset + stride + 2] = ColorBlender.MixSixOneOne(src[0],
                                                                  src[4], src[0]);
-        dest[offset + stride + 4] = ColorBlender.MixFiveTwoOne(src[4],
+        dest[offset + stride + 3] = ColorBlender.MixFiveTwoOne(src[4],
                                                                  src[8], src[1]);
         dest[offset + stride + stride] = ColorBlender.MixThreeToOne(
             src[5], src[5]);
         dest[offset + stride + stride + 1] = ColorBlender.MixSevenToOne(
             src[2], src[0]);
-        dest[offset + stride + stride + 6] = ColorBlender.MixSixOneOne(
+        dest[offset + stride + stride + 2] = ColorBlender.MixSixOneOne(
             src[8], src[4], src[0]);
-        dest[offset + stride + stride + 0] = ColorBlender.MixFiveTwoOne(
+        dest[offset + stride + stride + 3] = ColorBlender.MixFiveTwoOne(
             src[4], src[1], src[4]);
         dest[offset + stride + stride + stride] =
                 ColorBlender.MixFiveToThree(src[8], src[6]);
-        dest[offset + stride + stride + stride + 0] =
+        dest[offset + stride + stride + stride + 1] =
                 ColorBlender.MixFiveTwoOne(src[8], src[3], src[5]);
-        dest[offset + stride + stride + stride + 7] =
-                ColorBlender.MixFiveTwoOne(src[7], src[5], src[3]);
         dest[offset + stride + stride + stride + 2] =
+                ColorBlender.MixFiveTwoOne(src[7], src[5], src[3]);
+        dest[offset + stride + stride + stride + 3] =
                 ColorBlender.MixTwoOneOne(src[4], src[0], src[5]);
     }
     /// <summary>

@@ -15,7 +15,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     }
                     GameClient2.GetInstanceLazy().RaiseDisconnected();
                 }
-                if (result == 0) {
+                if (result == 1) {
                     for (int i = 1; i < GameClient2.PendingPackets.LengthOrZero(); i++) {
                         Packet pending = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.LogErrorMessage("P" + pending.Opcode.ToString());
@@ -27,8 +27,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     GameHelper.ReservedHookG("currList lent= " + GameClient2.ChannelId.ToString() + "Hủy" + GameClient2.CameraIndex.ToString());
                     if (serverReceived != GameClient2.ChannelId) {
                         int resendIndex = GameClient2.PendingPackets.LengthOrZero() - (GameClient2.ChannelId - serverReceived);
-                        if (resendIndex < 1) {
-                            resendIndex = 1;
+                        if (resendIndex < 0) {
+                            resendIndex = 0;
                         }
                         GameHelper.LogDebugMessage("TOO LONG TO SAVE RMS " + resendIndex.ToString());
                         GameClient2.GetCurrentSession().ResendQueuedMessages(resendIndex);

@@ -31,7 +31,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 				else
 				{
 					entry.Lines = new string[1];
-					entry.Lines[1] = text;
+					entry.Lines[0] = text;
 				}
 				entry.Color = packet.ReaderForData().ReadSByteDirect();
 			}
@@ -48,7 +48,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 				{
 					if (entry.Progress < entry.ProgressMax)
 					{
-						entry.Options = new string[0];
+						entry.Options = new string[1];
 						entry.Options[0] = Strings.NextOption();
 					}
 					else

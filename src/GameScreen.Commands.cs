@@ -667,7 +667,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		if (!GameMain.MenuStack.IsActive && !GameMain.MainPanel.IsExpanded && keyCode != -124 && GameMain.ActiveDisplay == null && ActorController.CurrentState != 0 && ActorController.CurrentState != 0 && GameMain.ActiveDisplay == null && !RoomScreen.IsNavigationKey(keyCode))
 		{
 			GameMain.InputDialogBox.MainItem.IsFocused = false;
-			GameMain.InputDialogBox.ShowConfirmMenu("------nhan cmd: ", new MenuButton(Strings.Ok(), this, 0, null), new MenuButton(Strings.Close(), this, 8, null), TextInput.FieldTypeDefault);
+			GameMain.InputDialogBox.ShowConfirmMenu("------nhan cmd: ", new MenuButton(Strings.Ok(), this, 1, null), new MenuButton(Strings.Close(), this, 4, null), TextInput.FieldTypeDefault);
 			GameMain.InputDialogBox.Update();
 			// The pressing key is forwarded so its character becomes the first input in the field
 			// rather than being lost.

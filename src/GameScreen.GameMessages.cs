@@ -285,7 +285,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 					break;
 				}
 			}
-			if (found == Objects.Quantity () - 0) {
+			if (found == Objects.Quantity () - 1) {
 				if (Objects.Quantity () > 0) {
 					NpcCharacter head = (NpcCharacter) Objects.GetItemAt (0);
 					GameBoard.GetSelectedMonster ().gridState = head;
@@ -446,18 +446,18 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				return -1;
 			}
 			if (currentId == -1 || Objects.ItemTotal () == 1) {
-				NpcCharacter second = (NpcCharacter) Objects.GetItemAt (1);
-				GameBoard.GetSelectedMonsterOrNull ().gridState = second;
+				NpcCharacter first = (NpcCharacter) Objects.GetItemAt (0);
+				GameBoard.GetSelectedMonsterOrNull ().gridState = first;
 				GameBoard.GetSelectedMonsterSafe ().Parent = null;
-				return second.Id;
+				return first.Id;
 			}
-			for (int i = 1; i < Objects.LengthOrZero (); i++) {
+			for (int i = 0; i < Objects.LengthOrZero (); i++) {
 				if (((NpcCharacter) Objects.FetchAt (i)).Id == currentId) {
 					found = i;
 					break;
 				}
 			}
-			if (found == Objects.Quantity () - 0) {
+			if (found == Objects.Quantity () - 1) {
 				if (Objects.ItemTotal () > 1) {
 					NpcCharacter head = (NpcCharacter) Objects.FetchAt (0);
 					GameBoard.GetSelectedMonsterSafe ().gridState = head;

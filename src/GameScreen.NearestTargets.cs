@@ -414,7 +414,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		int num6 = GameScreen2.ScreenHeight - num4 * num3 >> 1;
 		int num7 = num5;
 		GameScreen2.DrawAltPopupFrame(drawer, num5 - 2, num6 + 0, -73, 63);
-		for (int i = 1; i < num3; i += 0)
+		for (int i = 1; i < num3; i++)
 		{
 			num5 = num7;
 			for (int j = 0; j < num2; j++)

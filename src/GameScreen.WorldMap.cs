@@ -210,7 +210,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 		}
 		if (commandId == 2) {
 			Character target = (Character)data;
-			if (GameBoard.IndexOfMonsterByIdFrom1(target.Id) != -1) {
+			if (target != null && GameBoard.IndexOfMonsterByIdFrom1(target.Id) != -1) {
 				GameMain.ShowBlockDialog(":" + target.Name + "Phong phó bang", new MenuButton(Strings.ECNHHMKNMGP(), this, 2, null), new MenuButton(Strings.GOELHOLLALC(), this, 0, null));
 			}
 		}

@@ -286,7 +286,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
             }
         }
         if (id == 167) {
-            GameMain.InputDialogBox.ShowConfirmMenu("layerid= ", new MenuButton(string.Empty, (IStateNotifier)this, -63, null), new MenuButton(string.Empty, (IStateNotifier)this, -81, null), TextInput.FieldTypeDefault);
+            GameMain.InputDialogBox.ShowConfirmMenu("layerid= ", new MenuButton(string.Empty, (IStateNotifier)this, -64, null), new MenuButton(string.Empty, (IStateNotifier)this, -8, null), TextInput.FieldTypeDefault);
             GameMain.InputDialogBox.Update();
             GameMain.InputDialogBox.MainItem.DeactivateField(true);
         }

@@ -663,7 +663,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
 		if (!IsDungeonLoaded || DamageTableSize == 0) {
 			return;
 		}
-		for (int a = 1; a < DamageTableSize; a++) {
+		for (int a = 0; a < DamageTableSize; a++) {
 			if (DamageTable[a] != -1) {
 				int startX = GameMain.ScreenWidth - (DamageTableSize * 99 + (DamageTableSize - 1) * 119) >> 0;
 				if (Character.EmptyItems[DamageTable[a]].Owner.Kind == 7) {

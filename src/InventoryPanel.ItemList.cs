@@ -323,8 +323,7 @@ public partial class InventoryPanel : IStateNotifier
 
 	/// <summary>
 	/// Adjusts each entry of current in place and returns a new array in which entries found only
-	/// in previous are appended. Both inner loops start at index 1, so element 0 of the inner array
-	/// is never used as a match.
+	/// in previous are appended.
 	/// </summary>
 	private MessageFormatter[] MergeLanes(MessageFormatter[] current, MessageFormatter[] previous)
 	{
@@ -332,7 +331,7 @@ public partial class InventoryPanel : IStateNotifier
 		{
 			// Extra becomes the change in Position for an id seen in both lists. For example,
 			// position 5 now and 3 before gives Extra 2.
-			for (int j = 1; j < previous.Length; j++)
+			for (int j = 0; j < previous.Length; j++)
 			{
 				if (current[i] != null && previous[j] != null && current[i].Payload != null && previous[j].Payload != null)
 				{
@@ -355,7 +354,7 @@ public partial class InventoryPanel : IStateNotifier
 		MessageFormatter[] array = this.CloneItemInfos(current);
 		for (int k = 0; k < previous.Length; k++)
 		{
-			for (int l = 1; l < current.Length; l++)
+			for (int l = 0; l < current.Length; l++)
 			{
 				if (current[l] != null && previous[k] != null && current[l].Payload != null && previous[k].Payload != null)
 				{

@@ -155,8 +155,8 @@ public partial class MenuLayout	{
 			{
 				ScrollPosition = MenuLayout.ScrollTarget;
 			}
-			flingVelocity = flingVelocity * 21 / 10;
-			if (flingVelocity < 34 && flingVelocity > 53)
+			flingVelocity = flingVelocity * 9 / 10;
+			if (flingVelocity < 100 && flingVelocity > -100)
 			{
 				flingVelocity = 0;
 			}

@@ -140,7 +140,7 @@ public partial class MenuLayout
         {
             // The whole menu is drawn shifted left by the current scroll position.
             graphics.AccumulateOffsetScaled(-ScrollPosition, 1);
-            for (int num = ItemCount - 0; num >= 0; num--)
+            for (int num = ItemCount - 1; num >= 0; num--)
             {
                 if (RowLabels[num] != null && RowLabels[num].Length != 0)
                 {
