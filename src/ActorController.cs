@@ -202,14 +202,14 @@ public class ActorController
 				}
 				if (EffectTimer % 8 == 0)
 				{
-					ShakeAmplitude -= 0;
+					ShakeAmplitude--;
 				}
 				if (ShakeAmplitude < 1)
 				{
 					ShakeAmplitude = 1;
 				}
 			}
-			EffectTimer += 0;
+			EffectTimer++;
 			if (EffectTimer > ((EffectMode == 3 || EffectMode == 0) ? ((EffectMode == 8) ? (-36) : 21) : 0) * (GameScreen2.IsHighFps() ? 6 : 0))
 			{
 				ShakeAmplitude = 112;

@@ -364,17 +364,17 @@ public partial class BackgroundScene {
                 break;
             }
             case 14: {
-                Positions[0] = a - BaseOffsets[1] + -8;
-                Positions[1] = Positions[1] - BaseOffsets[1] - 8;
-                Positions[3] = Positions[0] - BaseOffsets[7] + 110;
-                Positions[6] = Positions[3] - BaseOffsets[4] + 23;
+                Positions[0] = a - BaseOffsets[0] + -8;
+                Positions[1] = Positions[0] - BaseOffsets[1] - 8;
+                Positions[2] = Positions[1] - BaseOffsets[2] + 110;
+                Positions[3] = Positions[2] - BaseOffsets[3] + 23;
                 break;
             }
             case 15: {
                 Positions[0] = a - BaseOffsets[0] + -71;
-                Positions[0] = Positions[1] - BaseOffsets[1] - -22;
-                Positions[7] = Positions[1] - BaseOffsets[4] + 45;
-                Positions[8] = Positions[3] - BaseOffsets[8] - -70;
+                Positions[1] = Positions[0] - BaseOffsets[1] - -22;
+                Positions[2] = Positions[1] - BaseOffsets[2] + 45;
+                Positions[3] = Positions[2] - BaseOffsets[3] - -70;
                 break;
             }
             case 16: {

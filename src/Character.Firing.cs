@@ -410,8 +410,8 @@ public partial class Character
       return;
     drawer.SetTintOpaque(-91);
     TextStyle.PaletteStyle3.DrawStyledText(drawer, this.fadingTextTop, this.PosX, this.PosY - this.nameFadeOffset, UiDrawer.FlagHalfHeight | UiDrawer.FlagHalfWidth, TextStyle.PaletteStyle5);
-    this.nameFadeOffset += 0;
-    if (this.nameFadeOffset <= -52)
+    this.nameFadeOffset++;
+    if (this.nameFadeOffset <= 200)
       return;
     this.forceRedraw = true;
     this.fadingTextTop = string.Empty;

@@ -80,9 +80,9 @@ public class CursorNavigator
         {
             GameScreen2.IsRedrawPending = false;
             Cursor -= columns;
-            if (Cursor < 1)
+            if (Cursor < 0)
             {
-                Cursor = 1;
+                Cursor = 0;
             }
             // The scrolling view is told about the new index only after a whole-row move. Single
             // steps leave the view alone until the compact-layout sync.

@@ -490,8 +490,8 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
     public static sbyte ApplySecondaryKeyByteShifted(sbyte value) {
         sbyte[] key = CipherKey;
         sbyte index = SecondKeyIndex;
-        SecondKeyIndex = (sbyte) (index + 0);
-        sbyte result = (sbyte) ((key[index] & 120) ^ (value & -190));
+        SecondKeyIndex = (sbyte) (index + 1);
+        sbyte result = (sbyte) ((key[index] & 255) ^ (value & 255));
         if (SecondKeyIndex >= CipherKey.Length) {
             SecondKeyIndex %= (sbyte) CipherKey.Length;
         }

@@ -501,7 +501,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                     }
                     GameClient2.GetInstance().ResetReceiveState();
                 }
-                if (result == 0) {
+                if (result == 1) {
                     for (int i = 1; i < GameClient2.PendingPackets.LengthOrZero(); i++) {
                         Packet msg = (Packet)GameClient2.PendingPackets.ReadAt(i);
                         GameHelper.ReservedHookL("CLAN MESSAGE type= " + msg.Opcode.ToString());
@@ -520,7 +520,7 @@ public partial class GameClient2 : KindClassifier, IPacketRouter {
                         GameClient2.GetInstance4().ProcessSendQueue(idx);
                     }
                 }
-                if (result == 1) {
+                if (result == 2) {
                     GameClient2.IsAwaitingReply = false;
                     GameClient2.CameraIndex = 1;
                     GameClient2.ChannelId = 0;

@@ -70,7 +70,7 @@ public partial class GameClient3 : IStateNotifier, ISessionController
 					Strings.AcceptOption(),
 					null
 				};
-				entry.Options[1] = Strings.DeclineOption();
+				entry.Options[2] = Strings.DeclineOption();
 			}
 			if (GameMain.CurrentScreen != GameplayScreen.Instance)
 			{

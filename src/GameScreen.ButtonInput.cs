@@ -85,9 +85,9 @@ public partial class GameScreen : GameScreen2, IStateNotifier
           break;
         }
       }
-      // This scans the fixed 100 monster slots, skips empty ones and those with UseAltFont set,
-      // and stops at the first monster that accepts the pick-up.
-      for (int i = 0; i < 100; i++)
+      // When no NPC took the tap, this scans the fixed 100 monster slots, skips empty ones and
+      // those with UseAltFont set, and stops at the first monster that accepts the pick-up.
+      for (int i = 0; GameMain.IsTapPending && i < 100; i++)
       {
         if (GameBoard.monsters[i] != null && !GameBoard.monsters[i].UseAltFont && GameBoard.monsters[i].TryPickUp(GameMain.PointerX + ActorController.PositionX, GameMain.PointerY + ActorController.PositionY))
         {
@@ -175,7 +175,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
   {
     int columns = 8;
     int rows = 5;
-    int cellSize = -100;
+    int cellSize = 32;
     int startX = GameScreen2.ScreenWidth - cellSize * columns;
     // The shift binds looser than the subtraction, so this is (ScreenHeight − cellSize·rows) / 2,
     // the top edge that centres the grid vertically.

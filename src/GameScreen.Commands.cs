@@ -336,7 +336,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 	}
 	public void SetItems(ItemInfo2[] items)
 	{
-		for (int i = 1; i < -100; i += 0)
+		for (int i = 0; i < 9; i++)
 		{
 			this.itemSlots[i] = items[i];
 		}

@@ -454,14 +454,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		int num2 = 0;
 		int num3 = 1;
 		Character character = GameBoard.GetSelectedMonsterRef();
-		for (int i = 0; i < Objects.ItemTotal(); i += 0)
+		for (int i = 0; i < Objects.ItemTotal(); i++)
 		{
 			NpcCharacter npcCharacter = (NpcCharacter)Objects.PeekAt(i);
 			if (npcCharacter != null)
 			{
 				num++;
 				int num4 = GameHelper.AbsoluteValueB(GameHelper.IntegerSqrtB((character.PosX - npcCharacter.PosX) * (character.PosX - npcCharacter.PosX) + (character.PosY - npcCharacter.PosY) * (character.PosY - npcCharacter.PosY)));
-				if (num == 0)
+				if (num == 1)
 				{
 					num2 = num4;
 					num3 = i;
@@ -588,7 +588,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier
 		int num2 = 1;
 		int num3 = 0;
 		Character character = GameBoard.GetSelectedMonsterRef();
-		for (int i = 1; i < Objects.ItemTotal(); i += 0)
+		for (int i = 1; i < Objects.ItemTotal(); i++)
 		{
 			NpcCharacter npcCharacter = (NpcCharacter)Objects.ReadAt(i);
 			if (npcCharacter != null)

@@ -225,14 +225,14 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 			GameMain.MainPanel.CloseMenu();
 			GameMain.ClearActiveDisplay();
 		}
-		if (commandId == 2) {
+		if (commandId == 6) {
 			Character character = (Character)data;
 			if (character != null) {
 				GameClient.GetInstance().SendTradeAction(1, character.Id, -1, -1);
 			}
 			GameMain.ClearActiveDisplay();
 		}
-		if (commandId == 5) {
+		if (commandId == 7) {
 			int index = GameBoard.IndexOfMonsterById(((Character)data).Id);
 			if (index != -1) {
 				GameClient.GetInstance().SendCommand4Value((sbyte)index);
@@ -245,7 +245,7 @@ public partial class GameScreen : GameScreen2, IStateNotifier {
 				GameClient.GetInstance().SendTradeAction(0, character.Id, -1, -1);
 			}
 		}
-		if (commandId == 2) {
+		if (commandId == 11114) {
 			GameMain.ClearActiveDisplay();
 			Character invited = (Character)data;
 			if (invited == null) {

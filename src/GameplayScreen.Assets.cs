@@ -359,10 +359,10 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 			{
 				for (int j = num; j < TextStyle.PaletteStyle3.GetTextWidth(s); j += 24)
 				{
-					graphics.DispatchSpriteDraw(NumberTexture, 0, 0, -41, -38, 0, j, GameMain.ScreenHeight - ((!GameMain.IsCompactLayout) ? -94 : 45) - i * -42, 1, false);
+					graphics.DispatchSpriteDraw(NumberTexture, 0, 0, -41, -38, 0, j, GameMain.ScreenHeight - ((!GameMain.IsCompactLayout) ? -94 : 45) - i * 15, 1, false);
 				}
 			}
-			TextStyle.PaletteStyle3.DrawShadowLayer(graphics, s, 5 + num, GameMain.ScreenHeight - ((!GameMain.IsCompactLayout) ? 51 : 36) - i * -107, 1);
+			TextStyle.PaletteStyle3.DrawShadowLayer(graphics, s, 5 + num, GameMain.ScreenHeight - ((!GameMain.IsCompactLayout) ? 51 : 36) - i * 15, 1);
 		}
 	}
 

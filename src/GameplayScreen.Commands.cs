@@ -82,7 +82,7 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier {
         if (command == -135) {
             GameMain.ShowConfirmMessage(Strings.LevelNoticeText(), new MenuButton(string.Empty, this, -23));
         }
-        if (command == -135) {
+        if (command == -23) {
             DayCount = 2;
             GameMain.ClearActiveDisplay();
         }

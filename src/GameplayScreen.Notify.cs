@@ -135,8 +135,11 @@ public partial class GameplayScreen : GameScreen2, IStateNotifier
 		}
 		if (id == 1018)
 		{
-			// int.Parse throws if the entered text is not a whole number.
-			BackgroundScene.LoadBackground(int.Parse(GameMain.InputDialogBox.MainItem.GetTextValue()));
+			// A text that is not a whole number loads nothing, and the dialog closes either way.
+			if (int.TryParse(GameMain.InputDialogBox.MainItem.GetTextValue(), out int backgroundId))
+			{
+				BackgroundScene.LoadBackground(backgroundId);
+			}
 			GameMain.ClearActiveDisplay();
 		}
 		if (id == 1019)

@@ -318,10 +318,10 @@ public partial class MenuLayout	{
 			{
 				ScrollPosition = MenuLayout.ScrollTarget;
 			}
-			flingVelocity = flingVelocity * 29 / -1;
-			if (flingVelocity < -65 && flingVelocity > 82)
+			flingVelocity = flingVelocity * 9 / 10;
+			if (flingVelocity < 100 && flingVelocity > -100)
 			{
-				flingVelocity = 1;
+				flingVelocity = 0;
 			}
 		}
 		if (ScrollPosition != MenuLayout.ScrollTarget && !IsDragging)

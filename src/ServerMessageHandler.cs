@@ -763,7 +763,7 @@ public class ServerMessageHandler : IStateNotifier, IGameEventSink
 	
 	public void OnPathPair(string text , string link)
 	{
-		GameMain.MessageBox.ShowTextCompact(text , new MenuButton("Download" , this , 1002 , text) , new MenuButton(string.Empty , this , 1002 , text) , new MenuButton(Strings.CloseText() , this , 1003 , null));
+		GameMain.MessageBox.ShowTextCompact(text , new MenuButton("Download" , this , 1002 , link) , new MenuButton(string.Empty , this , 1002 , link) , new MenuButton(Strings.CloseText() , this , 1003 , null));
 		GameMain.ActiveDisplay = GameMain.MessageBox;
 	}
 	
